@@ -1,0 +1,653 @@
+using DevExpress.XtraBars;
+using DevExpress.XtraEditors;
+using NLog;
+using System;
+using System.Collections.Generic;
+using System.ComponentModel;
+using System.Drawing;
+using System.Windows.Forms;
+using UccAPI;
+
+namespace UcClient
+{
+	internal class CombinedMessagePart
+	{
+		internal string ChatMessage;
+
+		internal DateTime Timestamp;
+
+		internal string ShortTimeString;
+
+		internal VisualHyperlinkLabelControl TextBoxMessage;
+
+		internal bool IsErrorMessage;
+
+		internal CombinedMessagePart(string chatMessage, DateTime timestamp, bool isErrorMessage)
+		{
+			ChatMessage = chatMessage;
+			Timestamp = timestamp;
+			ShortTimeString = timestamp.ToShortTimeString();
+			TextBoxMessage = null;
+			IsErrorMessage = isErrorMessage;
+		}
+	}
+
+	internal class HitInfo
+	{
+		internal RectangleF ClientRect;
+
+		internal int Pos;
+
+		internal int BlockIndex;
+
+		internal char HitChar;
+
+		internal HitInfo(RectangleF rect, int pos, int blockIndex, char hitChar)
+		{
+			ClientRect = rect;
+			Pos = pos;
+			BlockIndex = blockIndex;
+			HitChar = hitChar;
+		}
+	}
+
+	internal class ColoredElements
+	{
+	}
+
+	public class VisualDropDownList : XtraForm
+	{
+		private int outerBorder = UccSkinManager.UpScale(3, true);
+
+		private int borderSize = UccSkinManager.UpScale(1, true);
+
+		private bool m_closeOnDeactivate = true;
+
+		private bool m_hasFixedItems;
+
+		private bool m_showWithoutActivation;
+
+		private Control m_relatedEditBox;
+
+		private BarManager m_barManager;
+
+		private static NLog.Logger m_logger;
+
+		public IVisualDropDownListOwner DropDownListOwner;
+
+		private IContainer components;
+
+		private XtraScrollableControl xtraScrollableControl;
+
+		private FlowLayoutPanel flowLayoutPanel;
+
+		private PanelWithBorderColor panelBorderControl;
+
+		private FlowLayoutPanel panelFixedItems;
+
+		/// <summary>
+		/// When true the pop-up appears without taking focus, so the related edit box can keep
+		/// receiving typing.
+		/// </summary>
+		protected override bool ShowWithoutActivation
+		{
+			get
+			{
+				return m_showWithoutActivation;
+			}
+		}
+
+		public VisualDropDownList(List<Control> fixedListItems, bool closeOnDeativate, Control relatedEditBox, bool showWithoutActivation, BarManager barManager)
+		{
+			m_closeOnDeactivate = closeOnDeativate;
+			m_showWithoutActivation = showWithoutActivation;
+			m_relatedEditBox = relatedEditBox;
+			// An empty list is treated like null: the fixed panel is hidden and gets no height.
+			m_hasFixedItems = (fixedListItems != null && fixedListItems.Count > 0);
+			m_barManager = barManager;
+			InitializeComponent();
+			base.ClientSize = UccSkinManager.UpScaleSize(284, 262, true);
+			((Control)xtraScrollableControl).Location = UccSkinManager.UpScalePoint(30, 18);
+			((Control)xtraScrollableControl).Size = UccSkinManager.UpScaleSize(186, 128, true);
+			flowLayoutPanel.Location = UccSkinManager.UpScalePoint(15, 13);
+			flowLayoutPanel.Size = UccSkinManager.UpScaleSize(150, 100, true);
+			panelBorderControl.BorderSize = UccSkinManager.UpScale(1, true);
+			panelBorderControl.Location = UccSkinManager.UpScalePoint(12, 89);
+			panelBorderControl.Size = UccSkinManager.UpScaleSize(241, 161, true);
+			panelFixedItems.Location = UccSkinManager.UpScalePoint(28, 35);
+			panelFixedItems.Size = UccSkinManager.UpScaleSize(200, 19, true);
+			// Designer sizes are overwritten with scaled values, then the real layout is derived
+			// from the client size and border widths.
+			panelBorderControl.Width = base.ClientSize.Width - 2 * outerBorder;
+			panelBorderControl.Anchor = (AnchorStyles.Left | AnchorStyles.Top);
+			panelBorderControl.Margin = new Padding(0);
+			panelFixedItems.Parent = this;
+			((Control)xtraScrollableControl).Parent = panelBorderControl;
+			if (m_hasFixedItems && fixedListItems != null)
+			{
+				panelFixedItems.Visible = true;
+				panelFixedItems.Location = new Point(outerBorder, outerBorder);
+				panelFixedItems.Anchor = (AnchorStyles.Left | AnchorStyles.Top);
+				panelFixedItems.Margin = new Padding(0);
+				panelFixedItems.Width = base.ClientSize.Width - 2 * borderSize;
+				int num = 0;
+				foreach (Control fixedListItem in fixedListItems)
+				{
+					fixedListItem.Margin = UccSkinManager.UpScalePadding(6, 3, 6, 3);
+					// Each fixed item contributes its height plus vertical margins, so the panel
+					// is exactly as tall as its items stacked.
+					int num2 = fixedListItem.Margin.Top + fixedListItem.Height + fixedListItem.Margin.Bottom;
+					num += num2;
+					panelFixedItems.Controls.Add(fixedListItem);
+				}
+				panelFixedItems.Height = num;
+				// The bordered list sits directly below the fixed items.
+				panelBorderControl.Location = new Point(outerBorder, outerBorder + panelFixedItems.Height);
+				panelBorderControl.Height = base.ClientSize.Height - 2 * outerBorder - panelFixedItems.Height;
+				((Control)xtraScrollableControl).Width = panelBorderControl.ClientSize.Width - 2 * borderSize;
+				((Control)xtraScrollableControl).Height = panelBorderControl.ClientSize.Height - 2 * borderSize;
+				((Control)xtraScrollableControl).Anchor = (AnchorStyles.Left | AnchorStyles.Top);
+				((Control)xtraScrollableControl).Margin = new Padding(0);
+				((Control)xtraScrollableControl).Location = new Point(borderSize, borderSize);
+			}
+			else
+			{
+				panelFixedItems.Visible = false;
+				panelFixedItems.Height = 0;
+				panelFixedItems.Margin = new Padding(0);
+				panelFixedItems.Width = base.ClientSize.Width - 2 * borderSize;
+				panelFixedItems.Location = new Point(0, 0);
+				panelBorderControl.Location = new Point(outerBorder, outerBorder);
+				panelBorderControl.Height = base.ClientSize.Height - 2 * outerBorder;
+				((Control)xtraScrollableControl).Width = panelBorderControl.ClientSize.Width - 2 * borderSize;
+				((Control)xtraScrollableControl).Height = panelBorderControl.ClientSize.Height - 2 * borderSize;
+				((Control)xtraScrollableControl).Anchor = (AnchorStyles.Left | AnchorStyles.Top);
+				((Control)xtraScrollableControl).Margin = new Padding(0);
+				((Control)xtraScrollableControl).Location = new Point(borderSize, borderSize);
+			}
+			flowLayoutPanel.Parent = ((Control)xtraScrollableControl);
+			flowLayoutPanel.Anchor = (AnchorStyles.Left | AnchorStyles.Top);
+			flowLayoutPanel.Width = ((Control)xtraScrollableControl).ClientSize.Width;
+			flowLayoutPanel.Margin = new Padding(0);
+			flowLayoutPanel.Location = new Point(0, 0);
+			UccSkinFormat format = UccSkinManager.GetFormat("CallManager", "PopUpWindow");
+			UccSkinFormat format2 = UccSkinManager.GetFormat("FunctionKeys", "FunctionKeyBackground");
+			base.Appearance.BackColor = format.BackColor;
+			panelBorderControl.BorderColor = format.BorderColor;
+			panelBorderControl.BorderSize = borderSize;
+			panelFixedItems.BackColor = format.BackColor;
+			xtraScrollableControl.Appearance.BackColor = format2.BackColor;
+			DropDownListOwner = null;
+			MouseWheel += Form_MouseWheel;
+			base.Disposed += VisualDropDownList_Disposed;
+		}
+
+		private void VisualDropDownList_Disposed(object sender, EventArgs e)
+		{
+			m_relatedEditBox = null;
+			m_barManager = null;
+			MouseWheel -= Form_MouseWheel;
+			base.Disposed -= VisualDropDownList_Disposed;
+			// Children are copied out before clearing, because disposing a control while iterating
+			// its parent's collection would change the collection mid-loop.
+			List<Control> list = new List<Control>();
+			foreach (Control control in flowLayoutPanel.Controls)
+			{
+				list.Add(control);
+			}
+			flowLayoutPanel.Controls.Clear();
+			foreach (Control control2 in panelFixedItems.Controls)
+			{
+				list.Add(control2);
+			}
+			panelFixedItems.Controls.Clear();
+			foreach (Control item in list)
+			{
+				try
+				{
+					if (!item.IsDisposed)
+					{
+						item.Dispose();
+					}
+				}
+				catch (Exception)
+				{
+				}
+			}
+			list.Clear();
+			DestroyHandle();
+		}
+
+		private void Form_MouseWheel(object sender, MouseEventArgs e)
+		{
+			Point pos = PointToScreen(e.Location);
+			OnFormMouseWheel(pos, e.Delta);
+		}
+
+		/// <summary>
+		/// With insertAtFirstPosition the new items keep their given order at the top, ahead of
+		/// existing items. Margins are then reset for all items so only the first has a top margin,
+		/// which keeps a uniform 6 px gap between entries. Layout is recomputed only while visible;
+		/// Load and Shown recompute it otherwise.
+		/// </summary>
+		public void AddListItems(List<Control> listItems, bool insertAtFirstPosition)
+		{
+			if (base.IsDisposed)
+			{
+				return;
+			}
+			int num = 0;
+			foreach (Control listItem in listItems)
+			{
+				flowLayoutPanel.Controls.Add(listItem);
+				if (insertAtFirstPosition)
+				{
+					flowLayoutPanel.Controls.SetChildIndex(listItem, num++);
+				}
+			}
+			bool flag = true;
+			foreach (Control control in flowLayoutPanel.Controls)
+			{
+				if (flag)
+				{
+					control.Margin = UccSkinManager.UpScalePadding(6, 6, 6, 6);
+					flag = false;
+					continue;
+				}
+				control.Margin = UccSkinManager.UpScalePadding(6, 0, 6, 6);
+			}
+			if (base.Visible)
+			{
+				CalculateLayout();
+			}
+		}
+
+		/// <summary>
+		/// Detaches the scrolling items without disposing them and hands ownership back to the
+		/// caller; returns null once the form is disposed.
+		/// </summary>
+		public List<Control> RevokeAllScrollingListItems()
+		{
+			if (base.IsDisposed)
+			{
+				return null;
+			}
+			List<Control> list = new List<Control>();
+			foreach (Control control in flowLayoutPanel.Controls)
+			{
+				list.Add(control);
+			}
+			flowLayoutPanel.Controls.Clear();
+			CalculateLayout();
+			return list;
+		}
+
+		/// <summary>
+		/// Unlike RevokeAllScrollingListItems, the removed items are disposed here; a failing item
+		/// does not stop the others from being disposed.
+		/// </summary>
+		public void RemoveAllScrollingListItems()
+		{
+			if (base.IsDisposed)
+			{
+				return;
+			}
+			List<Control> list = new List<Control>();
+			foreach (Control control in flowLayoutPanel.Controls)
+			{
+				list.Add(control);
+			}
+			flowLayoutPanel.Controls.Clear();
+			foreach (Control item in list)
+			{
+				try
+				{
+					if (!item.IsDisposed)
+					{
+						item.Dispose();
+					}
+				}
+				catch (Exception)
+				{
+				}
+			}
+			list.Clear();
+			if (base.Visible)
+			{
+				CalculateLayout();
+			}
+		}
+
+		private void VisualDropDownList_Load(object sender, EventArgs e)
+		{
+			CalculateLayout();
+		}
+
+		private void CalculateLayout()
+		{
+			SuspendLayout();
+			// Repeats until every item fits its minimum width. Each pass widens the form by the
+			// largest shortfall, then recomputes widths; for example, a 150 px column with an item
+			// whose minimum is 170 px widens the form by 20 and loops once more. This stops only
+			// if widening the form also widens the columns.
+			int num;
+			do
+			{
+				num = 0;
+				int num2 = 0;
+				int num3 = 0;
+				int num4 = 0;
+				int num5 = 0;
+				foreach (Control control in panelFixedItems.Controls)
+				{
+					Padding margin = control.Margin;
+					int top = margin.Top;
+					int height = control.Height;
+					margin = control.Margin;
+					int bottom = margin.Bottom;
+					int num8 = top + height + bottom;
+					num2 += num8;
+				}
+				panelFixedItems.Height = num2;
+				foreach (Control control2 in flowLayoutPanel.Controls)
+				{
+					Padding margin = control2.Margin;
+					int top2 = margin.Top;
+					int height2 = control2.Height;
+					margin = control2.Margin;
+					int bottom2 = margin.Bottom;
+					int num9 = top2 + height2 + bottom2;
+					num3 += num9;
+					// Only the first seven items count toward the visible height, so with ten
+					// items of 30 px each the scroll area is 210 px while the inner panel is 300
+					// px and the rest scrolls.
+					if (num5 < 7)
+					{
+						num4 += num9;
+					}
+					num5++;
+				}
+				flowLayoutPanel.Height = num3;
+				((Control)xtraScrollableControl).Height = num4;
+				// The form's height outside the bordered panel and fixed panel (outer border and
+				// any other chrome) is captured before the panel is resized, so the new form
+				// height keeps that same margin.
+				int num10 = base.Size.Height - panelFixedItems.Height - panelBorderControl.Height;
+				// The thickness of the panel's non-client frame, added back so the panel's client
+				// area holds the scroll area plus a border on each side.
+				int num11 = panelBorderControl.Height - panelBorderControl.ClientSize.Height;
+				panelBorderControl.Height = num11 + borderSize + ((Control)xtraScrollableControl).Height + borderSize;
+				panelBorderControl.Width = base.ClientSize.Width - 2 * outerBorder;
+				panelFixedItems.Width = base.ClientSize.Width - 2 * borderSize;
+				((Control)xtraScrollableControl).Width = panelBorderControl.Width - 2 * borderSize;
+				// The inner panel follows the scroll area's client width, which shrinks when the
+				// vertical scroll bar shows, so items are not clipped under it.
+				flowLayoutPanel.Width = ((Control)xtraScrollableControl).ClientSize.Width;
+				base.Height = num10 + panelBorderControl.Height + panelFixedItems.Height;
+				foreach (Control control3 in panelFixedItems.Controls)
+				{
+					Padding margin = control3.Margin;
+					int left = margin.Left;
+					margin = control3.Margin;
+					int right = margin.Right;
+					int num12 = left + right;
+					int num13 = panelFixedItems.ClientSize.Width - num12;
+					if (num13 < control3.MinimumSize.Width)
+					{
+						int num14 = control3.MinimumSize.Width - num13;
+						num = Math.Max(num, num14);
+					}
+					control3.Width = num13;
+				}
+				foreach (Control control4 in flowLayoutPanel.Controls)
+				{
+					Padding margin = control4.Margin;
+					int left2 = margin.Left;
+					margin = control4.Margin;
+					int right2 = margin.Right;
+					int num15 = left2 + right2;
+					int num16 = flowLayoutPanel.ClientSize.Width - num15;
+					if (num16 < control4.MinimumSize.Width)
+					{
+						int num17 = control4.MinimumSize.Width - num16;
+						num = Math.Max(num, num17);
+					}
+					control4.Width = num16;
+				}
+				if (num != 0)
+				{
+					base.Width += num;
+				}
+			}
+			while (num != 0);
+			ResumeLayout();
+		}
+
+		internal void OnFormMouseWheel(Point screenPos, int delta)
+		{
+			// Bounds are relative to the scroll area's parent panel, not to this form, so this
+			// screen rectangle may be offset by the panel's location.
+			Rectangle rectangle = RectangleToScreen(((Control)xtraScrollableControl).Bounds);
+			if (!rectangle.Contains(screenPos))
+			{
+				return;
+			}
+			Point point = PointToClient(screenPos);
+			// The bounds test is repeated in client coordinates; wheel input is ignored when no
+			// vertical scroll bar is shown, since nothing can move.
+			if (!((Control)xtraScrollableControl).Bounds.Contains(point) || !((XtraScrollProperties)xtraScrollableControl.VerticalScroll).Visible)
+			{
+				return;
+			}
+			int minimum = ((XtraScrollProperties)xtraScrollableControl.VerticalScroll).Minimum;
+			int maximum = ((XtraScrollProperties)xtraScrollableControl.VerticalScroll).Maximum;
+			// Wheel delta is positive when rolling away from the user, so it is subtracted to
+			// scroll up. The result is clamped to the scroll bar's own range, never beyond.
+			int num = ((XtraScrollProperties)xtraScrollableControl.VerticalScroll).Value - delta;
+			if (num > maximum)
+			{
+				num = maximum;
+			}
+			if (num < minimum)
+			{
+				num = minimum;
+			}
+			((XtraScrollProperties)xtraScrollableControl.VerticalScroll).Value = num;
+		}
+
+		/// <summary>
+		/// Moves the keyboard highlight among list entries of type WidgetBusyLampField, skipping
+		/// other controls. Every highlighted entry is cleared first, so at most one stays
+		/// highlighted; the first highlighted one is the starting point. Past either end, or with
+		/// nothing highlighted, the highlight wraps to the first entry (down) or the last (up). An
+		/// empty list selects nothing.
+		/// </summary>
+		internal void SelectNextScrollingListItem(bool directionDown)
+		{
+			List<WidgetBusyLampField> list = new List<WidgetBusyLampField>();
+			WidgetBusyLampField widgetBusyLampField = null;
+			WidgetBusyLampField widgetBusyLampField2 = null;
+			int num = -1;
+			foreach (object current in flowLayoutPanel.Controls)
+			{
+				WidgetBusyLampField widgetBusyLampField3 = current as WidgetBusyLampField;
+				if (widgetBusyLampField3 != null)
+				{
+					list.Add(widgetBusyLampField3);
+					if (widgetBusyLampField3.ShowMouseOver)
+					{
+						if (widgetBusyLampField == null)
+						{
+							widgetBusyLampField = widgetBusyLampField3;
+							num = list.Count - 1;
+						}
+						widgetBusyLampField3.OnKeyboardSelected(false);
+					}
+				}
+			}
+			if (directionDown)
+			{
+				if (widgetBusyLampField != null && num + 1 < list.Count)
+				{
+					widgetBusyLampField2 = list[num + 1];
+				}
+				else if (list.Count > 0)
+				{
+					widgetBusyLampField2 = list[0];
+				}
+			}
+			else if (widgetBusyLampField != null && num > 0)
+			{
+				widgetBusyLampField2 = list[num - 1];
+			}
+			else if (list.Count > 0)
+			{
+				widgetBusyLampField2 = list[list.Count - 1];
+			}
+			if (widgetBusyLampField2 != null)
+			{
+				widgetBusyLampField2.OnKeyboardSelected(true);
+			}
+		}
+
+		/// <summary>
+		/// Acts only on the first highlighted entry; does nothing when none is highlighted.
+		/// </summary>
+		internal void ConfirmSelectedScrollingListItem()
+		{
+			foreach (object current in flowLayoutPanel.Controls)
+			{
+				WidgetBusyLampField widgetBusyLampField = current as WidgetBusyLampField;
+				if (widgetBusyLampField != null && widgetBusyLampField.ShowMouseOver)
+				{
+					widgetBusyLampField.OnEnterPressed();
+					break;
+				}
+			}
+		}
+
+		/// <summary>
+		/// Same rule as confirmation: only the first highlighted entry gets the context menu.
+		/// </summary>
+		internal void ShowContextMenuSelectedScrollingListItem()
+		{
+			foreach (object current in flowLayoutPanel.Controls)
+			{
+				WidgetBusyLampField widgetBusyLampField = current as WidgetBusyLampField;
+				if (widgetBusyLampField != null && widgetBusyLampField.ShowMouseOver)
+				{
+					widgetBusyLampField.ShowContextMenuPressed();
+					break;
+				}
+			}
+		}
+
+		/// <summary>
+		/// The owner reference is copied before the call; any exception from the owner is logged so
+		/// closing is not interrupted.
+		/// </summary>
+		private void VisualDropDownList_FormClosed(object sender, FormClosedEventArgs e)
+		{
+			IVisualDropDownListOwner dropDownListOwner = DropDownListOwner;
+			try
+			{
+				if (dropDownListOwner != null)
+				{
+					dropDownListOwner.DropDownListClosed();
+				}
+			}
+			catch (Exception exception)
+			{
+				m_logger.ErrorException("Exception on notifying drop down list owner.", exception);
+			}
+		}
+
+		private void VisualDropDownList_Leave(object sender, EventArgs e)
+		{
+		}
+
+		private void VisualDropDownList_FormClosing(object sender, FormClosingEventArgs e)
+		{
+		}
+
+		/// <summary>
+		/// When closeOnDeactivate is set, losing focus closes the list, which in turn notifies the
+		/// owner through FormClosed.
+		/// </summary>
+		private void VisualDropDownList_Deactivate(object sender, EventArgs e)
+		{
+			if (m_closeOnDeactivate)
+			{
+				Close();
+			}
+		}
+
+		private void VisualDropDownList_Shown(object sender, EventArgs e)
+		{
+			CalculateLayout();
+		}
+
+		protected override void Dispose(bool disposing)
+		{
+			if (disposing && components != null)
+			{
+				components.Dispose();
+			}
+			base.Dispose(disposing);
+		}
+
+		private void InitializeComponent()
+		{
+			xtraScrollableControl = new XtraScrollableControl();
+			flowLayoutPanel = new FlowLayoutPanel();
+			panelBorderControl = new PanelWithBorderColor();
+			panelFixedItems = new FlowLayoutPanel();
+			((Control)xtraScrollableControl).SuspendLayout();
+			panelBorderControl.SuspendLayout();
+			SuspendLayout();
+			((Control)xtraScrollableControl).Controls.Add(flowLayoutPanel);
+			((Control)xtraScrollableControl).Location = new System.Drawing.Point(30, 18);
+			((Control)xtraScrollableControl).Name = "xtraScrollableControl";
+			((Control)xtraScrollableControl).Size = new System.Drawing.Size(186, 128);
+			((Control)xtraScrollableControl).TabIndex = 0;
+			flowLayoutPanel.Location = new System.Drawing.Point(15, 13);
+			flowLayoutPanel.Name = "flowLayoutPanel";
+			flowLayoutPanel.Size = new System.Drawing.Size(150, 100);
+			flowLayoutPanel.TabIndex = 0;
+			panelBorderControl.BorderColor = System.Drawing.Color.Transparent;
+			panelBorderControl.BorderSize = 1;
+			panelBorderControl.Controls.Add(xtraScrollableControl);
+			panelBorderControl.Location = new System.Drawing.Point(12, 89);
+			panelBorderControl.Name = "panelBorderControl";
+			panelBorderControl.Size = new System.Drawing.Size(241, 161);
+			panelBorderControl.TabIndex = 1;
+			panelFixedItems.Location = new System.Drawing.Point(28, 35);
+			panelFixedItems.Name = "panelFixedItems";
+			panelFixedItems.Size = new System.Drawing.Size(200, 19);
+			panelFixedItems.TabIndex = 1;
+			base.AutoScaleMode = System.Windows.Forms.AutoScaleMode.None;
+			base.ClientSize = new System.Drawing.Size(284, 262);
+			base.Controls.Add(panelFixedItems);
+			base.Controls.Add(panelBorderControl);
+			base.FormBorderStyle = System.Windows.Forms.FormBorderStyle.None;
+			base.Name = "VisualDropDownList";
+			base.ShowIcon = false;
+			base.ShowInTaskbar = false;
+			Text = "VisualDropDownList";
+			Deactivate += new System.EventHandler(VisualDropDownList_Deactivate);
+			FormClosing += new System.Windows.Forms.FormClosingEventHandler(VisualDropDownList_FormClosing);
+			FormClosed += new System.Windows.Forms.FormClosedEventHandler(VisualDropDownList_FormClosed);
+			base.Load += new System.EventHandler(VisualDropDownList_Load);
+			base.Shown += new System.EventHandler(VisualDropDownList_Shown);
+			base.Leave += new System.EventHandler(VisualDropDownList_Leave);
+			((Control)xtraScrollableControl).ResumeLayout(false);
+			panelBorderControl.ResumeLayout(false);
+			ResumeLayout(false);
+		}
+
+		static VisualDropDownList()
+		{
+			m_logger = LogManager.GetCurrentClassLogger();
+		}
+	}
+}

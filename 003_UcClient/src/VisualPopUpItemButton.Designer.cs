@@ -1,0 +1,48 @@
+namespace UcClient
+{
+    partial class VisualPopUpItemButton
+    {
+        /// <summary> 
+        /// Erforderliche Designervariable.
+        /// </summary>
+        private System.ComponentModel.IContainer components = null;
+
+        /// <summary> 
+        /// Verwendete Ressourcen bereinigen.
+        /// </summary>
+        /// <param name="disposing">True, wenn verwaltete Ressourcen gelöscht werden sollen; andernfalls False.</param>
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing && (components != null))
+            {
+                components.Dispose();
+            }
+            base.Dispose(disposing);
+        }
+
+        #region Vom Komponenten-Designer generierter Code
+
+        /// <summary> 
+        /// Erforderliche Methode für die Designerunterstützung. 
+        /// Der Inhalt der Methode darf nicht mit dem Code-Editor geändert werden.
+        /// </summary>
+        private void InitializeComponent()
+        {
+            this.SuspendLayout();
+            // 
+            // VisualPopUpItemButton
+            // 
+            this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.None;
+            this.Name = "VisualPopUpItemButton";
+            this.Size = new System.Drawing.Size(283, 36);
+            this.Load += new System.EventHandler(this.VisualPopUpItemButton_Load);
+            this.ClientSizeChanged += new System.EventHandler(this.VisualPopUpItemButton_ClientSizeChanged);
+            this.MouseEnter += new System.EventHandler(this.VisualPopUpItemButton_MouseEnter);
+            this.MouseLeave += new System.EventHandler(this.VisualPopUpItemButton_MouseLeave);
+            this.ResumeLayout(false);
+
+        }
+
+        #endregion
+    }
+}

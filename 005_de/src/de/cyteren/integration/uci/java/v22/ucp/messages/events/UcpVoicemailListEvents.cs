@@ -1,0 +1,40 @@
+using System;
+using IKVM.Runtime;
+using IKVM.Attributes;
+
+namespace de.cyteren.integration.uci.java.v22.ucp.messages.events
+{
+using Map = java.util.Map;
+using RpcAsynchronous = de.cyteren.com.rpc.annotation.RpcAsynchronousAttribute;
+using RpcInterface = de.cyteren.com.rpc.annotation.RpcInterfaceAttribute;
+using UciService = de.cyteren.integration.uci.java.v22.UciService;
+
+/// <summary>
+/// A new voicemail entry is delivered as a string-keyed map.
+/// </summary>
+[RpcInterface("ucp.v22.events.voicemailList")]
+[UciService("ucp.v22.events.voicemailList")]
+public interface UcpVoicemailListEvents
+{
+	/// <summary>
+	/// Must match the attribute names and __Fields.
+	/// </summary>
+	public const string SERVICE_NAME = "ucp.v22.events.voicemailList";
+
+	/// <summary>
+	/// Asynchronous; the sender does not wait for the handler.
+	/// </summary>
+	[Signature("(Ljava/util/Map<Ljava/lang/String;Ljava/lang/Object;>;)V")]
+	[RpcAsynchronous]
+	void newVoicemailListEntry(Map m);
+
+
+	[global::IKVM.Attributes.HideFromJava]
+	public static class __Fields
+	{
+			public const string SERVICE_NAME = "ucp.v22.events.voicemailList";
+	}
+
+}
+
+}

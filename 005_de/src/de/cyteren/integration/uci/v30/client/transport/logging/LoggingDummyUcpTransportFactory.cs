@@ -1,0 +1,48 @@
+using IKVM.Attributes;
+using System;
+using System.ComponentModel;
+using System.Runtime.CompilerServices;
+using de.cyteren.integration.uci.v30.client;
+using org.apache.commons.lang3;
+
+namespace de.cyteren.integration.uci.v30.client.transport.logging
+{
+	public class LoggingDummyUcpTransportFactory : UcpTransportFactory
+	{
+		public class Configurator : java.lang.Object, UcpTransportFactory.Configurator
+		{
+			public virtual LoggingDummyUcpTransportFactory configureFromMap(java.util.Map configuration) 
+			{
+				// This factory needs no settings, so the map is ignored and may be empty.
+				return new LoggingDummyUcpTransportFactory();
+			}
+
+			[HideFromJava, EditorBrowsable(EditorBrowsableState.Never)]
+			UcpTransportFactory UcpTransportFactory.Configurator.configureFromMap(java.util.Map map)
+			{
+				return configureFromMap(map);
+			}
+		}
+
+		public LoggingDummyUcpTransportFactory() 
+		{
+		}
+
+		/// <summary>
+		/// The password is accepted only to satisfy the interface and is neither checked nor used.
+		/// </summary>
+		public virtual LoggingDummyUcpTransport createUcpTransport(string loginId, string password)
+		{
+			string text = loginId;
+			// Only the login id is checked; the dummy transport receives nothing else.
+			Validate.notEmpty((java.lang.CharSequence)text, "loginId=empty", new object[0]);
+			return new LoggingDummyUcpTransport(loginId);
+		}
+
+		[HideFromJava, EditorBrowsable(EditorBrowsableState.Never)]
+		UcpTransport UcpTransportFactory.createUcpTransport(string str1, string str2)
+		{
+			return createUcpTransport(str1, str2);
+		}
+	}
+}

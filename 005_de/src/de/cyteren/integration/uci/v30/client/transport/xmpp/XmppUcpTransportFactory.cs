@@ -1,0 +1,110 @@
+using IKVM.Attributes;
+using System;
+using System.ComponentModel;
+using System.Runtime.CompilerServices;
+using org.apache.commons.lang3;
+using de.cyteren.integration.uci.v30.client;
+
+namespace de.cyteren.integration.uci.v30.client.transport.xmpp
+{
+	public partial class XmppUcpTransportFactory : UcpTransportFactory
+	{
+		public class Configurator : java.lang.Object, UcpTransportFactory.Configurator
+		{
+			public virtual XmppUcpTransportFactory configureFromMap(java.util.Map configuration)
+			{
+				string text = (string)configuration.get((object)XmppUcpTransportFactory.SERVER_HOST_PROPERTY);
+				string text2 = (string)configuration.get((object)XmppUcpTransportFactory.SERVER_PORT_PROPERTY);
+				string text3 = (string)configuration.get((object)XmppUcpTransportFactory.USE_SSL_PROPERTY);
+				string text4 = (string)configuration.get((object)XmppUcpTransportFactory.APPLICATION_NAME_PROPERTY);
+				// All four settings are checked for presence before any parsing, so a missing
+				// setting is reported even when the port is also malformed.
+				if (StringUtils.isEmpty((java.lang.CharSequence)text))
+				{
+					UciProxyConfigurationFailedException ex = new UciProxyConfigurationFailedException("configuration property xmppUcpTransportFactory.serverHost is not set");
+					throw ex;
+				}
+				if (StringUtils.isEmpty((java.lang.CharSequence)text2))
+				{
+					UciProxyConfigurationFailedException ex2 = new UciProxyConfigurationFailedException("configuration property xmppUcpTransportFactory.serverPort is not set");
+					throw ex2;
+				}
+				if (StringUtils.isEmpty((java.lang.CharSequence)text3))
+				{
+					UciProxyConfigurationFailedException ex3 = new UciProxyConfigurationFailedException("configuration property xmppUcpTransportFactory.useSsl is not set");
+					throw ex3;
+				}
+				if (StringUtils.isEmpty((java.lang.CharSequence)text4))
+				{
+					UciProxyConfigurationFailedException ex4 = new UciProxyConfigurationFailedException("configuration property xmppUcpTransportFactory.applicationName is not set");
+					throw ex4;
+				}
+				int result;
+				try
+				{
+					// Only a non-numeric port is caught here; a parsed value of zero or below
+					// passes and is rejected by the constructor with an argument exception
+					// instead.
+					result = global::java.lang.Integer.parseInt(text2);
+				}
+				catch (java.lang.NumberFormatException)
+				{
+					UciProxyConfigurationFailedException ex6 = new UciProxyConfigurationFailedException("configuration property xmppUcpTransportFactory.serverPort is not set to a port number");
+					throw ex6;
+				}
+				// Any value other than "true" (case-insensitive) yields false, so a typo such as
+				// "yes" silently disables SSL rather than failing.
+				int use_ssl = global::java.lang.Boolean.parseBoolean(text3) ? 1 : 0;
+				return new XmppUcpTransportFactory(text4, text, result, use_ssl != 0);
+			}
+
+			[HideFromJava, EditorBrowsable(EditorBrowsableState.Never)]
+			UcpTransportFactory UcpTransportFactory.Configurator.configureFromMap(java.util.Map map)
+			{
+				return configureFromMap(map);
+			}
+		}
+		public virtual XmppUcpTransport createUcpTransport(string loginId, string password)
+		{
+			string text = loginId;
+			Validate.notEmpty((java.lang.CharSequence)text, "loginId=empty", new object[0]);
+			Validate.notNull((object)password, "password=null", new object[0]);
+			// Host, port and SSL flag come from the factory, so every transport it creates shares
+			// one server setting.
+			return new XmppUcpTransport(applicationName, host, port, useSsl, loginId, password);
+		}
+
+		[HideFromJava, EditorBrowsable(EditorBrowsableState.Never)]
+		UcpTransport UcpTransportFactory.createUcpTransport(string str1, string str2)
+		{
+			return createUcpTransport(str1, str2);
+		}
+
+		public XmppUcpTransportFactory(
+			string applicationName,
+			string serverHost, 
+			int serverPort, 
+			bool useSsl)
+		{
+			string text = applicationName;
+			Validate.notEmpty((java.lang.CharSequence)text, "applicationName=empty", new object[0]);
+			// Same name rule as the direct factory: only word characters, hyphens and dots, e.g.
+			// "crm-app.v2".
+			if (!java.lang.String.instancehelper_matches(applicationName, "\\A[\\-\\w\\.]+\\z"))
+			{
+				throw new java.lang.IllegalArgumentException("applicationName must not contain any characters other than word charactrs, the hyphen and the dot");
+			}
+			text = serverHost;
+			Validate.notEmpty((java.lang.CharSequence)text, "host=empty", new object[0]);
+			// Only the lower bound is enforced; there is no upper limit on the port here.
+			if (serverPort <= 0)
+			{
+				throw new java.lang.IllegalArgumentException("port must not be less or equal to zero");
+			}
+			this.applicationName = applicationName;
+			host = serverHost;
+			port = serverPort;
+			this.useSsl = useSsl;
+		}
+	}
+}

@@ -1,0 +1,37 @@
+namespace org.checkerframework.common.reflection.qual
+{
+    /// <summary>
+    /// Holds class names through "value"; AttributeTargets 0 allows no C# target.
+    /// </summary>
+    [global::IKVM.Attributes.Modifiers(global::IKVM.Attributes.Modifiers.Final)]
+    [global::IKVM.Attributes.Implements(new string[] {
+        "org.checkerframework.common.reflection.qual.ClassVal"})]
+    [global::System.AttributeUsage((global::System.AttributeTargets)0)]
+    public sealed class ClassValAttribute : global::ikvm.@internal.AnnotationAttributeBase, ClassVal
+    {
+        // Hidden from editors; fills "value" from stored annotation data.
+        [global::System.ComponentModel.EditorBrowsable(global::System.ComponentModel.EditorBrowsableState.Never)]
+        public ClassValAttribute(object[] a) : this()
+        {
+            base.setDefinition(a);
+        }
+
+        // Private so C# code must supply the names, since "value" is required.
+        private ClassValAttribute() : base(ikvm.@internal.ClassLiteral<global::org.checkerframework.common.reflection.qual.ClassVal>.Value)
+        {
+        }
+
+        // Hidden from Java callers; the array is stored as given, not copied here.
+        [global::IKVM.Attributes.HideFromJava]
+        public ClassValAttribute(string[] value) : this()
+        {
+            base.setValue("value", (object)value);
+        }
+
+        // The cast throws if "value" holds something other than a string array.
+        string[] ClassVal.value()
+        {
+            return (string[])base.getValue("value");
+        }
+    }
+}
