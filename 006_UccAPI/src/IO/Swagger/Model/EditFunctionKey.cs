@@ -15,42 +15,42 @@ namespace IO.Swagger.Model {
         /// <summary>
         /// Initializes a new instance of the <see cref="EditFunctionKey" /> class.
         /// </summary>
-        /// <param name="EditFunctionKeyBusyLampField">EditFunctionKeyBusyLampField.</param>
-        /// <param name="EditFunctionKeyCallList">EditFunctionKeyCallList.</param>
-        /// <param name="EditFunctionKeyCcbs">EditFunctionKeyCcbs.</param>
-        /// <param name="EditFunctionKeyDnd">EditFunctionKeyDnd.</param>
-        /// <param name="EditFunctionKeyDtmf">EditFunctionKeyDtmf.</param>
-        /// <param name="EditFunctionKeyForwardCall">EditFunctionKeyForwardCall.</param>
-        /// <param name="EditFunctionKeyForwardNumberUnconditional">EditFunctionKeyForwardNumberUnconditional.</param>
-        /// <param name="EditFunctionKeyForwardToTarget">EditFunctionKeyForwardToTarget.</param>
-        /// <param name="EditFunctionKeyGenericUrl">EditFunctionKeyGenericUrl.</param>
-        /// <param name="EditFunctionKeyGroupLogin">EditFunctionKeyGroupLogin.</param>
-        /// <param name="EditFunctionKeyModuleActivation">EditFunctionKeyModuleActivation.</param>
-        /// <param name="EditFunctionKeyParkAndOrbit">EditFunctionKeyParkAndOrbit.</param>
-        /// <param name="EditFunctionKeyPhoneContact">EditFunctionKeyPhoneContact.</param>
-        /// <param name="EditFunctionKeyQuickDial">EditFunctionKeyQuickDial.</param>
-        /// <param name="EditFunctionKeySeperator">EditFunctionKeySeperator.</param>
-        /// <param name="EditFunctionKeySignalNumber">EditFunctionKeySignalNumber.</param>
-        public EditFunctionKey(EditFunctionKeyBusyLampField EditFunctionKeyBusyLampField = null, EditFunctionKeyCallList EditFunctionKeyCallList = null, EditFunctionKeyCcbs EditFunctionKeyCcbs = null, EditFunctionKeyDnd EditFunctionKeyDnd = null, EditFunctionKeyDtmf EditFunctionKeyDtmf = null, EditFunctionKeyForwardCall EditFunctionKeyForwardCall = null, EditFunctionKeyForwardNumberUnconditional EditFunctionKeyForwardNumberUnconditional = null, EditFunctionKeyForwardToTarget EditFunctionKeyForwardToTarget = null, EditFunctionKeyGenericUrl EditFunctionKeyGenericUrl = null, EditFunctionKeyGroupLogin EditFunctionKeyGroupLogin = null, EditFunctionKeyModuleActivation EditFunctionKeyModuleActivation = null, EditFunctionKeyParkAndOrbit EditFunctionKeyParkAndOrbit = null, EditFunctionKeyPhoneContact EditFunctionKeyPhoneContact = null, EditFunctionKeyQuickDial EditFunctionKeyQuickDial = null, EditFunctionKeySeperator EditFunctionKeySeperator = null, EditFunctionKeySignalNumber EditFunctionKeySignalNumber = null)
+        /// <param name="editFunctionKeyBusyLampField">EditFunctionKeyBusyLampField.</param>
+        /// <param name="editFunctionKeyCallList">EditFunctionKeyCallList.</param>
+        /// <param name="editFunctionKeyCcbs">EditFunctionKeyCcbs.</param>
+        /// <param name="editFunctionKeyDnd">EditFunctionKeyDnd.</param>
+        /// <param name="editFunctionKeyDtmf">EditFunctionKeyDtmf.</param>
+        /// <param name="editFunctionKeyForwardCall">EditFunctionKeyForwardCall.</param>
+        /// <param name="editFunctionKeyForwardNumberUnconditional">EditFunctionKeyForwardNumberUnconditional.</param>
+        /// <param name="editFunctionKeyForwardToTarget">EditFunctionKeyForwardToTarget.</param>
+        /// <param name="editFunctionKeyGenericUrl">EditFunctionKeyGenericUrl.</param>
+        /// <param name="editFunctionKeyGroupLogin">EditFunctionKeyGroupLogin.</param>
+        /// <param name="editFunctionKeyModuleActivation">EditFunctionKeyModuleActivation.</param>
+        /// <param name="editFunctionKeyParkAndOrbit">EditFunctionKeyParkAndOrbit.</param>
+        /// <param name="editFunctionKeyPhoneContact">EditFunctionKeyPhoneContact.</param>
+        /// <param name="editFunctionKeyQuickDial">EditFunctionKeyQuickDial.</param>
+        /// <param name="editFunctionKeySeperator">EditFunctionKeySeperator.</param>
+        /// <param name="editFunctionKeySignalNumber">EditFunctionKeySignalNumber.</param>
+        public EditFunctionKey(EditFunctionKeyBusyLampField editFunctionKeyBusyLampField = null, EditFunctionKeyCallList editFunctionKeyCallList = null, EditFunctionKeyCcbs editFunctionKeyCcbs = null, EditFunctionKeyDnd editFunctionKeyDnd = null, EditFunctionKeyDtmf editFunctionKeyDtmf = null, EditFunctionKeyForwardCall editFunctionKeyForwardCall = null, EditFunctionKeyForwardNumberUnconditional editFunctionKeyForwardNumberUnconditional = null, EditFunctionKeyForwardToTarget editFunctionKeyForwardToTarget = null, EditFunctionKeyGenericUrl editFunctionKeyGenericUrl = null, EditFunctionKeyGroupLogin editFunctionKeyGroupLogin = null, EditFunctionKeyModuleActivation editFunctionKeyModuleActivation = null, EditFunctionKeyParkAndOrbit editFunctionKeyParkAndOrbit = null, EditFunctionKeyPhoneContact editFunctionKeyPhoneContact = null, EditFunctionKeyQuickDial editFunctionKeyQuickDial = null, EditFunctionKeySeperator editFunctionKeySeperator = null, EditFunctionKeySignalNumber editFunctionKeySignalNumber = null)
         {
             // Every key kind is optional and nothing checks that only one is set, so any mix of
             // them may be assigned and serialized together.
-            this.EditFunctionKeyBusyLampField = EditFunctionKeyBusyLampField;
-            this.EditFunctionKeyCallList = EditFunctionKeyCallList;
-            this.EditFunctionKeyCcbs = EditFunctionKeyCcbs;
-            this.EditFunctionKeyDnd = EditFunctionKeyDnd;
-            this.EditFunctionKeyDtmf = EditFunctionKeyDtmf;
-            this.EditFunctionKeyForwardCall = EditFunctionKeyForwardCall;
-            this.EditFunctionKeyForwardNumberUnconditional = EditFunctionKeyForwardNumberUnconditional;
-            this.EditFunctionKeyForwardToTarget = EditFunctionKeyForwardToTarget;
-            this.EditFunctionKeyGenericUrl = EditFunctionKeyGenericUrl;
-            this.EditFunctionKeyGroupLogin = EditFunctionKeyGroupLogin;
-            this.EditFunctionKeyModuleActivation = EditFunctionKeyModuleActivation;
-            this.EditFunctionKeyParkAndOrbit = EditFunctionKeyParkAndOrbit;
-            this.EditFunctionKeyPhoneContact = EditFunctionKeyPhoneContact;
-            this.EditFunctionKeyQuickDial = EditFunctionKeyQuickDial;
-            this.EditFunctionKeySeperator = EditFunctionKeySeperator;
-            this.EditFunctionKeySignalNumber = EditFunctionKeySignalNumber;
+            this.EditFunctionKeyBusyLampField = editFunctionKeyBusyLampField;
+            this.EditFunctionKeyCallList = editFunctionKeyCallList;
+            this.EditFunctionKeyCcbs = editFunctionKeyCcbs;
+            this.EditFunctionKeyDnd = editFunctionKeyDnd;
+            this.EditFunctionKeyDtmf = editFunctionKeyDtmf;
+            this.EditFunctionKeyForwardCall = editFunctionKeyForwardCall;
+            this.EditFunctionKeyForwardNumberUnconditional = editFunctionKeyForwardNumberUnconditional;
+            this.EditFunctionKeyForwardToTarget = editFunctionKeyForwardToTarget;
+            this.EditFunctionKeyGenericUrl = editFunctionKeyGenericUrl;
+            this.EditFunctionKeyGroupLogin = editFunctionKeyGroupLogin;
+            this.EditFunctionKeyModuleActivation = editFunctionKeyModuleActivation;
+            this.EditFunctionKeyParkAndOrbit = editFunctionKeyParkAndOrbit;
+            this.EditFunctionKeyPhoneContact = editFunctionKeyPhoneContact;
+            this.EditFunctionKeyQuickDial = editFunctionKeyQuickDial;
+            this.EditFunctionKeySeperator = editFunctionKeySeperator;
+            this.EditFunctionKeySignalNumber = editFunctionKeySignalNumber;
         }
         
         /// <summary>

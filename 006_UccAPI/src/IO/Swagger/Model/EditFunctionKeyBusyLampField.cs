@@ -21,20 +21,20 @@ namespace IO.Swagger.Model {
         /// <summary>
         /// Initializes a new instance of the <see cref="EditFunctionKeyBusyLampField" /> class.
         /// </summary>
-        /// <param name="AvailableAccounts">AvailableAccounts.</param>
-        /// <param name="BlfAccountId">BlfAccountId.</param>
-        /// <param name="BlfDisplayInformation">BlfDisplayInformation.</param>
-        /// <param name="Name">Name.</param>
-        /// <param name="Number">Number.</param>
-        public EditFunctionKeyBusyLampField(List<Account> AvailableAccounts = null, int? BlfAccountId = null, string BlfDisplayInformation = null, string Name = null, string Number = null)
+        /// <param name="editFunctionKeyAvailableAccounts">AvailableAccounts.</param>
+        /// <param name="blfAccountId">BlfAccountId.</param>
+        /// <param name="blfDisplayInformation">BlfDisplayInformation.</param>
+        /// <param name="name">Name.</param>
+        /// <param name="number">Number.</param>
+        public EditFunctionKeyBusyLampField(List<Account> editFunctionKeyAvailableAccounts = null, int? blfAccountId = null, string blfDisplayInformation = null, string name = null, string number = null)
         {
             // The list is stored as the caller's own reference; later changes the caller makes to
             // it show up in this object, in its equality and in its hash.
-            this.BlfAccountId = BlfAccountId;
-            this.BlfDisplayInformation = BlfDisplayInformation;
-            this.Name = Name;
-            this.Number = Number;
-            this.AvailableAccounts = AvailableAccounts;
+            this.BlfAccountId = blfAccountId;
+            this.BlfDisplayInformation = blfDisplayInformation;
+            this.Name = name;
+            this.Number = number;
+            this.AvailableAccounts = editFunctionKeyAvailableAccounts;
         }
         
         /// <summary>

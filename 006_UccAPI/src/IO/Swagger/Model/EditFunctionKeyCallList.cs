@@ -37,7 +37,18 @@ namespace IO.Swagger.Model {
             /// Enum MISSED for "MISSED"
             /// </summary>
             [EnumMember(Value = "MISSED")]
-            MISSED = 3
+            MISSED = 3,
+            
+            [EnumMember(Value = "Inc")]
+            Inc = 4,
+            [EnumMember(Value = "Incomingcalls")]
+            Incomingcalls = 5,
+            [EnumMember(Value = "Miss")]
+            Miss = 6,
+            [EnumMember(Value = "Missedcalls")]
+            Missedcalls = 7,
+            [EnumMember(Value = "Outgoingcalls")]
+            Outgoingcalls = 8
         }
 
         /// <summary>
@@ -53,18 +64,18 @@ namespace IO.Swagger.Model {
         /// <summary>
         /// Initializes a new instance of the <see cref="EditFunctionKeyCallList" /> class.
         /// </summary>
-        /// <param name="CallListRequest">CallListRequest.</param>
-        /// <param name="CallListRequests">CallListRequests.</param>
-        /// <param name="Name">Name.</param>
-        public EditFunctionKeyCallList(CallListRequestEnum CallListRequest = default(CallListRequestEnum), List<string> CallListRequests = null, string Name = null)
+        /// <param name="callListRequest">CallListRequest.</param>
+        /// <param name="callListRequests">CallListRequests.</param>
+        /// <param name="name">Name.</param>
+        public EditFunctionKeyCallList(CallListRequestEnum callListRequest = default(CallListRequestEnum), List<string> callListRequests = null, string name = null)
         {
             // With the default argument this is default(CallListRequestEnum), which is 0 and
             // matches no member, since the members start at 1. StringEnumConverter then writes it
             // as the number 0 instead of a name. EmitDefaultValue=false also drops a 0 value from
             // JSON written by DataContract serializers.
-            this.CallListRequest = CallListRequest;
-            this.CallListRequests = CallListRequests;
-            this.Name = Name;
+            this.CallListRequest = callListRequest;
+            this.CallListRequests = callListRequests;
+            this.Name = name;
         }
         
         /// <summary>

@@ -20,12 +20,12 @@ namespace IO.Swagger.Model {
         /// <summary>
         /// Initializes a new instance of the <see cref="EditFunctionKeyCcbs" /> class.
         /// </summary>
-        /// <param name="Name">Name.</param>
-        public EditFunctionKeyCcbs(string Name = null)
+        /// <param name="name">Name.</param>
+        public EditFunctionKeyCcbs(string name = null)
         {
             // Name may be null; a null Name is left out of JSON and appears as an empty value in
             // ToString.
-            this.Name = Name;
+            this.Name = name;
         }
         
 

@@ -20,12 +20,12 @@ namespace IO.Swagger.Model {
         /// <summary>
         /// Initializes a new instance of the <see cref="EditFunctionKeyDnd" /> class.
         /// </summary>
-        /// <param name="Name">Name.</param>
-        public EditFunctionKeyDnd(string Name = null)
+        /// <param name="name">Name.</param>
+        public EditFunctionKeyDnd(string name = null)
         {
             // Name may be null; a null Name is left out of JSON and appears as an empty value in
             // ToString.
-            this.Name = Name;
+            this.Name = name;
         }
         
 

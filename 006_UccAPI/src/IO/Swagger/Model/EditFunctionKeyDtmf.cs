@@ -20,13 +20,13 @@ namespace IO.Swagger.Model {
         /// <summary>
         /// Initializes a new instance of the <see cref="EditFunctionKeyDtmf" /> class.
         /// </summary>
-        /// <param name="Dtmf">Dtmf.</param>
-        /// <param name="Name">Name.</param>
-        public EditFunctionKeyDtmf(string Dtmf = null, string Name = null)
+        /// <param name="dtmf">Dtmf.</param>
+        /// <param name="name">Name.</param>
+        public EditFunctionKeyDtmf(string dtmf = null, string name = null)
         {
             // Dtmf is stored as given, and its characters are not checked here or in Validate.
-            this.Dtmf = Dtmf;
-            this.Name = Name;
+            this.Dtmf = dtmf;
+            this.Name = name;
         }
         
         /// <summary>

@@ -1,0 +1,11 @@
+using System.Runtime.Serialization;
+
+namespace IO.Swagger.Model {
+    /// <summary>
+    /// ConferenceConfiguration
+    /// </summary>
+    [DataContract]
+    public class ConferenceConfiguration
+    {
+    }
+}

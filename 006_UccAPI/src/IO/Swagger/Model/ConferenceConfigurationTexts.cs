@@ -1,0 +1,11 @@
+using System.Runtime.Serialization;
+
+namespace IO.Swagger.Model {
+    /// <summary>
+    /// ConferenceConfigurationTexts
+    /// </summary>
+    [DataContract]
+    public class ConferenceConfigurationTexts
+    {
+    }
+}

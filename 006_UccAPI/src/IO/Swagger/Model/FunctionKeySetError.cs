@@ -1,0 +1,11 @@
+using System.Runtime.Serialization;
+
+namespace IO.Swagger.Model {
+    /// <summary>
+    /// FunctionKeySetError
+    /// </summary>
+    [DataContract]
+    public class FunctionKeySetError
+    {
+    }
+}
