@@ -219,7 +219,6 @@ namespace de.cyteren.com.rpc.client
 				{
 					classLoader = Thread.currentThread().getContextClassLoader();
 				}
-				RpcRequestCaller.dog();
 				RpcRequestCaller requestcaller = new RpcRequestCaller(this, serviceName, serverTransportToken, this.getRequestProcessorFactory(), rpcInterface);
 				// Subscribing before the proxy is returned means every request made through it is
 				// added to and removed from currentRequests.

@@ -1,5 +1,4 @@
 using ikvm.@internal;
-using ikvm.@internal.stub;
 using System;
 using System.ComponentModel;
 using System.Runtime.CompilerServices;
@@ -15,6 +14,10 @@ namespace de.cyteren.com.rpc.direct
 	[Signature("Lde/cyteren/com/rpc/server/RpcServerBase<Lde/cyteren/com/rpc/direct/DirectTransportToken;>;")]
 	public partial class DirectRpcServer : RpcServerBase
 	{
+		private string serverName;
+
+		private DirectRpcRequestExecutorFactory requestExecutorFactory;
+
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		[SpecialName]
 		public static void initializeClass()
@@ -90,7 +93,7 @@ namespace de.cyteren.com.rpc.direct
 
 		[LineNumberTable(88)]
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		public virtual DirectTransportToken getServerAddress()
+		public override RpcTransportToken getServerAddress()
 		{
 			// A new token is built on every call and carries only the name the factory is
 			// registered under.
@@ -141,13 +144,14 @@ namespace de.cyteren.com.rpc.direct
 		[HideFromJava]
 		static DirectRpcServer()
 		{
-			RpcServerBase.dez();
 		}
 
 		[Signature("Ljava/lang/Object;Lde/cyteren/com/rpc/server/RequestExecutorFactory<Lde/cyteren/com/rpc/direct/DirectTransportToken;>;")]
 		[InnerClass(null, Modifiers.Private)]
 		internal partial class DirectRpcRequestExecutorFactory : java.lang.Object, RequestExecutorFactory
 		{
+			private DirectRpcServer dbn;
+
 			[LineNumberTable(33)]
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			private DirectRpcRequestExecutorFactory(DirectRpcServer server)

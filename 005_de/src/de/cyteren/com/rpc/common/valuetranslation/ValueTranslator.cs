@@ -32,15 +32,15 @@ namespace de.cyteren.com.rpc.common.valuetranslation
 			static RpcValueTypeCases()
 			{
 				caseByOrdinal = new int[RpcValueType.values().Length];
-				caseByOrdinal[RpcValueType.AUTOMATIC.ordinal()] = 1;
-				caseByOrdinal[RpcValueType.STRING.ordinal()] = 2;
-				caseByOrdinal[RpcValueType.INTEGER.ordinal()] = 3;
-				caseByOrdinal[RpcValueType.BOOLEAN.ordinal()] = 4;
-				caseByOrdinal[RpcValueType.DOUBLE.ordinal()] = 5;
-				caseByOrdinal[RpcValueType.DATETIME.ordinal()] = 6;
-				caseByOrdinal[RpcValueType.BASE64.ordinal()] = 7;
-				caseByOrdinal[RpcValueType.STRUCT.ordinal()] = 8;
-				caseByOrdinal[RpcValueType.ARRAY.ordinal()] = 9;
+				caseByOrdinal[RpcValueType.Automatic.ordinal()] = 1;
+				caseByOrdinal[RpcValueType.String.ordinal()] = 2;
+				caseByOrdinal[RpcValueType.Integer.ordinal()] = 3;
+				caseByOrdinal[RpcValueType.Boolean.ordinal()] = 4;
+				caseByOrdinal[RpcValueType.Double.ordinal()] = 5;
+				caseByOrdinal[RpcValueType.DateTime.ordinal()] = 6;
+				caseByOrdinal[RpcValueType.Base64.ordinal()] = 7;
+				caseByOrdinal[RpcValueType.Struct.ordinal()] = 8;
+				caseByOrdinal[RpcValueType.Array.ordinal()] = 9;
 			}
 		}
 
@@ -499,7 +499,7 @@ namespace de.cyteren.com.rpc.common.valuetranslation
 		/// </summary>
 		public virtual object javaValueToRpcValue(object javaValue, Type javaValueType)
 		{
-			return javaValueToRpcValue(javaValue, javaValueType, RpcValueType.AUTOMATIC);
+			return javaValueToRpcValue(javaValue, javaValueType, RpcValueType.Automatic);
 		}
 
 		/// <summary>

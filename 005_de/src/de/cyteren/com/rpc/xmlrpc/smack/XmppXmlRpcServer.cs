@@ -14,7 +14,6 @@ using System;
 using System.Runtime.CompilerServices;
 using de.cyteren.com.rpc.server;
 using org.apache.commons.logging;
-using de.cyteren.com.rpc.extensionapi;
 using java.lang;
 using de.cyteren.com.rpc.common;
 using ikvm.@internal;
@@ -82,8 +81,28 @@ namespace de.cyteren.com.rpc.xmlrpc.smack
 	/// </summary>
 	public partial class XmppXmlRpcServer : RpcServerBase, PacketListener
 	{
+		internal const string XMPP_XML_RPC_SERVER_MAX_QUEUE_LENGTH = "de.cyteren.com.rpc.xmlrpc.smack.XmppXmlRpcServer.maxQueueLength";
+
+		private static Log log;
+
+		private Connection _connection;
+
+		private XmppConnector _connector;
+
+		private LoadingCache cache;
+
+		private bool myConnection;
+
 		internal partial class XmlRpcRequestHandler : object
 		{
+			private XmlRpcRequestExecutor requestExecutor;
+
+			private string name;
+
+			private RpcThreadFactory threadFactory;
+
+			private ThreadPoolExecutor executor;
+
 			internal virtual void handleImpl(XmlRpcRequestPacket packet)
 			{
 				string jidName = packet.getTo();
@@ -384,7 +403,7 @@ namespace de.cyteren.com.rpc.xmlrpc.smack
 			this._connection.addPacketListener(this, new AndFilter(new PacketFilter[]
 			{
 				new PacketTypeFilter(ClassLiteral<XmlRpcRequestPacket>.Value),
-				new IQTypeFilter(IQ.Type.fre)
+				new IQTypeFilter(IQ.Type.SET)
 			}));
 		}
 
@@ -392,7 +411,7 @@ namespace de.cyteren.com.rpc.xmlrpc.smack
 		/// Retrieves the rpc-server address from the connection object
 		/// </summary>
 		/// <returns> the server address (full JID)</returns>
-		public virtual JID getServerAddress()
+		public override RpcTransportToken getServerAddress()
 		{
 			return JID.fetchFromConnection(this._connection);
 		}

@@ -17,6 +17,14 @@ namespace de.cyteren.com.rpc.services.filetransfer.common
         private java.security.MessageDigest transferDigest;
         
         private byte[] dataBuffer;
+
+        public OutgoingFileTransfer(string id, de.cyteren.com.rpc.services.filetransfer.RpcFile rpcFile, de.cyteren.com.rpc.services.filetransfer.FileTransfer.HashMethod hashMethod, de.cyteren.com.rpc.services.filetransfer.FileTransferEventListener listener, bool serverSide)
+            : base(id, rpcFile, hashMethod, listener, serverSide)
+        {
+            this.BUFFER_SIZE = 32768;
+            this.outgoingFile = new OutgoingFile();
+            this.dataBuffer = new byte[this.BUFFER_SIZE];
+        }
         
         [Throws(new string[] {
                     "de.cyteren.com.rpc.services.filetransfer.FileTransferFailedException"})]

@@ -42,7 +42,7 @@ namespace de.cyteren.com.rpc.services.filetransfer.service
         {
             // Only RUNNING transfers stay registered; any finished, failed or cancelled transfer
             // is removed here.
-            if (outgoingFileTransfer.getState() != global::de.cyteren.com.rpc.services.filetransfer.common.FileTransfer.State.RUNNING)
+            if (outgoingFileTransfer.getState() != global::de.cyteren.com.rpc.services.filetransfer.FileTransfer.State.RUNNING)
             {
                 fileTransferRegistry.unregisterFileTransfer(outgoingFileTransfer);
             }
@@ -74,12 +74,12 @@ namespace de.cyteren.com.rpc.services.filetransfer.service
 
         [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         [IKVM.Attributes.LineNumberTable(new byte[] { 13, 141, 99, 173, 119, 177, 108, 191, 5, 2, 97, 144, 109, 42 })]
-        public virtual global::de.cyteren.com.rpc.services.filetransfer.common.InitializeDownloadResult initializeDownload(string fileId, global::de.cyteren.com.rpc.services.filetransfer.common.FileTransfer.HashMethod hashMethod)
+        public virtual global::de.cyteren.com.rpc.services.filetransfer.common.InitializeDownloadResult initializeDownload(string fileId, global::de.cyteren.com.rpc.services.filetransfer.FileTransfer.HashMethod hashMethod)
         {
-            global::de.cyteren.com.rpc.services.filetransfer.service.RpcFile file = getFileRegistry().getFile(fileId);
+            global::de.cyteren.com.rpc.services.filetransfer.RpcFile file = getFileRegistry().getFile(fileId);
             if (file == null)
             {
-                return new global::de.cyteren.com.rpc.services.filetransfer.common.InitializeDownloadResult(null, global::de.cyteren.com.rpc.services.filetransfer.common.FileTransfer.State.FILE_NOT_FOUND, null);
+                return new global::de.cyteren.com.rpc.services.filetransfer.common.InitializeDownloadResult(null, global::de.cyteren.com.rpc.services.filetransfer.FileTransfer.State.FILE_NOT_FOUND, null);
             }
             // Each download gets a fresh random UUID as its transfer id, and every transfer shares
             // the single events distributor, so listeners added here see all transfers.
@@ -108,12 +108,12 @@ namespace de.cyteren.com.rpc.services.filetransfer.service
             global::de.cyteren.com.rpc.services.filetransfer.common.OutgoingFileTransfer transfer = (global::de.cyteren.com.rpc.services.filetransfer.common.OutgoingFileTransfer)fileTransferRegistry.getFileTransfer(fileTransferId);
             if (transfer == null)
             {
-                return new global::de.cyteren.com.rpc.services.filetransfer.common.ContinueDownloadResult(global::de.cyteren.com.rpc.services.filetransfer.common.FileTransfer.State.UNKNOWN_TRANSFER, null);
+                return new global::de.cyteren.com.rpc.services.filetransfer.common.ContinueDownloadResult(global::de.cyteren.com.rpc.services.filetransfer.FileTransfer.State.UNKNOWN_TRANSFER, null);
             }
             global::de.cyteren.com.rpc.services.filetransfer.common.FileBlock block = null;
             // Blocks are only read while the transfer is RUNNING; in any other state the result
             // carries its state and a null block.
-            if (global::de.cyteren.com.rpc.services.filetransfer.common.FileTransfer.State.RUNNING == transfer.getState())
+            if (global::de.cyteren.com.rpc.services.filetransfer.FileTransfer.State.RUNNING == transfer.getState())
             {
                 try
                 {
@@ -140,10 +140,10 @@ namespace de.cyteren.com.rpc.services.filetransfer.service
             global::de.cyteren.com.rpc.services.filetransfer.common.OutgoingFileTransfer transfer = (global::de.cyteren.com.rpc.services.filetransfer.common.OutgoingFileTransfer)fileTransferRegistry.getFileTransfer(fileTransferId);
             if (transfer == null)
             {
-                return new global::de.cyteren.com.rpc.services.filetransfer.common.CompleteDownloadResult(global::de.cyteren.com.rpc.services.filetransfer.common.FileTransfer.State.UNKNOWN_TRANSFER, null);
+                return new global::de.cyteren.com.rpc.services.filetransfer.common.CompleteDownloadResult(global::de.cyteren.com.rpc.services.filetransfer.FileTransfer.State.UNKNOWN_TRANSFER, null);
             }
             global::de.cyteren.com.rpc.services.filetransfer.common.FileEnd fileEnd = null;
-            if (global::de.cyteren.com.rpc.services.filetransfer.common.FileTransfer.State.RUNNING == transfer.getState())
+            if (global::de.cyteren.com.rpc.services.filetransfer.FileTransfer.State.RUNNING == transfer.getState())
             {
                 try
                 {

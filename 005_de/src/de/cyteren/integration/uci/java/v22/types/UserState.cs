@@ -79,7 +79,7 @@ namespace de.cyteren.integration.uci.java.v22.types
 			// New states start with a non-null presence and empty texts, so toString and equals do
 			// not see nulls unless a setter puts them there. The telephony state alone starts out
 			// null.
-			this.chatPresence = ChatPresence.dac;
+			this.chatPresence = ChatPresence.UNAVAILABLE;
 			this.chatPresenceMessage = "";
 			this.avatarHash = "";
 		}

@@ -20,7 +20,7 @@ namespace de.cyteren.integration.uci.java.v30.types
 	{
 		private const long serialVersionUID = 1L;
 
-		// Backs DEFAULT_NATTYPE; set once in the static constructor to NONE.
+		// Backs DEFAULT_NATTYPE; set once in the static constructor to DEFAULT.
 		internal static global::de.cyteren.integration.uci.java.v30.values.SoftPhoneNatType defaultNatType;
 
 		[RpcValue(new object[] { (byte)64, "Lde/cyteren/com/rpc/annotation/RpcValue;", "minVersion", 30 })]
@@ -199,7 +199,7 @@ namespace de.cyteren.integration.uci.java.v30.types
 		[LineNumberTable(26)]
 		static SoftPhoneSetting()
 		{
-			defaultNatType = global::de.cyteren.integration.uci.java.v30.values.SoftPhoneNatType.NONE;
+			defaultNatType = global::de.cyteren.integration.uci.java.v30.values.SoftPhoneNatType.DEFAULT;
 		}
 
 		// Wraps the object in the Java Serializable interface struct so it can be passed where

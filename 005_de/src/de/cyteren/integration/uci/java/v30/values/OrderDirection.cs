@@ -21,6 +21,13 @@ namespace de.cyteren.integration.uci.java.v30.values
 		[Modifiers(Modifiers.Public | Modifiers.Static | Modifiers.Final | Modifiers.Enum)]
 		internal static OrderDirection descendingInstance;
 
+		// The names the values classes read the constants under.
+		internal static OrderDirection asc => ascendingInstance;
+		internal static OrderDirection cwq => ascendingInstance;
+
+		internal static OrderDirection desc => descendingInstance;
+		internal static OrderDirection cwr => descendingInstance;
+
 		[Modifiers(Modifiers.Private | Modifiers.Static | Modifiers.Final | Modifiers.Synthetic)]
 		private static OrderDirection[] valuesArray;
 

@@ -129,7 +129,7 @@ namespace de.cyteren.integration.uci.java.v30.values
 			// state carries a QueueCallState value rather than a string or a number.
 			global::de.cyteren.integration.uci.java.v30.values.UciQueueCallProperties.stateValue
 				 = new global::de.cyteren.integration.uci.java.v30.values.UciQueueCallProperties
-				("state", 7, ikvm.@internal.ClassLiteral<global::de.cyteren.integration.uci.java.v30.QueueCallState
+				("state", 7, ikvm.@internal.ClassLiteral<global::de.cyteren.integration.uci.java.v30.values.QueueCallState
 				>.Value);
 			// agents carries a raw java.util.List. Because of type erasure the element type is not
 			// recorded here, so callers have to know it from elsewhere.

@@ -18,7 +18,7 @@ namespace de.cyteren.integration.uci.v22.client.transport
 		{
 			/// <exception cref="de.cyteren.integration.uci.v22.client.UciProxyConfigurationFailedException"
 			/// 	></exception>
-			UcpTransportFactory configureFromMap(java.util.Map m);
+			UcpTransportFactory configureFromMap(global::java.util.Map m);
 		}
 
 		public UcpTransportFactory()
@@ -28,17 +28,17 @@ namespace de.cyteren.integration.uci.v22.client.transport
 		/// <exception cref="de.cyteren.integration.uci.v22.client.UciProxyConfigurationFailedException"
 		/// 	></exception>
 		private static de.cyteren.integration.uci.v22.client.transport.UcpTransportFactory
-			 createFromPropertiesFileStream(java.io.InputStream inputStream)
+			 createFromPropertiesFileStream(global::java.io.InputStream inputStream)
 		{
 			org.apache.commons.lang3.Validate.notNull(inputStream, "inputStream=null");
-			java.util.Properties props = new java.util.Properties();
+			global::java.util.Properties props = new global::java.util.Properties();
 			try
 			{
 				// Properties.load on a byte stream reads ISO 8859-1 with escapes; a read failure
 				// becomes a configuration failure.
 				props.load(inputStream);
 			}
-			catch (java.io.IOException e)
+			catch (global::java.io.IOException e)
 			{
 				throw new UciProxyConfigurationFailedException("Could not load configuration properties from file."
 					, e);
@@ -49,16 +49,16 @@ namespace de.cyteren.integration.uci.v22.client.transport
 
 		/// <exception cref="de.cyteren.integration.uci.v22.client.UciProxyConfigurationFailedException"
 		/// 	></exception>
-		public static UcpTransportFactory createFromPropertiesFile(java.io.File file)
+		public static UcpTransportFactory createFromPropertiesFile(global::java.io.File file)
 		{
 			org.apache.commons.lang3.Validate.notNull(file, "file=null");
-			java.io.FileInputStream fis;
+			global::java.io.FileInputStream fis;
 			try
 			{
 				// A missing file is reported with its absolute path.
-				fis = new java.io.FileInputStream(file);
+				fis = new global::java.io.FileInputStream(file);
 			}
-			catch (java.io.FileNotFoundException)
+			catch (global::java.io.FileNotFoundException)
 			{
 				throw new UciProxyConfigurationFailedException("Could not find properties file " 
 					+ file.getAbsolutePath());
@@ -68,7 +68,7 @@ namespace de.cyteren.integration.uci.v22.client.transport
 
 		/// <exception cref="de.cyteren.integration.uci.v22.client.UciProxyConfigurationFailedException"
 		/// 	></exception>
-		public static UcpTransportFactory createFromPropertiesMap(java.util.Map properties)
+		public static UcpTransportFactory createFromPropertiesMap(global::java.util.Map properties)
 		{
 			org.apache.commons.lang3.Validate.notNull(properties, "properties=null");
 			// This key only picks the configurator class; the whole map is then handed to it to
@@ -76,7 +76,7 @@ namespace de.cyteren.integration.uci.v22.client.transport
 			string configuratorClassName = (string)properties.get("ucpTransportFactory.configuratorClass"
 				);
 			// Null and empty are both rejected here, before any class loading.
-			if (org.apache.commons.lang3.StringUtils.isEmpty(java.lang.CharSequence.Cast(configuratorClassName)))
+			if (org.apache.commons.lang3.StringUtils.isEmpty(global::java.lang.CharSequence.Cast(configuratorClassName)))
 			{
 				throw new UciProxyConfigurationFailedException("The configuration property ucpTransportFactory.configuratorClass is not set."
 					);
@@ -104,7 +104,7 @@ namespace de.cyteren.integration.uci.v22.client.transport
 		{
 			// Looked up through the system class loader only, so the file must sit at the root of
 			// the application classpath.
-			java.io.InputStream fis = java.lang.ClassLoader.getSystemResourceAsStream(DEFAULT_PROPERTIES_FILENAME
+			global::java.io.InputStream fis = global::java.lang.ClassLoader.getSystemResourceAsStream(DEFAULT_PROPERTIES_FILENAME
 				);
 			if (fis == null)
 			{
@@ -119,8 +119,8 @@ namespace de.cyteren.integration.uci.v22.client.transport
 		public static UcpTransportFactory createFromPropertiesFile(string filename)
 		{
 			// Null or empty names are rejected before a File is built.
-			org.apache.commons.lang3.Validate.notEmpty(java.lang.CharSequence.Cast(filename), "filename=empty");
-			return createFromPropertiesFile(new java.io.File(filename));
+			org.apache.commons.lang3.Validate.notEmpty(global::java.lang.CharSequence.Cast(filename), "filename=empty");
+			return createFromPropertiesFile(new global::java.io.File(filename));
 		}
 
 		/// <exception cref="de.cyteren.integration.uci.v22.client.UciProxyConfigurationFailedException"

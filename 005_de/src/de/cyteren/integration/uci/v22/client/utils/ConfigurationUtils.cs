@@ -14,22 +14,22 @@ namespace de.cyteren.integration.uci.v22.client.utils
 		/// Loads className and checks it is assignable to interfaceClass before creating it, so a
 		/// wrong type fails without running its constructor.
 		/// </summary>
-		public static object getInterfaceImplementationForClassName(string className, java.lang.Class
+		public static object getInterfaceImplementationForClassName(string className, global::java.lang.Class
 			 interfaceClass)
 		{
 			org.apache.commons.lang3.Validate.notNull(interfaceClass, "interfaceClass=null");
-			org.apache.commons.lang3.Validate.notEmpty(java.lang.CharSequence.Cast(className), "className=empty");
-			java.lang.Class implementationClass;
+			org.apache.commons.lang3.Validate.notEmpty(global::java.lang.CharSequence.Cast(className), "className=empty");
+			global::java.lang.Class implementationClass;
 			try
 			{
-				implementationClass = java.lang.Class.forName(className);
+				implementationClass = global::java.lang.Class.forName(className);
 				if (!interfaceClass.isAssignableFrom(implementationClass))
 				{
 					throw new UciProxyConfigurationFailedException("The class " + className + " does not an assignable form of "
 						 + interfaceClass.getCanonicalName() + ".");
 				}
 			}
-			catch (java.lang.ClassNotFoundException e)
+			catch (global::java.lang.ClassNotFoundException e)
 			{
 				throw new UciProxyConfigurationFailedException("The configured class " + className
 					 + " could not be loaded.", e);

@@ -11,6 +11,6 @@ namespace de.cyteren.integration.uci.v22.client.utils
 		/// threw, so the handler can decide how to handle the failure.
 		/// </summary>
 		[Signature("(TEventsInterface;Ljava/lang/reflect/Method;[Ljava/lang/Object;Ljava/lang/Exception;)V")]
-		void handleException(object eventsTarget, java.lang.reflect.Method eventsMethod, object[] eventsArguments, java.lang.Exception exception);
+		void handleException(object eventsTarget, global::java.lang.reflect.Method eventsMethod, object[] eventsArguments, global::java.lang.Exception exception);
 	}
 }

@@ -9,10 +9,10 @@ namespace de.cyteren.integration.uci.v22.client.utils
 	public class EventsProviderSupport : de.cyteren.com.rpc.common.events.EventsProvider
 	{
 		//Can be overridden in subclasses
-		public class EventsInvocationHandler : java.lang.reflect.InvocationHandler
+		public class EventsInvocationHandler : global::java.lang.reflect.InvocationHandler
 		{
 			/// <exception cref="java.lang.Throwable"></exception>
-			public virtual object invoke(object proxy, java.lang.reflect.Method method, object
+			public virtual object invoke(object proxy, global::java.lang.reflect.Method method, object
 				[] args)
 			{
 				sendEvents(method, args);
@@ -21,12 +21,12 @@ namespace de.cyteren.integration.uci.v22.client.utils
 				return null;
 			}
 
-			protected internal virtual void sendEvents(java.lang.reflect.Method method, object
+			protected internal virtual void sendEvents(global::java.lang.reflect.Method method, object
 				[] args)
 			{
 				this._enclosing.log.trace("Distributing event " + method.getName() + " to subscribers."
 					);
-				java.util.Iterator iterator = this._enclosing.listeners.iterator();
+				global::java.util.Iterator iterator = this._enclosing.listeners.iterator();
 				while (iterator.hasNext())
 				{
 					object listener = iterator.next();
@@ -35,7 +35,7 @@ namespace de.cyteren.integration.uci.v22.client.utils
 					{
 						method.invoke(listener, args);
 					}
-					catch (java.lang.Exception e)
+					catch (global::java.lang.Exception e)
 					{
 						if (this._enclosing.exceptionHandler != null)
 						{
@@ -61,20 +61,20 @@ namespace de.cyteren.integration.uci.v22.client.utils
 
 		private org.apache.commons.logging.Log log;
 
-		private java.util.Set listeners;
+		private global::java.util.Set listeners;
 
 		private object distributor;
 
 		private de.cyteren.com.rpc.common.events.EventsProviderExceptionHandler exceptionHandler;
 
-		private java.lang.Class eventsInterface;
+		private global::java.lang.Class eventsInterface;
 
-		public EventsProviderSupport(java.lang.Class eventsInterface, de.cyteren.com.rpc.common.events.EventsProviderExceptionHandler
+		public EventsProviderSupport(global::java.lang.Class eventsInterface, de.cyteren.com.rpc.common.events.EventsProviderExceptionHandler
 			 exceptionHandler, org.apache.commons.logging.Log log) : base()
 		{
 			// Iteration works on a snapshot, so subscribing or unsubscribing during delivery is
 			// allowed, and a listener added twice is held once.
-			listeners = new java.util.concurrent.CopyOnWriteArraySet();
+			listeners = new global::java.util.concurrent.CopyOnWriteArraySet();
 			this.eventsInterface = eventsInterface;
 			// Calls a virtual method during construction, before exceptionHandler and log are set;
 			// the handler reads them only when events arrive.
@@ -90,39 +90,39 @@ namespace de.cyteren.integration.uci.v22.client.utils
 			}
 		}
 
-		protected internal virtual java.lang.reflect.InvocationHandler createInvocationHandler
+		protected internal virtual global::java.lang.reflect.InvocationHandler createInvocationHandler
 			()
 		{
 			return new EventsProviderSupport.EventsInvocationHandler(this);
 		}
 
-		protected internal static object createProxy(java.lang.Class interfaceClass, java.lang.reflect.InvocationHandler invocationHandler)
+		protected internal static object createProxy(global::java.lang.Class interfaceClass, global::java.lang.reflect.InvocationHandler invocationHandler)
 		{
 			org.apache.commons.lang3.Validate.notNull(interfaceClass, "eventsInterface=null");
 			org.apache.commons.lang3.Validate.isTrue(interfaceClass.isInterface(), interfaceClass
 				.getName() + " is not an interface");
-			java.lang.ClassLoader loader = interfaceClass.getClassLoader();
+			global::java.lang.ClassLoader loader = interfaceClass.getClassLoader();
 			// Interfaces from the bootstrap loader report null, so the thread context loader is
 			// used instead.
 			if (loader == null)
 			{
-				loader = java.lang.Thread.currentThread().getContextClassLoader();
+				loader = global::java.lang.Thread.currentThread().getContextClassLoader();
 			}
-			return java.lang.reflect.Proxy.newProxyInstance(loader, new java.lang.Class[]
+			return global::java.lang.reflect.Proxy.newProxyInstance(loader, new global::java.lang.Class[]
 				 { interfaceClass }, invocationHandler);
 		}
 
-		public EventsProviderSupport(java.lang.Class eventsInterface) : 
+		public EventsProviderSupport(global::java.lang.Class eventsInterface) : 
 			this(eventsInterface, null, null)
 		{
 		}
 
-		public EventsProviderSupport(java.lang.Class eventsInterface, org.apache.commons.logging.Log
+		public EventsProviderSupport(global::java.lang.Class eventsInterface, org.apache.commons.logging.Log
 			 log) : this(eventsInterface, null, log)
 		{
 		}
 
-		public EventsProviderSupport(java.lang.Class eventsInterface, de.cyteren.com.rpc.common.events.EventsProviderExceptionHandler
+		public EventsProviderSupport(global::java.lang.Class eventsInterface, de.cyteren.com.rpc.common.events.EventsProviderExceptionHandler
 			 exceptionHandler) : this(eventsInterface, exceptionHandler, null
 			)
 		{
@@ -155,7 +155,7 @@ namespace de.cyteren.integration.uci.v22.client.utils
 			return !listeners.isEmpty();
 		}
 
-		public virtual java.lang.Class getEventsInterface()
+		public virtual global::java.lang.Class getEventsInterface()
 		{
 			return eventsInterface;
 		}

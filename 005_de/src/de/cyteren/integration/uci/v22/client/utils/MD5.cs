@@ -14,14 +14,14 @@ namespace de.cyteren.integration.uci.v22.client.utils
 		{
 			try
 			{
-				java.security.MessageDigest md = java.security.MessageDigest.getInstance("MD5");
-				byte[] result = md.digest(java.lang.String.instancehelper_getBytes(input));
+				global::java.security.MessageDigest md = global::java.security.MessageDigest.getInstance("MD5");
+				byte[] result = md.digest(global::java.lang.String.instancehelper_getBytes(input));
 				string hash = toHexStr(result);
 				return hash;
 			}
-			catch (java.security.NoSuchAlgorithmException e)
+			catch (global::java.security.NoSuchAlgorithmException e)
 			{
-				throw new java.lang.IllegalStateException("Mesage Digest MD5 is not present", 
+				throw new global::java.lang.IllegalStateException("Mesage Digest MD5 is not present", 
 					e);
 			}
 		}

@@ -12,7 +12,6 @@ namespace de.cyteren.integration.uci.v30.client.utils
     #region Imports
 
     using CallerID = ikvm.@internal.CallerID;
-    using EventsProvider = de.cyteren.com.rpc.common.events.EventsProvider;
     using EventsProviderExceptionHandler = de.cyteren.com.rpc.common.events.EventsProviderExceptionHandler;
     using IKVM.Attributes;
     using IKVM.Runtime;
@@ -20,12 +19,12 @@ namespace de.cyteren.integration.uci.v30.client.utils
     using Logger = org.apache.logging.log4j.Logger;
     using LogManager = org.apache.logging.log4j.LogManager;
     using Validate = org.apache.commons.lang3.Validate;
-    using CopyOnWriteArraySet = java.util.concurrent.CopyOnWriteArraySet;
-    using Exception = java.lang.Exception;
-    using Method = java.lang.reflect.Method;
-    using InvocationHandler = java.lang.reflect.InvocationHandler;
-    using Proxy = java.lang.reflect.Proxy;
-    using Iterator = java.util.Iterator;
+    using CopyOnWriteArraySet = global::java.util.concurrent.CopyOnWriteArraySet;
+    using Exception = global::java.lang.Exception;
+    using Method = global::java.lang.reflect.Method;
+    using InvocationHandler = global::java.lang.reflect.InvocationHandler;
+    using Proxy = global::java.lang.reflect.Proxy;
+    using Iterator = global::java.util.Iterator;
 
     #endregion
 
@@ -131,7 +130,7 @@ namespace de.cyteren.integration.uci.v30.client.utils
         /// </summary>
         [Modifiers(Modifiers.Private | Modifiers.Final)]
         [Signature("Ljava/util/Set<TEventsInterface;>;")]
-        private java.util.Set listeners;
+        private global::java.util.Set listeners;
         /// <summary>
         /// This is the "virtual" object which distributes the events to the listeners
         /// </summary>
@@ -149,7 +148,7 @@ namespace de.cyteren.integration.uci.v30.client.utils
         /// </summary>
         [Modifiers(Modifiers.Private | Modifiers.Final)]
         [Signature("Ljava/lang/Class<TEventsInterface;>;")]
-        private java.lang.Class eventsInterface;
+        private global::java.lang.Class eventsInterface;
         [SpecialName]
         private static CallerID callerId;
         /// <param name="eventsInterface"> providing the interface of the events to call on subscribers
@@ -158,7 +157,7 @@ namespace de.cyteren.integration.uci.v30.client.utils
         [MethodImpl(MethodImplOptions.NoInlining)]
         [Signature("(Ljava/lang/Class<TEventsInterface;>;)V")]
         [LineNumberTable(new byte[] {159, 191, 107})]
-		public EventsProviderSupport(java.lang.Class eventsInterface):this(eventsInterface, null, null)
+		public EventsProviderSupport(global::java.lang.Class eventsInterface):this(eventsInterface, null, null)
         {
         }
         /// <summary> Register a subscriber with the event interface.
@@ -208,7 +207,7 @@ namespace de.cyteren.integration.uci.v30.client.utils
         [MethodImpl(MethodImplOptions.NoInlining)]
         [Signature("(Ljava/lang/Class<TEventsInterface;>;Lorg/apache/logging/log4j/Logger;)V")]
         [LineNumberTable(new byte[] {12, 107})]
-        public EventsProviderSupport(java.lang.Class eventsInterface, Logger log):this(eventsInterface, null, log)
+        public EventsProviderSupport(global::java.lang.Class eventsInterface, Logger log):this(eventsInterface, null, log)
         {
         }
         /// <summary> Returns the current event interface.
@@ -217,7 +216,7 @@ namespace de.cyteren.integration.uci.v30.client.utils
         /// <returns> the set event interface
         /// </returns>
         [Signature("()Ljava/lang/Class<TEventsInterface;>;")]
-        public virtual java.lang.Class getEventsInterface()
+        public virtual global::java.lang.Class getEventsInterface()
         {
             return eventsInterface;
         }
@@ -244,7 +243,7 @@ namespace de.cyteren.integration.uci.v30.client.utils
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		[Signature("(Ljava/lang/Class<TEventsInterface;>;Lde/cyteren/com/rpc/common/events/EventsProviderExceptionHandler<TEventsInterface;>;Lorg/apache/logging/log4j/Logger;)V")]
 		[LineNumberTable(new byte[] { 42, 232, 6, 235, 123, 103, 114, 103, 99, 142, 135 })]
-		public EventsProviderSupport(java.lang.Class eventsInterface, EventsProviderExceptionHandler exceptionHandler, Logger log)
+		public EventsProviderSupport(global::java.lang.Class eventsInterface, EventsProviderExceptionHandler exceptionHandler, Logger log)
         {
             
 			listeners = new CopyOnWriteArraySet();
@@ -275,16 +274,16 @@ namespace de.cyteren.integration.uci.v30.client.utils
         [MethodImpl(MethodImplOptions.NoInlining)]
 		[Signature("<Interface:Ljava/lang/Object;>(Ljava/lang/Class<TInterface;>;Ljava/lang/reflect/InvocationHandler;)TInterface;")]
 		[LineNumberTable(new byte[] { 95, 114, 127, 17, 108, 99, 139 })]
-		protected internal static System.Object createProxy(java.lang.Class interfaceClass, InvocationHandler invocationHandler)
+		protected internal static System.Object createProxy(global::java.lang.Class interfaceClass, InvocationHandler invocationHandler)
         {
             Validate.notNull(interfaceClass, "eventsInterface=null", new System.Object[]{});
             Validate.isTrue(interfaceClass.isInterface(), interfaceClass.getName() + " is not an interface", new System.Object[]{});
-            java.lang.ClassLoader cl = interfaceClass.getClassLoader(getCallerId());
+            global::java.lang.ClassLoader cl = interfaceClass.getClassLoader(getCallerId());
             if (cl == null)
             {
-                cl = java.lang.Thread.currentThread().getContextClassLoader();
+                cl = global::java.lang.Thread.currentThread().getContextClassLoader();
             }
-            return Proxy.newProxyInstance(cl, new java.lang.Class[]{interfaceClass}, invocationHandler, getCallerId());
+            return Proxy.newProxyInstance(cl, new global::java.lang.Class[]{interfaceClass}, invocationHandler, getCallerId());
         }
         /// <param name="eventsInterface"> providing the interface of the events to call on subscribers
         /// </param>
@@ -297,7 +296,7 @@ namespace de.cyteren.integration.uci.v30.client.utils
         [MethodImpl(MethodImplOptions.NoInlining)]
         [Signature("(Ljava/lang/Class<TEventsInterface;>;Lde/cyteren/com/rpc/common/events/EventsProviderExceptionHandler<TEventsInterface;>;)V")]
         [LineNumberTable(new byte[] {26, 107})]
-		public EventsProviderSupport(java.lang.Class eventsInterface, EventsProviderExceptionHandler exceptionHandler):this(eventsInterface, exceptionHandler, null)
+		public EventsProviderSupport(global::java.lang.Class eventsInterface, EventsProviderExceptionHandler exceptionHandler):this(eventsInterface, exceptionHandler, null)
         {
         }
         /// <summary> Removes all subscribers.

@@ -6,9 +6,9 @@ using IKVM.Attributes;
 namespace de.cyteren.integration.uci.java.v22.messages.requests
 {
 
-using File = java.io.File;
-using Date = java.util.Date;
-using List = java.util.List;
+using File = global::java.io.File;
+using Date = global::java.util.Date;
+using List = global::java.util.List;
 using RpcAsynchronous = de.cyteren.com.rpc.annotation.RpcAsynchronousAttribute;
 using RpcInterface = de.cyteren.com.rpc.annotation.RpcInterfaceAttribute;
 using RpcValueTranslation = de.cyteren.com.rpc.annotation.RpcValueTranslationAttribute;

@@ -4,7 +4,7 @@ using IKVM.Attributes;
 
 namespace de.cyteren.integration.uci.java.v22.messages.requests
 {
-using List = java.util.List;
+using List = global::java.util.List;
 using RpcInterface = de.cyteren.com.rpc.annotation.RpcInterfaceAttribute;
 using RpcValueTranslation = de.cyteren.com.rpc.annotation.RpcValueTranslationAttribute;
 using UciException = de.cyteren.integration.uci.java.v22.exceptions.UciException;

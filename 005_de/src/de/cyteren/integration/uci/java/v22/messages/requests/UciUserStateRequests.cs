@@ -3,7 +3,7 @@ using IKVM.Attributes;
 
 namespace de.cyteren.integration.uci.java.v22.messages.requests
 {
-using File = java.io.File;
+using File = global::java.io.File;
 using RpcInterface = de.cyteren.com.rpc.annotation.RpcInterfaceAttribute;
 using RpcValueTranslation = de.cyteren.com.rpc.annotation.RpcValueTranslationAttribute;
 using UciException = de.cyteren.integration.uci.java.v22.exceptions.UciException;

@@ -86,7 +86,7 @@ namespace de.cyteren.integration.uci.v22.client.transport.http
 		/// <summary>
 		/// {@inheritDoc}
 		/// </summary>
-		public virtual void registerUcpEventListener(object listener, java.lang.Class eventsInterface)
+		public virtual void registerUcpEventListener(object listener, global::java.lang.Class eventsInterface)
 		{
 			if (transportServer != null)
 			{
@@ -99,7 +99,7 @@ namespace de.cyteren.integration.uci.v22.client.transport.http
 		/// <summary>
 		/// {@inheritDoc}
 		/// </summary>
-		public virtual void unregisterUcpEventListener(java.lang.Class eventsInterface)
+		public virtual void unregisterUcpEventListener(global::java.lang.Class eventsInterface)
 		{
 			if (transportServer != null)
 			{
@@ -110,7 +110,7 @@ namespace de.cyteren.integration.uci.v22.client.transport.http
 		/// <summary>
 		/// {@inheritDoc}
 		/// </summary>
-		public virtual object getUcpRequests(java.lang.Class requestsInterface)
+		public virtual object getUcpRequests(global::java.lang.Class requestsInterface)
 		{
 			try
 			{

@@ -81,7 +81,7 @@ namespace de.cyteren.integration.uci.v22.client.transport.http
 			private const string KEYSTORE_PATH_PROPERTY = "httpUcpTransportFactory.keyStorePath";
 			private const string KEYSTORE_PASSWORD_PROPERTY = "httpUcpTransportFactory.keyStorePassword";
 
-			public virtual HttpUcpTransportFactory configureFromMap(java.util.Map configuration)
+			public virtual HttpUcpTransportFactory configureFromMap(global::java.util.Map configuration)
 			{
 				string serverHost = (string)configuration.get(SERVER_HOST_PROPERTY);
 				string serverPort = (string)configuration.get(SERVER_PORT_PROPERTY);
@@ -106,13 +106,13 @@ namespace de.cyteren.integration.uci.v22.client.transport.http
 				int serverPortNumber;
 				try
 				{
-					serverPortNumber = java.lang.Integer.parseInt(serverPort);
+					serverPortNumber = global::java.lang.Integer.parseInt(serverPort);
 				}
-				catch (java.lang.NumberFormatException)
+				catch (global::java.lang.NumberFormatException)
 				{
 					throw new UciProxyConfigurationFailedException("configuration property httpUcpTransportFactory.serverPort is not set to a port number");
 				}
-				bool useSslValue = java.lang.Boolean.parseBoolean(useSsl);
+				bool useSslValue = global::java.lang.Boolean.parseBoolean(useSsl);
 				if (useSslValue)
 				{
 					if (org.apache.commons.lang3.StringUtils.isEmpty(keyStorePath))
@@ -134,9 +134,9 @@ namespace de.cyteren.integration.uci.v22.client.transport.http
 					int appPortNumber;
 					try
 					{
-						appPortNumber = java.lang.Integer.parseInt(applicationPort);
+						appPortNumber = global::java.lang.Integer.parseInt(applicationPort);
 					}
-					catch (java.lang.NumberFormatException)
+					catch (global::java.lang.NumberFormatException)
 					{
 						throw new UciProxyConfigurationFailedException("configuration property httpUcpTransportFactory.applicationPort is not set to a port number");
 					}
@@ -146,7 +146,7 @@ namespace de.cyteren.integration.uci.v22.client.transport.http
 				return new HttpUcpTransportFactory(serverHost, serverPortNumber, useSslValue);
 			}
 
-			UcpTransportFactory UcpTransportFactory.Configurator.configureFromMap(java.util.Map configuration)
+			UcpTransportFactory UcpTransportFactory.Configurator.configureFromMap(global::java.util.Map configuration)
 			{
 				return configureFromMap(configuration);
 			}

@@ -13,7 +13,7 @@ namespace de.cyteren.integration.uci.v22.client.transport.http
 	/// <summary>
 	/// Authentication token which uses the login URL scheme for authentication (HTTP HEADER AUTHENTICATION).
 	/// </summary>
-	internal class LoginUrlAuthToken : java.lang.Object, RpcAuthToken
+	internal class LoginUrlAuthToken : global::java.lang.Object, RpcAuthToken
 	{
 
 		private const string ENDPOINT = "/xml-rpc";
@@ -31,7 +31,7 @@ namespace de.cyteren.integration.uci.v22.client.transport.http
 			Validate.notEmpty(serverHost, "serverHost=empty");
 			if (serverPort <= 0)
 			{
-				throw new java.lang.IllegalArgumentException("serverPort must not be less or equal to zero");
+				throw new global::java.lang.IllegalArgumentException("serverPort must not be less or equal to zero");
 			}
 			this.loginId = loginId;
 			this.authHash = MD5.toMd5Digest(loginId + "*" + password);
@@ -44,11 +44,11 @@ namespace de.cyteren.integration.uci.v22.client.transport.http
 		{
 			if (useSsl)
 			{
-				return new de.cyteren.com.rpc.xmlrpc.http.URL(de.cyteren.com.rpc.xmlrpc.http.URL.Protocol.HTTPS, serverHost, java.lang.Integer.valueOf(serverPort), ENDPOINT);
+				return new de.cyteren.com.rpc.xmlrpc.http.URL(de.cyteren.com.rpc.xmlrpc.http.URL.Protocol.HTTPS, serverHost, global::java.lang.Integer.valueOf(serverPort), ENDPOINT);
 			}
 			else
 			{
-				return new de.cyteren.com.rpc.xmlrpc.http.URL(de.cyteren.com.rpc.xmlrpc.http.URL.Protocol.HTTP, serverHost, java.lang.Integer.valueOf(serverPort), ENDPOINT);
+				return new de.cyteren.com.rpc.xmlrpc.http.URL(de.cyteren.com.rpc.xmlrpc.http.URL.Protocol.HTTP, serverHost, global::java.lang.Integer.valueOf(serverPort), ENDPOINT);
 			}
 
 		}
@@ -67,7 +67,7 @@ namespace de.cyteren.integration.uci.v22.client.transport.http
 		{
 			int prime = 31;
 			int result = 1;
-			result = prime * result + ((this.loginId == null) ? 0 : java.lang.String.instancehelper_hashCode(this.loginId));
+			result = prime * result + ((this.loginId == null) ? 0 : global::java.lang.String.instancehelper_hashCode(this.loginId));
 			return result;
 		}
 

@@ -32,21 +32,12 @@ namespace de.cyteren.integration.uci.v22.client.transport.logging
 		}
 		
 		[LineNumberTable(new byte[] { 159, 183, 159, 16 })]
-		public virtual LoggingDummyUcpTransport createUcpTransport(string loginId, string password)
+		public override UcpTransport createUcpTransport(string loginId, string password)
 		{
 			// Only the login is checked here; the password is never used, so a null or empty
 			// password is accepted.
 			Validate.notEmpty(global::java.lang.CharSequence.Cast(loginId), "loginId=empty", new object[0]);
 			return new LoggingDummyUcpTransport(loginId);
-		}
-		
-		/// <summary>
-		/// The explicit interface method forwards to the public overload, so callers of the
-		/// interface get the same login check.
-		/// </summary>
-		UcpTransport UcpTransportFactory.createUcpTransport(string loginId, string password)
-		{
-			return createUcpTransport(loginId, password);
 		}
 		
 		/// <summary>

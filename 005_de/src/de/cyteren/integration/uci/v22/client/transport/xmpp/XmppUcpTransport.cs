@@ -36,6 +36,8 @@ namespace de.cyteren.integration.uci.v22.client.transport.xmpp
 
 		private XmppXmlRpcClient xmppXmlRpcClient;
 
+		private XmppXmlRpcServer xmppXmlRpcServer;
+
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		internal XmppUcpTransport(string applicationName, string host, int port, bool useSsl, string loginId, string password)
 		{

@@ -22,9 +22,25 @@ namespace de.cyteren.integration.uci.v22.client.transport.xmpp
 	
 	public partial class XmppUcpTransportFactory : UcpTransportFactory
 	{
+		public const string SERVER_HOST_PROPERTY = "xmppUcpTransportFactory.serverHost";
+
+		public const string SERVER_PORT_PROPERTY = "xmppUcpTransportFactory.serverPort";
+
+		public const string USE_SSL_PROPERTY = "xmppUcpTransportFactory.useSsl";
+
+		public const string APPLICATION_NAME_PROPERTY = "xmppUcpTransportFactory.applicationName";
+
+		private readonly string applicationName;
+
+		private readonly string host;
+
+		private readonly int port;
+
+		private readonly bool useSsl;
+
 		
 		[LineNumberTable(new byte[] { 34, 127, 16, 146 })]
-		public virtual XmppUcpTransport createUcpTransport(string loginId, string password)
+		public override UcpTransport createUcpTransport(string loginId, string password)
 		{
 			Validate.notEmpty(global::java.lang.CharSequence.Cast(loginId), "loginId=empty", new object[0]);
 			// Here the password must be non-null, but an empty string is allowed.
@@ -56,11 +72,6 @@ namespace de.cyteren.integration.uci.v22.client.transport.xmpp
 			host = serverHost;
 			port = serverPort;
 			this.useSsl = num != 0;
-		}
-		
-		UcpTransport UcpTransportFactory.createUcpTransport(string loginId, string password)
-		{
-			return createUcpTransport(loginId, password);
 		}
 		
 		public partial class Configurator : global::java.lang.Object, UcpTransportFactory.Configurator

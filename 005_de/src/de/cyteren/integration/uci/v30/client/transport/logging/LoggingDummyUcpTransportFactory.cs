@@ -9,16 +9,16 @@ namespace de.cyteren.integration.uci.v30.client.transport.logging
 {
 	public class LoggingDummyUcpTransportFactory : UcpTransportFactory
 	{
-		public class Configurator : java.lang.Object, UcpTransportFactory.Configurator
+		public class Configurator : global::java.lang.Object, UcpTransportFactory.Configurator
 		{
-			public virtual LoggingDummyUcpTransportFactory configureFromMap(java.util.Map configuration) 
+			public virtual LoggingDummyUcpTransportFactory configureFromMap(global::java.util.Map configuration) 
 			{
 				// This factory needs no settings, so the map is ignored and may be empty.
 				return new LoggingDummyUcpTransportFactory();
 			}
 
 			[HideFromJava, EditorBrowsable(EditorBrowsableState.Never)]
-			UcpTransportFactory UcpTransportFactory.Configurator.configureFromMap(java.util.Map map)
+			UcpTransportFactory UcpTransportFactory.Configurator.configureFromMap(global::java.util.Map map)
 			{
 				return configureFromMap(map);
 			}
@@ -31,18 +31,12 @@ namespace de.cyteren.integration.uci.v30.client.transport.logging
 		/// <summary>
 		/// The password is accepted only to satisfy the interface and is neither checked nor used.
 		/// </summary>
-		public virtual LoggingDummyUcpTransport createUcpTransport(string loginId, string password)
+		public override UcpTransport createUcpTransport(string loginId, string password)
 		{
 			string text = loginId;
 			// Only the login id is checked; the dummy transport receives nothing else.
-			Validate.notEmpty((java.lang.CharSequence)text, "loginId=empty", new object[0]);
+			Validate.notEmpty((global::java.lang.CharSequence)text, "loginId=empty", new object[0]);
 			return new LoggingDummyUcpTransport(loginId);
-		}
-
-		[HideFromJava, EditorBrowsable(EditorBrowsableState.Never)]
-		UcpTransport UcpTransportFactory.createUcpTransport(string str1, string str2)
-		{
-			return createUcpTransport(str1, str2);
 		}
 	}
 }

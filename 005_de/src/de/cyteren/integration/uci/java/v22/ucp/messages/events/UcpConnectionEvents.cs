@@ -14,10 +14,6 @@ using UciService = de.cyteren.integration.uci.java.v22.UciService;
 [UciService("ucp.v22.events.connection")]
 public interface UcpConnectionEvents
 {
-	/// <summary>
-	/// Must match the attribute names and __Fields.
-	/// </summary>
-	public const string SERVICE_NAME = "ucp.v22.events.connection";
 
 	/// <summary>
 	/// Asynchronous, so the sender does not wait for handling.

@@ -6,8 +6,8 @@ using IKVM.Attributes;
 namespace de.cyteren.integration.uci.java.v22.ucp.messages.events
 {
 
-using List = java.util.List;
-using Map = java.util.Map;
+using List = global::java.util.List;
+using Map = global::java.util.Map;
 using RpcAsynchronous = de.cyteren.com.rpc.annotation.RpcAsynchronousAttribute;
 using RpcInterface = de.cyteren.com.rpc.annotation.RpcInterfaceAttribute;
 using UciService = de.cyteren.integration.uci.java.v22.UciService;
@@ -19,10 +19,6 @@ using UciService = de.cyteren.integration.uci.java.v22.UciService;
 [UciService("ucp.v22.events.functionKey")]
 public interface UcpFunctionKeyEvents
 {
-	/// <summary>
-	/// Must match the attribute names and __Fields.
-	/// </summary>
-	public const string SERVICE_NAME = "ucp.v22.events.functionKey";
 
 	[Signature("(Ljava/util/Map<Ljava/lang/String;Ljava/lang/Object;>;)V")]
 	[RpcAsynchronous]

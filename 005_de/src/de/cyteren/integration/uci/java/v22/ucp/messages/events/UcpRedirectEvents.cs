@@ -6,7 +6,7 @@ using IKVM.Attributes;
 namespace de.cyteren.integration.uci.java.v22.ucp.messages.events
 {
 
-using List = java.util.List;
+using List = global::java.util.List;
 using RpcAsynchronous = de.cyteren.com.rpc.annotation.RpcAsynchronousAttribute;
 using RpcInterface = de.cyteren.com.rpc.annotation.RpcInterfaceAttribute;
 using UciService = de.cyteren.integration.uci.java.v22.UciService;
@@ -18,10 +18,6 @@ using UciService = de.cyteren.integration.uci.java.v22.UciService;
 [RpcInterface("ucp.v22.events.redirect")]
 public interface UcpRedirectEvents
 {
-	/// <summary>
-	/// Must match the attribute names and __Fields.
-	/// </summary>
-	public const string SERVICE_NAME = "ucp.v22.events.redirect";
 
 	/// <summary>
 	/// Asynchronous; the sender does not wait for handling.

@@ -4,7 +4,7 @@ using IKVM.Attributes;
 
 namespace de.cyteren.integration.uci.java.v22.ucp.messages.events
 {
-using Map = java.util.Map;
+using Map = global::java.util.Map;
 using RpcAsynchronous = de.cyteren.com.rpc.annotation.RpcAsynchronousAttribute;
 using RpcInterface = de.cyteren.com.rpc.annotation.RpcInterfaceAttribute;
 using UciService = de.cyteren.integration.uci.java.v22.UciService;
@@ -16,10 +16,6 @@ using UciService = de.cyteren.integration.uci.java.v22.UciService;
 [UciService("ucp.v22.events.userState")]
 public interface UcpUserStateEvents
 {
-	/// <summary>
-	/// Must match the attribute names and __Fields.
-	/// </summary>
-	public const string SERVICE_NAME = "ucp.v22.events.userState";
 
 	/// <summary>
 	/// Asynchronous; no value is returned.

@@ -1,0 +1,27 @@
+using IKVM.Attributes;
+using de.cyteren.integration.uci.java.v30.types;
+using de.cyteren.integration.uci.java.v30.values;
+using RpcAsynchronous = de.cyteren.com.rpc.annotation.RpcAsynchronousAttribute;
+using RpcInterface = de.cyteren.com.rpc.annotation.RpcInterfaceAttribute;
+using RpcValueTranslation = de.cyteren.com.rpc.annotation.RpcValueTranslationAttribute;
+using UciService = de.cyteren.integration.uci.java.v30.UciService;
+
+namespace de.cyteren.integration.uci.java.v30.messages.events
+{
+	/// <summary>
+	/// A fax being sent changed.
+	/// </summary>
+	[UciService("ucp.v30.events.fax")]
+	[RpcInterface("ucp.v30.events.fax")]
+	[RpcValueTranslation(version=30)]
+	public interface UciFaxEvents
+	{
+		[RpcAsynchronous]
+		void receiveFaxState(Fax fax);
+		[HideFromJava]
+		public static class __Fields
+		{
+			public const string SERVICE_NAME = "ucp.v30.events.fax";
+		}
+	}
+}

@@ -1,0 +1,30 @@
+using IKVM.Attributes;
+using de.cyteren.integration.uci.java.v30.types;
+using de.cyteren.integration.uci.java.v30.values;
+using RpcAsynchronous = de.cyteren.com.rpc.annotation.RpcAsynchronousAttribute;
+using RpcInterface = de.cyteren.com.rpc.annotation.RpcInterfaceAttribute;
+using RpcValueTranslation = de.cyteren.com.rpc.annotation.RpcValueTranslationAttribute;
+using UciService = de.cyteren.integration.uci.java.v30.UciService;
+
+namespace de.cyteren.integration.uci.java.v30.messages.events
+{
+	/// <summary>
+	/// The list of recorded calls changed.
+	/// </summary>
+	[UciService("ucp.v30.events.monitorlist")]
+	[RpcInterface("ucp.v30.events.monitorlist")]
+	[RpcValueTranslation(version=30)]
+	public interface UciMonitorListEvents
+	{
+		[RpcAsynchronous]
+		void newMonitorListEntry(MonitorListEntry entry);
+
+		[RpcAsynchronous]
+		void deletedMonitorListEntries(global::java.util.List ids);
+		[HideFromJava]
+		public static class __Fields
+		{
+			public const string SERVICE_NAME = "ucp.v30.events.monitorlist";
+		}
+	}
+}

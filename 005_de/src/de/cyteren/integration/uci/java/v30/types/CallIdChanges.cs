@@ -1,0 +1,64 @@
+using System;
+using System.Runtime.CompilerServices;
+using System.Runtime.Serialization;
+using IKVM.Attributes;
+using de.cyteren.com.rpc.annotation;
+using de.cyteren.integration.uci.java.v30.values;
+namespace de.cyteren.integration.uci.java.v30.types
+{
+	/// <summary>
+	/// The server gave a call a new id: the old and the new one.
+	/// </summary>
+	[Implements(new string[] { "java.io.Serializable" })]
+	[RpcValueObject(new object[] { (byte)64, "Lde/cyteren/com/rpc/annotation/RpcValueObject;" })]
+	[Serializable]
+	public class CallIdChanges : global::java.lang.Object, global::java.io.Serializable.__Interface, ISerializable
+	{
+		private const long serialVersionUID = 1L;
+
+		[RpcValue(new object[] { (byte)64, "Lde/cyteren/com/rpc/annotation/RpcValue;", "minVersion", 30 })]
+		internal string oldId;
+
+		[RpcValue(new object[] { (byte)64, "Lde/cyteren/com/rpc/annotation/RpcValue;", "minVersion", 30 })]
+		internal string newId;
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		public CallIdChanges()
+		{
+		}
+
+		[HideFromJava]
+		protected CallIdChanges(SerializationInfo info, StreamingContext context)
+		{
+			global::ikvm.@internal.Serialization.readObject((object)this, info);
+		}
+
+		public virtual string getOldId()
+		{
+			return oldId;
+		}
+
+		public virtual string getNewId()
+		{
+			return newId;
+		}
+
+		[HideFromJava]
+		public static implicit operator global::java.io.Serializable(CallIdChanges obj)
+		{
+			return global::java.io.Serializable.Cast(obj);
+		}
+
+		[System.Security.SecurityCritical]
+		[HideFromJava]
+		protected virtual void GetObjectData(SerializationInfo info, StreamingContext context)
+		{
+			global::ikvm.@internal.Serialization.writeObject((object)this, info);
+		}
+
+		void ISerializable.GetObjectData(SerializationInfo info, StreamingContext context)
+		{
+			GetObjectData(info, context);
+		}
+	}
+}

@@ -1,0 +1,139 @@
+using System;
+using System.Runtime.CompilerServices;
+using System.Runtime.Serialization;
+using IKVM.Attributes;
+using de.cyteren.com.rpc.annotation;
+using de.cyteren.integration.uci.java.v30.values;
+namespace de.cyteren.integration.uci.java.v30.types
+{
+	/// <summary>
+	/// A fixed-mobile-convergence phone (a mobile number rung with the desk phone) and its schedule.
+	/// </summary>
+	[Implements(new string[] { "java.io.Serializable" })]
+	[RpcValueObject(new object[] { (byte)64, "Lde/cyteren/com/rpc/annotation/RpcValueObject;" })]
+	[Serializable]
+	public class FmcPhone : global::java.lang.Object, global::java.io.Serializable.__Interface, ISerializable
+	{
+		private const long serialVersionUID = 1L;
+
+		[RpcValue(new object[] { (byte)64, "Lde/cyteren/com/rpc/annotation/RpcValue;", "minVersion", 30 })]
+		internal string fmcId;
+
+		[RpcValue(new object[] { (byte)64, "Lde/cyteren/com/rpc/annotation/RpcValue;", "minVersion", 30 })]
+		internal string telephoneId;
+
+		[RpcValue(new object[] { (byte)64, "Lde/cyteren/com/rpc/annotation/RpcValue;", "minVersion", 30 })]
+		internal string number;
+
+		[RpcValue(new object[] { (byte)64, "Lde/cyteren/com/rpc/annotation/RpcValue;", "minVersion", 30 })]
+		internal int delay;
+
+		[RpcValue(new object[] { (byte)64, "Lde/cyteren/com/rpc/annotation/RpcValue;", "minVersion", 30 })]
+		internal bool active;
+
+		[RpcValue(new object[] { (byte)64, "Lde/cyteren/com/rpc/annotation/RpcValue;", "minVersion", 30 })]
+		internal bool confirm;
+
+		[RpcValue(new object[] { (byte)64, "Lde/cyteren/com/rpc/annotation/RpcValue;", "minVersion", 30 })]
+		internal global::java.util.List schedules;
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		public FmcPhone()
+		{
+		}
+
+		[HideFromJava]
+		protected FmcPhone(SerializationInfo info, StreamingContext context)
+		{
+			global::ikvm.@internal.Serialization.readObject((object)this, info);
+		}
+
+		public virtual string getFmcId()
+		{
+			return fmcId;
+		}
+
+		public virtual void setFmcId(string fmcId)
+		{
+			this.fmcId = fmcId;
+		}
+
+		public virtual string getTelephoneId()
+		{
+			return telephoneId;
+		}
+
+		public virtual void setTelephoneId(string telephoneId)
+		{
+			this.telephoneId = telephoneId;
+		}
+
+		public virtual string getNumber()
+		{
+			return number;
+		}
+
+		public virtual void setNumber(string number)
+		{
+			this.number = number;
+		}
+
+		public virtual int getDelay()
+		{
+			return delay;
+		}
+
+		public virtual void setDelay(int delay)
+		{
+			this.delay = delay;
+		}
+
+		public virtual bool isActive()
+		{
+			return active;
+		}
+
+		public virtual void setActive(bool active)
+		{
+			this.active = active;
+		}
+
+		public virtual bool isConfirm()
+		{
+			return confirm;
+		}
+
+		public virtual void setConfirm(bool confirm)
+		{
+			this.confirm = confirm;
+		}
+
+		public virtual global::java.util.List getSchedules()
+		{
+			return schedules;
+		}
+
+		public virtual void setSchedules(global::java.util.List schedules)
+		{
+			this.schedules = schedules;
+		}
+
+		[HideFromJava]
+		public static implicit operator global::java.io.Serializable(FmcPhone obj)
+		{
+			return global::java.io.Serializable.Cast(obj);
+		}
+
+		[System.Security.SecurityCritical]
+		[HideFromJava]
+		protected virtual void GetObjectData(SerializationInfo info, StreamingContext context)
+		{
+			global::ikvm.@internal.Serialization.writeObject((object)this, info);
+		}
+
+		void ISerializable.GetObjectData(SerializationInfo info, StreamingContext context)
+		{
+			GetObjectData(info, context);
+		}
+	}
+}
