@@ -25,10 +25,10 @@ namespace org.jivesoftware.smack
     public interface ConnectionListener
     {
         void connectionClosed();
-        void connectionClosedOnError(System.Exception e);
+        void connectionClosedOnError(java.lang.Exception e);
         void reconnectingIn(int seconds);
         void reconnectionSuccessful();
-        void reconnectionFailed(System.Exception e);
+        void reconnectionFailed(java.lang.Exception e);
     }
 
     [Serializable]
@@ -377,12 +377,15 @@ namespace org.jivesoftware.smack
             DeliverToListeners(packet, true);
         }
 
-        public override void disconnect()
+        public override void disconnect() => disconnect(new Presence(Presence.Type.unavailable));
+
+        // Leaves with the given presence (its status tells the contacts why).
+        public virtual void disconnect(Presence unavailablePresence)
         {
             lock (this)
             {
                 if (!connected) return;
-                try { Write(new Presence(Presence.Type.unavailable).toXML() + "</stream:stream>"); }
+                try { Write(unavailablePresence.toXML() + "</stream:stream>"); }
                 catch (IOException) { }
                 Shutdown(null);
             }
@@ -409,7 +412,7 @@ namespace org.jivesoftware.smack
                 try
                 {
                     if (error == null) listener.connectionClosed();
-                    else listener.connectionClosedOnError(error);
+                    else listener.connectionClosedOnError(error as java.lang.Exception ?? new XMPPException(error.Message, error));
                 }
                 catch (System.Exception e) { System.Diagnostics.Trace.WriteLine("Smack: connection listener failed: " + e); }
             }
@@ -439,7 +442,7 @@ namespace org.jivesoftware.smack
         private void OpenStream()
         {
             Write("<?xml version='1.0'?><stream:stream to=\"" + Packet.Escape(config.getServiceName()) + "\" xmlns=\"jabber:client\" xmlns:stream=\"" + StreamNs + "\" version=\"1.0\">");
-            reader = XmlReader.Create(new StreamReader(stream, new UTF8Encoding(false), false, 1), new XmlReaderSettings { ConformanceLevel = ConformanceLevel.Fragment, IgnoreWhitespace = true, DtdProcessing = DtdProcessing.Prohibit });
+            reader = XmlReader.Create(new StanzaReader(stream), new XmlReaderSettings { ConformanceLevel = ConformanceLevel.Fragment, IgnoreWhitespace = true, DtdProcessing = DtdProcessing.Prohibit });
             while (reader.Read())
             {
                 if (reader.NodeType == XmlNodeType.Element && reader.LocalName == "stream" && reader.NamespaceURI == StreamNs)
@@ -453,6 +456,45 @@ namespace org.jivesoftware.smack
                 }
             }
             throw new IOException("The server closed the stream.");
+        }
+
+        // Hands the XML reader what one read of the socket brings, so that it never waits for more
+        // data while a whole stanza is already there (StreamReader would fill its buffer first).
+        private sealed class StanzaReader : TextReader
+        {
+            private readonly Stream stream;
+            private readonly Decoder decoder = new UTF8Encoding(false).GetDecoder();
+            private readonly byte[] bytes = new byte[8192];
+            private char[] pending = new char[0];
+            private int pendingPos;
+
+            internal StanzaReader(Stream stream) { this.stream = stream; }
+
+            private bool Fill()
+            {
+                while (pendingPos >= pending.Length)
+                {
+                    int n = stream.Read(bytes, 0, bytes.Length);
+                    if (n <= 0) return false;
+                    pending = new char[decoder.GetCharCount(bytes, 0, n)];
+                    decoder.GetChars(bytes, 0, n, pending, 0);
+                    pendingPos = 0;
+                }
+                return true;
+            }
+
+            public override int Peek() => Fill() ? pending[pendingPos] : -1;
+
+            public override int Read() => Fill() ? pending[pendingPos++] : -1;
+
+            public override int Read(char[] buffer, int index, int count)
+            {
+                if (!Fill()) return 0;
+                int n = Math.Min(count, pending.Length - pendingPos);
+                Array.Copy(pending, pendingPos, buffer, index, n);
+                pendingPos += n;
+                return n;
+            }
         }
 
         private void StartTls()

@@ -12,6 +12,9 @@ namespace org.jivesoftware.smack
     {
         private const string StanzaNs = "urn:ietf:params:xml:ns:xmpp-stanzas";
 
+        // A stanza carried inside another (forwarded), parsed without answering it.
+        internal static Packet ParseStanza(XElement element) => element.Name.LocalName == "message" ? ParseMessage(element) : element.Name.LocalName == "presence" ? (Packet)ParsePresence(element) : null;
+
         internal static Packet Parse(XElement element, Connection connection)
         {
             switch (element.Name.LocalName)

@@ -15,11 +15,26 @@ namespace org.jivesoftware.smack.provider
         PacketExtension parseExtension(org.xmlpull.v1.XmlPullParser parser);
     }
 
+    // Keeps the child element of IQs that a packet listener (file transfer) reads itself.
+    internal sealed class UnparsedIQProvider : java.lang.Object, IQProvider
+    {
+        public IQ parseIQ(org.xmlpull.v1.XmlPullParser parser) => new UnparsedIQ(org.jivesoftware.smack.util.PullParserXml.ReadElement(parser));
+    }
+
     public class ProviderManager : java.lang.Object
     {
         private static readonly ProviderManager instance = new ProviderManager();
         private readonly Dictionary<string, object> iqProviders = new Dictionary<string, object>();
         private readonly Dictionary<string, object> extensionProviders = new Dictionary<string, object>();
+
+        // Like Smack's smack.providers file: the parsers of the extensions the stand-in knows.
+        private ProviderManager()
+        {
+            addExtensionProvider("event", "http://jabber.org/protocol/pubsub#event", new org.jivesoftware.smackx.pubsub.EventElement.EventProvider());
+            var unparsed = new UnparsedIQProvider();
+            addIQProvider("si", "http://jabber.org/protocol/si", unparsed);
+            foreach (var name in new[] { "open", "data", "close" }) addIQProvider(name, "http://jabber.org/protocol/ibb", unparsed);
+        }
 
         public static ProviderManager getInstance() => instance;
 

@@ -4,6 +4,7 @@ using System.Runtime.Serialization;
 using IKVM.Attributes;
 using de.cyteren.com.rpc.annotation;
 using de.cyteren.integration.uci.java.v30.values;
+
 namespace de.cyteren.integration.uci.java.v30.types
 {
 	/// <summary>
@@ -35,12 +36,15 @@ namespace de.cyteren.integration.uci.java.v30.types
 		internal string callerName;
 
 		[RpcValue(new object[] { (byte)64, "Lde/cyteren/com/rpc/annotation/RpcValue;", "minVersion", 30 })]
+		[Signature("Ljava/util/List<Ljava/lang/String;>;")]
 		internal global::java.util.List peerNames;
 
 		[RpcValue(new object[] { (byte)64, "Lde/cyteren/com/rpc/annotation/RpcValue;", "minVersion", 30 })]
+		[Signature("Ljava/util/List<Ljava/lang/String;>;")]
 		internal global::java.util.List channelNames;
 
 		[RpcValue(new object[] { (byte)64, "Lde/cyteren/com/rpc/annotation/RpcValue;", "minVersion", 30 })]
+		[Signature("Ljava/util/List<Ljava/lang/String;>;")]
 		internal global::java.util.List sipCallIds;
 
 		[RpcValue(new object[] { (byte)64, "Lde/cyteren/com/rpc/annotation/RpcValue;", "minVersion", 30 })]
@@ -142,16 +146,19 @@ namespace de.cyteren.integration.uci.java.v30.types
 			return callerName;
 		}
 
+		[Signature("()Ljava/util/List<Ljava/lang/String;>;")]
 		public virtual global::java.util.List getPeerNames()
 		{
 			return peerNames;
 		}
 
+		[Signature("()Ljava/util/List<Ljava/lang/String;>;")]
 		public virtual global::java.util.List getChannelNames()
 		{
 			return channelNames;
 		}
 
+		[Signature("()Ljava/util/List<Ljava/lang/String;>;")]
 		public virtual global::java.util.List getSipCallIds()
 		{
 			return sipCallIds;

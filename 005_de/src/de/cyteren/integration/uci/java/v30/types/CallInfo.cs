@@ -4,6 +4,7 @@ using System.Runtime.Serialization;
 using IKVM.Attributes;
 using de.cyteren.com.rpc.annotation;
 using de.cyteren.integration.uci.java.v30.values;
+
 namespace de.cyteren.integration.uci.java.v30.types
 {
 	/// <summary>
@@ -26,7 +27,7 @@ namespace de.cyteren.integration.uci.java.v30.types
 		internal CallInfoState state;
 
 		[RpcValue(new object[] { (byte)64, "Lde/cyteren/com/rpc/annotation/RpcValue;", "minVersion", 30 })]
-		internal long duration;
+		internal int duration;
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public CallInfo()
@@ -54,7 +55,7 @@ namespace de.cyteren.integration.uci.java.v30.types
 			return state;
 		}
 
-		public virtual long getDuration()
+		public virtual int getDuration()
 		{
 			return duration;
 		}

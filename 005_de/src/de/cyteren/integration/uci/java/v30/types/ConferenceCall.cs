@@ -4,6 +4,7 @@ using System.Runtime.Serialization;
 using IKVM.Attributes;
 using de.cyteren.com.rpc.annotation;
 using de.cyteren.integration.uci.java.v30.values;
+
 namespace de.cyteren.integration.uci.java.v30.types
 {
 	/// <summary>
@@ -44,19 +45,19 @@ namespace de.cyteren.integration.uci.java.v30.types
 		internal long duration;
 
 		[RpcValue(new object[] { (byte)64, "Lde/cyteren/com/rpc/annotation/RpcValue;", "minVersion", 30 })]
-		internal bool admin;
+		internal global::java.lang.Boolean admin;
 
 		[RpcValue(new object[] { (byte)64, "Lde/cyteren/com/rpc/annotation/RpcValue;", "minVersion", 30 })]
-		internal bool muted;
+		internal global::java.lang.Boolean muted;
 
 		[RpcValue(new object[] { (byte)64, "Lde/cyteren/com/rpc/annotation/RpcValue;", "minVersion", 30 })]
-		internal bool listening;
+		internal global::java.lang.Boolean listening;
 
 		[RpcValue(new object[] { (byte)64, "Lde/cyteren/com/rpc/annotation/RpcValue;", "minVersion", 30 })]
-		internal bool talking;
+		internal global::java.lang.Boolean talking;
 
 		[RpcValue(new object[] { (byte)64, "Lde/cyteren/com/rpc/annotation/RpcValue;", "minVersion", 30 })]
-		internal bool wantToSpeak;
+		internal global::java.lang.Integer wantToSpeak;
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public ConferenceCall()
@@ -114,47 +115,47 @@ namespace de.cyteren.integration.uci.java.v30.types
 			return duration;
 		}
 
-		public virtual bool isAdmin()
+		public virtual global::java.lang.Boolean isAdmin()
 		{
 			return admin;
 		}
 
-		public virtual void setAdmin(bool admin)
+		public virtual void setAdmin(global::java.lang.Boolean admin)
 		{
 			this.admin = admin;
 		}
 
-		public virtual bool isMuted()
+		public virtual global::java.lang.Boolean isMuted()
 		{
 			return muted;
 		}
 
-		public virtual void setMuted(bool muted)
+		public virtual void setMuted(global::java.lang.Boolean muted)
 		{
 			this.muted = muted;
 		}
 
-		public virtual bool isListening()
+		public virtual global::java.lang.Boolean isListening()
 		{
 			return listening;
 		}
 
-		public virtual void setListening(bool listening)
+		public virtual void setListening(global::java.lang.Boolean listening)
 		{
 			this.listening = listening;
 		}
 
-		public virtual bool isTalking()
+		public virtual global::java.lang.Boolean isTalking()
 		{
 			return talking;
 		}
 
-		public virtual void setTalking(bool talking)
+		public virtual void setTalking(global::java.lang.Boolean talking)
 		{
 			this.talking = talking;
 		}
 
-		public virtual bool getWantToSpeak()
+		public virtual global::java.lang.Integer getWantToSpeak()
 		{
 			return wantToSpeak;
 		}

@@ -4,6 +4,7 @@ using System.Runtime.Serialization;
 using IKVM.Attributes;
 using de.cyteren.com.rpc.annotation;
 using de.cyteren.integration.uci.java.v30.values;
+
 namespace de.cyteren.integration.uci.java.v30.types
 {
 	/// <summary>
@@ -17,10 +18,10 @@ namespace de.cyteren.integration.uci.java.v30.types
 		private const long serialVersionUID = 1L;
 
 		[RpcValue(new object[] { (byte)64, "Lde/cyteren/com/rpc/annotation/RpcValue;", "minVersion", 30 })]
-		internal string fmcId;
+		internal int fmcId;
 
 		[RpcValue(new object[] { (byte)64, "Lde/cyteren/com/rpc/annotation/RpcValue;", "minVersion", 30 })]
-		internal string telephoneId;
+		internal int telephoneId;
 
 		[RpcValue(new object[] { (byte)64, "Lde/cyteren/com/rpc/annotation/RpcValue;", "minVersion", 30 })]
 		internal string number;
@@ -35,6 +36,7 @@ namespace de.cyteren.integration.uci.java.v30.types
 		internal bool confirm;
 
 		[RpcValue(new object[] { (byte)64, "Lde/cyteren/com/rpc/annotation/RpcValue;", "minVersion", 30 })]
+		[Signature("Ljava/util/List<Lde/cyteren/integration/uci/java/v30/types/FmcScheduleEntry;>;")]
 		internal global::java.util.List schedules;
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
@@ -48,22 +50,22 @@ namespace de.cyteren.integration.uci.java.v30.types
 			global::ikvm.@internal.Serialization.readObject((object)this, info);
 		}
 
-		public virtual string getFmcId()
+		public virtual int getFmcId()
 		{
 			return fmcId;
 		}
 
-		public virtual void setFmcId(string fmcId)
+		public virtual void setFmcId(int fmcId)
 		{
 			this.fmcId = fmcId;
 		}
 
-		public virtual string getTelephoneId()
+		public virtual int getTelephoneId()
 		{
 			return telephoneId;
 		}
 
-		public virtual void setTelephoneId(string telephoneId)
+		public virtual void setTelephoneId(int telephoneId)
 		{
 			this.telephoneId = telephoneId;
 		}
@@ -108,11 +110,13 @@ namespace de.cyteren.integration.uci.java.v30.types
 			this.confirm = confirm;
 		}
 
+		[Signature("()Ljava/util/List<Lde/cyteren/integration/uci/java/v30/types/FmcScheduleEntry;>;")]
 		public virtual global::java.util.List getSchedules()
 		{
 			return schedules;
 		}
 
+		[Signature("(Ljava/util/List<Lde/cyteren/integration/uci/java/v30/types/FmcScheduleEntry;>;)V")]
 		public virtual void setSchedules(global::java.util.List schedules)
 		{
 			this.schedules = schedules;

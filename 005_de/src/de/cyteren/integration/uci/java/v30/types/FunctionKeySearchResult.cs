@@ -4,6 +4,7 @@ using System.Runtime.Serialization;
 using IKVM.Attributes;
 using de.cyteren.com.rpc.annotation;
 using de.cyteren.integration.uci.java.v30.values;
+
 namespace de.cyteren.integration.uci.java.v30.types
 {
 	/// <summary>
@@ -23,7 +24,8 @@ namespace de.cyteren.integration.uci.java.v30.types
 		internal string searchTerm;
 
 		[RpcValue(new object[] { (byte)64, "Lde/cyteren/com/rpc/annotation/RpcValue;", "minVersion", 30 })]
-		internal global::java.util.List resultList;
+		[Signature("Ljava/util/Map<Ljava/lang/String;Lde/cyteren/integration/uci/java/v30/types/FunctionKey;>;")]
+		internal global::java.util.Map resultList;
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public FunctionKeySearchResult()
@@ -46,7 +48,8 @@ namespace de.cyteren.integration.uci.java.v30.types
 			return searchTerm;
 		}
 
-		public virtual global::java.util.List getResultList()
+		[Signature("()Ljava/util/Map<Ljava/lang/String;Lde/cyteren/integration/uci/java/v30/types/FunctionKey;>;")]
+		public virtual global::java.util.Map getResultList()
 		{
 			return resultList;
 		}

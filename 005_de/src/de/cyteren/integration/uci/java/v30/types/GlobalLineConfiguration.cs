@@ -4,6 +4,7 @@ using System.Runtime.Serialization;
 using IKVM.Attributes;
 using de.cyteren.com.rpc.annotation;
 using de.cyteren.integration.uci.java.v30.values;
+
 namespace de.cyteren.integration.uci.java.v30.types
 {
 	/// <summary>
@@ -29,12 +30,15 @@ namespace de.cyteren.integration.uci.java.v30.types
 		internal string externalPrefix;
 
 		[RpcValue(new object[] { (byte)64, "Lde/cyteren/com/rpc/annotation/RpcValue;", "minVersion", 30 })]
+		[Signature("Ljava/util/List<Ljava/lang/String;>;")]
 		internal global::java.util.List serviceNumbers;
 
 		[RpcValue(new object[] { (byte)64, "Lde/cyteren/com/rpc/annotation/RpcValue;", "minVersion", 30 })]
+		[Signature("Ljava/util/List<Lde/cyteren/integration/uci/java/v30/types/InternalNumberBlock;>;")]
 		internal global::java.util.List localInternalNumberBlocks;
 
 		[RpcValue(new object[] { (byte)64, "Lde/cyteren/com/rpc/annotation/RpcValue;", "minVersion", 30 })]
+		[Signature("Ljava/util/List<Lde/cyteren/integration/uci/java/v30/types/InternalNumberBlock;>;")]
 		internal global::java.util.List federationInternalNumberBlocks;
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
@@ -68,16 +72,19 @@ namespace de.cyteren.integration.uci.java.v30.types
 			return externalPrefix;
 		}
 
+		[Signature("()Ljava/util/List<Ljava/lang/String;>;")]
 		public virtual global::java.util.List getServiceNumbers()
 		{
 			return serviceNumbers;
 		}
 
+		[Signature("()Ljava/util/List<Lde/cyteren/integration/uci/java/v30/types/InternalNumberBlock;>;")]
 		public virtual global::java.util.List getLocalInternalNumberBlocks()
 		{
 			return localInternalNumberBlocks;
 		}
 
+		[Signature("()Ljava/util/List<Lde/cyteren/integration/uci/java/v30/types/InternalNumberBlock;>;")]
 		public virtual global::java.util.List getFederationInternalNumberBlocks()
 		{
 			return federationInternalNumberBlocks;

@@ -4,6 +4,7 @@ using System.Runtime.Serialization;
 using IKVM.Attributes;
 using de.cyteren.com.rpc.annotation;
 using de.cyteren.integration.uci.java.v30.values;
+
 namespace de.cyteren.integration.uci.java.v30.types
 {
 	/// <summary>
@@ -29,6 +30,7 @@ namespace de.cyteren.integration.uci.java.v30.types
 		internal bool loggedOn;
 
 		[RpcValue(new object[] { (byte)64, "Lde/cyteren/com/rpc/annotation/RpcValue;", "minVersion", 30 })]
+		[Signature("Ljava/util/List<Ljava/lang/String;>;")]
 		internal global::java.util.List phoneNumbers;
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
@@ -67,6 +69,7 @@ namespace de.cyteren.integration.uci.java.v30.types
 			this.loggedOn = loggedOn;
 		}
 
+		[Signature("()Ljava/util/List<Ljava/lang/String;>;")]
 		public virtual global::java.util.List getPhoneNumbers()
 		{
 			return phoneNumbers;

@@ -4,6 +4,7 @@ using System.Runtime.Serialization;
 using IKVM.Attributes;
 using de.cyteren.com.rpc.annotation;
 using de.cyteren.integration.uci.java.v30.values;
+
 namespace de.cyteren.integration.uci.java.v30.types
 {
 	/// <summary>
@@ -23,10 +24,10 @@ namespace de.cyteren.integration.uci.java.v30.types
 		internal string voiceMailBoxName;
 
 		[RpcValue(new object[] { (byte)64, "Lde/cyteren/com/rpc/annotation/RpcValue;", "minVersion", 30 })]
-		internal bool messageWatingIndication;
+		internal string messageWatingIndication;
 
 		[RpcValue(new object[] { (byte)64, "Lde/cyteren/com/rpc/annotation/RpcValue;", "minVersion", 30 })]
-		internal int newMessagesCount;
+		internal string newMessagesCount;
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public MessageWaitingIndicationInfo()
@@ -49,12 +50,12 @@ namespace de.cyteren.integration.uci.java.v30.types
 			return voiceMailBoxName;
 		}
 
-		public virtual bool getMessageWatingIndication()
+		public virtual string getMessageWatingIndication()
 		{
 			return messageWatingIndication;
 		}
 
-		public virtual int getNewMessagesCount()
+		public virtual string getNewMessagesCount()
 		{
 			return newMessagesCount;
 		}

@@ -4,6 +4,7 @@ using System.Runtime.Serialization;
 using IKVM.Attributes;
 using de.cyteren.com.rpc.annotation;
 using de.cyteren.integration.uci.java.v30.values;
+
 namespace de.cyteren.integration.uci.java.v30.types
 {
 	/// <summary>
@@ -17,6 +18,7 @@ namespace de.cyteren.integration.uci.java.v30.types
 		private const long serialVersionUID = 1L;
 
 		[RpcValue(new object[] { (byte)64, "Lde/cyteren/com/rpc/annotation/RpcValue;", "minVersion", 30 })]
+		[Signature("Ljava/util/List<Lde/cyteren/integration/uci/java/v30/types/MonitorListEntry;>;")]
 		internal global::java.util.List entries;
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
@@ -30,6 +32,7 @@ namespace de.cyteren.integration.uci.java.v30.types
 			global::ikvm.@internal.Serialization.readObject((object)this, info);
 		}
 
+		[Signature("()Ljava/util/List<Lde/cyteren/integration/uci/java/v30/types/MonitorListEntry;>;")]
 		public virtual global::java.util.List getEntries()
 		{
 			return entries;

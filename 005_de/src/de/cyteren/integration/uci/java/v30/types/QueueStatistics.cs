@@ -4,6 +4,7 @@ using System.Runtime.Serialization;
 using IKVM.Attributes;
 using de.cyteren.com.rpc.annotation;
 using de.cyteren.integration.uci.java.v30.values;
+
 namespace de.cyteren.integration.uci.java.v30.types
 {
 	/// <summary>

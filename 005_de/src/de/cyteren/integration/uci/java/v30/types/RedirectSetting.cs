@@ -4,6 +4,7 @@ using System.Runtime.Serialization;
 using IKVM.Attributes;
 using de.cyteren.com.rpc.annotation;
 using de.cyteren.integration.uci.java.v30.values;
+
 namespace de.cyteren.integration.uci.java.v30.types
 {
 	/// <summary>
@@ -44,6 +45,7 @@ namespace de.cyteren.integration.uci.java.v30.types
 		internal int timeout;
 
 		[RpcValue(new object[] { (byte)64, "Lde/cyteren/com/rpc/annotation/RpcValue;", "minVersion", 30 })]
+		[Signature("Ljava/util/List<Lde/cyteren/integration/uci/java/v30/types/Mailbox;>;")]
 		internal global::java.util.List mailboxes;
 
 		[RpcValue(new object[] { (byte)64, "Lde/cyteren/com/rpc/annotation/RpcValue;", "minVersion", 30 })]
@@ -133,6 +135,7 @@ namespace de.cyteren.integration.uci.java.v30.types
 			this.timeout = timeout;
 		}
 
+		[Signature("()Ljava/util/List<Lde/cyteren/integration/uci/java/v30/types/Mailbox;>;")]
 		public virtual global::java.util.List getMailboxes()
 		{
 			return mailboxes;

@@ -4,6 +4,7 @@ using System.Runtime.Serialization;
 using IKVM.Attributes;
 using de.cyteren.com.rpc.annotation;
 using de.cyteren.integration.uci.java.v30.values;
+
 namespace de.cyteren.integration.uci.java.v30.types
 {
 	/// <summary>
@@ -41,6 +42,7 @@ namespace de.cyteren.integration.uci.java.v30.types
 		internal global::java.util.Date connectedTime;
 
 		[RpcValue(new object[] { (byte)64, "Lde/cyteren/com/rpc/annotation/RpcValue;", "minVersion", 30 })]
+		[Signature("Ljava/util/List<Ljava/lang/Integer;>;")]
 		internal global::java.util.List agents;
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
@@ -94,6 +96,7 @@ namespace de.cyteren.integration.uci.java.v30.types
 			return connectedTime;
 		}
 
+		[Signature("()Ljava/util/List<Ljava/lang/Integer;>;")]
 		public virtual global::java.util.List getAgents()
 		{
 			return agents;

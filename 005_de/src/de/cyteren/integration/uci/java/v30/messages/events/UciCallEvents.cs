@@ -24,6 +24,7 @@ namespace de.cyteren.integration.uci.java.v30.messages.events
 
 		[RpcAsynchronous]
 		void newMessageWaitingIndicationEvent(MessageWaitingIndicationInfo info);
+
 		[HideFromJava]
 		public static class __Fields
 		{

@@ -23,7 +23,9 @@ namespace de.cyteren.integration.uci.java.v30.messages.events
 		void updatedCallListEntry(CallListEntry entry);
 
 		[RpcAsynchronous]
+		[Signature("(Ljava/util/List<Ljava/lang/String;>;)V")]
 		void deletedCallListEntries(global::java.util.List ids);
+
 		[HideFromJava]
 		public static class __Fields
 		{

@@ -21,6 +21,7 @@ namespace de.cyteren.integration.uci.java.v30.messages.events
 
 		[RpcAsynchronous]
 		void receiveCcbsAccountState(CcbsAccountState state);
+
 		[HideFromJava]
 		public static class __Fields
 		{

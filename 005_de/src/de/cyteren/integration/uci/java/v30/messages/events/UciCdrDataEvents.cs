@@ -21,6 +21,7 @@ namespace de.cyteren.integration.uci.java.v30.messages.events
 
 		[RpcAsynchronous]
 		void callCdrUpdatedEvent(CdrUpdateType type, CdrDataInfo info);
+
 		[HideFromJava]
 		public static class __Fields
 		{

@@ -18,6 +18,7 @@ namespace de.cyteren.integration.uci.java.v30.messages.events
 	{
 		[RpcAsynchronous]
 		void receiveConferenceCallState(ConferenceCall call);
+
 		[HideFromJava]
 		public static class __Fields
 		{

@@ -18,6 +18,7 @@ namespace de.cyteren.integration.uci.java.v30.messages.events
 	{
 		[RpcAsynchronous]
 		void receiveFaxState(Fax fax);
+
 		[HideFromJava]
 		public static class __Fields
 		{

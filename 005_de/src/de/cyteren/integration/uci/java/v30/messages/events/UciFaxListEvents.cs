@@ -20,10 +20,13 @@ namespace de.cyteren.integration.uci.java.v30.messages.events
 		void newFaxListEntry(FaxListEntry entry);
 
 		[RpcAsynchronous]
+		[Signature("(Ljava/util/List<Ljava/lang/String;>;)V")]
 		void deletedFaxListEntries(global::java.util.List ids);
 
 		[RpcAsynchronous]
+		[Signature("(Ljava/util/List<Lde/cyteren/integration/uci/java/v30/types/FaxListEntryMovedData;>;)V")]
 		void movedFaxListEntries(global::java.util.List movedData);
+
 		[HideFromJava]
 		public static class __Fields
 		{

@@ -17,7 +17,9 @@ namespace de.cyteren.integration.uci.java.v30.messages.events
 	public interface UciFmcPhoneEvents
 	{
 		[RpcAsynchronous]
+		[Signature("(Ljava/util/List<Lde/cyteren/integration/uci/java/v30/types/FmcPhone;>;)V")]
 		void fmcPhonesChangedEvent(global::java.util.List fmcPhones);
+
 		[HideFromJava]
 		public static class __Fields
 		{

@@ -20,10 +20,12 @@ namespace de.cyteren.integration.uci.java.v30.messages.events
 		void receiveFunctionKeyState(FunctionKey key);
 
 		[RpcAsynchronous]
+		[Signature("(Ljava/util/List<Lde/cyteren/integration/uci/java/v30/types/FunctionKey;>;)V")]
 		void functionKeysChanged(global::java.util.List keys);
 
 		[RpcAsynchronous]
 		void functionKeySearchTerminates(string searchId);
+
 		[HideFromJava]
 		public static class __Fields
 		{

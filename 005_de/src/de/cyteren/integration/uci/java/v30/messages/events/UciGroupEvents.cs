@@ -17,7 +17,9 @@ namespace de.cyteren.integration.uci.java.v30.messages.events
 	public interface UciGroupEvents
 	{
 		[RpcAsynchronous]
+		[Signature("(Ljava/util/List<Lde/cyteren/integration/uci/java/v30/types/GroupSetting;>;)V")]
 		void groupSettingsChanged(global::java.util.List settings);
+
 		[HideFromJava]
 		public static class __Fields
 		{

@@ -20,7 +20,9 @@ namespace de.cyteren.integration.uci.java.v30.messages.events
 		void newMonitorListEntry(MonitorListEntry entry);
 
 		[RpcAsynchronous]
+		[Signature("(Ljava/util/List<Ljava/lang/String;>;)V")]
 		void deletedMonitorListEntries(global::java.util.List ids);
+
 		[HideFromJava]
 		public static class __Fields
 		{

@@ -17,6 +17,7 @@ namespace de.cyteren.integration.uci.java.v30.messages.events
 	public interface UciPhoneEvents
 	{
 		[RpcAsynchronous]
+		[Signature("(Ljava/util/List<Ljava/lang/String;>;)V")]
 		void phonesChangedEvent(global::java.util.List phoneIds);
 
 		[RpcAsynchronous]
@@ -24,6 +25,7 @@ namespace de.cyteren.integration.uci.java.v30.messages.events
 
 		[RpcAsynchronous]
 		void newSoftPhoneRegisteredEvent(SoftPhoneRegistrationInfo info);
+
 		[HideFromJava]
 		public static class __Fields
 		{

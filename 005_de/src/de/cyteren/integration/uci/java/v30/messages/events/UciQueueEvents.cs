@@ -17,6 +17,7 @@ namespace de.cyteren.integration.uci.java.v30.messages.events
 	public interface UciQueueEvents
 	{
 		[RpcAsynchronous]
+		[Signature("(Ljava/util/List<Lde/cyteren/integration/uci/java/v30/types/QueueSetting;>;)V")]
 		void queueSettingsChanged(global::java.util.List settings);
 
 		[RpcAsynchronous]
@@ -39,6 +40,7 @@ namespace de.cyteren.integration.uci.java.v30.messages.events
 
 		[RpcAsynchronous]
 		void queueStatisticsEvent(QueueStatistics statistics);
+
 		[HideFromJava]
 		public static class __Fields
 		{

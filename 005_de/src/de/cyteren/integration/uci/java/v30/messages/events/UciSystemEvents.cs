@@ -18,6 +18,7 @@ namespace de.cyteren.integration.uci.java.v30.messages.events
 	{
 		[RpcAsynchronous]
 		void receiveGlobalLineConfigChange(GlobalLineConfiguration configuration);
+
 		[HideFromJava]
 		public static class __Fields
 		{

@@ -18,6 +18,7 @@ namespace de.cyteren.integration.uci.java.v30.messages.events
 	{
 		[RpcAsynchronous]
 		void userStateChanged(UserState state);
+
 		[HideFromJava]
 		public static class __Fields
 		{

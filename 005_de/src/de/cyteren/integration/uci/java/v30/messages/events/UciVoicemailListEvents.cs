@@ -20,10 +20,13 @@ namespace de.cyteren.integration.uci.java.v30.messages.events
 		void newVoicemailListEntry(VoicemailListEntry entry);
 
 		[RpcAsynchronous]
+		[Signature("(Ljava/util/List<Ljava/lang/String;>;)V")]
 		void deletedVoicemailListEntries(global::java.util.List ids);
 
 		[RpcAsynchronous]
+		[Signature("(Ljava/util/List<Lde/cyteren/integration/uci/java/v30/types/VoicemailListEntryMovedData;>;)V")]
 		void movedVoicemailListEntries(global::java.util.List movedData);
+
 		[HideFromJava]
 		public static class __Fields
 		{

@@ -18,6 +18,7 @@ namespace de.cyteren.integration.uci.java.v30.messages.requests
 	{
 		[Throws(new string[] { "de.cyteren.integration.uci.java.v30.exceptions.UciException" })]
 		bool getPasswordChangeRequired();
+
 		[HideFromJava]
 		public static class __Fields
 		{

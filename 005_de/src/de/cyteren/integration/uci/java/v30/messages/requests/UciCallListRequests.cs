@@ -23,6 +23,7 @@ namespace de.cyteren.integration.uci.java.v30.messages.requests
 		void deleteCallListEntry(string id);
 
 		[Throws(new string[] { "de.cyteren.integration.uci.java.v30.exceptions.UciException" })]
+		[Signature("(Ljava/util/List<Ljava/lang/String;>;)V")]
 		void deleteCallListEntries(global::java.util.List ids);
 
 		[Throws(new string[] { "de.cyteren.integration.uci.java.v30.exceptions.UciException" })]
@@ -36,6 +37,7 @@ namespace de.cyteren.integration.uci.java.v30.messages.requests
 
 		[Throws(new string[] { "de.cyteren.integration.uci.java.v30.exceptions.UciException" })]
 		string placeCallbackCallWithPhone(string id, string phoneId, string callId);
+
 		[HideFromJava]
 		public static class __Fields
 		{

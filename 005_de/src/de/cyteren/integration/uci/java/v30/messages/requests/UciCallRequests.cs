@@ -17,6 +17,7 @@ namespace de.cyteren.integration.uci.java.v30.messages.requests
 	public interface UciCallRequests
 	{
 		[Throws(new string[] { "de.cyteren.integration.uci.java.v30.exceptions.UciException" })]
+		[Signature("()Ljava/util/List<Ljava/lang/String;>;")]
 		global::java.util.List getCallIds();
 
 		[Throws(new string[] { "de.cyteren.integration.uci.java.v30.exceptions.UciException" })]
@@ -56,6 +57,7 @@ namespace de.cyteren.integration.uci.java.v30.messages.requests
 		void forward(string callId, string destination);
 
 		[Throws(new string[] { "de.cyteren.integration.uci.java.v30.exceptions.UciException" })]
+		[Signature("(Ljava/util/List<Ljava/lang/String;>;Ljava/lang/String;)V")]
 		void conference(global::java.util.List callIds, string phoneId);
 
 		[Throws(new string[] { "de.cyteren.integration.uci.java.v30.exceptions.UciException" })]
@@ -77,10 +79,11 @@ namespace de.cyteren.integration.uci.java.v30.messages.requests
 		void grabVoicemailBoxCallerWithPhone(string callId, string phoneId);
 
 		[Throws(new string[] { "de.cyteren.integration.uci.java.v30.exceptions.UciException" })]
-		global::java.util.List getCurrentMessageWaitingState();
+		void getCurrentMessageWaitingState();
 
 		[Throws(new string[] { "de.cyteren.integration.uci.java.v30.exceptions.UciException" })]
 		Image getImageOfHash(string hash);
+
 		[HideFromJava]
 		public static class __Fields
 		{

@@ -17,10 +17,11 @@ namespace de.cyteren.integration.uci.java.v30.messages.requests
 	public interface UciCcbsCallRequests
 	{
 		[Throws(new string[] { "de.cyteren.integration.uci.java.v30.exceptions.UciException" })]
-		void ccbs(string callId);
+		bool ccbs(string callId);
 
 		[Throws(new string[] { "de.cyteren.integration.uci.java.v30.exceptions.UciException" })]
 		void removeAvailableCcbs(string callId);
+
 		[HideFromJava]
 		public static class __Fields
 		{

@@ -17,9 +17,11 @@ namespace de.cyteren.integration.uci.java.v30.messages.requests
 	public interface UciConferenceCallRequests
 	{
 		[Throws(new string[] { "de.cyteren.integration.uci.java.v30.exceptions.UciException" })]
+		[Signature("()Ljava/util/List<Ljava/lang/String;>;")]
 		global::java.util.List getAllConferences();
 
 		[Throws(new string[] { "de.cyteren.integration.uci.java.v30.exceptions.UciException" })]
+		[Signature("(Ljava/lang/String;)Ljava/util/List<Lde/cyteren/integration/uci/java/v30/types/ConferenceCall;>;")]
 		global::java.util.List getAllConferenceCallsInRoom(string roomId);
 
 		[Throws(new string[] { "de.cyteren.integration.uci.java.v30.exceptions.UciException" })]
@@ -60,6 +62,7 @@ namespace de.cyteren.integration.uci.java.v30.messages.requests
 
 		[Throws(new string[] { "de.cyteren.integration.uci.java.v30.exceptions.UciException" })]
 		void onlyOneCanSpeakInRoom(string callId);
+
 		[HideFromJava]
 		public static class __Fields
 		{

@@ -20,7 +20,7 @@ namespace de.cyteren.integration.uci.java.v30.messages.requests
 		FaxList getFaxList(global::java.util.Date endDate, global::java.util.Date startDate, FaxListEntryFolder folder, string groupId, FaxListEntryProperties orderBy, OrderDirection orderDirection, int startOffset, int requestCount);
 
 		[Throws(new string[] { "de.cyteren.integration.uci.java.v30.exceptions.UciException" })]
-		byte[] getFaxFile(string id);
+		global::java.io.File getFaxFile(string id);
 
 		[Throws(new string[] { "de.cyteren.integration.uci.java.v30.exceptions.UciException" })]
 		string getFaxFileUrl(string id);
@@ -29,13 +29,16 @@ namespace de.cyteren.integration.uci.java.v30.messages.requests
 		void deleteFaxListEntry(string id);
 
 		[Throws(new string[] { "de.cyteren.integration.uci.java.v30.exceptions.UciException" })]
+		[Signature("(Ljava/util/List<Ljava/lang/String;>;)V")]
 		void deleteFaxListEntries(global::java.util.List ids);
 
 		[Throws(new string[] { "de.cyteren.integration.uci.java.v30.exceptions.UciException" })]
 		string moveFaxListEntry(string id, FaxListEntryFolder folder);
 
 		[Throws(new string[] { "de.cyteren.integration.uci.java.v30.exceptions.UciException" })]
+		[Signature("(Ljava/util/List<Ljava/lang/String;>;Lde/cyteren/integration/uci/java/v30/values/FaxListEntryFolder;)Ljava/util/List<Lde/cyteren/integration/uci/java/v30/types/FaxListEntryMovedData;>;")]
 		global::java.util.List moveFaxListEntries(global::java.util.List ids, FaxListEntryFolder folder);
+
 		[HideFromJava]
 		public static class __Fields
 		{

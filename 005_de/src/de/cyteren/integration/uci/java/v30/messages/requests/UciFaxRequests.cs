@@ -17,16 +17,18 @@ namespace de.cyteren.integration.uci.java.v30.messages.requests
 	public interface UciFaxRequests
 	{
 		[Throws(new string[] { "de.cyteren.integration.uci.java.v30.exceptions.UciException" })]
+		[Signature("()Ljava/util/List<Ljava/lang/String;>;")]
 		global::java.util.List getFaxIds();
 
 		[Throws(new string[] { "de.cyteren.integration.uci.java.v30.exceptions.UciException" })]
 		Fax getFaxState(string faxId);
 
 		[Throws(new string[] { "de.cyteren.integration.uci.java.v30.exceptions.UciException" })]
-		string sendFax(string number, string faxId, string text, byte[] pdf);
+		string sendFax(string number, string faxId, global::java.io.File text, global::java.io.File pdf);
 
 		[Throws(new string[] { "de.cyteren.integration.uci.java.v30.exceptions.UciException" })]
-		void sendFaxAsync(string number, string faxId, string text, byte[] pdf);
+		void sendFaxAsync(string number, string faxId, global::java.io.File text, global::java.io.File pdf);
+
 		[HideFromJava]
 		public static class __Fields
 		{

@@ -17,13 +17,15 @@ namespace de.cyteren.integration.uci.java.v30.messages.requests
 	public interface UciFmcPhoneRequests
 	{
 		[Throws(new string[] { "de.cyteren.integration.uci.java.v30.exceptions.UciException" })]
+		[Signature("()Ljava/util/List<Lde/cyteren/integration/uci/java/v30/types/FmcPhone;>;")]
 		global::java.util.List getFmcPhones();
 
 		[Throws(new string[] { "de.cyteren.integration.uci.java.v30.exceptions.UciException" })]
 		FmcPhone saveFmcPhone(FmcPhone fmcPhone);
 
 		[Throws(new string[] { "de.cyteren.integration.uci.java.v30.exceptions.UciException" })]
-		void deleteFmcPhone(string fmcId);
+		void deleteFmcPhone(FmcPhone fmcPhone);
+
 		[HideFromJava]
 		public static class __Fields
 		{

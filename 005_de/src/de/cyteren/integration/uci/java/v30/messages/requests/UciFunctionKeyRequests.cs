@@ -17,6 +17,7 @@ namespace de.cyteren.integration.uci.java.v30.messages.requests
 	public interface UciFunctionKeyRequests
 	{
 		[Throws(new string[] { "de.cyteren.integration.uci.java.v30.exceptions.UciException" })]
+		[Signature("()Ljava/util/List<Lde/cyteren/integration/uci/java/v30/types/FunctionKey;>;")]
 		global::java.util.List getFunctionKeys();
 
 		[Throws(new string[] { "de.cyteren.integration.uci.java.v30.exceptions.UciException" })]
@@ -26,12 +27,14 @@ namespace de.cyteren.integration.uci.java.v30.messages.requests
 		void pressKey(string keyId, string parameter);
 
 		[Throws(new string[] { "de.cyteren.integration.uci.java.v30.exceptions.UciException" })]
-		CallInfo getCallInfoForKey(string keyId);
+		[Signature("(Ljava/lang/String;)Ljava/util/List<Lde/cyteren/integration/uci/java/v30/types/CallInfo;>;")]
+		global::java.util.List getCallInfoForKey(string keyId);
 
 		[Throws(new string[] { "de.cyteren.integration.uci.java.v30.exceptions.UciException" })]
 		Image getImageForKey(string keyId);
 
 		[Throws(new string[] { "de.cyteren.integration.uci.java.v30.exceptions.UciException" })]
+		[Signature("(Ljava/lang/String;)Ljava/util/List<Lde/cyteren/integration/uci/java/v30/types/RedirectSetting;>;")]
 		global::java.util.List getRedirectSettingsForKey(string keyId);
 
 		[Throws(new string[] { "de.cyteren.integration.uci.java.v30.exceptions.UciException" })]
@@ -48,6 +51,7 @@ namespace de.cyteren.integration.uci.java.v30.messages.requests
 
 		[Throws(new string[] { "de.cyteren.integration.uci.java.v30.exceptions.UciException" })]
 		void terminateSearchRequest(string searchId);
+
 		[HideFromJava]
 		public static class __Fields
 		{

@@ -17,7 +17,9 @@ namespace de.cyteren.integration.uci.java.v30.messages.requests
 	public interface UciGroupRequests
 	{
 		[Throws(new string[] { "de.cyteren.integration.uci.java.v30.exceptions.UciException" })]
+		[Signature("()Ljava/util/List<Lde/cyteren/integration/uci/java/v30/types/GroupSetting;>;")]
 		global::java.util.List getGroupSettings();
+
 		[HideFromJava]
 		public static class __Fields
 		{

@@ -20,7 +20,7 @@ namespace de.cyteren.integration.uci.java.v30.messages.requests
 		MonitorList getMonitorList(global::java.util.Date startDate, global::java.util.Date endDate, MonitorListEntryProperties orderBy, OrderDirection orderDirection, int startOffset, int requestCount);
 
 		[Throws(new string[] { "de.cyteren.integration.uci.java.v30.exceptions.UciException" })]
-		byte[] getMonitorFile(string id);
+		global::java.io.File getMonitorFile(string id);
 
 		[Throws(new string[] { "de.cyteren.integration.uci.java.v30.exceptions.UciException" })]
 		string getMonitorFileUrl(string id);
@@ -29,7 +29,9 @@ namespace de.cyteren.integration.uci.java.v30.messages.requests
 		void deleteMonitorListEntry(string id);
 
 		[Throws(new string[] { "de.cyteren.integration.uci.java.v30.exceptions.UciException" })]
+		[Signature("(Ljava/util/List<Ljava/lang/String;>;)V")]
 		void deleteMonitorListEntries(global::java.util.List ids);
+
 		[HideFromJava]
 		public static class __Fields
 		{

@@ -17,6 +17,7 @@ namespace de.cyteren.integration.uci.java.v30.messages.requests
 	public interface UciPhoneRequests
 	{
 		[Throws(new string[] { "de.cyteren.integration.uci.java.v30.exceptions.UciException" })]
+		[Signature("()Ljava/util/List<Ljava/lang/String;>;")]
 		global::java.util.List getPhoneIds();
 
 		[Throws(new string[] { "de.cyteren.integration.uci.java.v30.exceptions.UciException" })]
@@ -26,10 +27,12 @@ namespace de.cyteren.integration.uci.java.v30.messages.requests
 		void setPrimaryPhoneId(string phoneId);
 
 		[Throws(new string[] { "de.cyteren.integration.uci.java.v30.exceptions.UciException" })]
+		[Signature("()Ljava/util/List<Ljava/lang/String;>;")]
 		global::java.util.List getAvailableServerAddresses();
 
 		[Throws(new string[] { "de.cyteren.integration.uci.java.v30.exceptions.UciException" })]
 		SoftPhoneConfig registerSipPhone(SoftPhoneSetting setting);
+
 		[HideFromJava]
 		public static class __Fields
 		{

@@ -17,12 +17,15 @@ namespace de.cyteren.integration.uci.java.v30.messages.requests
 	public interface UciQueueRequests
 	{
 		[Throws(new string[] { "de.cyteren.integration.uci.java.v30.exceptions.UciException" })]
+		[Signature("()Ljava/util/List<Lde/cyteren/integration/uci/java/v30/types/QueueSetting;>;")]
 		global::java.util.List getQueueSettings();
 
 		[Throws(new string[] { "de.cyteren.integration.uci.java.v30.exceptions.UciException" })]
+		[Signature("()Ljava/util/List<Lde/cyteren/integration/uci/java/v30/types/UciQueueCall;>;")]
 		global::java.util.List getQueueCalls();
 
 		[Throws(new string[] { "de.cyteren.integration.uci.java.v30.exceptions.UciException" })]
+		[Signature("(I)Ljava/util/List<Lde/cyteren/integration/uci/java/v30/types/QueueAgentState;>;")]
 		global::java.util.List getQueueAgents(int queueAccountId);
 
 		[Throws(new string[] { "de.cyteren.integration.uci.java.v30.exceptions.UciException" })]
@@ -30,6 +33,7 @@ namespace de.cyteren.integration.uci.java.v30.messages.requests
 
 		[Throws(new string[] { "de.cyteren.integration.uci.java.v30.exceptions.UciException" })]
 		void grabQueueCaller(int queueAccountId, string phoneId, string callId);
+
 		[HideFromJava]
 		public static class __Fields
 		{

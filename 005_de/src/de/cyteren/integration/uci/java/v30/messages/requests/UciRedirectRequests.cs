@@ -17,13 +17,16 @@ namespace de.cyteren.integration.uci.java.v30.messages.requests
 	public interface UciRedirectRequests
 	{
 		[Throws(new string[] { "de.cyteren.integration.uci.java.v30.exceptions.UciException" })]
+		[Signature("(Lde/cyteren/integration/uci/java/v30/values/RedirectSettingType;Ljava/lang/String;Lde/cyteren/integration/uci/java/v30/values/RedirectSettingProperties;Lde/cyteren/integration/uci/java/v30/values/OrderDirection;)Ljava/util/List<Lde/cyteren/integration/uci/java/v30/types/RedirectSetting;>;")]
 		global::java.util.List getRedirectSettings(RedirectSettingType type, string groupId, RedirectSettingProperties orderBy, OrderDirection orderDirection);
 
 		[Throws(new string[] { "de.cyteren.integration.uci.java.v30.exceptions.UciException" })]
 		void setRedirectSetting(RedirectSetting setting);
 
 		[Throws(new string[] { "de.cyteren.integration.uci.java.v30.exceptions.UciException" })]
+		[Signature("(Ljava/util/List<Lde/cyteren/integration/uci/java/v30/types/RedirectSetting;>;)V")]
 		void setRedirectSettings(global::java.util.List settings);
+
 		[HideFromJava]
 		public static class __Fields
 		{

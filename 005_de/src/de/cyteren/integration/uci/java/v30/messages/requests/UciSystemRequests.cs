@@ -29,10 +29,12 @@ namespace de.cyteren.integration.uci.java.v30.messages.requests
 		WebServerConfiguration getWebServerConfiguration();
 
 		[Throws(new string[] { "de.cyteren.integration.uci.java.v30.exceptions.UciException" })]
+		[Signature("(Ljava/lang/String;)Ljava/util/List<Ljava/lang/String;>;")]
 		global::java.util.List getPermissions(string filter);
 
 		[Throws(new string[] { "de.cyteren.integration.uci.java.v30.exceptions.UciException" })]
 		bool requestPermission(string permission);
+
 		[HideFromJava]
 		public static class __Fields
 		{

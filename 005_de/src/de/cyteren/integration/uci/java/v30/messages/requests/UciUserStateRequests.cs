@@ -27,6 +27,7 @@ namespace de.cyteren.integration.uci.java.v30.messages.requests
 
 		[Throws(new string[] { "de.cyteren.integration.uci.java.v30.exceptions.UciException" })]
 		void setChatPresenceMessage(string message);
+
 		[HideFromJava]
 		public static class __Fields
 		{

@@ -17,13 +17,14 @@ namespace de.cyteren.integration.uci.java.v30.messages.requests
 	public interface UciVoicemailListRequests
 	{
 		[Throws(new string[] { "de.cyteren.integration.uci.java.v30.exceptions.UciException" })]
+		[Signature("()Ljava/util/List<Lde/cyteren/integration/uci/java/v30/types/Mailbox;>;")]
 		global::java.util.List getMailboxes();
 
 		[Throws(new string[] { "de.cyteren.integration.uci.java.v30.exceptions.UciException" })]
 		VoicemailList getVoicemailList(global::java.util.Date endDate, global::java.util.Date startDate, string mailboxId, VoicemailListEntryFolder folder, VoicemailListEntryProperties orderBy, OrderDirection orderDirection, int startOffset, int requestCount);
 
 		[Throws(new string[] { "de.cyteren.integration.uci.java.v30.exceptions.UciException" })]
-		byte[] getVoicemailFile(string id);
+		global::java.io.File getVoicemailFile(string id);
 
 		[Throws(new string[] { "de.cyteren.integration.uci.java.v30.exceptions.UciException" })]
 		string getVoicemailFileUrl(string id);
@@ -32,12 +33,14 @@ namespace de.cyteren.integration.uci.java.v30.messages.requests
 		void deleteVoicemailListEntry(string id);
 
 		[Throws(new string[] { "de.cyteren.integration.uci.java.v30.exceptions.UciException" })]
+		[Signature("(Ljava/util/List<Ljava/lang/String;>;)V")]
 		void deleteVoicemailListEntries(global::java.util.List ids);
 
 		[Throws(new string[] { "de.cyteren.integration.uci.java.v30.exceptions.UciException" })]
 		string moveVoicemailListEntry(string id, VoicemailListEntryFolder folder);
 
 		[Throws(new string[] { "de.cyteren.integration.uci.java.v30.exceptions.UciException" })]
+		[Signature("(Ljava/util/List<Ljava/lang/String;>;Lde/cyteren/integration/uci/java/v30/values/VoicemailListEntryFolder;)Ljava/util/List<Lde/cyteren/integration/uci/java/v30/types/VoicemailListEntryMovedData;>;")]
 		global::java.util.List moveVoicemailListEntries(global::java.util.List ids, VoicemailListEntryFolder folder);
 
 		[Throws(new string[] { "de.cyteren.integration.uci.java.v30.exceptions.UciException" })]
@@ -51,6 +54,7 @@ namespace de.cyteren.integration.uci.java.v30.messages.requests
 
 		[Throws(new string[] { "de.cyteren.integration.uci.java.v30.exceptions.UciException" })]
 		void callVoicemailWithNumber(string voicemailId, string number);
+
 		[HideFromJava]
 		public static class __Fields
 		{
