@@ -26,6 +26,9 @@ namespace java.lang
         private Class(Type type) { this.type = type; }
 
         // java.lang.Object and java.lang.String stand for System.Object and System.String, as in IKVM.
+        // IKVM lets a System.Type stand where a java.lang.Class is expected.
+        public static implicit operator Class(Type type) => type == null ? null : forType(type);
+
         internal static Class forType(Type type)
         {
             if (type == null)

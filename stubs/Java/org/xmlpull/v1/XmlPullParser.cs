@@ -16,6 +16,19 @@ namespace org.xmlpull.v1
         string getText();
         int getDepth();
         string getAttributeValue(string @namespace, string name);
+        int getAttributeCount();
+        string getAttributeName(int index);
+        string getAttributeValue(int index);
+
+        // IKVM's holder of the interface's fields.
+        public static class __Fields
+        {
+            public const int START_DOCUMENT = XmlPullParserConstants.START_DOCUMENT;
+            public const int END_DOCUMENT = XmlPullParserConstants.END_DOCUMENT;
+            public const int START_TAG = XmlPullParserConstants.START_TAG;
+            public const int END_TAG = XmlPullParserConstants.END_TAG;
+            public const int TEXT = XmlPullParserConstants.TEXT;
+        }
     }
 
     // The event constants of XmlPullParser (Java interface fields).
@@ -48,6 +61,7 @@ namespace org.xmlpull.v1
             private bool pendingEnd;
             private int depth;
             private readonly Dictionary<string, string> attributes = new Dictionary<string, string>();
+            private readonly List<string> attributeNames = new List<string>();
 
             public void setInput(TextReader input)
             {
@@ -84,8 +98,12 @@ namespace org.xmlpull.v1
                             @namespace = reader.NamespaceURI;
                             pendingEnd = reader.IsEmptyElement;
                             attributes.Clear();
+                            attributeNames.Clear();
                             while (reader.MoveToNextAttribute())
+                            {
                                 attributes[reader.NamespaceURI + "|" + reader.LocalName] = reader.Value;
+                                attributeNames.Add(reader.NamespaceURI + "|" + reader.LocalName);
+                            }
                             reader.MoveToElement();
                             depth++;
                             return eventType = XmlPullParserConstants.START_TAG;
@@ -125,6 +143,12 @@ namespace org.xmlpull.v1
             public string getText() => text;
 
             public int getDepth() => depth;
+
+            public int getAttributeCount() => eventType == XmlPullParserConstants.START_TAG ? attributeNames.Count : -1;
+
+            public string getAttributeName(int index) => attributeNames[index].Substring(attributeNames[index].IndexOf('|') + 1);
+
+            public string getAttributeValue(int index) => attributes[attributeNames[index]];
 
             public string getAttributeValue(string ns, string attributeName)
             {

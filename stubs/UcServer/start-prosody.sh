@@ -1,0 +1,27 @@
+#!/bin/bash
+# Stand-in for the UC server's XMPP server: starts Debian's prosody with prosody.cfg.lua on
+# 127.0.0.1:5222 (data in /tmp/ucserver-prosody) unless it runs already, makes a self-signed
+# certificate for STARTTLS and creates the accounts given as user:password arguments
+# (default: the UCI server account and two test users).
+set -e
+here="$(cd "$(dirname "$0")" && pwd)"
+data=/tmp/ucserver-prosody
+mkdir -p "$data"
+cfg="$here/prosody.cfg.lua"
+if [ ! -f "$data/localhost.crt" ]; then
+  openssl req -x509 -newkey rsa:2048 -nodes -days 3650 -subj /CN=localhost \
+    -keyout "$data/localhost.key" -out "$data/localhost.crt" 2>/dev/null
+fi
+if ! (prosodyctl --config "$cfg" status >/dev/null 2>&1 && [ -s "$data/prosody.pid" ] && kill -0 "$(cat "$data/prosody.pid")" 2>/dev/null); then
+  # Debian's package may have started its own prosody on port 5222: that one has other hosts and accounts.
+  (service prosody stop || true) >/dev/null 2>&1
+  nohup prosody --config "$cfg" >"$data/console.log" 2>&1 &
+  for i in $(seq 50); do
+    (exec 3<>/dev/tcp/127.0.0.1/5222) 2>/dev/null && break
+    sleep 0.2
+  done
+fi
+[ $# -gt 0 ] || set -- cyteren.xmpp.uci:uciserver UCI-test:test UCI-test2:test
+for account in "$@"; do
+  bash "$here/add-account.sh" "${account%%:*}" "${account#*:}"
+done
