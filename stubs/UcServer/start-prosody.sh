@@ -2,7 +2,7 @@
 # Stand-in for the UC server's XMPP server: starts Debian's prosody with prosody.cfg.lua on
 # 127.0.0.1:5222 (data in /tmp/ucserver-prosody) unless it runs already, makes a self-signed
 # certificate for STARTTLS and creates the accounts given as user:password arguments
-# (default: the UCI server account and two test users).
+# (default: the UCI server account and the users of users.txt).
 set -e
 here="$(cd "$(dirname "$0")" && pwd)"
 data=/tmp/ucserver-prosody
@@ -21,7 +21,15 @@ if ! (prosodyctl --config "$cfg" status >/dev/null 2>&1 && [ -s "$data/prosody.p
     sleep 0.2
   done
 fi
-[ $# -gt 0 ] || set -- cyteren.xmpp.uci:uciserver UCI-test:test UCI-test2:test
+if [ $# -eq 0 ]; then
+  # The UC server stand-in's users (users.txt: loginId:password:...) log in as UCI-<loginId> for UCI
+  # and as <loginId> for chat.
+  set -- cyteren.xmpp.uci:uciserver
+  while IFS=: read -r login password rest; do
+    case "$login" in ''|'#'*|queue|permissions) continue ;; esac
+    set -- "$@" "UCI-$login:$password" "$login:$password"
+  done <"$here/users.txt"
+fi
 for account in "$@"; do
   bash "$here/add-account.sh" "${account%%:*}" "${account#*:}"
 done

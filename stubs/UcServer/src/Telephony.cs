@@ -1,0 +1,350 @@
+// Stand-in for the PBX behind the UC server: calls between the directory's users (each user sees the
+// call as a leg of its own), calls to outside numbers (answered at once: there is no line behind the
+// stand-in), hold, transfer, forward, conference rooms, queue calls, and what a call leaves behind when it
+// ends (call list, voicemail and recording entries). Every change goes out as the matching UCI event.
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using de.cyteren.integration.uci.java.v30.exceptions;
+using de.cyteren.integration.uci.java.v30.messages.events;
+using de.cyteren.integration.uci.java.v30.types;
+using de.cyteren.integration.uci.java.v30.values;
+
+namespace UcServer
+{
+    public class Leg
+    {
+        public string Id, PhoneId, PeerNumber, PeerName, ReferenceOfConsultation, RoomId;
+        public User Owner;
+        public Leg Peer;
+        public CallState State;
+        public bool Caller, Consultation, Recorder, Muted, Listening = true, Talking = true, WantToSpeak;
+        public DateTime Start = DateTime.UtcNow;
+        public DateTime? Connected;
+        public User VoicemailFor;
+        public QueueCall Queued;
+    }
+
+    public class QueueCall
+    {
+        public Leg Caller;
+        public Queue Queue;
+        public QueueCallState State = QueueCallState.waiting;
+        public DateTime? Connected;
+    }
+
+    public class Telephony
+    {
+        public readonly object Lock = new object();
+        public readonly Directory Directory;
+        public readonly UciServer Server;
+        public readonly Dictionary<string, Leg> Legs = new Dictionary<string, Leg>();
+        // the calls that ended last, for completion of calls to busy subscribers
+        public readonly Dictionary<string, Leg> Ended = new Dictionary<string, Leg>();
+        public readonly List<QueueCall> QueueCalls = new List<QueueCall>();
+        private int counter;
+
+        public Telephony(Directory directory, UciServer server)
+        {
+            Directory = directory;
+            Server = server;
+        }
+
+        public string NextId(string prefix) => prefix + "-" + (++counter);
+
+        // XML-RPC has no null: an absent text argument arrives empty.
+        public static string N(string text) => string.IsNullOrEmpty(text) ? null : text;
+
+        public static UciIllegalArgumentException Unknown(string what, string id) => new UciIllegalArgumentException("Unknown " + what + ": " + id);
+
+        /// <summary>A call of the calling user.</summary>
+        public Leg Own(User user, string callId)
+        {
+            if (callId != null && Legs.TryGetValue(callId, out var leg) && leg.Owner == user)
+                return leg;
+            throw Unknown("call", callId);
+        }
+
+        public string Place(User user, string destination, string phoneId, string callId, bool consultation = false, string reference = null)
+        {
+            if (string.IsNullOrWhiteSpace(destination))
+                throw new UciIllegalArgumentException("No destination given.");
+            phoneId = N(phoneId);
+            if (phoneId != null && !user.PhoneIds.Contains(phoneId))
+                throw Unknown("phone", phoneId);
+            var leg = new Leg { Id = string.IsNullOrEmpty(callId) || Legs.ContainsKey(callId) ? NextId("call") : callId, Owner = user, Caller = true,
+                PhoneId = phoneId ?? user.PhoneIds[0], State = CallState.OUTGOING, Consultation = consultation, ReferenceOfConsultation = reference };
+            Legs[leg.Id] = leg;
+            Route(leg, destination.Trim(), 0);
+            return leg.Id;
+        }
+
+        /// <summary>Lets the call of a caller leg reach the destination: a queue, a user (after its redirections) or an outside number.</summary>
+        public void Route(Leg from, string destination, int hops)
+        {
+            from.PeerNumber = destination;
+            var queue = Directory.FindQueue(destination);
+            var target = Directory.FindByNumber(destination);
+            if (queue != null)
+            {
+                from.PeerName = queue.Name;
+                from.State = CallState.RINGBACK;
+                from.Queued = new QueueCall { Caller = from, Queue = queue };
+                QueueCalls.Add(from.Queued);
+                Publish(from);
+                PublishQueueCall(from.Queued);
+                return;
+            }
+            if (target == null)
+            {
+                from.PeerName = destination;
+                from.State = CallState.CONNECTED;
+                from.Connected = DateTime.UtcNow;
+                Publish(from);
+                return;
+            }
+            from.PeerName = target.Name;
+            var busy = target.DoNotDisturb || Legs.Values.Any(l => l.Owner == target && l.State != CallState.HANGUP);
+            var redirect = target.Redirects.FirstOrDefault(r => r.Get<bool>("enabled") && (r.Get<RedirectSettingType>("type") == RedirectSettingType.ALWAYS
+                || busy && r.Get<RedirectSettingType>("type") == RedirectSettingType.BUSY));
+            if (redirect != null && hops < 5)
+            {
+                if (redirect.Get<RedirectSettingDestinationType>("destinationType") == RedirectSettingDestinationType.VOICEMAIL)
+                {
+                    from.State = CallState.VOICEMAIL_LINKED;
+                    from.VoicemailFor = target;
+                    from.Connected = DateTime.UtcNow;
+                    Publish(from);
+                }
+                else
+                    Route(from, redirect.Get<string>("destination"), hops + 1);
+                return;
+            }
+            if (busy)
+            {
+                AddCallListEntry(target, from.Owner.Number, target.Number, false, from.Start, 0, from.Owner);
+                End(from);
+                return;
+            }
+            var peer = new Leg { Id = NextId("call"), Owner = target, Peer = from, PeerNumber = from.Owner.Number, PeerName = from.Owner.Name, State = CallState.RINGING, PhoneId = target.PhoneIds[0] };
+            from.Peer = peer;
+            from.State = CallState.RINGBACK;
+            Legs[peer.Id] = peer;
+            Publish(from);
+            Publish(peer);
+        }
+
+        public void Answer(Leg leg, string phoneId)
+        {
+            if (leg.State != CallState.RINGING)
+                throw new UciIllegalArgumentException("The call " + leg.Id + " is not ringing.");
+            leg.PhoneId = N(phoneId) ?? leg.PhoneId;
+            Connect(leg, leg.Peer);
+        }
+
+        public void Connect(Leg a, Leg b)
+        {
+            foreach (var leg in new[] { a, b }.Where(l => l != null))
+            {
+                leg.State = CallState.CONNECTED;
+                leg.Connected = leg.Connected ?? DateTime.UtcNow;
+                Publish(leg);
+            }
+        }
+
+        /// <summary>Ends a leg and the leg at the other end.</summary>
+        public void Hangup(Leg leg)
+        {
+            var peer = leg.Peer;
+            End(leg);
+            if (peer != null && Legs.ContainsKey(peer.Id))
+                End(peer);
+        }
+
+        /// <summary>Ends one leg: gone from the calls, written to the lists it belongs in.</summary>
+        public void End(Leg leg, bool keepRecord = true)
+        {
+            Legs.Remove(leg.Id);
+            Ended[leg.Id] = leg;
+            if (Ended.Count > 100)
+                Ended.Remove(Ended.Keys.First());
+            leg.State = CallState.HANGUP;
+            var seconds = leg.Connected.HasValue ? (int)(DateTime.UtcNow - leg.Connected.Value).TotalSeconds : 0;
+            if (leg.Queued != null)
+            {
+                leg.Queued.State = QueueCallState.exited;
+                QueueCalls.Remove(leg.Queued);
+                PublishQueueCall(leg.Queued);
+            }
+            if (keepRecord)
+            {
+                var own = leg.Owner.Number;
+                AddCallListEntry(leg.Owner, leg.Caller ? own : leg.PeerNumber, leg.Caller ? leg.PeerNumber : own, leg.Connected.HasValue, leg.Start, seconds, leg.Caller ? leg.Owner : leg.Peer?.Owner, leg.Caller);
+                if (leg.VoicemailFor != null)
+                {
+                    var entry = new Entry { ["id"] = NextId("vm"), ["mailboxId"] = leg.VoicemailFor.MailboxId, ["mailboxName"] = leg.VoicemailFor.Name, ["startTime"] = leg.Connected ?? leg.Start,
+                        ["duration"] = seconds, ["callerNumber"] = leg.Owner.Number, ["calledNumber"] = leg.VoicemailFor.Number, ["callDescription"] = leg.Owner.Name, ["folder"] = VoicemailListEntryFolder.INBOX, ["groupCall"] = false };
+                    leg.VoicemailFor.Voicemails.Add(entry);
+                    Server.Send<UciVoicemailListEvents>(leg.VoicemailFor, e => e.newVoicemailListEntry(Beans.Make<VoicemailListEntry>(entry)));
+                    SendMessageWaiting(leg.VoicemailFor);
+                }
+                if (leg.Recorder)
+                {
+                    var entry = new Entry { ["id"] = NextId("rec"), ["cdrId"] = leg.Id, ["callercallerid"] = leg.Caller ? own : leg.PeerNumber, ["calledcallerid"] = leg.Caller ? leg.PeerNumber : own,
+                        ["callbacknumber"] = leg.PeerNumber, ["monitortimestart"] = leg.Connected ?? leg.Start, ["monitortimeend"] = DateTime.UtcNow, ["duration"] = (long)seconds };
+                    leg.Owner.Monitors.Add(entry);
+                    Server.Send<UciMonitorListEvents>(leg.Owner, e => e.newMonitorListEntry(Beans.Make<MonitorListEntry>(entry)));
+                }
+            }
+            Publish(leg);
+            if (leg.RoomId != null)
+                PublishConference(leg);
+        }
+
+        private void AddCallListEntry(User user, string callerNumber, string calledNumber, bool answered, DateTime start, int seconds, User callerUser, bool outbound = false)
+        {
+            var entry = new Entry { ["id"] = NextId("cdr"), ["startTime"] = start, ["duration"] = seconds, ["callerNumber"] = callerNumber, ["calledNumber"] = calledNumber,
+                ["callDescription"] = (outbound ? Directory.FindByNumber(calledNumber)?.Name : callerUser?.Name) ?? (outbound ? calledNumber : callerNumber),
+                ["direction"] = outbound ? CallListEntryDirection.OUTBOUND : CallListEntryDirection.INBOUND,
+                ["result"] = answered ? CallListEntryResult.ANSWERED : CallListEntryResult.MISSED, ["groupCall"] = false, ["calledBack"] = false,
+                ["callerJabberId"] = callerUser?.ChatJid(Server.Host) };
+            user.CallList.Add(entry);
+            Server.Send<UciCallListEvents>(user, e => e.newCallListEntry(Beans.Make<CallListEntry>(entry)));
+        }
+
+        public Call CallOf(Leg leg)
+        {
+            var own = leg.Owner;
+            return Beans.Make<Call>("id", leg.Id, "state", leg.State,
+                "callerNumber", leg.Caller ? own.Number : leg.PeerNumber, "callerName", leg.Caller ? own.Name : leg.PeerName,
+                "calledNumber", leg.Caller ? leg.PeerNumber : own.Number, "calledName", leg.Caller ? leg.PeerName : own.Name,
+                "peerNames", new[] { leg.PeerName }, "caller", leg.Caller, "recorder", leg.Recorder, "internalCall", leg.Peer != null,
+                "consultationCall", leg.Consultation, "referenceOfConsultation", leg.ReferenceOfConsultation, "conferenceRoomId", leg.RoomId,
+                "duration", leg.Connected.HasValue ? (long)(DateTime.UtcNow - leg.Connected.Value).TotalSeconds : 0L,
+                "jabberId", leg.Peer?.Owner.ChatJid(Server.Host), "avatarHash", leg.Peer?.Owner.AvatarHash);
+        }
+
+        /// <summary>The call's new state to its owner; a changed telephony state to the owner and to the keys watching the owner.</summary>
+        public void Publish(Leg leg)
+        {
+            var call = CallOf(leg);
+            Server.Send<UciCallEvents>(leg.Owner, e => e.receiveCallState(call));
+            PublishUserState(leg.Owner);
+        }
+
+        public TelephonyState TelephonyStateOf(User user)
+        {
+            var legs = Legs.Values.Where(l => l.Owner == user).ToList();
+            if (legs.Any(l => l.State == CallState.RINGING))
+                return TelephonyState.RINGING;
+            return legs.Count > 0 ? TelephonyState.ACTIVE : TelephonyState.AVAILABLE;
+        }
+
+        public UserState UserStateOf(User user) => Beans.Make<UserState>("doNotDisturbSetting", user.DoNotDisturb,
+            "redirectAlwaysActive", user.Redirects.Any(r => r.Get<bool>("enabled") && r.Get<RedirectSettingType>("type") == RedirectSettingType.ALWAYS),
+            "chatPresence", user.Presence, "chatPresenceMessage", user.PresenceMessage, "avatarHash", user.AvatarHash, "telephonyState", TelephonyStateOf(user));
+
+        public void PublishUserState(User user)
+        {
+            var state = UserStateOf(user);
+            Server.Send<UciUserStateEvents>(user, e => e.userStateChanged(state));
+            // A user who is free again becomes available for the callbacks waiting on him.
+            if (TelephonyStateOf(user) == TelephonyState.AVAILABLE)
+                foreach (var waiting in Directory.Users)
+                    foreach (var ccbs in waiting.CcbsTargets.Where(c => c.Value == user && waiting.Ccbs[c.Key].Get<CcbsCallState>("ccbsCallState") == CcbsCallState.ACTIVE).ToList())
+                    {
+                        var entry = waiting.Ccbs[ccbs.Key];
+                        entry["ccbsCallState"] = CcbsCallState.AVAILABLE;
+                        var bean = Beans.Make<CcbsCall>(entry);
+                        Server.Send<UciCcbsCallEvents>(waiting, e => e.receiveCcbsCallState(bean));
+                    }
+            foreach (var watcher in Directory.Users)
+                foreach (var key in watcher.FunctionKeys.Where(k => k.Get<string>("phoneNumber") == user.Number))
+                {
+                    var bean = KeyOf(key);
+                    Server.Send<UciFunctionKeyEvents>(watcher, e => e.receiveFunctionKeyState(bean));
+                }
+        }
+
+        public FunctionKey KeyOf(Entry key)
+        {
+            var fields = new Entry();
+            foreach (var field in key)
+                fields[field.Key] = field.Value;
+            var watched = key.Get<FunctionKeyType>("type") == FunctionKeyType.BUSY_LAMP_FIELD ? Directory.FindByNumber(key.Get<string>("phoneNumber")) : null;
+            if (watched != null)
+            {
+                var telephony = TelephonyStateOf(watched);
+                fields["state"] = watched.DoNotDisturb ? FunctionKeyState.UNAVAILABLE : telephony == TelephonyState.RINGING ? FunctionKeyState.FLASHY : telephony == TelephonyState.ACTIVE ? FunctionKeyState.ACTIVE : FunctionKeyState.INACTIVE;
+                fields["userState"] = UserStateOf(watched);
+                fields["email"] = watched.Email;
+                fields["chatId"] = watched.ChatJid(Server.Host);
+                fields["internalPhoneNumber"] = watched.Number;
+                fields["imageHash"] = watched.AvatarHash;
+            }
+            else
+                fields["state"] = FunctionKeyState.INACTIVE;
+            return Beans.Make<FunctionKey>(fields);
+        }
+
+        public void PublishQueueCall(QueueCall call)
+        {
+            var waiting = QueueCalls.Where(c => c.Queue == call.Queue && c.State == QueueCallState.waiting).ToList();
+            var bean = Beans.Make<UciQueueCall>("callId", call.Caller.Id, "queueAccountId", call.Queue.Id, "callerNumber", call.Caller.Owner.Number,
+                "callerName", call.Caller.Owner.Name, "state", call.State, "position", waiting.IndexOf(call) + 1, "incommingTime", call.Caller.Start,
+                "connectedTime", call.Connected, "agents", call.Queue.Agents.Select(a => Directory.Users.IndexOf(a) + 1).ToList());
+            var statistics = StatisticsOf(call.Queue);
+            foreach (var agent in call.Queue.Agents)
+            {
+                Server.Send<UciQueueEvents>(agent, e => e.queueCallEvent(bean));
+                Server.Send<UciQueueEvents>(agent, e => e.queueStatisticsEvent(statistics));
+            }
+        }
+
+        public QueueStatistics StatisticsOf(Queue queue)
+        {
+            var calls = QueueCalls.Where(c => c.Queue == queue).ToList();
+            var waiting = calls.Where(c => c.State == QueueCallState.waiting).ToList();
+            return Beans.Make<QueueStatistics>("accountId", queue.Id, "callersInQueue", waiting.Count,
+                "freeAgents", queue.Agents.Count(a => !a.LoggedOffQueues.Contains(queue.Id) && TelephonyStateOf(a) == TelephonyState.AVAILABLE),
+                "totalCalls", calls.Count, "missedCalls", 0, "unansweredCalls", waiting.Count,
+                "averageWaitingTime", waiting.Count == 0 ? 0 : (int)waiting.Average(c => (DateTime.UtcNow - c.Caller.Start).TotalSeconds));
+        }
+
+        public ConferenceCall ConferenceCallOf(Leg leg) => Beans.Make<ConferenceCall>("id", leg.Id, "roomId", leg.RoomId, "name", leg.PeerName, "number", leg.PeerNumber,
+            "jabberId", leg.Peer?.Owner.ChatJid(Server.Host), "state", leg.State, "enteredTimestamp", leg.Connected ?? leg.Start,
+            "duration", leg.Connected.HasValue ? (long)(DateTime.UtcNow - leg.Connected.Value).TotalSeconds : 0L,
+            "admin", leg.Owner.Login == leg.RoomId.Split('@')[0], "muted", leg.Muted, "listening", leg.Listening, "talking", leg.Talking, "wantToSpeak", leg.WantToSpeak ? 1 : 0);
+
+        /// <summary>A member's state to the room's owner (the room id is "owner@n").</summary>
+        public void PublishConference(Leg leg)
+        {
+            var owner = Directory.Find(leg.RoomId.Split('@')[0]);
+            var bean = ConferenceCallOf(leg);
+            Server.Send<UciConferenceCallEvents>(owner, e => e.receiveConferenceCallState(bean));
+        }
+
+        /// <summary>Calls the participants of a managed conference into its room "login@conferenceId".</summary>
+        public void StartConference(User user, string conferenceId, string phoneId)
+        {
+            var conference = user.ManagedConferences.FirstOrDefault(c => c.Id == conferenceId) ?? throw Unknown("conference", conferenceId);
+            foreach (var number in conference.Get<List<string>>("numbers") ?? new List<string>())
+            {
+                var leg = Own(user, Place(user, number, phoneId, null));
+                leg.RoomId = user.Login + "@" + conferenceId;
+                leg.State = CallState.CONFERENCE_ACTIVE;
+                Publish(leg);
+                PublishConference(leg);
+            }
+            conference["isActive"] = true;
+        }
+
+        public void SendMessageWaiting(User user)
+        {
+            var count = user.Voicemails.Count(v => v.Get<VoicemailListEntryFolder>("folder") == VoicemailListEntryFolder.INBOX);
+            var info = Beans.Make<MessageWaitingIndicationInfo>("voiceMailBoxId", user.MailboxId, "voiceMailBoxName", user.Name,
+                "messageWatingIndication", count > 0 ? "yes" : "no", "newMessagesCount", count.ToString());
+            Server.Send<UciCallEvents>(user, e => e.newMessageWaitingIndicationEvent(info));
+        }
+    }
+}
