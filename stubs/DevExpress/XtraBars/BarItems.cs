@@ -158,8 +158,6 @@ namespace DevExpress.XtraBars
             isChecked = check;
         }
 
-        public event ItemClickEventHandler CheckedChanged;
-
         public bool Checked
         {
             get { return isChecked; }
@@ -173,7 +171,6 @@ namespace DevExpress.XtraBars
                         if (other != this && other is BarCheckItem check && check.GroupIndex == GroupIndex) check.Checked = false;
                 }
                 UpdateViews();
-                CheckedChanged?.Invoke(this, new ItemClickEventArgs(this, null));
             }
         }
 
@@ -197,7 +194,6 @@ namespace DevExpress.XtraBars
     public class BarStaticItem : BarItem
     {
         public BarStaticItem() { }
-        public BarStaticItem(BarManager manager, string caption) : base(manager, caption) { }
 
         internal override ToolStripItem CreateView(BarItemLink link, bool inMenu)
         {

@@ -139,7 +139,6 @@ namespace DevExpress.XtraGrid.Views.Base
         internal bool Initializing;
 
         public string Name { get; set; } = string.Empty;
-        public object Tag { get; set; }
 
         [Browsable(false)]
         public GridControl GridControl
@@ -182,6 +181,7 @@ namespace DevExpress.XtraGrid.Views.Base
         {
             Initializing = false;
             gridControl?.SyncLayout();
+            RefreshData();
         }
 
         internal void RaiseMouseDown(MouseEventArgs e) => MouseDown?.Invoke(this, e);

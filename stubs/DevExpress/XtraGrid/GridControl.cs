@@ -267,7 +267,6 @@ namespace DevExpress.XtraGrid
             var appearance = view.Appearance;
             // The grid's background can't be transparent.
             if (!appearance.Empty.BackColor.IsEmpty) BackgroundColor = Color.FromArgb(255, appearance.Empty.BackColor);
-            ApplyStyle(DefaultCellStyle, appearance.Row);
             ApplyStyle(ColumnHeadersDefaultCellStyle, appearance.HeaderPanel);
             Invalidate();
         }
@@ -364,7 +363,6 @@ namespace DevExpress.XtraGrid
         {
             var appearances = view.Appearance;
             var result = new AppearanceObject();
-            Merge(result, appearances.Row);
             if (rowHandle >= 0 && rowHandle % 2 == 0 && view.OptionsView.EnableAppearanceEvenRow) Merge(result, appearances.EvenRow);
             if (rowHandle >= 0 && rowHandle % 2 == 1 && view.OptionsView.EnableAppearanceOddRow) Merge(result, appearances.OddRow);
             Merge(result, column.AppearanceCell);

@@ -23,7 +23,6 @@ namespace DevExpress.XtraGrid.Views.Grid
     public delegate void RowStyleEventHandler(object sender, RowStyleEventArgs e);
     public delegate void RowCellStyleEventHandler(object sender, RowCellStyleEventArgs e);
     public delegate void FilterPopupListBoxEventHandler(object sender, FilterPopupListBoxEventArgs e);
-    public delegate void PopupMenuShowingEventHandler(object sender, PopupMenuShowingEventArgs e);
 
     public class RowCellClickEventArgs : MouseEventArgs
     {
@@ -100,34 +99,20 @@ namespace DevExpress.XtraGrid.Views.Grid
         public RepositoryItemComboBox ComboBox { get; }
     }
 
-    public class PopupMenuShowingEventArgs : CancelEventArgs
-    {
-        public PopupMenuShowingEventArgs(Utils.Menu.DXPopupMenu menu, GridHitInfo hitInfo)
-        {
-            Menu = menu;
-            HitInfo = hitInfo;
-        }
-
-        public Utils.Menu.DXPopupMenu Menu { get; }
-        public GridHitInfo HitInfo { get; }
-    }
-
     public class GridViewAppearances
     {
         internal GridViewAppearances()
         {
-            foreach (var appearance in new[] { Empty, Row, EvenRow, OddRow, FocusedRow, FocusedCell, SelectedRow, HideSelectionRow, HeaderPanel })
+            foreach (var appearance in new[] { Empty, EvenRow, OddRow, FocusedRow, SelectedRow, HideSelectionRow, HeaderPanel })
                 appearance.Changed += (sender, e) => Changed?.Invoke(this, EventArgs.Empty);
         }
 
         internal event EventHandler Changed;
 
         public AppearanceObject Empty { get; } = new AppearanceObject();
-        public AppearanceObject Row { get; } = new AppearanceObject();
         public AppearanceObject EvenRow { get; } = new AppearanceObject();
         public AppearanceObject OddRow { get; } = new AppearanceObject();
         public AppearanceObject FocusedRow { get; } = new AppearanceObject();
-        public AppearanceObject FocusedCell { get; } = new AppearanceObject();
         public AppearanceObject SelectedRow { get; } = new AppearanceObject();
         public AppearanceObject HideSelectionRow { get; } = new AppearanceObject();
         public AppearanceObject HeaderPanel { get; } = new AppearanceObject();
@@ -214,7 +199,6 @@ namespace DevExpress.XtraGrid.Views.Grid
         public event RowStyleEventHandler RowStyle;
         public event RowCellStyleEventHandler RowCellStyle;
         public event FilterPopupListBoxEventHandler ShowFilterPopupListBox;
-        public event PopupMenuShowingEventHandler PopupMenuShowing;
 
         /// <summary>What lies at a point of the grid control's client area.</summary>
         public GridHitInfo CalcHitInfo(Point pt) => GridControl != null ? GridControl.CalcHitInfo(this, pt) : new GridHitInfo(pt);
@@ -260,9 +244,6 @@ namespace DevExpress.XtraGrid.Views.Grid
         internal void RaiseCustomDrawCell(RowCellCustomDrawEventArgs e) => CustomDrawCell?.Invoke(this, e);
         internal void RaiseRowStyle(RowStyleEventArgs e) => RowStyle?.Invoke(this, e);
         internal void RaiseRowCellStyle(RowCellStyleEventArgs e) => RowCellStyle?.Invoke(this, e);
-        internal void RaiseShowFilterPopupListBox(FilterPopupListBoxEventArgs e) => ShowFilterPopupListBox?.Invoke(this, e);
-        internal void RaisePopupMenuShowing(PopupMenuShowingEventArgs e) => PopupMenuShowing?.Invoke(this, e);
-        internal bool HasPopupMenuShowing => PopupMenuShowing != null;
     }
 }
 
@@ -284,8 +265,6 @@ namespace DevExpress.XtraGrid.Views.Grid.ViewInfo
         public bool InRowCell => HitTest == GridHitTest.RowCell;
         public bool InRow => HitTest == GridHitTest.RowCell || HitTest == GridHitTest.Row || HitTest == GridHitTest.RowIndicator;
         public bool InColumn => HitTest == GridHitTest.Column;
-        public bool InColumnPanel => HitTest == GridHitTest.Column || HitTest == GridHitTest.ColumnEdge;
-        public bool IsValid => HitTest != GridHitTest.None;
     }
 
     public class GridViewRects
