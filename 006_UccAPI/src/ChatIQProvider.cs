@@ -35,7 +35,7 @@ namespace UccAPI
                 {
                     int eventType = xpp.next();
 
-                    if (eventType == XmlPullParser.START_TAG)
+                    if (eventType == XmlPullParser.__Fields.START_TAG)
                     {
 
                         var name = xpp.getName();
@@ -81,7 +81,7 @@ namespace UccAPI
                                 break;
                         }
                     }
-                    else if (eventType == XmlPullParser.END_TAG)
+                    else if (eventType == XmlPullParser.__Fields.END_TAG)
                     {
                         if (xpp.getName() == "chat")
                         {

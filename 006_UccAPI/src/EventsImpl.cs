@@ -509,7 +509,7 @@ namespace UccAPI
         /// Only this constructor lets the caller set HasNewFax without supplying a payload, and the
         /// entry and list members then stay null.
         /// </summary>
-        internal UccFaxListChangedEvent(bool hasNewFax)
+        internal UccFaxListChangedEvent(bool hasNewFax = false)
         {
             HasNewFax = hasNewFax;
         }

@@ -29,7 +29,7 @@ namespace UccAPI
                 {
                     var eventType = xpp.next();
 
-                    if (eventType == XmlPullParser.START_TAG)
+                    if (eventType == XmlPullParser.__Fields.START_TAG)
                     {
                         if (xpp.getName() == "ping")
                         {
@@ -37,7 +37,7 @@ namespace UccAPI
                             return pingRequest;
                         }
                     }
-                    else if (eventType == XmlPullParser.END_TAG)
+                    else if (eventType == XmlPullParser.__Fields.END_TAG)
                     {
                         if (xpp.getName() == "ping")
                         {

@@ -1,13 +1,9 @@
-using de.cyteren.integration.uci.java.v30.comparam;
 using de.cyteren.integration.uci.java.v30.types;
 using java.text;
 using java.util;
 using NLog;
 using org.jivesoftware.smack;
-using org.jivesoftware.smack.chat;
 using org.jivesoftware.smackx.muc;
-using org.jivesoftware.smackx.search;
-using org.jivesoftware.util;
 using System;
 using System.Collections.Concurrent;
 using System.Collections.Generic;

@@ -157,13 +157,13 @@ namespace UccAPI
 
         /// <summary>
         /// Only the CCBS state is taken from this event; the busy flag is true exactly while the
-        /// state is CCBS_INITIATED.
+        /// state is CCBS_AVAILABLE.
         /// </summary>
         internal void Update(CcbsCall ccbsCall)
         {
             CcbsCallState callState = ccbsCall.getCcbsCallState();
             m_ccbsCallState = UccUtils.ConvertCcbsCallState(callState);
-            if (m_ccbsCallState == UccCcbsCallState.CCBS_INITIATED)
+            if (m_ccbsCallState == UccCcbsCallState.CCBS_AVAILABLE)
             {
                 m_isBusyAndCcbsPossible = true;
             }
@@ -568,7 +568,7 @@ namespace UccAPI
         /// </summary>
         internal void Update(UccSipCallInfo sipCallInfo)
         {
-            m_pjSuaCallState = sipCallInfo.PjSuaCallState;
+            m_pjSuaCallState = sipCallInfo.PjSuaCallState.GetValueOrDefault();
             m_pjSuaCallReason = sipCallInfo.PjSuaCallReason;
             m_asteriskCause = sipCallInfo.AsteriskHangupCauseCode;
             m_callReason = sipCallInfo.PjSuaCallReason;

@@ -3,8 +3,6 @@ using System.Collections.Generic;
 using System.Drawing;
 using System.Runtime.Serialization;
 using java.util;
-using de.cyteren.integration.uci.java.v30.connectivity;
-using de.cyteren.integration.uci.java.v30.names;
 using de.cyteren.integration.uci.java.v30.types;
 using NLog;
 using Enum = java.lang.Enum;

@@ -4,7 +4,6 @@ namespace UccAPI
   using System.Collections.Generic;
   using System.Runtime.CompilerServices;
 
-  using java.lang;
 
   using org.jivesoftware.smack;
   using org.jivesoftware.smack.packet;
@@ -14,8 +13,6 @@ namespace UccAPI
 
   using Newtonsoft.Json;
 
-  using Helper;
-  using Helper.Logger;
 
   /// <summary>
   /// Class handles chat session
@@ -413,7 +410,7 @@ namespace UccAPI
 
     internal void ReceiveComposingNotification(string jabberIdSender, string packetId, bool composing)
     {
-      ServerConnection.EventQueue.Enqueue(new UccChatSessionEvent(SessionId, (composing ? UccChatSessionInfo.PeerIsComposingMessage : UccChatSessionInfo.PeerIsIdleMessage), false, false, IsMultiUserChat, jabberIdSender, string.Empty, string.Empty, false));
+      ServerConnection.EventQueue.Enqueue(new UccChatSessionEvent(SessionId, (composing ? UccChatSessionInfo.PeerStartedTyping : UccChatSessionInfo.PeerStoppedTyping), false, false, IsMultiUserChat, jabberIdSender, string.Empty, string.Empty, false));
     }
 
     internal void TriggerDelayedListingOfMultiUserChatParticipants()

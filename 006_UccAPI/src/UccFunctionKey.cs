@@ -5,6 +5,7 @@ using System.Linq;
 using NLog;
 using System.Runtime.Serialization;
 using System.Drawing;
+using Image = System.Drawing.Image;
 
 namespace UccAPI
 {
@@ -64,7 +65,7 @@ namespace UccAPI
              * when function key is conference user or conference room. */
             if (Phone == InternalPhone) Phone = string.Empty;
 
-            if (KeyType == UccFunctionKeyType.FunctionKeyTypeUser)
+            if (KeyType == UccFunctionKeyType.TypeBusyLampField)
             {
                 this.UserState = new UccUserState(funcKey.getUserState());
 
@@ -140,7 +141,7 @@ namespace UccAPI
 
             // Keys of any type other than user get a default UccUserState, which clears any
             // presence from an earlier update.
-            if (KeyType == UccFunctionKeyType.FunctionKeyTypeUser)
+            if (KeyType == UccFunctionKeyType.TypeBusyLampField)
             {
                 this.UserState = new UccUserState(funcKey.getUserState());
 

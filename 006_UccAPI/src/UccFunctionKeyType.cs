@@ -55,6 +55,8 @@ namespace UccAPI
         [EnumMember]
         TypeForwardToTarget = 20,
         [EnumMember]
-        TypeUccClientAddNewFunctionKey = 21
+        TypeUccClientAddNewFunctionKey = 21,
+        [EnumMember]
+        TypeCommandExecution = 22
     }
 }

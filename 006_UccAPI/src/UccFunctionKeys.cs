@@ -7,6 +7,7 @@ using NLog;
 using System;
 using System.Collections.Generic;
 using System.Drawing;
+using Image = System.Drawing.Image;
 using System.Threading;
 using System.Threading.Tasks;
 

@@ -18,7 +18,7 @@ namespace UccAPI
         /// "0100" and end "0199" stay four digits wide. No check is made that the start is at or
         /// below the end.
         /// </summary>
-        internal UccLineConfigNumberRange(string prefix, string startRange, string endRange, bool isFederation)
+        internal UccLineConfigNumberRange(string prefix, string startRange, string endRange, bool isFederation = false)
         {
             Prefix = prefix;
             StartRange = startRange;

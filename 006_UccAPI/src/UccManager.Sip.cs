@@ -200,7 +200,7 @@ namespace UccAPI {
             m_sipUserAgent.StopPlayWaveFileToRtp( callId );
         }
 
-        internal void HangupCall( int accountId, int callId, int reason ) {
+        internal void HangupCall( int accountId, int callId, int reason = 0 ) {
             m_sipUserAgent.HangupCall( accountId, callId, reason );
         }
 

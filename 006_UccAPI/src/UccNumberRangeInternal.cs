@@ -50,6 +50,11 @@ namespace UccAPI
             get { return !m_isFederation; }
         }
 
+        internal string Prefix
+        {
+            get { return m_prefix; }
+        }
+
         internal bool HasPrefix
         {
             get { return m_hasPrefix; }

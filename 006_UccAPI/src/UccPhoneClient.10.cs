@@ -1,4 +1,3 @@
-using de.cyteren.integration.uci.java.v30.exception;
 using de.cyteren.integration.uci.java.v30.messages.events;
 using de.cyteren.integration.uci.java.v30.messages.requests;
 using de.cyteren.integration.uci.java.v30.types;

@@ -6,7 +6,6 @@ using System.Drawing;
 using System.Drawing.Imaging;
 using System.IO;
 using System.Threading;
-using UccAPI.Helper;
 using UccSipPhone;
 
 namespace UccAPI

@@ -5,7 +5,6 @@ using System.ServiceModel;
 using System.Diagnostics;
 using System.IO;
 using System.Threading.Tasks;
-using UccApi.Utils;
 using System.Media;
 
 using de.cyteren.integration.uci.java.v30.values;
@@ -13,7 +12,6 @@ using de.cyteren.integration.uci.java.v30.messages.events;
 using de.cyteren.integration.uci.java.v30.messages.requests;
 using de.cyteren.integration.uci.java.v30.types;
 
-using MediaDevice = UccApi.Utils.MediaDevice;
 using java.util;
 using de.cyteren.integration.uci.v30.client;
 using UccSipPhone;
@@ -39,6 +37,12 @@ namespace UccAPI
                                   UciCcbsCallEvents,
                                   UciMonitorListEvents
     {
+        /// <summary>
+        /// The stored password handed to the server when the softphone is registered; the
+        /// server answers with the SIP credentials to use. None is stored in this build.
+        /// </summary>
+        private const string UccFakePassword = "";
+
         internal bool ConnectToUci(UciProxy proxy)
         {
             if (proxy is null)

@@ -1,6 +1,4 @@
 using de.cyteren.integration.uci.java.v30;
-using de.cyteren.integration.uci.java.v30.filter;
-using Jabra;
 using Newtonsoft.Json;
 using NLog;
 using RestSharp;

@@ -5,20 +5,15 @@ using System.IO;
 using System.Text;
 using System.Threading;
 using System.Xml.Serialization;
-using de.cyteren.integration.uci.java.v30.events;
 using de.cyteren.integration.uci.java.v30.messages;
 using de.cyteren.integration.uci.java.v30.messages.events;
-using de.cyteren.integration.uci.java.v30.messages.events.conference;
-using de.cyteren.integration.uci.java.v30.messages.events.@internal;
-using de.cyteren.integration.uci.java.v30.messages.events.voicemail;
 using de.cyteren.integration.uci.java.v30.messages.requests;
 using de.cyteren.integration.uci.java.v30.types;
 using de.cyteren.integration.uci.java.v30.values;
 using NLog;
-using UccAPI.UccNlog;
+using UccNlog;
 using UccSettingsUtils;
 using UccSipPhone;
-using UccUiUtils;
 
 namespace UccAPI
 {
@@ -747,7 +742,7 @@ namespace UccAPI
                 var cctr = 0;
                 foreach (var info in m_activeSipCalls)
                 {
-                    if (info.PjSuaCallState == (int)UccPjSipCallState.PJSIP_INV_STATE_CONFIRMED)
+                    if (info.PjSuaCallState == (int)UccSipCallState.PJSIP_INV_STATE_CONFIRMED)
                     {
                         cctr++;
                         // Only the first confirmed SIP call is recorded. With several confirmed
@@ -840,7 +835,7 @@ namespace UccAPI
 
                 // A queued CCBS offer and an active CCBS retry are cancelled instead of hung up.
                 // Neither branch calls hangupCall or sets HangupCalled.
-                if (call != null && call.CcbsCallState == UccCcbsCallState.CCBS_QUEUED)
+                if (call != null && call.CcbsCallState == UccCcbsCallState.CCBS_AVAILABLE)
                 {
                     m_logger.LogWithUciCallId(LogLevel.Info, uciCallId, "removeAvailableCcbs(" + uciCallId + ") -> remove availble ccbs (busy condition, user could request CCBBS)");
                     if (m_ccbsCallRequests != null) m_ccbsCallRequests.removeAvailableCcbs(call.UciCallId);

@@ -250,7 +250,7 @@ namespace UccAPI
                                 uccCall.Update(prevSipCallInfo);
                                 changedCall = uccCall;
 
-                                if (uccCall.UciCallState == UccCallState.CallStateRinging || uccCall.UciCallState == UccCallState.CallStateUnknown)
+                                if (uccCall.UciCallState == UccCallState.CallStateRinging || uccCall.UciCallState == UccCallState.CallStateNone)
                                 {
                                     this.m_logger.LogWithUciCallId(LogLevel.Info, uccCall.UciCallId, "UCI call " + uccCall.UciCallId + " is no longer related to SIP Call " + prevSipCallInfo.SipCallId);
                                 }
@@ -341,8 +341,8 @@ namespace UccAPI
                 case UccTelephonyUserState.Ringing:
                     m_logger.Trace("Over all: Ringing");
                     // m_isRinging selects the normal ringing mode. Otherwise the ringing is
-                    // treated as the conference-ringing variant.
-                    m_busyLightWrapper.BusyLightMode = m_isRinging ? UccBusyLightMode.UccBusylightRinging : UccBusyLightMode.UccBusylightConferenceRinging;
+                    // shown as the secondary-call variant.
+                    m_busyLightWrapper.BusyLightMode = m_isRinging ? UccBusyLightMode.UccBusyLightRinging : UccBusyLightMode.UccBusyLightRingingSecondaryCall;
                     return;
                 case UccTelephonyUserState.Active:
                     m_logger.Trace("Over all: In a call");
@@ -355,7 +355,7 @@ namespace UccAPI
                 case UccTelephonyUserState.Available:
                     // While available, do-not-disturb is shown on the light. In every other state,
                     // DND is ignored.
-                    m_busyLightWrapper.BusyLightMode = m_serverConnection.IsTelephonyDnd ? UccBusyLightMode.UccBusyLightDoNotDisturb : UccBusyLightMode.UccBusylightOff;
+                    m_busyLightWrapper.BusyLightMode = m_serverConnection.IsTelephonyDnd ? UccBusyLightMode.UccBusyLightDnd : UccBusyLightMode.UccBusylightOff;
                     return;
                 case UccTelephonyUserState.Unavailable:
                 default:

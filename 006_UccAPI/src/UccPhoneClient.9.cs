@@ -812,7 +812,7 @@ namespace UccAPI
                         {
                             java.io.File file = null;
                             m_logger.Info<string, UccRecordingFileType>("Download file: {0}, {1}", voicemailId, recordingFileType);
-                            if (recordingFileType == UccRecordingFileType.FILETYPE_VOICEMAIL)
+                            if (recordingFileType == UccRecordingFileType.VoicemailFile)
                             {
                                 file = m_voicemailListRequests.getVoicemailFile(voicemailId);
                             }

@@ -507,7 +507,7 @@ namespace UccAPI
         /// </summary>
         /// <param name="uciCallIdToIgnore"></param>
         /// <returns>True if any connected call has been put on hold or disconnected.</returns>
-        internal bool HoldOrDisconnectPrimaryCall(string uciCallIdToIgnore)
+        internal bool HoldOrDisconnectPrimaryCall(string uciCallIdToIgnore = "")
         {
             // Steps outgoing, ringing, busy or connected calls out of the way before a new call
             // starts, and returns true only when no such call is left. The pass repeats every 100

@@ -6,32 +6,20 @@ using System.Linq;
 using System.Security.Cryptography.X509Certificates;
 using System.Threading;
 using Newtonsoft.Json;
-using UccAPI.Jabra;
-using UccAPI.Busylight;
 using de.cyteren.integration.uci.java.v30;
 using de.cyteren.integration.uci.java.v30.exceptions;
 using de.cyteren.integration.uci.java.v30.messages.events;
 using de.cyteren.integration.uci.java.v30.messages.requests;
-using de.cyteren.integration.uci.java.v30.messages.responses;
 using de.cyteren.integration.uci.java.v30.types;
 using de.cyteren.integration.uci.v30.client;
-using de.cyteren.integration.uci.v30.client.callback.events;
-using de.cyteren.integration.uci.v30.transport.exceptions;
-using de.cyteren.integration.uci.v30.transport.@object.response;
 using NLog;
 using UccAPI.HidWrapper;
 using UccAPI.HidWrapper.Devices;
-using UccAPI.NLogUccApi;
-using UccAPI.Plantronics;
-using UccAPI.Sennheiser;
-using UccAPI.Yealink;
 using UccSipPhone;
 using Environment = System.Environment;
 using File = System.IO.File;
 using Image = System.Drawing.Image;
 
-using PersonalCall = de.cyteren.integration.uci.java.v30.messages.events.PersonalCall;
-using Request = de.cyteren.integration.uci.java.v30.messages.requests.Request;
 
 namespace UccAPI
 {
@@ -660,8 +648,8 @@ namespace UccAPI
 
                 // Video is only added when the SIP invite is confirmed or early. In any other
                 // state the method returns and the current video ids stay as they were.
-                if (sipCallInfo.PjSuaCallState != (int)UccSipCallState.PjsipInvStateConfirmed
-                    && sipCallInfo.PjSuaCallState != (int)UccSipCallState.PjsipInvStateEarly)
+                if (sipCallInfo.PjSuaCallState != (int)UccSipCallState.PJSIP_INV_STATE_CONFIRMED
+                    && sipCallInfo.PjSuaCallState != (int)UccSipCallState.PJSIP_INV_STATE_EARLY)
                 {
                     return;
                 }
@@ -941,7 +929,7 @@ namespace UccAPI
             return m_currentVideoCallUciCallId == uciCallId;
         }
 
-        internal void RemoveVideoIfRequired(string uciCallId, bool isFromHangup)
+        internal void RemoveVideoIfRequired(string uciCallId, bool isFromHangup = false)
         {
             if (string.IsNullOrEmpty(m_currentVideoCallUciCallId))
             {
@@ -993,18 +981,18 @@ namespace UccAPI
                             // call.
                             switch (sipCallInfo.PjSuaCallState)
                             {
-                                case (int)UccSipCallState.PjsipInvStateCalling:
+                                case (int)UccSipCallState.PJSIP_INV_STATE_CALLING:
                                     break;
-                                case (int) UccSipCallState.PjsipInvStateIncoming:
+                                case (int) UccSipCallState.PJSIP_INV_STATE_INCOMING:
                                     break;
-                                case (int)UccSipCallState.PjsipInvStateInvited:
+                                case (int)UccSipCallState.PJSIP_INV_STATE_CONNECTING:
                                     break;
-                                case (int)UccSipCallState.PjsipInvStateDisconnected:
+                                case (int)UccSipCallState.PJSIP_INV_STATE_DISCONNECTED:
                                     break;
-                                case (int)UccSipCallState.PjsipInvStateNull:
+                                case (int)UccSipCallState.PJSIP_INV_STATE_NULL:
                                     break;
-                                case (int)UccSipCallState.PjsipInvStateConfirmed:
-                                case (int)UccSipCallState.PjsipInvStateEarly:
+                                case (int)UccSipCallState.PJSIP_INV_STATE_CONFIRMED:
+                                case (int)UccSipCallState.PJSIP_INV_STATE_EARLY:
                                     
                                     m_logger.Info("RemoveVideo from SIP call: " + sipCallInfo.SipCallId);
                                     try

@@ -476,7 +476,7 @@ namespace UccAPI
                     {
                         // Any destination type other than VOICEMAIL is written as a phone number.
                         var destinationType = RedirectSettingDestinationType.PHONENUMBER;
-                        if (newRedirSetting.DestinationType == UccRedirectSettingDestinationType.VOICEMAIL)
+                        if (newRedirSetting.DestinationType == UccRedirectSettingDestinationType.Voicemail)
                         {
                             destinationType = RedirectSettingDestinationType.VOICEMAIL;
                         }

@@ -8,8 +8,6 @@ using NLog;
 
 namespace UccAPI
 {
-	public delegate void OnRosterLoadedEventHandler(string ownJabberId, string ownXmppServer);
-
 	/// <summary>
 	/// Mirrors the XMPP roster in maps keyed by bare jabber id and by display name, all guarded by
 	/// the lock on m_rosterEntries.

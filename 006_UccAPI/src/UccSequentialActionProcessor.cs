@@ -11,7 +11,7 @@ namespace UccAPI
 	/// </summary>
 	public class UccSequentialActionProcessor : IDisposable
 	{
-		internal UccSequentialActionProcessor()
+		protected UccSequentialActionProcessor()
 		{
 		}
 
@@ -54,18 +54,41 @@ namespace UccAPI
 			actionTask?.Wait();
 		}
 
-		protected void EnqueueSequentialAction( Action action, string info, bool isEssential )
+		protected void EnqueueSequentialAction( Action action, string info, bool isEssential = false, bool alwaysExecuteNowIfIdle = false )
 		{
 			if (action == null)
+				return;
+			if (alwaysExecuteNowIfIdle && TryRunNowIfIdle( action ))
 				return;
 			EnqueueSequentialAction( new UccAction( action, info, isEssential ) );
 		}
 
-		protected void EnqueueSequentialEvent( Action action, string info, bool isEssential )
+		protected void EnqueueSequentialEvent( Action action, string info, bool isEssential = false )
 		{
 			if (action == null)
 				return;
 			EnqueueSequentialEvent( new UccAction( action, info, isEssential ) );
+		}
+
+		/// <summary>
+		/// Runs the action at once on the calling thread when no action is queued or running.
+		/// </summary>
+		private bool TryRunNowIfIdle( Action action )
+		{
+			lock (m_actionQueue)
+			{
+				if (IsTerminating || m_processActionsTask != null || m_actionQueue.Count != 0)
+					return false;
+				try
+				{
+					action();
+				}
+				catch (Exception ex)
+				{
+					m_logger.ErrorException( "Action faulted.", ex );
+				}
+				return true;
+			}
 		}
 
 		private void EnqueueSequentialAction( UccAction uccAction )

@@ -8,7 +8,7 @@ using System.ServiceProcess;
 using System.Threading;
 using Microsoft.Win32;
 using NLog;
-using UccAPI.UccApiUtils;
+using UccApiUtils;
 using UccAPI.UccRegistryServiceReference;
 
 namespace UccAPI
@@ -344,7 +344,7 @@ namespace UccAPI
             {
                 // A service that cannot be started is only logged; the connection attempt below
                 // still runs and decides the outcome.
-                if (StartService("CyterenTspRegistryService", 50000) == false)
+                if (StartService("CyterenUccApiRegistryService", 50000) == false)
                 {
                     m_logger.Warn("Registry service not running. TAPI not supported.");
                     m_registeredAtRegistryService = false;
@@ -380,7 +380,7 @@ namespace UccAPI
 
                     // The registry service publishes its binding under the local machine hive,
                     // while this class writes its own bindings under the current user.
-                    var keySuccess = view64.OpenSubKey(@"SOFTWARE\CYTEREN\APP");
+                    var keySuccess = view64.OpenSubKey(@"SOFTWARE\CYTEREN\UC_CLIENT");
                     if (keySuccess == null)
                     {
                         m_logger.Warn("Registry service TCP Binding URI unknown. TAPI not supported.");

@@ -9,12 +9,6 @@ using System.Runtime.InteropServices;
 namespace UccAPI
 {
     /// <summary>
-    /// Raised with the function key id stored for the pressed key and true for press, false for
-    /// release.
-    /// </summary>
-    internal delegate void SnomKeyPressHandler(string functionKeyId, bool pressed);
-
-    /// <summary>
     /// One key-extension module on one serial port. It holds 2 columns of 9 keys, and each key has
     /// a caption, a function key id and an LED color.
     /// </summary>

@@ -83,7 +83,7 @@ namespace UccAPI
             return UccWavePlaybackState.PlaybackStopped;
         }
 
-        public void Start(string fileName, int deviceId, bool playLoop, UccPhoneClient.OnNotificationSoundPlayed onNotificationSoundPlayedCallback = null) 
+        public void Start(string fileName, int deviceId, bool shouldLoop = false, UccPhoneClient.OnNotificationSoundPlayed onNotificationSoundPlayedCallback = null) 
         {
             if (onNotificationSoundPlayedCallback != null)
             {
@@ -102,7 +102,7 @@ namespace UccAPI
 
                     m_fileName = fileName;
                     m_deviceId = deviceId;
-                    m_looping = playLoop;
+                    m_looping = shouldLoop;
 
                     // A fresh guid per playback lets stale stop events be told apart from the
                     // current one.

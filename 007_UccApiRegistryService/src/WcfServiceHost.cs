@@ -114,21 +114,25 @@ namespace UccApiRegistryService
                                     Mode = SecurityMode.Transport,
                                     Transport = {ClientCredentialType = TcpClientCredentialType.Windows}
                                 },
-                                ReceiveTimeout = new TimeSpan(2, 0, 0),
-                                ReliableSession =
-                                {
-                                    InactivityTimeout = new TimeSpan(2, 0, 0)
-                                }
+                                ReceiveTimeout = new TimeSpan(2, 0, 0)
                             };
+                            // Mono's NetTcpBinding has no reliable session object.
+                            if (tcpBinding.ReliableSession != null)
+                                tcpBinding.ReliableSession.InactivityTimeout = new TimeSpan(2, 0, 0);
 
                             m_serviceHost.AddServiceEndpoint(typeof(IUccClientRegistrar), tcpBinding, tcpAddress);
                         }
 
                         m_logger.Trace("Enable metadata publishing");
-                        ServiceMetadataBehavior smd = new ServiceMetadataBehavior
+                        ServiceMetadataBehavior smd = new ServiceMetadataBehavior();
+                        try
                         {
-                            MetadataExporter = { PolicyVersion = PolicyVersion.Policy15 }
-                        };
+                            SetPolicyVersion15(smd);
+                        }
+                        catch (MissingMethodException)
+                        {
+                            // Mono's MetadataExporter.PolicyVersion has no setter.
+                        }
 
                         m_serviceHost.Description.Behaviors.Add(smd);
 
@@ -205,6 +209,12 @@ namespace UccApiRegistryService
                     tapiTcpPortRetryCount++;
                 }
             }
+        }
+
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+        private static void SetPolicyVersion15(ServiceMetadataBehavior smd)
+        {
+            smd.MetadataExporter.PolicyVersion = PolicyVersion.Policy15;
         }
 
         /// <summary>
