@@ -13,7 +13,7 @@ namespace UcClient
         private          bool                m_lastDndStateBeforeAutoDND;
         private          bool                m_isShowingAutoAway         = false;
         private          string              m_lastPresenceMessageBeforeAutoState   = string.Empty;
-        private          UccXmppPresenceState m_lastPresenceStateBeforeAutoState    = UccXmppPresenceState.Online;
+        private          UccXmppPresenceState m_lastPresenceStateBeforeAutoState    = UccXmppPresenceState.Available;
         private          bool                m_isIdle                    = false;
         private          bool                m_isScreenSaverRunning      = false;
         private          bool                m_isScreenSaverSecure       = false;
@@ -22,7 +22,7 @@ namespace UcClient
         private          bool                m_isNeonMeetingRunning      = false;
         private          string              m_autoAwayReasonMessageForMainWindowTitle = string.Empty;
         private          string              m_autoPresenceMessage       = string.Empty;
-        private          UccXmppPresenceState m_autoPresenceState        = UccXmppPresenceState.Online;
+        private          UccXmppPresenceState m_autoPresenceState        = UccXmppPresenceState.Available;
 
         public delegate void DndChangedHandler(bool isDndEnabled);
         public delegate void OnAutoPresenceChangedHandler(bool isAutoStatus, UccXmppPresenceState autoStatus, string autoStatusMessage, string autoStatusReasonMessageForMainWindowTitle);
@@ -123,7 +123,7 @@ namespace UcClient
 
             // Busy through WorkingElsewhere count as busy; this relies on those calendar states
             // being contiguous in the enum.
-            if ((int)newState >= (int)UccOfficeCalendarState.Busy && (int)newState <= (int)UccOfficeCalendarState.WorkingElsewhere)
+            if ((int)newState >= (int)UccOfficeCalendarState.UccOfficeCalendarStateBusy && (int)newState <= (int)UccOfficeCalendarState.UccOfficeCalendarStateOutOfOffice)
             {
                 m_isOfficeCalendarBusy = true;
             }
@@ -180,7 +180,7 @@ namespace UcClient
             UccXmppPresenceState o = m_serverConnection.ChatClient.OwnPresenceState;
             // Default and every state from Busy through DoNotDisturbCTI suppress auto-away; this
             // relies on the enum order keeping those states contiguous.
-            if (o == UccXmppPresenceState.Default ||  (int)o >= (int)UccXmppPresenceState.Busy &&  (int)o <= (int)UccXmppPresenceState.DoNotDisturbCTI) return false;
+            if (o == UccXmppPresenceState.Available ||  (int)o >= (int)UccXmppPresenceState.DoNotDisturb &&  (int)o <= (int)UccXmppPresenceState.DoNotDisturb) return false;
 
             // Order of the branches sets priority when several conditions hold: calendar, then
             // idle, then screensaver, then lock, then secure screensaver.
@@ -284,9 +284,9 @@ namespace UcClient
             m_autoAwayReasonMessageForMainWindowTitle = string.Empty;
             // Stored auto values are reset so that the next entry into auto-away captures fresh
             // previous presence.
-            m_autoPresenceState                       = UccXmppPresenceState.Online;
+            m_autoPresenceState                       = UccXmppPresenceState.Available;
             m_lastPresenceMessageBeforeAutoState      = string.Empty;
-            m_lastPresenceStateBeforeAutoState        = UccXmppPresenceState.Online;
+            m_lastPresenceStateBeforeAutoState        = UccXmppPresenceState.Available;
             AutoStatusChanged?.Invoke(false, presenceStateToUse, presenceMessageToUse, string.Empty);
         }
     }

@@ -44,7 +44,7 @@ namespace UcClient {
             InitializeComponent();
             
             // create chat state bubbles for all states
-            for (UccXmppPresenceState state = UccXmppPresenceState.Unavailable; state <= UccXmppPresenceState.DND; state++) {
+            for (UccXmppPresenceState state = UccXmppPresenceState.Unavailable; state <= UccXmppPresenceState.DoNotDisturb; state++) {
                 Image bmp = WidgetOwnPresence.GetChatStateBubbleWithOverlay(state, string.Empty, false, true);
                 m_chatStateBitmaps.Add(bmp);
             }
@@ -68,10 +68,10 @@ namespace UcClient {
             
             // load cross combine bitmaps and pre-render them for performance reasons
             var imageSize = UccSkinManager.UpScaleSize(16, 16, true);
-            m_bmpDeleteRegular = UccSkinManager.RenderSvg("Common", "icon_delete.svg", imageSize, UccColors.RegularDialogCloseButton, false);
-            m_bmpDeleteMouseOver = UccSkinManager.RenderSvg("Common", "icon_delete.svg", imageSize, UccColors.MouseOverDialogCloseButton, false);
-            m_bmpExpandRegular = UccSkinManager.RenderSvg("Common", "button_expand.svg", imageSize, UccColors.RegularExpandArrow, false);
-            m_bmpExpandMouseOver = UccSkinManager.RenderSvg("Common", "button_expand.svg", imageSize, UccColors.MouseOverDialogCloseButton, false);
+            m_bmpDeleteRegular = UccSkinManager.RenderSvg("Common", "icon_delete.svg", imageSize, UccColors.UccTextColor, false);
+            m_bmpDeleteMouseOver = UccSkinManager.RenderSvg("Common", "icon_delete.svg", imageSize, UccColors.UccFillColorMouseOver, false);
+            m_bmpExpandRegular = UccSkinManager.RenderSvg("Common", "button_expand.svg", imageSize, UccColors.UccTextColor, false);
+            m_bmpExpandMouseOver = UccSkinManager.RenderSvg("Common", "button_expand.svg", imageSize, UccColors.UccFillColorMouseOver, false);
 
             // custom skinning of grid
             var emptySpaceFormat = UccSkinManager.GetFormat("Tables", "TableEmptySpace");
@@ -267,7 +267,7 @@ namespace UcClient {
             }
             AddMenuEntry(menu, UccXmppPresenceState.Available, preset);
             AddMenuEntry(menu, UccXmppPresenceState.Away, preset);
-            AddMenuEntry(menu, UccXmppPresenceState.DND, preset);
+            AddMenuEntry(menu, UccXmppPresenceState.DoNotDisturb, preset);
             AddMenuEntry(menu, UccXmppPresenceState.Unavailable, preset);
             menu.ShowPopup(m_barManager, gridControlChatStatePresets.PointToScreen(hi.HitPoint));
         }

@@ -652,47 +652,45 @@ namespace UcClient
                 {
                     switch (numberEntry.NumberType)
                     {
-                        case UccPhoneNumberType.SipUri:
+                        case UccPhoneNumberType.PhoneNumberOther:
                             if (string.IsNullOrEmpty(functionKey.InternalPhone))
                             {
                                 functionKey.InternalPhone = numberEntry.Number;
                             }
 
                             break;
-                        case UccPhoneNumberType.MobilePhone:
+                        case UccPhoneNumberType.PhoneNumberMobile:
                             if (string.IsNullOrEmpty(functionKey.MobilePhone))
                             {
                                 functionKey.MobilePhone = numberEntry.Number;
                             }
 
                             break;
-                        case UccPhoneNumberType.PrivatePhone:
+                        case UccPhoneNumberType.PhoneNumberHome:
                             if (string.IsNullOrEmpty(functionKey.HomePhone))
                             {
                                 functionKey.HomePhone = numberEntry.Number;
                             }
 
                             break;
-                        case UccPhoneNumberType.WorkPhone:
+                        case UccPhoneNumberType.PhoneNumberOffice:
                             if (string.IsNullOrEmpty(functionKey.Phone))
                             {
                                 functionKey.Phone = numberEntry.Number;
                             }
 
                             break;
-                        case UccPhoneNumberType.FaxNumber:
-                        case UccPhoneNumberType.MobileOrFax:
+                        case UccPhoneNumberType.PhoneNumberFax:
                             if (string.IsNullOrEmpty(functionKey.Phone2))
                             {
                                 functionKey.Phone2 = numberEntry.Number;
                             }
 
                             break;
-                        case UccPhoneNumberType.WorkFax:
                             break;
-                        case UccPhoneNumberType.HomeFax:
+                        case UccPhoneNumberType.PhoneNumberFaxHome:
                             break;
-                        case UccPhoneNumberType.OtherFax:
+                        case UccPhoneNumberType.PhoneNumberFaxOther:
                             break;
                     }
                 }
@@ -701,45 +699,43 @@ namespace UcClient
                 {
                     switch (faxEntry.NumberType)
                     {
-                        case UccPhoneNumberType.WorkFax:
+                        case UccPhoneNumberType.PhoneNumberFax:
                             if (string.IsNullOrEmpty(functionKey.Fax))
                             {
                                 functionKey.Fax = faxEntry.Number;
                             }
 
                             break;
-                        case UccPhoneNumberType.HomeFax:
+                        case UccPhoneNumberType.PhoneNumberFaxHome:
                             if (string.IsNullOrEmpty(functionKey.HomeFax))
                             {
                                 functionKey.HomeFax = faxEntry.Number;
                             }
 
                             break;
-                        case UccPhoneNumberType.OtherFax:
+                        case UccPhoneNumberType.PhoneNumberFaxOther:
                             if (string.IsNullOrEmpty(functionKey.OtherFax))
                             {
                                 functionKey.OtherFax = faxEntry.Number;
                             }
 
                             break;
-                        case UccPhoneNumberType.SipUri:
+                        case UccPhoneNumberType.PhoneNumberOther:
                             break;
-                        case UccPhoneNumberType.WorkPhone:
+                        case UccPhoneNumberType.PhoneNumberOffice:
                             break;
-                        case UccPhoneNumberType.PrivatePhone:
+                        case UccPhoneNumberType.PhoneNumberHome:
                             break;
-                        case UccPhoneNumberType.MobilePhone:
+                        case UccPhoneNumberType.PhoneNumberMobile:
                             break;
-                        case UccPhoneNumberType.FaxNumber:
                             break;
-                        case UccPhoneNumberType.MobileOrFax:
                             break;
                     }
                 }
 
                 functionKey.Email = contact.EMailAddresses.FirstOrDefault();
 
-                functionKey.State = UccFunctionKeyState.Idle;
+                functionKey.State = UccFunctionKeyState.FunctionKeyStateInactive;
                 if (!string.IsNullOrEmpty(contact.PicturePath))
                 {
                     // A picture that cannot be loaded is logged and the entry is shown without an
@@ -759,7 +755,7 @@ namespace UcClient
                 functionKey.UserState = new UccUserState
                 {
                     ChatPresence = UccXmppPresenceState.Unavailable, ChatPresenceMessage = string.Empty,
-                    TelephonyState = UccTelephonyUserState.Undefined
+                    TelephonyState = UccTelephonyUserState.Unavailable
                 };
                 if (UpdateExistingDummyFunctionKey(functionKey) == false)
                 {
@@ -797,7 +793,7 @@ namespace UcClient
         {
             // Only portal events are handled here. Everything else from the shared event queue is
             // ignored.
-            if (uccEvent.EventFilter != UccEventFilter.UccEventPortal)
+            if (uccEvent.EventFilter != UccEventTypeFilter.UccFunctionKeyEvents)
             {
                 return;
             }
@@ -1097,7 +1093,7 @@ namespace UcClient
             }
 
             m_logger.Info("Place call to: {0}", phoneNumber);
-            m_serverConnection.PlaceCallWithPhoneEx(phoneNumber, string.Empty, UccPhoneNumberSource.Search, true);
+            m_serverConnection.PlaceCallWithPhoneEx(phoneNumber, string.Empty, UccPhoneNumberSource.IsFromAddressbook, true);
             m_mainForm.CloseDropDownList(m_relatedDropDownListOwner);
             SetSearchBoxString(string.Empty);
         }
@@ -1134,10 +1130,10 @@ namespace UcClient
                 case UccEventType.UccFunctionKeyStateEvent:
                     functionKeyId = ((UccFunctionKeyStateEvent)uccEvent).FunctionKey.Id;
                     break;
-                case UccEventType.UccGetRedirectionsForKeyResultAsyncEvent:
+                case UccEventType.UccGetRedirectionsForKeyAsyncEvent:
                     functionKeyId = ((UccGetRedirectionsForKeyAsyncEvent)uccEvent).FunctionKeyId;
                     break;
-                case UccEventType.UccGetCallInfoForKeyResultAsyncEvent:
+                case UccEventType.UccGetCallInfoForKeyAsyncEvent:
                     functionKeyId = ((UccGetCallInfoForKeyAsyncEvent)uccEvent).FunctionKeyId;
                     break;
             }

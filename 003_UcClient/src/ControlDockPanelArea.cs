@@ -20,7 +20,6 @@ using NLog;
 
 using UccAPI;
 
-using UccExceptions;
 
 using UccSettingsUtils;
 

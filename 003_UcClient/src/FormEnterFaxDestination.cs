@@ -111,7 +111,7 @@ namespace UcClient
             // The canonical dial string can come back empty even for non-empty input. That is
             // reported separately from an empty field.
             FaxNumber = m_serverConnection.PhoneClient.CleanAndFixDialstring(textEditFaxNumber.Text,
-                UccPhoneNumberSource.UccPhoneNumberSourceFaxButton);
+                UccPhoneNumberSource.IsUserInput);
             m_logger.Trace("Canonical number: " + FaxNumber);
 
             if (string.IsNullOrEmpty(FaxNumber))
@@ -163,7 +163,7 @@ namespace UcClient
             }
 
             FaxNumber = m_serverConnection.PhoneClient.CleanAndFixDialstring(FaxNumber,
-                UccPhoneNumberSource.UccPhoneNumberSourceManualEntry);
+                UccPhoneNumberSource.IsUserInput);
 
             m_logger.Trace("DetermineFaxNumberFromFile: Canonical number: " + FaxNumber);
         }

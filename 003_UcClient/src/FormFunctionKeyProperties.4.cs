@@ -7,7 +7,6 @@ using DevExpress.XtraEditors;
 using DevExpress.XtraEditors.Controls;
 using DevExpress.XtraEditors.DXErrorProvider;
 using IO.Swagger.Model;
-using PelviRix;
 using UccAPI;
 using Account = IO.Swagger.Model.Account;
 

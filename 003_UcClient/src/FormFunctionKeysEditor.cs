@@ -118,7 +118,7 @@ namespace UcClient {
             m_cellWidth = VisualFunctionKeyEdit.DefaultWidthConfiguredKey + m_marginBetweenKeys + Margin.Left + Margin.Right;
             m_cellHeight = VisualFunctionKeyEdit.DefaultHeightConfiguredKey + m_marginBetweenKeys + Margin.Top + Margin.Bottom;
 
-            tableLayoutPanelKeys.BackColor = UccSkinManager.GetColor(UccColors.ScrollableButtonBorder);
+            tableLayoutPanelKeys.BackColor = UccSkinManager.GetColor(UccColors.UccBorderColor);
             tableLayoutPanelKeys.CellBorderStyle = TableLayoutPanelCellBorderStyle.Single;
 
             foreach (RowStyle rowStyle in tableLayoutPanelKeys.RowStyles) {
@@ -126,7 +126,7 @@ namespace UcClient {
             }
 
             m_tableBackgroundBrush = new SolidBrush(BackColor);
-            m_tableBackgroundBrushMouseOver = new SolidBrush(UccSkinManager.GetColor(UccColors.ActionLog));
+            m_tableBackgroundBrushMouseOver = new SolidBrush(UccSkinManager.GetColor(UccColors.UccTextColorLight));
 
             flowLayoutPanelKeyEdits.Location = new Point(0, 0);
             flowLayoutPanelKeyEdits.Width = xtraScrollableControlKeyTemplates.ClientSize.Width;
@@ -905,6 +905,61 @@ namespace UcClient {
             }
         }
 
+        private void HandleOnFunctionKeyEditReceived(RestApiResult result) {
+            // The answer names the key it belongs to; the properties dialog opens for that key
+            // once its edit model is known.
+            RestApiResultEditFunctionKey editResult = result as RestApiResultEditFunctionKey;
+            if (editResult?.Result == null) {
+                ShowRestError(result);
+                return;
+            }
+
+            VisualFunctionKeyEdit visualFunctionKeyEdit = m_functionKeys.Find(key => key.FunctionKeyModel.Id == editResult.FunctionKeyId);
+            if (visualFunctionKeyEdit == null) {
+                return;
+            }
+
+            visualFunctionKeyEdit.EditFunctionKeyModel = editResult.Result;
+            ShowEditExistingFunctionKey(visualFunctionKeyEdit);
+        }
+
+        private void HandleOnFunctionKeysSaved(RestApiResult result) {
+            RestApiResultUpdateFunctionKeySet saveResult = result as RestApiResultUpdateFunctionKeySet;
+            if (!result.Succeeded || saveResult?.Errors?.Count > 0) {
+                ShowRestError(result);
+                return;
+            }
+
+            DialogResult dialogResult = saveResult?.DialogResult ?? DialogResult.None;
+            // With provisioning chosen, the keys are sent to the phone next; its answer closes
+            // the dialog.
+            if (checkEditProvisionToPhone.Enabled && checkEditProvisionToPhone.Checked && comboBoxEditProvisonPhone.SelectedItem is string phoneId) {
+                m_serverConnection.RestApiWrapper.ProvisionFunctionKeySetAsync(phoneId, CallbackFunctionKeysProvisioned, dialogResult);
+                return;
+            }
+
+            if (dialogResult != DialogResult.None) {
+                DialogResult = dialogResult;
+            }
+        }
+
+        private void HandleOnCallbackFunctionKeysProvisioned(RestApiResult result) {
+            if (!result.Succeeded) {
+                ShowRestError(result);
+                return;
+            }
+
+            DialogResult dialogResult = (result as RestApiResultProvisionFunctionKeySet)?.DialogResult ?? DialogResult.None;
+            if (dialogResult != DialogResult.None) {
+                DialogResult = dialogResult;
+            }
+        }
+
+        private void ShowRestError(RestApiResult result) {
+            string message = string.IsNullOrEmpty(result?.ErrorMessage) ? UccUtils.GetString("ErrorFunctionKeysRestRequestFailed") : result.ErrorMessage;
+            XtraMessageBox.Show(this, message, UccUtils.GetString("ApplicationName"), MessageBoxButtons.OK, MessageBoxIcon.Error);
+        }
+
         private void ClearErrors() {
             foreach (VisualFunctionKeyEdit control in m_functionKeys) {
                 control.ClearError();
@@ -1286,7 +1341,7 @@ namespace UcClient {
         /// new instances, so a dialog cannot change the shared defaults. Non-null sections of
         /// settings then replace whole sections by reference.
         /// </summary>
-        internal static EditFunctionKey DeepCopy(EditFunctionKey defaults, EditFunctionKey settings) {
+        internal static EditFunctionKey DeepCopy(EditFunctionKey defaults, EditFunctionKey settings = null) {
             EditFunctionKey newEditFunctionKey = new EditFunctionKey(
                 editFunctionKeyBusyLampField: null,
                 editFunctionKeyCallList: null,

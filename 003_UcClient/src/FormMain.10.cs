@@ -17,10 +17,7 @@ using DevExpress.XtraEditors;
 using DevExpress.XtraEditors.Repository;
 using DevExpress.XtraGrid;
 using NLog;
-using StarMessage;
-using UcClient.ExternalApis.Crm;
 using UccAPI;
-using UccParser;
 
 namespace UcClient
 {
@@ -204,7 +201,7 @@ namespace UcClient
             _serverConnection.SetRingingSound(Properties.Settings.Default.PlayRingingSound,
                 soundFileRingingInternal, soundFileRingingExternal);
 
-            var tapiCallerIdFormat = UccPhoneNumberFormat.IntlNational;
+            var tapiCallerIdFormat = UccPhoneNumberFormat.PhoneNumberInternational;
             // IntlNational stays in effect when the stored value cannot be read or converted.
             try
             {

@@ -77,7 +77,7 @@ namespace UcClient
 
             // Online shows the plain branding icon with no overlay, and skips building a composite
             // bitmap.
-            if (presenceState == UccAPI.UccXmppPresenceState.Online)
+            if (presenceState == UccAPI.UccXmppPresenceState.Available)
             {
                 m_currentTrayIcon = m_brandingIcon;
                 UpdateTrayIcon();
@@ -93,16 +93,16 @@ namespace UcClient
 
             switch (presenceState)
             {
-                case UccXmppPresenceState.Offline:
+                case UccXmppPresenceState.Unavailable:
                     chatBubbleIcon = UccSkinManager.RenderSvg("OwnPresence", "chat_big_bubble_grey.svg", presenceOverlayIconSize);
                     break;
-                case UccXmppPresenceState.Online:
-                case UccXmppPresenceState.OnlineChat:
+                case UccXmppPresenceState.Available:
+                case UccXmppPresenceState.Chat:
                     chatBubbleIcon = UccSkinManager.RenderSvg("OwnPresence", "chat_big_bubble_green.svg", presenceOverlayIconSize);
                     break;
                 case UccXmppPresenceState.Away:
                 case UccXmppPresenceState.ExtendedAway:
-                case UccXmppPresenceState.DoNoDisturb:
+                case UccXmppPresenceState.DoNotDisturb:
                     chatBubbleIcon = UccSkinManager.RenderSvg("OwnPresence", "chat_big_bubble_red.svg", presenceOverlayIconSize);
                     break;
             }
@@ -111,16 +111,16 @@ namespace UcClient
             // bubble but the same glyph as Away.
             switch (presenceState)
             {
-                case UccXmppPresenceState.Online:
-                case UccXmppPresenceState.OnlineChat:
+                case UccXmppPresenceState.Available:
+                case UccXmppPresenceState.Chat:
                     chatPresenceIcon = UccSkinManager.RenderSvg("OwnPresence", "chat_available.svg", presenceOverlayIconSize);
                     break;
-                case UccXmppPresenceState.Offline:
+                case UccXmppPresenceState.Unavailable:
                 case UccXmppPresenceState.Away:
                 case UccXmppPresenceState.ExtendedAway:
                     chatPresenceIcon = UccSkinManager.RenderSvg("OwnPresence", "chat_away.svg", presenceOverlayIconSize);
                     break;
-                case UccXmppPresenceState.DoNoDisturb:
+                case UccXmppPresenceState.DoNotDisturb:
                     chatPresenceIcon = UccSkinManager.RenderSvg("OwnPresence", "chat_dnd.svg", presenceOverlayIconSize);
                     break;
             }

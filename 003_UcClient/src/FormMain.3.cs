@@ -516,7 +516,7 @@ namespace UcClient
                                     }
 
                                     m_logger.Trace("Dial: {0}", selectedString);
-                                    _serverConnection.PlaceCallEx(selectedString, UccPhoneNumberSource.ContactEntry, true);
+                                    _serverConnection.PlaceCallEx(selectedString, UccPhoneNumberSource.IsFromAddressbook, true);
                                 }
                                 catch (Exception ex)
                                 {
@@ -540,7 +540,7 @@ namespace UcClient
                                         return;
                                     }
                                     m_logger.Trace("Dial: {0}", dialstring);
-                                    _serverConnection.PlaceCallEx(dialstring, UccPhoneNumberSource.ContactEntry, true);
+                                    _serverConnection.PlaceCallEx(dialstring, UccPhoneNumberSource.IsFromAddressbook, true);
                                 }
                                 catch (Exception ex)
                                 {
@@ -862,13 +862,12 @@ namespace UcClient
             {
                 // Only outgoing and active calls keep the screen on; a ringing incoming call does
                 // not.
-                case UccTelephonyUserState.OutgoingCall:
-                case UccTelephonyUserState.InCall:
+                case UccTelephonyUserState.Active:
                     shouldPreventPowerSafe = true;
                     break;
 
-                case UccTelephonyUserState.Idle:
-                case UccTelephonyUserState.IncomingCall:
+                case UccTelephonyUserState.Available:
+                case UccTelephonyUserState.Ringing:
                 default:
                     shouldPreventPowerSafe = false;
                     break;
@@ -928,11 +927,6 @@ namespace UcClient
         }
 
         #region Events and Methods Section
-        /// <summary>
-        /// Occurs after a property/member value changed, supporting WPF binding
-        /// </summary>
-        public event PropertyChangedEventHandler PropertyChanged;
-
         protected void OnPropertyChanged(PropertyChangedEventArgs e)
         {
             // The handler is read twice; a subscriber removed between check and call would cause a

@@ -687,8 +687,8 @@ namespace UcClient
                 UccSipAudioTestResult testResult = null;
                 List<UccSipAudioDevice> micorphoneDevices = new List<UccSipAudioDevice>();
                 List<UccSipAudioDevice> speakersDevices = new List<UccSipAudioDevice>();
-                _serverConnection.PhoneClient.GetAvailableMicrophoneDevices(out micorphoneDevices);
-                _serverConnection.PhoneClient.GetAvailableSpeakersDevices(out speakersDevices);
+                _serverConnection.PhoneClient.GetAvailableMicrophoneDevices(ref micorphoneDevices);
+                _serverConnection.PhoneClient.GetAvailableSpeakersDevices(ref speakersDevices);
                 // -2 marks "not yet known" until GetCurrentVoiceDevices fills it in. -1 is the
                 // default device, which cannot be used for the test, so -1 must not serve as this
                 // marker.
@@ -696,7 +696,7 @@ namespace UcClient
                 int speakerDeviceId = -2; // -1 default device cant be used
                 string micophoneName = string.Empty;
                 string speakersName = string.Empty;
-                _serverConnection.PhoneClient.GetCurrentVoiceDevices(out micophoneDeviceId, out speakerDeviceId);
+                _serverConnection.PhoneClient.GetCurrentVoiceDevices(ref micophoneDeviceId, ref speakerDeviceId);
                 foreach (UccSipAudioDevice deivce in micorphoneDevices)
                 {
                     if (deivce.PjSuaDeviceId == micophoneDeviceId)
@@ -737,7 +737,7 @@ namespace UcClient
                 }
                 // Runs synchronously on this worker thread and blocks until the device test ends.
                 // The result is handed back to the UI thread only after that.
-                bool testSucceeded = _serverConnection.PhoneClient.SystestAudioDeviceTest(speakerDeviceId, micophoneDeviceId, out testResult);
+                bool testSucceeded = _serverConnection.PhoneClient.SystestAudioDeviceTest(speakerDeviceId, micophoneDeviceId, ref testResult);
 
                 // The results dialog has to open on the UI thread. This BeginInvoke is queued
                 // before the one in the finally block, so the dialog is posted first and the wait

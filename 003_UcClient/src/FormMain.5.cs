@@ -18,14 +18,8 @@ using DevExpress.XtraBars.Docking;
 using DevExpress.XtraSplashScreen;
 using Microsoft.VisualBasic.ApplicationServices;
 using NLog;
-using PelviRix;
-using PelviRix.Entities;
-using PelviRix.UCC;
 using UccWrapper;
-using UccNotificationSubscribeEvent = UccWrapper.UccNotificationSubscribeEvent;
-using UccNotificationSubscribeEvents = UccWrapper.UccNotificationSubscribeEvents;
 using UccAPI;
-using UccNotifyDialogState = UccWrapper.UccNotifyDialogState;
 using UccSipPhone;
 
 namespace UcClient
@@ -308,7 +302,7 @@ namespace UcClient
             _serverConnection.Login(connectionSettings,
                 (UccAPI.UccXmppPresenceState)(UcClient.Properties.Settings.Default.SetLastKnownChatStateAfterLogin
                     ? UcClient.Properties.Settings.Default.LastOwnChatState
-                    : (int)UccAPI.UccXmppPresenceState.Online),
+                    : (int)UccAPI.UccXmppPresenceState.Available),
                     UcClient.Properties.Settings.Default.ChatPresencePriority,
                     UcClient.Properties.Settings.Default.SetLastKnownChatStateAfterLogin
                     ? UcClient.Properties.Settings.Default.LastOwnChatStateMessage
@@ -363,7 +357,7 @@ namespace UcClient
             {
                 // before we close the client and the chat controls dispose, we want to save the open chats.
                 dockPanelArea.ChatPanelWidget?.UpdateOpenChatSessions();
-                this.SaveSettings();
+                SaveSettings();
                 this._isChatSessionSaveAllowed = false;
             }
             
@@ -418,7 +412,7 @@ namespace UcClient
             m_triggeredCallActionsHangup.Clear();
             m_callsSeenInConnectedState.Clear();
 
-            UpdateUciConnectionState(UccServerConnectionState.Disconnected, UccSipConnectionState.Disconnected, UccRestConnectionState.Disconnected, string.Empty, false, false, false, 0, false);
+            UpdateUciConnectionState(UccServerConnectionState.ConnectionStateLoggedOut, UccSipConnectionState.SipConnectionStateLoggedOut, UccRestConnectionState.RestConnectionStateLoggedOut, string.Empty, false, false, false, 0, false);
 
         }
 

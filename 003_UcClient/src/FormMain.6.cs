@@ -264,17 +264,17 @@ namespace UcClient
 			{
 				switch (uccEvent.EventFilter)
 				{
-					case UccEventTypeFilter.Calls:
-					case UccEventTypeFilter.Faxes:
-					case UccEventTypeFilter.Conferences:
+					case UccEventTypeFilter.UccCallEvents:
+					case UccEventTypeFilter.UccFaxEvents:
+					case UccEventTypeFilter.UccConferenceEvents:
 						{
-							if (uccEvent.EventType == UccEventType.CallCreated)
+							if (uccEvent.EventType == UccEventType.UccNewCallEvent)
 							{
 								ClearMessageOnTrayIconForNewCall();
 							}
 
 							// remember sequence of events
-							if(uccEvent.EventType == UccEventType.CallIdChanged)
+							if(uccEvent.EventType == UccEventType.UccCallIdChangedEvent)
 							{
 								UccCallIdChangedEvent callIdChanged = uccEvent as UccCallIdChangedEvent;
 								if(callIdChanged != null && m_callsSeenInConnectedState.Contains(callIdChanged.OldCallId))
@@ -306,7 +306,7 @@ namespace UcClient
 
 							// The panel is brought to front only for a newly created call and only
 							// when the user enabled it; the event is forwarded in every case.
-							if (uccEvent.EventType == UccEventType.CallCreated
+							if (uccEvent.EventType == UccEventType.UccNewCallEvent
 								&& Properties.Settings.Default.ShowCallManagerPanelOnNewCall)
 							{
 								m_logger.Trace("Show window for new call");
@@ -317,7 +317,7 @@ namespace UcClient
 							break;
 						}
 
-					case UccEventTypeFilter.Presence:
+					case UccEventTypeFilter.UccFunctionKeyEvents:
 						// All on one well known panel
 						dockPanelArea.FunctionKeysWidget?.OnUccEvent( uccEvent );
 						dockPanelArea.ChatPanelWidget?.OnUccEvent( uccEvent );
@@ -332,7 +332,7 @@ namespace UcClient
 						m_officeIntegrationSingleton.OnUccEvent( uccEvent );
 						break;
 
-					case UccEventTypeFilter.Chat:
+					case UccEventTypeFilter.UccChatEvents:
 						{
 							WidgetChatManager chatManager = dockPanelArea.ChatPanelWidget;
 
@@ -341,7 +341,7 @@ namespace UcClient
 							bool bCarbonCopy = false;
 							switch (uccEvent.EventType)
 							{
-								case UccEventType.ChatSessionEvent:
+								case UccEventType.UccChatSessionEvent:
 									UccChatSessionEvent chatSessionEvent = uccEvent as UccChatSessionEvent;
 									if (null != chatSessionEvent)
 									{
@@ -351,7 +351,7 @@ namespace UcClient
 									}
 									break;
 
-								case UccEventType.ChatMessageEvent:
+								case UccEventType.UccChatMessageEvent:
 									UccChatMessageEvent chatMessageEvent = uccEvent as UccChatMessageEvent;
 									if (null != chatMessageEvent)
 									{
@@ -392,11 +392,10 @@ namespace UcClient
 							break;
 						}
 
-					case UccEventTypeFilter.CallList:
-					case UccEventTypeFilter.VoicemailList:
+					case UccEventTypeFilter.UccListEvents:
 						switch (uccEvent.EventType)
 						{
-							case UccEventType.LocalCallListChanged:
+							case UccEventType.UccCdrListChangedEvent:
                                 {
                                     // Update call list, there are possibly 1..n call list widgets also open
                                     dockPanelArea.CallListWidget?.OnUccEvent( uccEvent );
@@ -429,7 +428,7 @@ namespace UcClient
                                                 // if the user is logged into a group, check if the notification about his group is enabled
                                                 if (!entry.IsGroupCall || IsCallEntryFromLoggedInGroup(entryGroupId))
                                                 {
-                                                    if (entry.CallResult == UccCdrCallResult.Missed)
+                                                    if (entry.CallResult == UccCdrCallResult.CdrMissed)
                                                     {
                                                         _countMissedCalls++;
                                                         UpdateMissedCallsCount(_countMissedCalls);
@@ -442,7 +441,7 @@ namespace UcClient
                                 }
                                     break;
                                 }
-							case UccEventType.LocalFaxListChanged:
+							case UccEventType.UccFaxListChangedEvent:
                                 {
                                     // Update call list, there are possibly 1..n call list widgets also open
                                     dockPanelArea.FaxListWidget?.OnUccEvent(uccEvent);
@@ -464,8 +463,7 @@ namespace UcClient
 
                                     break;
                                 }
-                            case UccEventType.LocalVoicemailListChanged:
-                            case UccEventType.LocalVoicemailCdrListChanged:
+                            case UccEventType.UccVoicemailListChangedEvent:
                                 {
                                     WidgetVoicemailList voicemailListWidget = dockPanelArea.VoicemailListWidget;
                                     voicemailListWidget?.OnUccEvent(uccEvent);
@@ -482,10 +480,10 @@ namespace UcClient
 						}
 						break;
 
-					case UccEventTypeFilter.Server:
+					case UccEventTypeFilter.UccServerConnectionEvents:
 						switch (uccEvent.EventType)
 						{
-							case UccEventType.GenericError:
+							case UccEventType.UccGenericErrorEvent:
 								UccGenericErrorEvent genericErrorEvent = uccEvent as UccGenericErrorEvent;
 								if (genericErrorEvent == null)
 								{
@@ -507,7 +505,7 @@ namespace UcClient
 						}
 						break;
 
-					case UccEventTypeFilter.Queue:
+					case UccEventTypeFilter.UccIQueueEvents:
                         foreach (var queue in dockPanelArea.IQueueWidgets)
                         {
                             queue?.OnUccEvent(uccEvent);
@@ -519,7 +517,7 @@ namespace UcClient
 				// be handled by both its filter branch and its type branch.
 				switch (uccEvent.EventType)
 				{
-					case UccEventType.ConnectionState:
+					case UccEventType.UccServerConnectionStateEvent:
                         {
                             TraceResourceUsage();
                             // Direct casts here throw if the event type and class do not match;
@@ -531,13 +529,13 @@ namespace UcClient
                             break;
                         }
 
-					case UccEventType.TlsStateChanged:
+					case UccEventType.UccTlsStateChangedEvent:
                         {
                             var tlsEvent = (UccTlsStateChangedEvent)uccEvent;
                             UpdateTlsState(tlsEvent);
                             break;
                         }
-					case UccEventType.OwnPresence:
+					case UccEventType.UccOwnPresenceEvent:
                         {
 						// Own presence	state is displayed in the QAB
 						//
@@ -550,7 +548,7 @@ namespace UcClient
 						UpdateOwnPresenceState(presenceEvent.OwnTelephonyState, presenceEvent.OwnAvatarHash, presenceEvent.OwnName, presenceEvent.DoNotDisturb, presenceEvent.RedirectAlways);
 						break;
                         }
-					case UccEventType.PhoneSelectionChanged:
+					case UccEventType.UccPhoneSelectionChangedEvent:
                         {
                             var phoneSelectionChangedEvent = uccEvent as UccPhoneSelectionChangedEvent;
                             if (phoneSelectionChangedEvent != null)
@@ -560,7 +558,7 @@ namespace UcClient
                             }
                             break;
                         }
-					case UccEventType.FileTransmit:
+					case UccEventType.UccFileTransmitEvent:
                         {
                             //
                             // Display status messages
@@ -573,7 +571,7 @@ namespace UcClient
                             {
                                 switch (fileTransmit.Result)
                                 {
-                                    case UccFileTransferResult.Successful:
+                                    case UccFileTransferResult.Complete:
                                         keyFormatString = "MessageFileSuccessfullyTransmitted";
                                         break;
                                     case UccFileTransferResult.Cancelled:
@@ -591,7 +589,7 @@ namespace UcClient
                             {
                                 switch (fileTransmit.Result)
                                 {
-                                    case UccFileTransferResult.Successful:
+                                    case UccFileTransferResult.Complete:
                                         keyFormatString = "MessageFileSuccessfullyReceived";
                                         showExplorer = true;
                                         break;
@@ -633,7 +631,7 @@ namespace UcClient
 
                             break;
                         }
-					case UccEventType.FileReceiveRequest:
+					case UccEventType.UccFileReceiveRequestEvent:
                         {
                             var fileReceive = (UccFileReceiveRequestEvent)uccEvent;
 
@@ -666,15 +664,15 @@ namespace UcClient
                             break;
                         }
 
-					case UccEventType.FaxStateChanged:
+					case UccEventType.UccFaxStateChangedEvent:
 						FaxQueue.OnFaxStateChangedEvent( uccEvent as UccFaxStateChangedEvent );
 						break;
 
-					case UccEventType.FaxRemoved:
+					case UccEventType.UccFaxRemovedEvent:
 						FaxQueue.OnFaxRemovedEvent( uccEvent as UccFaxRemovedEvent );
 						break;
 
-					case UccEventType.RedirectionsChanged:
+					case UccEventType.UccRedirectionsChangedEvent:
 						{
 						UccRedirectionsChangedEvent redirectsChanged = (UccRedirectionsChangedEvent) uccEvent;
 						// Each receiver gets its own list copy, so changes made by one widget do
@@ -695,12 +693,12 @@ namespace UcClient
 						break;
 						}
 
-					case UccEventType.FmcPhonesChanged:
+					case UccEventType.UccFmcPhonesChangedEvent:
 						UccFmcPhonesChangedEvent fmcPhonesChanged = uccEvent as UccFmcPhonesChangedEvent;
                         dockPanelArea.FmcPhoneListWidget?.ShowFmcPhones( fmcPhonesChanged?.FmcPhones );
                         break;
 
-					case UccEventType.MessageWaitingIndication:
+					case UccEventType.UccMessageWaitingIndicationInfoEvent:
 						UccMessageWaitingIndicationInfoEvent mwiEvent = (UccMessageWaitingIndicationInfoEvent)uccEvent;
 						UpdateNewVoicemailCount( mwiEvent.VoiceMailboxId, mwiEvent.NewMessagesCount );
 						break;
@@ -710,11 +708,11 @@ namespace UcClient
 						TraceResourceUsage();
 						break;
 
-					case UccEventType.GroupSettingsChanged:
+					case UccEventType.UccGroupSettingsChangedEvent:
 						UccGroupSettingsChangedEvent groupSettingsChanged = (UccGroupSettingsChangedEvent)uccEvent;
 						SetQueueOptions( groupSettingsChanged);
 						break;
-					case UccEventType.CallDisconnectStateChanged:
+					case UccEventType.UccCallStateChangedEvent:
 						SetAssociatedQueueSettings();
 						break;
 				}
@@ -732,7 +730,7 @@ namespace UcClient
 			string[] senderSplitted = sender.Split( new char[]{ '/' } );
 			string jid = senderSplitted.FirstOrDefault();
 
-			UccServerSearchResults searchResult = _serverConnection.SearchFunctionKeysByJabberId(jid, string.Empty, false);
+			UccFunctionKeySearchResult searchResult = _serverConnection.SearchFunctionKeysByJabberId(jid, string.Empty, false);
 
 			UccFunctionKey f = searchResult.FunctionKeys.FirstOrDefault();
 
@@ -888,11 +886,11 @@ namespace UcClient
 
 			switch (newConnectionState)
 			{
-				case UccServerConnectionState.NotConnected:
+				case UccServerConnectionState.ConnectionStateLoggedOut:
                     statusString = UccUtils.GetString("ConnectionStateLoggedOut");
 					notifyIconMain.Visible = true;
 					break;
-				case UccServerConnectionState.ConnectionCompleted:
+				case UccServerConnectionState.ConnectionStateLoggedIn:
                     statusString = UccUtils.GetString(sipConnected ? "ConnectionStateLoggedInWithSoftphone" : "ConnectionStateLoggedIn");
 
 					_serverConnection.PhoneClient.GetCurrentMessageWaitingState();
@@ -971,12 +969,12 @@ namespace UcClient
 					}
 					break;
 
-				case UccServerConnectionState.ConnectingUci:
+				case UccServerConnectionState.ConnectionStateConnectingUci:
 
 					statusString = UccUtils.GetString("ConnectionStateConnectingUci");
 					break;
 
-				case UccServerConnectionState.ConnectionFailed:
+				case UccServerConnectionState.ConnectionStateUciConnectionFailed:
 					statusString = string.Format(UccUtils.GetString("ConnectionStateFailed"), message);
 					showErrorMessage = true;
 
@@ -1043,7 +1041,7 @@ namespace UcClient
 			// without a balloon.
 			if (!statusMessageShown)
 			{
-				if (sipConnectionState == UccSipConnectionState.Failed)
+				if (sipConnectionState == UccSipConnectionState.SipConnectionStateFailed)
 				{
 					showErrorMessage = true;
 
@@ -1055,7 +1053,7 @@ namespace UcClient
 					}
 				}
 
-				if (restConnectionState == UccRestConnectionState.Failed)
+				if (restConnectionState == UccRestConnectionState.RestConnectionStateFailed)
 				{
 					showErrorMessage = true;
 					statusString = UccUtils.GetString("ErrorNoConnectionWithRestApiWebPort");

@@ -482,7 +482,7 @@ namespace UcClient
         /// </summary>
         internal bool TelephonyConnected
         {
-            get { return m_uciConnected && m_ownTelephonyState != UccTelephonyUserState.Unknown; }
+            get { return m_uciConnected && m_ownTelephonyState != UccTelephonyUserState.Unavailable; }
         }
 
         internal bool SipConnected

@@ -19,7 +19,6 @@ using System.Xml.Serialization;
 using System.ServiceModel;
 using System.Reflection;
 using UccWrapper;
-using uci.softphone.core;
 using Microsoft.Win32;
 using System.ComponentModel;
 using CefSharp.WinForms;
@@ -424,9 +423,9 @@ namespace UcClient
                 }
             }
 
-            if (this.EnableNeon)
+            if (EnableNeon)
             {
-                this.widgetQuickAccessBar.WindowsWidget.VideoMeetingPanelActive = m_neonController.Status != NeonController.NeonControllerStatus.NotRunning;
+                this.widgetQuickAccessBar.WindowsWidget.VideoMeetingPanelActive = m_neonController.Status != NeonStatus.NeonIdle;
             }
         }
 
@@ -435,7 +434,7 @@ namespace UcClient
         /// owner is recorded. All other drop-down calls check this owner, so a control can only
         /// change or close a list it opened itself.
         /// </summary>
-        public void ShowDropDownList(Form parentForm, Point pos, int width, IVisualDropDownListOwner owner, List<Control> listItemsFixed, List<Control> listItemsScrolling, bool closeOnDeactivate, Control relatedEditBox, bool showNoActivate)
+        public void ShowDropDownList(Form parentForm, Point pos, int width, IVisualDropDownListOwner owner, List<Control> listItemsFixed, List<Control> listItemsScrolling, bool closeOnDeactivate, Control relatedEditBox = null, bool showNoActivate = false)
         {                        
             lock (m_dropDownListLock)
             {                
@@ -902,11 +901,10 @@ namespace UcClient
                 // and unknown states never trigger anything.
                 switch (uccCall.CallState)
                 {
-                    case UccCallState.Dead:
+                    case UccCallState.CallStateHangup:
                         continue;
 
-                    case UccCallState.Alerting:
-                    case UccCallState.Ringing:
+                    case UccCallState.CallStateRinging:
                         {
                             if (!link.ShowOnRinging)
                                 continue;
@@ -916,8 +914,7 @@ namespace UcClient
                         }
                         break;
 
-                    case UccCallState.Connected:
-                    case UccCallState.Connected_Privacy:
+                    case UccCallState.CallStateConnected:
                         {
                             // Recorded before the per-link ShowOnConnected check, so the hangup
                             // phase knows the call was connected even when no link opens on
@@ -932,7 +929,7 @@ namespace UcClient
                         }
                         break;
 
-                    case UccCallState.OFFHOOK:
+                    case UccCallState.CallStateOutgoing:
                         {
                             if (!link.ShowOnHangup)
                                 continue;
@@ -980,15 +977,15 @@ namespace UcClient
             dockPanelArea.ClosePanelWithWidget(panelUserControl);
         }
 
-        internal void TriggerCallUrlAction(UccCall uccCall, UccWebLink webLink, VisualCallEgg callEgg, bool closePanelOnCallEggTermination)
+        internal void TriggerCallUrlAction(UccCall uccCall, UccWebLink webLink, VisualCallEgg callEgg, bool closePanelOnCallEggTermination = false)
         {
             string peerNumber = uccCall.PeerNumber;
-            TriggerCallUrlAction(peerNumber, webLink, UccPhoneNumberSource.Call, callEgg, closePanelOnCallEggTermination);
+            TriggerCallUrlAction(peerNumber, webLink, UccPhoneNumberSource.IsUciCallerId, callEgg, closePanelOnCallEggTermination);
         }
         internal void TriggerCallUrlAction(UccCallListEntry uccCallListEntry, UccWebLink webLink)
         {
             string peerNumber = uccCallListEntry.PhoneNumber;
-            TriggerCallUrlAction(peerNumber, webLink, UccPhoneNumberSource.CallList, null, false);
+            TriggerCallUrlAction(peerNumber, webLink, UccPhoneNumberSource.IsUciCallList, null, false);
         }
 
 

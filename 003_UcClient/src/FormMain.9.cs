@@ -34,19 +34,19 @@ namespace UcClient
         internal void TriggerCallUrlAction(UccVoicemailListEntry uccVoicemailListEntry, UccWebLink webLink)
         {
             var callerId = uccVoicemailListEntry.PhoneNumber;
-            TriggerCallUrlAction(callerId, webLink, UccPhoneNumberSource.PhoneNumber);
+            TriggerCallUrlAction(callerId, webLink, UccPhoneNumberSource.IsUserInput);
         }
         
         internal void TriggerCallUrlAction(UccMonitorListEntry uccMonitorListEntry, UccWebLink webLink)
         {
             var callerId = uccMonitorListEntry.CallbackNumber;
-            TriggerCallUrlAction(callerId, webLink, UccPhoneNumberSource.PhoneNumber);
+            TriggerCallUrlAction(callerId, webLink, UccPhoneNumberSource.IsUserInput);
         }
         
         internal void TriggerCallUrlAction(UccFaxListEntry uccFaxListEntry, UccWebLink webLink)
         {
             var callerId = uccFaxListEntry.PhoneNumber;
-            TriggerCallUrlAction(callerId, webLink, UccPhoneNumberSource.PhoneNumber);
+            TriggerCallUrlAction(callerId, webLink, UccPhoneNumberSource.IsUserInput);
         }
         
         internal void TriggerCallUrlAction(string callerId, UccWebLink webLink, UccPhoneNumberSource phoneNumberSource, VisualCallEgg callEgg = null, bool closePanelOnCallEggTermination = false)
@@ -165,7 +165,7 @@ namespace UcClient
                     if (webLink.IsDoorline)
                     {
                         m_logger.Info("Show doorline: {0}", replacedUrl);
-                        widget = ShowDoorline(replacedUrl, webLink.ContentGuid, webLink.Name, out canBeMadeVisible);
+                        widget = ShowDoorline(replacedUrl, webLink.ContentGuid, webLink.Name, out canBeMadeVisible, true);
                     }
                     else
                     {

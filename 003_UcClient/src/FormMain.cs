@@ -31,7 +31,6 @@ using NLog;
 
 using UccAPI;
 
-using UccSipPhone.SipClientIntegration;
 
 using UccWrapper;
 
@@ -245,12 +244,20 @@ namespace UcClient
             _serverConnection.PhoneClient.SupportJabraFlash = Properties.Settings.Default.SupportParkingCallsViaJabraHeadsetButton;
             System.Guid myCLSID = new System.Guid("42ADB043-9002-4F88-9A22-6B069870C494");
             m_cookieSimpleObj = 0;
-            int hResult = COMNative.CoRegisterClassObject(ref myCLSID, new SimpleObjectClassFactory(m_officeIntegrationSingleton), CLSCTX.LOCAL_SERVER, REGCLS.MULTIPLEUSE | REGCLS.SUSPENDED, out m_cookieSimpleObj);
-            if (hResult != 0)
+            try
             {
-                m_logger.Error("CoRegisterClassObject failed with error 0x" + hResult.ToString("X"));
+                int hResult = COMNative.CoRegisterClassObject(ref myCLSID, new SimpleObjectClassFactory(m_officeIntegrationSingleton), CLSCTX.LOCAL_SERVER, REGCLS.MULTIPLEUSE | REGCLS.SUSPENDED, out m_cookieSimpleObj);
+                if (hResult != 0)
+                {
+                    m_logger.Error("CoRegisterClassObject failed with error 0x" + hResult.ToString("X"));
+                }
+                hResult = COMNative.CoResumeClassObjects();
             }
-            hResult = COMNative.CoResumeClassObjects();
+            catch (DllNotFoundException ex)
+            {
+                // No COM runtime (not Windows): the Office integration stays unregistered.
+                m_logger.ErrorException("CoRegisterClassObject", ex);
+            }
 
             AddAddressToSSLCertificateCheckList(updateInfoUrl, false);
             AddAddressToSSLCertificateCheckList(whatsNewInfoUrl, false);

@@ -84,35 +84,35 @@ namespace UcClient {
 
         private void ApplySkin() {
             this.pictBoxButtonCollapse.RegularImage = UccSkinManager.RenderSvg("Screensharing", "sidebar_arrow_up.svg", UccSkinManager.UpScaleSize(16, 16, true), Color.FromArgb(0xCC, 0xCC, 0xCC), false);
-            this.pictBoxButtonCollapse.MouseOverImage = UccSkinManager.RenderSvg("Screensharing", "sidebar_arrow_up.svg", UccSkinManager.UpScaleSize(16, 16, true), UccColors.ColorCmlWhite, false);
+            this.pictBoxButtonCollapse.MouseOverImage = UccSkinManager.RenderSvg("Screensharing", "sidebar_arrow_up.svg", UccSkinManager.UpScaleSize(16, 16, true), UccColors.White, false);
 
             this.pictBoxButtonExpand.RegularImage = UccSkinManager.RenderSvg("Screensharing", "sidebar_arrow_down.svg", UccSkinManager.UpScaleSize(16, 16, true), Color.FromArgb(0xCC, 0xCC, 0xCC), false);
-            this.pictBoxButtonExpand.MouseOverImage = UccSkinManager.RenderSvg("Screensharing", "sidebar_arrow_down.svg", UccSkinManager.UpScaleSize(16, 16, true), UccColors.ColorCmlWhite, false);
+            this.pictBoxButtonExpand.MouseOverImage = UccSkinManager.RenderSvg("Screensharing", "sidebar_arrow_down.svg", UccSkinManager.UpScaleSize(16, 16, true), UccColors.White, false);
 
-            this.pictBoxButtonSelectScreen.RegularImage = UccSkinManager.RenderSvg("Screensharing", "sidebar_screenselect.svg", UccSkinManager.UpScaleSize(32, 32, true), UccColors.ColorCmlWhite, false);
+            this.pictBoxButtonSelectScreen.RegularImage = UccSkinManager.RenderSvg("Screensharing", "sidebar_screenselect.svg", UccSkinManager.UpScaleSize(32, 32, true), UccColors.White, false);
             this.pictBoxButtonSelectScreen.MouseOverImage = UccSkinManager.RenderSvg("Screensharing", "sidebar_screenselect.svg", UccSkinManager.UpScaleSize(32, 32, true), Color.FromArgb(0xCC, 0xCC, 0xCC), false);
             this.pictBoxButtonSelectScreen.DisabledImage = UccSkinManager.RenderSvg("Screensharing", "sidebar_screenselect.svg", UccSkinManager.UpScaleSize(32, 32, true), Color.FromArgb(0x66, 0x66, 0x66), false);
 
-            this.pictBoxButtonCancelRemoteControl.RegularImage = UccSkinManager.RenderSvg("Screensharing", "sidebar_Icon-mousecontrol.svg", UccSkinManager.UpScaleSize(32, 32, true), UccColors.ColorCmlWhite, false);
+            this.pictBoxButtonCancelRemoteControl.RegularImage = UccSkinManager.RenderSvg("Screensharing", "sidebar_Icon-mousecontrol.svg", UccSkinManager.UpScaleSize(32, 32, true), UccColors.White, false);
             this.pictBoxButtonCancelRemoteControl.MouseOverImage = UccSkinManager.RenderSvg("Screensharing", "sidebar_Icon-mousecontrol.svg", UccSkinManager.UpScaleSize(32, 32, true), Color.FromArgb(0xCC, 0xCC, 0xCC), false);
             this.pictBoxButtonCancelRemoteControl.ActiveImage = UccSkinManager.RenderSvg("Screensharing", "sidebar_Icon-mousecontrol_active_normal.svg", UccSkinManager.UpScaleSize(32, 32, true), false);
             this.pictBoxButtonCancelRemoteControl.ActiveMouseOverImage = UccSkinManager.RenderSvg("Screensharing", "sidebar_Icon-mousecontrol_active_over.svg", UccSkinManager.UpScaleSize(32, 32, true), false);
             this.pictBoxButtonCancelRemoteControl.DisabledImage = UccSkinManager.RenderSvg("Screensharing", "sidebar_Icon-mousecontrol.svg", UccSkinManager.UpScaleSize(32, 32, true), Color.FromArgb(0x66, 0x66, 0x66), false);
 
-            this.pictBoxButtonCancelScreenSharing.RegularImage = UccSkinManager.RenderSvg("Screensharing", "sidebar_icon_stop Screensharing.svg", UccSkinManager.UpScaleSize(32, 32, true), UccColors.ColorCmlWhite, false);
+            this.pictBoxButtonCancelScreenSharing.RegularImage = UccSkinManager.RenderSvg("Screensharing", "sidebar_icon_stop Screensharing.svg", UccSkinManager.UpScaleSize(32, 32, true), UccColors.White, false);
             this.pictBoxButtonCancelScreenSharing.MouseOverImage = UccSkinManager.RenderSvg("Screensharing", "sidebar_icon_stop Screensharing.svg", UccSkinManager.UpScaleSize(32, 32, true), Color.FromArgb(0xCC, 0xCC, 0xCC), false);
             this.pictBoxButtonCancelScreenSharing.DisabledImage = UccSkinManager.RenderSvg("Screensharing", "sidebar_icon_stop Screensharing.svg", UccSkinManager.UpScaleSize(32, 32, true), Color.FromArgb(0x66, 0x66, 0x66), false);
 
-            this.labelControlVertSeparator1.Appearance.BorderColor = UccSkinManager.GetColor(UccColors.ColorCmlDimGrey);
-            this.labelControlVertSeparator2.Appearance.BorderColor = UccSkinManager.GetColor(UccColors.ColorCmlBlack);
-            this.labelControlVertSeparator3.Appearance.BorderColor = UccSkinManager.GetColor(UccColors.ColorCmlDimGrey);
-            this.labelControlVertSeparator4.Appearance.BorderColor = UccSkinManager.GetColor(UccColors.ColorCmlBlack);
+            this.labelControlVertSeparator1.Appearance.BorderColor = UccSkinManager.GetColor(UccColors.Gray);
+            this.labelControlVertSeparator2.Appearance.BorderColor = UccSkinManager.GetColor(UccColors.UccTextColor);
+            this.labelControlVertSeparator3.Appearance.BorderColor = UccSkinManager.GetColor(UccColors.Gray);
+            this.labelControlVertSeparator4.Appearance.BorderColor = UccSkinManager.GetColor(UccColors.UccTextColor);
 
-            this.pictBoxButtonCancelFullscreen.RegularImage = UccSkinManager.RenderSvg("Screensharing", "sidebar_cancel_fullscreen.svg", UccSkinManager.UpScaleSize(32, 32, true), UccColors.ColorCmlWhite, false);
+            this.pictBoxButtonCancelFullscreen.RegularImage = UccSkinManager.RenderSvg("Screensharing", "sidebar_cancel_fullscreen.svg", UccSkinManager.UpScaleSize(32, 32, true), UccColors.White, false);
             this.pictBoxButtonCancelFullscreen.MouseOverImage = UccSkinManager.RenderSvg("Screensharing", "sidebar_cancel_fullscreen.svg", UccSkinManager.UpScaleSize(32, 32, true), Color.FromArgb(0xCC, 0xCC, 0xCC), false);
 
-            this.labelControlHorSeparatorCollapsed.Appearance.BorderColor = UccSkinManager.GetColor(UccColors.ColorCmlWhite);
-            this.labelControlHorSeparatorCollapsed.Appearance.BackColor = UccSkinManager.GetColor(UccColors.ColorCmlWhite);
+            this.labelControlHorSeparatorCollapsed.Appearance.BorderColor = UccSkinManager.GetColor(UccColors.White);
+            this.labelControlHorSeparatorCollapsed.Appearance.BackColor = UccSkinManager.GetColor(UccColors.White);
         }
 
         internal void ShowVideo(int hWndVideo, int width, int height, string jabberIdPeer) {

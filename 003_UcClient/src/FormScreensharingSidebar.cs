@@ -136,27 +136,27 @@ namespace UcClient
         private void ApplySkin()
         {
             pictBoxButtonCollapse.RegularImage = UccSkinManager.RenderSvg("Screensharing", "sidebar_arrow_right.svg", UccSkinManager.UpScaleSize(16, 16), Color.FromName("Gray"));
-            pictBoxButtonCollapse.MouseOverImage = UccSkinManager.RenderSvg("Screensharing", "sidebar_arrow_right.svg", UccSkinManager.UpScaleSize(16, 16), UccColors.BackColorNiceblue);
+            pictBoxButtonCollapse.MouseOverImage = UccSkinManager.RenderSvg("Screensharing", "sidebar_arrow_right.svg", UccSkinManager.UpScaleSize(16, 16), UccColors.UccFillColorHeaders);
             pictBoxButtonExpand.RegularImage = UccSkinManager.RenderSvg("Screensharing", "sidebar_arrow_left.svg", UccSkinManager.UpScaleSize(16, 16), Color.FromName("Gray"));
-            pictBoxButtonExpand.MouseOverImage = UccSkinManager.RenderSvg("Screensharing", "sidebar_arrow_left.svg", UccSkinManager.UpScaleSize(16, 16), UccColors.BackColorNiceblue);
-            pictBoxButtonSelectScreen.RegularImage = UccSkinManager.RenderSvg("Screensharing", "sidebar_screenselect.svg", UccSkinManager.UpScaleSize(32, 32), UccColors.BackColorNiceblue);
+            pictBoxButtonExpand.MouseOverImage = UccSkinManager.RenderSvg("Screensharing", "sidebar_arrow_left.svg", UccSkinManager.UpScaleSize(16, 16), UccColors.UccFillColorHeaders);
+            pictBoxButtonSelectScreen.RegularImage = UccSkinManager.RenderSvg("Screensharing", "sidebar_screenselect.svg", UccSkinManager.UpScaleSize(32, 32), UccColors.UccFillColorHeaders);
             pictBoxButtonSelectScreen.MouseOverImage = UccSkinManager.RenderSvg("Screensharing", "sidebar_screenselect.svg", UccSkinManager.UpScaleSize(32, 32), Color.FromArgb(204, 204, 204));
-            pictBoxButtonSelectCamera.RegularImage = UccSkinManager.RenderSvg("Screensharing", "sidebar_camereaselect.svg", UccSkinManager.UpScaleSize(32, 32), UccColors.BackColorNiceblue);
+            pictBoxButtonSelectCamera.RegularImage = UccSkinManager.RenderSvg("Screensharing", "sidebar_camereaselect.svg", UccSkinManager.UpScaleSize(32, 32), UccColors.UccFillColorHeaders);
             pictBoxButtonSelectCamera.MouseOverImage = UccSkinManager.RenderSvg("Screensharing", "sidebar_camereaselect.svg", UccSkinManager.UpScaleSize(32, 32), Color.FromArgb(204, 204, 204));
-            pictBoxButtonToggleRemoteControl.RegularImage = UccSkinManager.RenderSvg("Screensharing", "sidebar_Icon-mousecontrol.svg", UccSkinManager.UpScaleSize(32, 32), UccColors.BackColorNiceblue);
+            pictBoxButtonToggleRemoteControl.RegularImage = UccSkinManager.RenderSvg("Screensharing", "sidebar_Icon-mousecontrol.svg", UccSkinManager.UpScaleSize(32, 32), UccColors.UccFillColorHeaders);
             pictBoxButtonToggleRemoteControl.MouseOverImage = UccSkinManager.RenderSvg("Screensharing", "sidebar_Icon-mousecontrol.svg", UccSkinManager.UpScaleSize(32, 32), Color.FromArgb(204, 204, 204));
             pictBoxButtonToggleRemoteControl.ActiveImage = UccSkinManager.RenderSvg("Screensharing", "sidebar_Icon-mousecontrol_active_normal.svg", UccSkinManager.UpScaleSize(32, 32));
             pictBoxButtonToggleRemoteControl.ActiveMouseOverImage = UccSkinManager.RenderSvg("Screensharing", "sidebar_Icon-mousecontrol_active_over.svg", UccSkinManager.UpScaleSize(32, 32));
             pictBoxButtonToggleRemoteControl.DisabledImage = UccSkinManager.RenderSvg("Screensharing", "sidebar_Icon-mousecontrol.svg", UccSkinManager.UpScaleSize(32, 32), Color.FromArgb(102, 102, 102));
-            pictBoxButtonCancel.RegularImage = UccSkinManager.RenderSvg("Screensharing", "sidebar_icon_stop Screensharing.svg", UccSkinManager.UpScaleSize(32, 32), UccColors.BackColorNiceblue);
+            pictBoxButtonCancel.RegularImage = UccSkinManager.RenderSvg("Screensharing", "sidebar_icon_stop Screensharing.svg", UccSkinManager.UpScaleSize(32, 32), UccColors.UccFillColorHeaders);
             pictBoxButtonCancel.MouseOverImage = UccSkinManager.RenderSvg("Screensharing", "sidebar_icon_stop Screensharing.svg", UccSkinManager.UpScaleSize(32, 32), Color.FromArgb(204, 204, 204));
-            panelPreview.BackColor = UccSkinManager.GetColor(UccColors.BackColorNiceblue);
-            labelControlVertSeparator1.Appearance.BorderColor = UccSkinManager.GetColor(UccColors.FontColorQuiteDark);
-            labelControlVertSeparator2.Appearance.BorderColor = UccSkinManager.GetColor(UccColors.FontColorVeryLight);
-            labelControlHorSeparator1.Appearance.BorderColor = UccSkinManager.GetColor(UccColors.FontColorQuiteDark);
-            labelControlHorSeparator2.Appearance.BorderColor = UccSkinManager.GetColor(UccColors.FontColorVeryLight);
-            labelControlVertSeparatorCollapsed.Appearance.BorderColor = UccSkinManager.GetColor(UccColors.BackColorNiceblue);
-            labelControlVertSeparatorCollapsed.Appearance.BackColor = UccSkinManager.GetColor(UccColors.BackColorNiceblue);
+            panelPreview.BackColor = UccSkinManager.GetColor(UccColors.UccFillColorHeaders);
+            labelControlVertSeparator1.Appearance.BorderColor = UccSkinManager.GetColor(UccColors.UccTextColor);
+            labelControlVertSeparator2.Appearance.BorderColor = UccSkinManager.GetColor(UccColors.UccTextColorLight);
+            labelControlHorSeparator1.Appearance.BorderColor = UccSkinManager.GetColor(UccColors.UccTextColor);
+            labelControlHorSeparator2.Appearance.BorderColor = UccSkinManager.GetColor(UccColors.UccTextColorLight);
+            labelControlVertSeparatorCollapsed.Appearance.BorderColor = UccSkinManager.GetColor(UccColors.UccFillColorHeaders);
+            labelControlVertSeparatorCollapsed.Appearance.BackColor = UccSkinManager.GetColor(UccColors.UccFillColorHeaders);
         }
 
         /// <summary>
@@ -241,7 +241,7 @@ namespace UcClient
             }
             foreach (UccCall currentCall in m_serverConnection.GetActiveCalls())
             {
-                if (currentCall.HasLocalSipPhoneCall && currentCall.CallState == UccCallState.Connected)
+                if (currentCall.HasLocalSipPhoneCall && currentCall.CallState == UccCallState.CallStateConnected)
                 {
                     return currentCall;
                 }
@@ -305,7 +305,7 @@ namespace UcClient
             int videoSourceWidth = 0;
             int videoSourceHeight = 0;
             // Also returns the source dimensions used to keep the preview's aspect ratio.
-            int hWndPreview = m_serverConnection.ShowPreviewWindow(deviceId, out videoSourceWidth, out videoSourceHeight);
+            int hWndPreview = m_serverConnection.ShowPreviewWindow(deviceId, ref videoSourceWidth, ref videoSourceHeight);
             // The same handle means the window is already parented and sized. The new source
             // dimensions are not stored in that case.
             if (hWndPreview == m_hWndPreview)

@@ -152,14 +152,14 @@ namespace UcClient
                             // draw text
                             regularGraphics.DrawString(displayName,
                                     font,
-                                    UccSkinManager.GetSolidColorBrush(UccSkinManager.GetColor(UccColors.SE4D8493)),
+                                    UccSkinManager.GetSolidColorBrush(UccSkinManager.GetColor(UccColors.UccTextColorSelected)),
                                     displayPoint);
                             mouseOverGraphics.DrawString(displayName,
                                     font,
-                                    UccSkinManager.GetSolidColorBrush(UccSkinManager.GetColor(UccColors.SE0059FF)),
+                                    UccSkinManager.GetSolidColorBrush(UccSkinManager.GetColor(UccColors.UccFillColorSelected)),
                                     displayPoint);
                             // draw thin colored border around text
-                            using (var pen = new Pen(UccSkinManager.GetSolidColorBrush(UccSkinManager.GetColor(UccColors.SFF002E45))))
+                            using (var pen = new Pen(UccSkinManager.GetSolidColorBrush(UccSkinManager.GetColor(UccColors.UccTextColor))))
                             {
                                 regularGraphics.DrawPath(pen, graphicsPath);
                                 mouseOverGraphics.DrawPath(pen, graphicsPath);
@@ -303,14 +303,14 @@ namespace UcClient
                             // draw text
                             regularGraphics.DrawString(displayName,
                                     font,
-                                    UccSkinManager.GetSolidColorBrush(UccSkinManager.GetColor(UccColors.SE4D8493)),
+                                    UccSkinManager.GetSolidColorBrush(UccSkinManager.GetColor(UccColors.UccTextColorSelected)),
                                     displayPoint);
                             mouseOverGraphics.DrawString(displayName,
                                     font,
-                                    UccSkinManager.GetSolidColorBrush(UccSkinManager.GetColor(UccColors.SE0059FF)),
+                                    UccSkinManager.GetSolidColorBrush(UccSkinManager.GetColor(UccColors.UccFillColorSelected)),
                                     displayPoint);
                             // draw thin colored border around text
-                            using (var pen = new Pen(UccSkinManager.GetSolidColorBrush(UccSkinManager.GetColor(UccColors.SFF002E45))))
+                            using (var pen = new Pen(UccSkinManager.GetSolidColorBrush(UccSkinManager.GetColor(UccColors.UccTextColor))))
                             {
                                 regularGraphics.DrawPath(pen, graphicsPath);
                                 mouseOverGraphics.DrawPath(pen, graphicsPath);

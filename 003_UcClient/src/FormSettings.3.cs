@@ -104,7 +104,7 @@ namespace UcClient
             }
 
             this.EnableDisableSoftPhoneSettings();
-            this.checkEditAutostart.Checked = this.IsAutostartConfigured();
+            this.checkEditAutostart.Checked = IsAutostartConfigured();
             this.comboBoxHotkeyFunction.SelectedIndex = 0;
             // Without microphone devices the method stops here, so speakers, ringing devices,
             // links and presets are not filled in that case.
@@ -185,7 +185,7 @@ namespace UcClient
         {
             if (restApiResult.Ex != null)
             {
-                this.m_logger.ErrorException("", restApiResult.Ex);
+                m_logger.ErrorException("", restApiResult.Ex);
             }
 
             this.m_user = (restApiResult as RestApiResultGetUser)?.Result;
@@ -289,7 +289,7 @@ namespace UcClient
                 return false;
             }
 
-            var langCode = LocalizationLanguageCodeFromName(locLanguageName: this.comboBoxEditProfileLanguage.Text);
+            var langCode = LocalizationLanguageCodeFromName(this.comboBoxEditProfileLanguage.Text);
             // A language change counts only when the server reported a language; if it reported
             // none, the combo box value never triggers a save on its own.
             if (!string.IsNullOrEmpty(this.m_user.Language) && !langCode.Equals(this.m_user.Language))
@@ -380,7 +380,7 @@ namespace UcClient
         /// </summary>
         private void SaveUserProfile(System.Security.SecureString currentPassword)
         {
-            var langCode = LocalizationLanguageCodeFromName(locLanguageName: this.comboBoxEditProfileLanguage.Text);
+            var langCode = LocalizationLanguageCodeFromName(this.comboBoxEditProfileLanguage.Text);
 
             // The language code is computed before this guard, but it is only used when m_user
             // exists.
@@ -494,7 +494,7 @@ namespace UcClient
             }
             else
             {
-                this.m_logger.ErrorException($"Error {result.ErrorCode}", result.Ex);
+                m_logger.ErrorException($"Error {result.ErrorCode}", result.Ex);
                 XtraMessageBox.Show(window: this, text: result.ErrorMessage, caption: UccUtils.GetString(name: "ApplicationName"), buttons: MessageBoxButtons.OK, icon: MessageBoxIcon.Error);
             }
         }
@@ -573,7 +573,7 @@ namespace UcClient
             }
 
             // Save settings.
-            this.ConfigureAutostart(this.checkEditAutostart.Checked);
+            ConfigureAutostart(this.checkEditAutostart.Checked);
             // Each device list is rebuilt from the list box in its current order. The order the
             // user set with the up and down buttons becomes the stored priority order.
             this.MicrophoneDevices.Clear();
@@ -716,17 +716,17 @@ namespace UcClient
 
         private void listBoxControlRinging_SelectedIndexChanged(object sender, System.EventArgs e)
         {
-            this.EnableDisableRemoveSelectedSoundDeviceButton(listBox: this.listBoxControlRinging, button: this.simpleButtonRemoveRinging);
+            EnableDisableRemoveSelectedSoundDeviceButton(listBox: this.listBoxControlRinging, button: this.simpleButtonRemoveRinging);
         }
 
         private void listBoxControlSpeakers_SelectedIndexChanged(object sender, System.EventArgs e)
         {
-            this.EnableDisableRemoveSelectedSoundDeviceButton(listBox: this.listBoxControlSpeakers, button: this.simpleButtonRemoveSpeaker);
+            EnableDisableRemoveSelectedSoundDeviceButton(listBox: this.listBoxControlSpeakers, button: this.simpleButtonRemoveSpeaker);
         }
 
         private void listBoxControlMicrophone_SelectedIndexChanged(object sender, System.EventArgs e)
         {
-            this.EnableDisableRemoveSelectedSoundDeviceButton(listBox: this.listBoxControlMicrophone, button: this.simpleButtonRemoveMicrophone);
+            EnableDisableRemoveSelectedSoundDeviceButton(listBox: this.listBoxControlMicrophone, button: this.simpleButtonRemoveMicrophone);
         }
 
         /// <summary>
@@ -881,37 +881,37 @@ namespace UcClient
 
         private void simpleButtonUpMicrophone_Click(object sender, System.EventArgs e)
         {
-            this.MoveSelectedSipAudioDeviceUp(this.listBoxControlMicrophone);
+            MoveSelectedSipAudioDeviceUp(this.listBoxControlMicrophone);
         }
 
         private void simpleButtonRemoveMicrophone_Click(object sender, System.EventArgs e)
         {
-            this.RemoveSelectedSipAudioDevice(this.listBoxControlMicrophone);
+            RemoveSelectedSipAudioDevice(this.listBoxControlMicrophone);
         }
 
         private void simpleButtonDownMicrophone_Click(object sender, System.EventArgs e)
         {
-            this.MoveSelectedSipAudioDeviceDown(this.listBoxControlMicrophone);
+            MoveSelectedSipAudioDeviceDown(this.listBoxControlMicrophone);
         }
 
         private void simpleButtonUpSpeaker_Click(object sender, System.EventArgs e)
         {
-            this.MoveSelectedSipAudioDeviceUp(this.listBoxControlSpeakers);
+            MoveSelectedSipAudioDeviceUp(this.listBoxControlSpeakers);
         }
 
         private void simpleButtonRemoveSpeaker_Click(object sender, System.EventArgs e)
         {
-            this.RemoveSelectedSipAudioDevice(this.listBoxControlSpeakers);
+            RemoveSelectedSipAudioDevice(this.listBoxControlSpeakers);
         }
 
         private void simpleButtonDownSpeaker_Click(object sender, System.EventArgs e)
         {
-            this.MoveSelectedSipAudioDeviceDown(this.listBoxControlSpeakers);
+            MoveSelectedSipAudioDeviceDown(this.listBoxControlSpeakers);
         }
 
         private void simpleButtonDownRinging_Click(object sender, System.EventArgs e)
         {
-            this.MoveSelectedSipAudioDeviceDown(this.listBoxControlRinging);
+            MoveSelectedSipAudioDeviceDown(this.listBoxControlRinging);
         }
     }
 }

@@ -185,7 +185,7 @@ namespace UcClient
                 return;
             }
 
-            eventArgs.Appearance.ForeColor = UccSkinManager.GetColor(UccColors.Mute);
+            eventArgs.Appearance.ForeColor = UccSkinManager.GetColor(UccColors.Red);
             eventArgs.DisplayText = UccUtils.GetString("DisplayMessageSearchSetting");
         }
 
@@ -213,7 +213,7 @@ namespace UcClient
             }
             else
             {
-                eventArgs.Appearance.ForeColor = UccSkinManager.GetColor(UccColors.Unlit);
+                eventArgs.Appearance.ForeColor = UccSkinManager.GetColor(UccColors.Gray);
 
                 if (userDefinedValue)
                 {
@@ -242,9 +242,9 @@ namespace UcClient
             {
                 var sipAudioDevice = e.Item as UccSipAudioDevice;
 
-                var solidColorBrushForeground = UccSkinManager.GetSolidColorBrush(UccSkinManager.GetColor(UccColors.Lit));
+                var solidColorBrushForeground = UccSkinManager.GetSolidColorBrush(UccSkinManager.GetColor(UccColors.UccFillColorSelected));
                 var solidColorBrushFocusBackground = UccSkinManager.GetSolidColorBrush(m_selectedRowFormat.BackColor);
-                var solidColorBrushBackground = UccSkinManager.GetSolidColorBrush(UccSkinManager.GetColor(UccColors.Unlit));
+                var solidColorBrushBackground = UccSkinManager.GetSolidColorBrush(UccSkinManager.GetColor(UccColors.Gray));
                 var solidColorBrushSelectedBackground =
                     UccSkinManager.GetSolidColorBrush(m_selectedRowFormat.ForeColor);
 

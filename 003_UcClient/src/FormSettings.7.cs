@@ -33,7 +33,7 @@ namespace UcClient
         /// Player icons are rendered once at type load with the tertiary skin colour, so a later
         /// skin colour change is not reflected in them.
         /// </summary>
-        private static Color _overlayColor = UccSkinManager.GetColor(UccColors.Tertiary);
+        private static Color _overlayColor = UccSkinManager.GetColor(UccColors.UccTextColorHeadersDisabled);
         private static Bitmap _imageStopPlayer = UccSkinManager.RenderSvg("VoicemailPlayer", "but_vmp_stop.svg", _imageSize, _overlayColor, false);
         private static Bitmap _imageStartPlayer = UccSkinManager.RenderSvg("VoicemailPlayer", "but_vmp_play.svg", _imageSize, _overlayColor, false);
 
@@ -68,11 +68,6 @@ namespace UcClient
             "fr", "fr-CA", "fr-LU", "fr-MC", "fr-CH",
             "nl", "nl-NL", "nl-BE"
         };
-
-        //------------------------------------------------------------------------
-        // (Quick) Video Quality
-        //------------------------------------------------------------------------        
-        internal static List<String> SupportedVideoQualities = new List<String>();
 
         //------------------------------------------------------------------------
         // NAT Options
@@ -445,8 +440,8 @@ namespace UcClient
             //
             InitializeComponent();
             FormMain.ConfigureFormBorder(this);
-            this.Appearance.ForeColor = UccSkinManager.GetColor(UccColors.Secondary);
-            this.Appearance.BackColor = UccSkinManager.GetColor(UccColors.Primary);
+            this.Appearance.ForeColor = UccSkinManager.GetColor(UccColors.UccTextColorLight);
+            this.Appearance.BackColor = UccSkinManager.GetColor(UccColors.UccTextColor);
             UccSkinFormat descriptionSkin = UccSkinManager.GetFormat("Default", "Default");
             // A FontSize of 0 or less means the skin gives no size, so the designer font is kept;
             // otherwise the caption is drawn 10% larger, e.g. 10 becomes 11.

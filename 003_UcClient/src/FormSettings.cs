@@ -277,7 +277,7 @@ namespace UcClient
                 // Walks every UccVideoQuality value from 0 up to and including High, so the list
                 // index of each label equals the enum value it was built from. Code that maps a
                 // combo box index back to a quality depends on this order.
-                for (UccVideoQuality i = 0; i <= UccVideoQuality.High; ++i)
+                for (UccVideoQuality i = 0; i <= UccVideoQuality.UccVideoHigh; ++i)
                 {
                     // The label shows the maximum rate divided by 1024, using integer division, so
                     // 1,048,576 bps shows as "1024 kbit/s" and any remainder below 1024 is

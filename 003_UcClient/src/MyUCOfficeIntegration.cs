@@ -6,7 +6,6 @@ namespace UcClient
 	using NLog;
 	using UccAPI;
 	using UccApiUtils;
-	using UccImWrapper;
 
 
 	[ComSourceInterfaces(typeof(Office._IUCOfficeIntegrationEvents))]

@@ -97,7 +97,7 @@ namespace UcClient
             Point p1 = new Point(r.Left, r.Top);
             Point p2 = new Point(r.Right, r.Top);
 
-            using (Pen pen = new Pen(UccSkinManager.GetColor(UccColors.LineColor)))
+            using (Pen pen = new Pen(UccSkinManager.GetColor(UccColors.UccBorderColor)))
                 args.Graphics.DrawLine(pen, p1, p2);
         }
     }

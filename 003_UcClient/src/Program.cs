@@ -766,7 +766,7 @@ namespace UcClient
                     {
                         // phone to dial command line param (via SIP URI callto: tel: or sip:)
                         m_logger.Info("Place call to: {0}", phoneNumber);
-                        softPhoneClient.PlaceCallEx(phoneNumber, UccPhoneNumberSource.CommandLine, true);
+                        softPhoneClient.PlaceCallEx(phoneNumber, UccPhoneNumberSource.IsUserInput, true);
                         m_logger.Info("Done");
                     }
                     else if (!string.IsNullOrEmpty(neonlinkUrl))

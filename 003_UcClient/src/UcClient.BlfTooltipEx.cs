@@ -170,7 +170,7 @@ namespace UcClient
             {
                 // Only enabled redirections of the caller type are shown. All three column loops
                 // walk this filtered list so that rows stay aligned.
-                if (r.RedirectType == UccRedirectSettingType.UCC_REDIRECT_CALLER_TYPE && r.IsEnabled)
+                if (r.RedirectType == UccRedirectSettingType.Always && r.IsEnabled)
                 {
                     displayableRedirections.Add(r);
                     // Add the called number.
@@ -233,7 +233,7 @@ namespace UcClient
                 ++addedInfoPanels;
                 var lc3 = new DevExpress.XtraEditors.LabelControl();
                 lc3.Appearance.ForeColor = m_textColor;
-                if (r.DestinationType == UccRedirectSettingDestinationType.UCC_REDIRECT_TELEPHONE_TYPE)
+                if (r.DestinationType == UccRedirectSettingDestinationType.Phonenumber)
                 {
                     lc3.Text = r.Destination;
                 }
@@ -324,7 +324,7 @@ namespace UcClient
                         break;
                     var ip2 = m_infoPanels[addedInfoPanels];
                     ++addedInfoPanels;
-                    if (ci.Duration != 0 && ci.State == UccCallInfoState.UCC_CI_STATE_CONNECTED)
+                    if (ci.Duration != 0 && ci.State == UccCallInfoState.Active)
                     {
                         // add timer label.
                         var lc2 = new DevExpress.XtraEditors.LabelControl();
@@ -488,7 +488,7 @@ namespace UcClient
                 return;
             foreach (var ci in m_callInfos)
             {
-                if (ci.Duration != 0 && ci.State == UccCallInfoState.UCC_CI_STATE_CONNECTED)
+                if (ci.Duration != 0 && ci.State == UccCallInfoState.Active)
                 {
                     // Timer labels were created in call-list order, and only for calls that passed
                     // this same test, so the n-th matching call maps to the n-th label. Changing

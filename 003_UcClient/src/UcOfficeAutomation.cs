@@ -167,14 +167,14 @@ namespace UcClient
                     if (phoneNumbersToCall.Count == 1)
                     {
                         m_logger.Info("Place call to: {0}", phoneNumbersToCall[0]);
-                        m_serverConnection.PlaceCallEx(phoneNumbersToCall[0], UccPhoneNumberSource.PHONENUMBERSOURCE_UNKNOWN);
+                        m_serverConnection.PlaceCallEx(phoneNumbersToCall[0], UccPhoneNumberSource.IsFromUnknownSource, true);
                     }
                     else if (phoneNumbersToCall.Count > 1)
                     {
                         // With several numbers, only the first is called. The remaining numbers
                         // are not dialled.
                         m_logger.Info("Place call to: {0}", phoneNumbersToCall[0]);
-                        m_serverConnection.PlaceCallEx(phoneNumbersToCall[0], UccPhoneNumberSource.PHONENUMBERSOURCE_UNKNOWN);
+                        m_serverConnection.PlaceCallEx(phoneNumbersToCall[0], UccPhoneNumberSource.IsFromUnknownSource, true);
                     }
                     break;
 
@@ -183,7 +183,7 @@ namespace UcClient
                     {
                         // A single participant opens a one-to-one chat. More than one participant
                         // opens a group chat and invites each participant.
-                        m_serverConnection.CreateChatSession(jidToChat[0]);
+                        m_serverConnection.CreateChatSession(jidToChat[0], true);
                     }
                     else if (jidToChat.Count > 1)
                     {
@@ -191,7 +191,7 @@ namespace UcClient
                         var mucSessionId = m_serverConnection.CreateMultiUserChatSession("Test");
                         foreach (string jid in jidToChat)
                         {
-                            m_serverConnection.InviteToMultiUserChat(mucSessionId, jid);                            
+                            m_serverConnection.InviteToMultiUserChat(mucSessionId, jid, false);                            
                         }
 
                     }

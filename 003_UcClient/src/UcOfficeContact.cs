@@ -239,20 +239,19 @@ namespace UcClient
         {
             switch (functionKey.UserState.ChatPresence)
             {
-                case UccXmppPresenceState.XmppPresenceActive:
+                case UccXmppPresenceState.Available:
                     return "Free";
-                case UccXmppPresenceState.XmppPresenceOnline:                    
                     return "Free";
 
-                case UccXmppPresenceState.XmppPresenceAway:
+                case UccXmppPresenceState.Away:
                     return "Away";
-                case UccXmppPresenceState.XmppPresenceXa:
+                case UccXmppPresenceState.ExtendedAway:
                     return "Away";
 
-                case UccXmppPresenceState.XmppPresenceDnd:
+                case UccXmppPresenceState.DoNotDisturb:
                     return "DoNotDisturb";
 
-                case UccXmppPresenceState.XmppPresenceUnknown:                    
+                case UccXmppPresenceState.Unavailable:                    
                 default:
                     return "Offline";
             }
@@ -272,12 +271,11 @@ namespace UcClient
 
             switch (functionKey.UserState.TelephonyState)
             {
-                case UccTelephonyUserState.TELEPHONY_USER_STATE_RINGING:
+                case UccTelephonyUserState.Ringing:
                     return ContactAvailability.ContactAvailabilityBusy;
 
-                case UccTelephonyUserState.TELEPHONY_USER_STATE_SPEAKING:
-                case UccTelephonyUserState.TELEPHONY_USER_STATE_HOLD:
-                case UccTelephonyUserState.TELEPHONY_USER_STATE_WRAPUP:
+                case UccTelephonyUserState.Active:
+                case UccTelephonyUserState.QueuePause:
                     return ContactAvailability.ContactAvailabilityFree;
                 default:
                     return (ContactAvailability)18500;

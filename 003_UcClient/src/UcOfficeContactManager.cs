@@ -9,14 +9,8 @@ using System.Runtime.InteropServices;
 using System.Threading.Tasks;
 using UccAPI;
 using CefSharp.Handler;
-using CefSharp.SchemeHandler;
 using NLog;
-using CefSharp.ResponseFilter;
-using CefSharp.ModelBinding;
 using System.Net.Sockets;
-using UcClient.Rights;
-using UcClient.Forms;
-using UcClient.CustomControls;
 
 namespace UcClient
 {

@@ -197,7 +197,7 @@ namespace UcClient
 
                     string rawFaxPhoneNumber = fields[0];
 
-                    string cleanedAndFixedFaxPhoneNumber = m_serverConnection.PhoneClient.CleanAndFixDialstring(rawFaxPhoneNumber, UccPhoneNumberSource.Fax);
+                    string cleanedAndFixedFaxPhoneNumber = m_serverConnection.PhoneClient.CleanAndFixDialstring(rawFaxPhoneNumber, UccPhoneNumberSource.IsUserInput);
 
                     if (string.IsNullOrEmpty(cleanedAndFixedFaxPhoneNumber))
                     {
@@ -308,15 +308,14 @@ namespace UcClient
 
             switch (faxStateChangedEvent.Fax.State)
             {
-                case UccFaxState.sent:
+                case UccFaxState.FaxSent:
                     OnFaxSent(faxStateChangedEvent);
                     break;
 
-                case UccFaxState.error:
-                case UccFaxState.noanswer:
-                case UccFaxState.busy:
-                case UccFaxState.nofaxdevice:
-                case UccFaxState.failed:
+                case UccFaxState.FaxFailed:
+                case UccFaxState.FaxNoAnswer:
+                case UccFaxState.FaxBusy:
+                case UccFaxState.FaxNoFaxDevice:
                     OnFaxError(faxStateChangedEvent);
                     break;
             }
@@ -428,7 +427,7 @@ namespace UcClient
 
                 switch (faxStateChangedEvent.Fax.State)
                 {
-                    case UccAPI.UccFaxState.busy:
+                    case UccAPI.UccFaxState.FaxBusy:
                         if (faxRetryInfo.RetryCount < m_maxRetryCount)
                         {
                             doRetry = true;
@@ -439,8 +438,8 @@ namespace UcClient
                         }
                         break;
 
-                    case UccAPI.UccFaxState.noanswer:
-                    case UccAPI.UccFaxState.failed:
+                    case UccAPI.UccFaxState.FaxNoAnswer:
+                    case UccAPI.UccFaxState.FaxFailed:
                         if (!faxRetryInfo.IsSerialFax && Properties.Settings.Default.FaxPromptForRetryOnError)
                         {
                             offerRetry = true;
@@ -451,7 +450,7 @@ namespace UcClient
                         }
                         break;
 
-                    case UccAPI.UccFaxState.nofaxdevice:
+                    case UccAPI.UccFaxState.FaxNoFaxDevice:
                         offerRetry = !faxRetryInfo.IsSerialFax && Properties.Settings.Default.FaxPromptForRetryOnError;
                         break;
                 }
@@ -658,7 +657,7 @@ namespace UcClient
             {
                 UccFaxRetryInfo faxRetryInfo = null;
 
-                if (m_serverConnection.ServerConnectionState != UccServerConnectionState.connected)
+                if (m_serverConnection.ServerConnectionState != UccServerConnectionState.ConnectionStateLoggedIn)
                 {
                     break;
                 }
@@ -800,25 +799,24 @@ namespace UcClient
         {
             switch (faxState)
             {
-                case UccAPI.UccFaxState.sent:
+                case UccAPI.UccFaxState.FaxSent:
                     return UccUtils.GetString("FaxStateSent");
-                case UccAPI.UccFaxState.error:
+                case UccAPI.UccFaxState.FaxFailed:
                     return UccUtils.GetString("FaxStateNoFile");
-                case UccAPI.UccFaxState.busy:
+                case UccAPI.UccFaxState.FaxBusy:
                     return UccUtils.GetString("FaxStateBusy");
-                case UccAPI.UccFaxState.noanswer:
+                case UccAPI.UccFaxState.FaxNoAnswer:
                     return UccUtils.GetString("FaxStateNoAnswer");
-                case UccAPI.UccFaxState.nofaxdevice:
+                case UccAPI.UccFaxState.FaxNoFaxDevice:
                     return UccUtils.GetString("FaxStateNoFaxDevice");
-                case UccAPI.UccFaxState.failed:
                     return UccUtils.GetString("FaxStateFailed");
-                case UccAPI.UccFaxState.waiting:
+                case UccAPI.UccFaxState.FaxWating:
                     return UccUtils.GetString("FaxStateWaiting");
-                case UccAPI.UccFaxState.proceeding:
+                case UccAPI.UccFaxState.FaxProceeding:
                     return UccUtils.GetString("FaxStateProceeding");
-                case UccAPI.UccFaxState.sending:
+                case UccAPI.UccFaxState.FaxSending:
                     return UccUtils.GetString("FaxStateSending");
-                case UccFaxState.queued:
+                case UccFaxState.FaxQueued:
                     return UccUtils.GetString("FaxStateQueued");
                 default:
                     return string.Empty;
@@ -835,34 +833,33 @@ namespace UcClient
 
             switch (faxState)
             {
-                case UccAPI.UccFaxState.sent:
+                case UccAPI.UccFaxState.FaxSent:
                     result = UccUtils.GetString("FaxQueueSent");
                     break;
-                case UccAPI.UccFaxState.error:
+                case UccAPI.UccFaxState.FaxFailed:
                     result = UccUtils.GetString("FaxQueueNoFile");
                     break;
-                case UccAPI.UccFaxState.busy:
+                case UccAPI.UccFaxState.FaxBusy:
                     result = UccUtils.GetString("FaxQueueBusy");
                     break;
-                case UccAPI.UccFaxState.noanswer:
+                case UccAPI.UccFaxState.FaxNoAnswer:
                     result = UccUtils.GetString("FaxQueueNoAnswer");
                     break;
-                case UccAPI.UccFaxState.nofaxdevice:
+                case UccAPI.UccFaxState.FaxNoFaxDevice:
                     result = UccUtils.GetString("FaxQueueNoFaxDevice");
                     break;
-                case UccAPI.UccFaxState.failed:
                     result = UccUtils.GetString("FaxQueueFailed");
                     break;
-                case UccAPI.UccFaxState.waiting:
+                case UccAPI.UccFaxState.FaxWating:
                     result = UccUtils.GetString("FaxQueueWaiting");
                     break;
-                case UccAPI.UccFaxState.proceeding:
+                case UccAPI.UccFaxState.FaxProceeding:
                     result = UccUtils.GetString("FaxQueueProceeding");
                     break;
-                case UccAPI.UccFaxState.sending:
+                case UccAPI.UccFaxState.FaxSending:
                     result = UccUtils.GetString("FaxQueueSending");
                     break;
-                case UccFaxState.queued:
+                case UccFaxState.FaxQueued:
                     result = UccUtils.GetString("FaxQueueQueued");
                     break;
                 default:

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.Windows.Forms;
 using UccAPI;
 using IO.Swagger.Model;
-using IO.Swagger.Model.Attribute;
+using static IO.Swagger.Model.Attribute;
 
 namespace UcClient {
     public partial class VisualAddressBookEntryAttribute : DevExpress.XtraEditors.XtraUserControl {
@@ -163,7 +163,7 @@ namespace UcClient {
             m_attribute.Value = this.myTextEditAttributeValue.Text;
 
             if (m_isFaxNumberField || m_isPhoneNumberField) {
-                m_attribute.Value = m_serverConnection.PhoneClient.CleanAndFixDialstring(this.myTextEditAttributeValue.Text, UccPhoneNumberSource.PhoneTypeAny);
+                m_attribute.Value = m_serverConnection.PhoneClient.CleanAndFixDialstring(this.myTextEditAttributeValue.Text, UccPhoneNumberSource.IsUserInput);
             }
 
             if (m_isPhoneNumberField) {

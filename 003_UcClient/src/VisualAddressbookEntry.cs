@@ -57,7 +57,7 @@ namespace UcClient
 			m_avatarWithOverlays.DoNotDisturb = false;
 			m_avatarWithOverlays.RedirectAlways = false;
 			m_avatarWithOverlays.OwnPresenceState = UccXmppPresenceState.Unavailable;
-			m_avatarWithOverlays.OwnTelephonyState = UccTelephonyUserState.Idle;
+			m_avatarWithOverlays.OwnTelephonyState = UccTelephonyUserState.Available;
 			m_avatarWithOverlays.AvatarHash = string.Empty;
 			Controls.Add(m_avatarWithOverlays);
 
@@ -92,12 +92,12 @@ namespace UcClient
 
 			var iconSize = UccSkinManager.UpScaleSize(16, 16, true);
 
-			m_buttonBar[0].OverlayBitmap = UccSkinManager.RenderSvg("Common", "icon_call.svg", iconSize, UccColors.White_FFFFFF);
+			m_buttonBar[0].OverlayBitmap = UccSkinManager.RenderSvg("Common", "icon_call.svg", iconSize, UccColors.White);
 			m_buttonBar[0].Caption = UccUtils.GetString("AddressbookEntryPopUpButtonPlaceCall");
 			m_buttonBar[0].ButtonEnabled = true;
 			m_buttonBar[0].Tag = AddressbookEntryButtonAction.AddressbookEntryButtonCall;
 
-			m_buttonBar[1].OverlayBitmap = UccSkinManager.RenderSvg("Addressbook", "button_chat.svg", iconSize, UccColors.White_FFFFFF);
+			m_buttonBar[1].OverlayBitmap = UccSkinManager.RenderSvg("Addressbook", "button_chat.svg", iconSize, UccColors.White);
 			m_buttonBar[1].Caption = UccUtils.GetString("AddressbookEntryPopUpButtonStartChat");
 			m_buttonBar[1].ButtonEnabled = false;
 			m_buttonBar[1].Tag = AddressbookEntryButtonAction.AddressbookEntryButtonChat;
@@ -108,7 +108,7 @@ namespace UcClient
 			// The third slot has no icon or caption and is never enabled.
 			m_buttonBar[2].Tag = AddressbookEntryButtonAction.AddressbookEntryButtonNone;
 
-			m_buttonBar[3].OverlayBitmap = UccSkinManager.RenderSvg("Addressbook", "button_email.svg", iconSize, UccColors.White_FFFFFF);
+			m_buttonBar[3].OverlayBitmap = UccSkinManager.RenderSvg("Addressbook", "button_email.svg", iconSize, UccColors.White);
 			m_buttonBar[3].Caption = UccUtils.GetString("AddressbookEntryPopUpButtonSendEMail");
 			m_buttonBar[3].ButtonEnabled = false;
 			m_buttonBar[3].Tag = AddressbookEntryButtonAction.AddressbookEntryButtonNoneEmail;
@@ -166,7 +166,7 @@ namespace UcClient
 
 			// The number is normalised as if it came from a click before it is sent to the create
 			// call and shown in the duplicate message.
-			m_newContactPhoneNumber = m_serverConnection.PhoneClient.CleanAndFixDialstring(phoneNumber, UccPhoneNumberSource.FromClick);
+			m_newContactPhoneNumber = m_serverConnection.PhoneClient.CleanAndFixDialstring(phoneNumber, UccPhoneNumberSource.IsUserInput);
 			m_newContactTagId = tagId;
 		}
 
@@ -423,7 +423,7 @@ namespace UcClient
 			List<string> phoneIds, string softPhoneId)
 		{
 			BarSubItem phoneItem = new BarSubItem(barManager, phoneNumber);
-			phoneItem.Glyph = UccSkinManager.RenderSvg("BusyLampFields", bitmapName, m_menuIconSize, UccColors.Black_000000);
+			phoneItem.Glyph = UccSkinManager.RenderSvg("BusyLampFields", bitmapName, m_menuIconSize, UccColors.UccTextColor);
 
 			subMenu.AddItem(phoneItem);
 			foreach (var phoneId in phoneIds)
@@ -451,7 +451,7 @@ namespace UcClient
 			var phoneNumberToCall = (string)item.Tag;
 			if (string.IsNullOrEmpty(phoneNumberToCall)) return;
 			m_logger.Info("Place call to: {0}", phoneNumberToCall);
-			m_serverConnection.PlaceCallEx(phoneNumberToCall, UccPhoneNumberSource.FromNumberOnly, true);
+			m_serverConnection.PlaceCallEx(phoneNumberToCall, UccPhoneNumberSource.IsUserInput, true);
 			CloseAddressbookEntry();
 		}
 
@@ -462,7 +462,7 @@ namespace UcClient
 			var pd = item.Tag as PaceCallMenuItemData;
 			if (pd == null) return;
 			m_logger.Info("Place call to: {0}", pd.PhoneNumber);
-			m_serverConnection.PlaceCallWithPhoneEx(pd.PhoneNumber, pd.PhoneId, UccPhoneNumberSource.FromNumberOnly, true);
+			m_serverConnection.PlaceCallWithPhoneEx(pd.PhoneNumber, pd.PhoneId, UccPhoneNumberSource.IsUserInput, true);
 			CloseAddressbookEntry();
 		}
 
@@ -549,7 +549,7 @@ namespace UcClient
 					if (!string.IsNullOrEmpty(m_addressbookEntrySummary.InternalNumber))
 					{
 						BarButtonItem buttonItem = new BarButtonItem(barManager, m_addressbookEntrySummary.InternalNumber);
-						buttonItem.Glyph = UccSkinManager.RenderSvg("BusyLampFields", "menu_phonenumber_internal.svg", m_menuIconSize, UccColors.Black_000000);
+						buttonItem.Glyph = UccSkinManager.RenderSvg("BusyLampFields", "menu_phonenumber_internal.svg", m_menuIconSize, UccColors.UccTextColor);
 						buttonItem.Tag = m_addressbookEntrySummary.InternalNumber;
 						buttonItem.ItemClick += popUpMenu_PlaceCallClick;
 						buttonItem.Enabled = m_mainForm.TelephonyConnected;
@@ -558,7 +558,7 @@ namespace UcClient
 					if (!string.IsNullOrEmpty(m_addressbookEntrySummary.ExternalNumber))
 					{
 						BarButtonItem buttonItem = new BarButtonItem(barManager, m_addressbookEntrySummary.ExternalNumber);
-						buttonItem.Glyph = UccSkinManager.RenderSvg("BusyLampFields", "menu_phonenumber_internal.svg", m_menuIconSize, UccColors.Black_000000);
+						buttonItem.Glyph = UccSkinManager.RenderSvg("BusyLampFields", "menu_phonenumber_internal.svg", m_menuIconSize, UccColors.UccTextColor);
 						buttonItem.Tag = m_addressbookEntrySummary.ExternalNumber;
 						buttonItem.ItemClick += popUpMenu_PlaceCallClick;
 						buttonItem.Enabled = m_mainForm.TelephonyConnected;
@@ -596,7 +596,7 @@ namespace UcClient
 							if (!string.IsNullOrEmpty(phoneNumber))
 							{
 								BarButtonItem buttonItem = new BarButtonItem(barManager, phoneNumber);
-								buttonItem.Glyph = UccSkinManager.RenderSvg("BusyLampFields", icon, m_menuIconSize, UccColors.Black_000000);
+								buttonItem.Glyph = UccSkinManager.RenderSvg("BusyLampFields", icon, m_menuIconSize, UccColors.UccTextColor);
 								buttonItem.Tag = phoneNumber;
 								buttonItem.ItemClick += popUpMenu_PlaceCallClick;
 								buttonItem.Enabled = m_mainForm.TelephonyConnected;
@@ -887,15 +887,15 @@ namespace UcClient
 			try
 			{
 				if (IsDisposed) return;
-				if (uccEvent.EventFilter != UccEventFilter.FunctionKeyState) return;
+				if (uccEvent.EventFilter != UccEventTypeFilter.UccFunctionKeyEvents) return;
 				if (string.IsNullOrEmpty(m_addressbookEntryJabberId)) return;
 				if (string.IsNullOrEmpty(m_functionKeySearchId)) return;
 
 				var ev = uccEvent.EventType;
 				switch (ev)
 				{
-					case UccEventType.SearchFunctionKeyDone:
-					case UccEventType.FunctionKeyState:
+					case UccEventType.UccSearchFunctionKeyAsyncEvent:
+					case UccEventType.UccFunctionKeyStateEvent:
 						// Enqueue and the flag check share one lock with the drain's final check.
 						// Without it, an event could be queued just as the drain decides to stop,
 						// and it would sit unhandled until the next event arrives.
@@ -953,7 +953,7 @@ namespace UcClient
 
 				switch (uccEvent.EventType)
 				{
-					case UccEventType.FunctionKeyState:
+					case UccEventType.UccFunctionKeyStateEvent:
 						if (m_functionKey == null) return;
 						var stateChangedEvent = uccEvent as UccFunctionKeyStateEvent;
 						if (stateChangedEvent == null) return;
@@ -963,7 +963,7 @@ namespace UcClient
 						functionKey = stateChangedEvent.FunctionKey;
 						break;
 
-					case UccEventType.SearchFunctionKeyDone:
+					case UccEventType.UccSearchFunctionKeyAsyncEvent:
 						var searchResultEvent = uccEvent as UccSearchFunctionKeyAsyncEvent;
 						// Only the result of this window's own search is accepted; searches
 						// started by other windows share the event queue. The first function key

@@ -209,13 +209,13 @@ namespace UcClient {
             }
 
             switch (xmppState) {
-            case UccXmppPresenceState.XmppStatusAvailable:
-            case UccXmppPresenceState.XmppStatusChatty:
+            case UccXmppPresenceState.Available:
+            case UccXmppPresenceState.Chat:
                 chatStateBubbleBitmap = UccSkinManager.RenderSvg("OwnPresence", "chat_big_bubble_green.svg", size);
                 break;
-            case UccXmppPresenceState.XmppStatusAway:
-            case UccXmppPresenceState.XmppStatusXa:
-            case UccXmppPresenceState.XmppStatusDnd:
+            case UccXmppPresenceState.Away:
+            case UccXmppPresenceState.ExtendedAway:
+            case UccXmppPresenceState.DoNotDisturb:
                 chatStateBubbleBitmap = UccSkinManager.RenderSvg("OwnPresence", "chat_big_bubble_red.svg", size);
                 break;
             default:
@@ -228,15 +228,15 @@ namespace UcClient {
             }
 
             switch (xmppState) {
-            case UccXmppPresenceState.XmppStatusAvailable:
-            case UccXmppPresenceState.XmppStatusChatty:
+            case UccXmppPresenceState.Available:
+            case UccXmppPresenceState.Chat:
                 chatStateBitmap = UccSkinManager.RenderSvg("OwnPresence", "chat_available.svg", size);
                 break;
-            case UccXmppPresenceState.XmppStatusAway:
-            case UccXmppPresenceState.XmppStatusXa:
+            case UccXmppPresenceState.Away:
+            case UccXmppPresenceState.ExtendedAway:
                 chatStateBitmap = UccSkinManager.RenderSvg("OwnPresence", "chat_away.svg", size);
                 break;
-            case UccXmppPresenceState.XmppStatusDnd:
+            case UccXmppPresenceState.DoNotDisturb:
                 chatStateBitmap = UccSkinManager.RenderSvg("OwnPresence", "chat_dnd.svg", size);
                 break;
             default:
@@ -403,16 +403,16 @@ namespace UcClient {
             }
 
             switch (m_ownTelephonyState) {
-            case UccTelephonyUserState.PhoneStatusAvailable:
+            case UccTelephonyUserState.Available:
                 return "phonestatus_available.svg";
-            case UccTelephonyUserState.PhoneStatusRinging:
+            case UccTelephonyUserState.Ringing:
                 return "phonestatus_ringing.svg";
-            case UccTelephonyUserState.PhoneStatusActive:
+            case UccTelephonyUserState.Active:
                 return "phonestatus_active.svg";
-            case UccTelephonyUserState.PhoneStatusAcw:
+            case UccTelephonyUserState.QueuePause:
                 // The Acw state uses the queue-pause image.
                 return "phonestatus_queuepause.svg";
-            case UccTelephonyUserState.PhoneStatusUnavailable:
+            case UccTelephonyUserState.Unavailable:
             default:
                 return "phonestatus_unavailable.svg";
             }

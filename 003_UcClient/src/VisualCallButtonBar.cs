@@ -290,7 +290,7 @@ namespace UcClient
       ) && m_serverConnection.IsInstantMessagingAllowed;
 
       bool isVideoActive = m_serverConnection.PhoneClient.IsSoftPhoneRegistered
-        && LastCallEventParams.CallState == UccCallState.Connected
+        && LastCallEventParams.CallState == UccCallState.CallStateConnected
         && LastCallEventParams.VideoNegotiated;
 
       bool isCollaborationSupported = isChatSupported || isVideoActive;
@@ -319,20 +319,19 @@ namespace UcClient
       // Button 2 is collaboration whenever chat or video is possible, in every state.
       switch (LastCallEventParams.CallState)
       {
-        case UccCallState.Alerting:
+        case UccCallState.CallStateRinging:
           AssignButtonAction(m_buttonBar[0], CallButtonAction.CallButtonForward);
           AssignButtonAction(m_buttonBar[1], CallButtonAction.CallButtonVoicebox);
           AssignButtonAction(m_buttonBar[2], isCollaborationSupported ? CallButtonAction.CallButtonCollaboration : CallButtonAction.CallButtonNone);
           AssignButtonAction(m_buttonBar[3], CallButtonAction.CallButtonFunctions);
           break;
-        case UccCallState.Connected:
+        case UccCallState.CallStateConnected:
           AssignButtonAction(m_buttonBar[0], isConsultationCall ? CallButtonAction.CallButtonTransferConsultationCall : CallButtonAction.CallButtonConsult);
           AssignButtonAction(m_buttonBar[1], isConsultationCall ? CallButtonAction.CallButtonConferenceConsultationcall : CallButtonAction.CallButtonConference);
           AssignButtonAction(m_buttonBar[2], isCollaborationSupported ? CallButtonAction.CallButtonCollaboration : CallButtonAction.CallButtonNone);
           AssignButtonAction(m_buttonBar[3], CallButtonAction.CallButtonFunctions);
           break;
-        case UccCallState.Held:
-        case UccCallState.SilentHeld:
+        case UccCallState.CallStateParked:
           AssignButtonAction(m_buttonBar[0], CallButtonAction.CallButtonNone);
           // A held call keeps the conference button only for the conference admin, so the admin
           // can still reach the leave option from the drop-down.
@@ -340,21 +339,19 @@ namespace UcClient
           AssignButtonAction(m_buttonBar[2], isCollaborationSupported ? CallButtonAction.CallButtonCollaboration : CallButtonAction.CallButtonNone);
           AssignButtonAction(m_buttonBar[3], CallButtonAction.CallButtonNone);
           break;
-        case UccCallState.ConsultationCallConnected:
+        case UccCallState.CallStateConsult:
           AssignButtonAction(m_buttonBar[0], CallButtonAction.CallButtonTransferConsultationCall);
           AssignButtonAction(m_buttonBar[1], CallButtonAction.CallButtonConferenceConsultationcall);
           AssignButtonAction(m_buttonBar[2], isCollaborationSupported ? CallButtonAction.CallButtonCollaboration : CallButtonAction.CallButtonNone);
           AssignButtonAction(m_buttonBar[3], CallButtonAction.CallButtonFunctions);
           break;
-        case UccCallState.ConsultationCallHeld:
           AssignButtonAction(m_buttonBar[0], CallButtonAction.CallButtonNone);
           AssignButtonAction(m_buttonBar[1], CallButtonAction.CallButtonConferenceConsultationcall);
           AssignButtonAction(m_buttonBar[2], isCollaborationSupported ? CallButtonAction.CallButtonCollaboration : CallButtonAction.CallButtonNone);
           AssignButtonAction(m_buttonBar[3], CallButtonAction.CallButtonFunctions);
           break;
-        case UccCallState.Dialing:
-        case UccCallState.NetworkAlerting:
-        case UccCallState.Queued:
+        case UccCallState.CallStateOutgoing:
+        case UccCallState.CallStateRingback:
           AssignButtonAction(m_buttonBar[0], CallButtonAction.CallButtonNone);
           // Callback on busy is only offered while the call is being set up and the peer is busy
           // with CCBS possible.
@@ -540,11 +537,11 @@ namespace UcClient
       {
         switch (LastCallEventParams.CallState)
         {
-          case UccCallState.Connected:
+          case UccCallState.CallStateConnected:
             // transfer current call to consultation call
             m_serverConnection.Transfer(LastCallEventParams.UciCallId, LastCallEventParams.ReferenceCallForConsultation);
             return;
-          case UccCallState.ConsultationCallConnected:
+          case UccCallState.CallStateConsult:
             // transfer consultation call to the call currently on hold
             m_serverConnection.TransferConsultationCall(LastCallEventParams.UciCallId);
             return;
@@ -557,14 +554,13 @@ namespace UcClient
         switch (LastCallEventParams.CallState)
         {
           // These states have no connected call to join, so the click does nothing.
-          case UccCallState.Alerting:
-          case UccCallState.Dialing:
-          case UccCallState.Idle:
-          case UccCallState.NetworkAlerting:
-          case UccCallState.OnHook:
-          case UccCallState.Queued:
+          case UccCallState.CallStateRinging:
+          case UccCallState.CallStateOutgoing:
+          case UccCallState.CallStateNone:
+          case UccCallState.CallStateRingback:
+          case UccCallState.CallStateHangup:
             return;
-          case UccCallState.Connected:
+          case UccCallState.CallStateConnected:
             {
               // conference current call with consultation call
               List<string> callIds = new List<string>();
@@ -573,8 +569,7 @@ namespace UcClient
               m_serverConnection.Conference(callIds, string.Empty);
               return;
             }
-          case UccCallState.ConsultationCallConnected:
-          case UccCallState.ConsultationCallHeld:
+          case UccCallState.CallStateConsult:
             // conference consultation call with call currently on hold
            
             m_serverConnection.TransferToConferenceConsultationCall(LastCallEventParams.UciCallId);
@@ -627,7 +622,7 @@ namespace UcClient
         case CallButtonAction.CallButtonConference:
           switch (LastCallEventParams.CallState)
           {
-            case UccCallState.Connected:
+            case UccCallState.CallStateConnected:
               AddSearchBox(buttonPanelListItemsTop, callButtonAction);
               if (LastCallEventParams.IsConferenceAdmin)
               {
@@ -640,7 +635,7 @@ namespace UcClient
               List<string> consultationCallIDs = new List<string>();
               foreach (UccCall call in activeCalls)
               {
-                if (call.CallState == UccCallState.Parked)
+                if (call.CallState == UccCallState.CallStateParked)
                 {
                   parkedCallIDs.Add(call.UciCallId);
                 }
@@ -666,7 +661,7 @@ namespace UcClient
               break;
             // A silently held call is assumed to be a left conference, so the only entry is
             // joining it again.
-            case UccCallState.SilentHeld:
+            case UccCallState.CallStateParked:
               AddJoinConferenceButton(buttonPanelListItemsTop);
               break;
             default:
@@ -685,7 +680,7 @@ namespace UcClient
             {
               // Video and screen sharing entries need a licence, a connected call and negotiated
               // video.
-              if (LastCallEventParams.CallState == UccCallState.Connected && LastCallEventParams.VideoNegotiated)
+              if (LastCallEventParams.CallState == UccCallState.CallStateConnected && LastCallEventParams.VideoNegotiated)
               {
                 if (LastCallEventParams.IsTransmittingVideo)
                 {
@@ -726,7 +721,7 @@ namespace UcClient
         case CallButtonAction.CallButtonFunctions:
           // Recording control and switching the phone only make sense on a connected call. The
           // monitor entry starts recording unless this call is already recording.
-          if (LastCallEventParams.CallState == UccCallState.Connected)
+          if (LastCallEventParams.CallState == UccCallState.CallStateConnected)
           {
             AddMonitorCallButton(buttonPanelListItemsTop, !LastCallEventParams.IsRecorder);
             if (m_serverConnection.IsSoftPhoneLicensed)
@@ -735,7 +730,7 @@ namespace UcClient
             }
           }
           // Held calls get no further entries here, so their drop-down can be empty.
-          if (LastCallEventParams.CallState == UccCallState.Held || LastCallEventParams.CallState == UccCallState.SilentHeld)
+          if (LastCallEventParams.CallState == UccCallState.CallStateParked || LastCallEventParams.CallState == UccCallState.CallStateParked)
             break;
           if (string.IsNullOrEmpty(LastCallEventParams.PeerNumberWithoutPublicAccessPrefix) == false)
           {
@@ -981,7 +976,7 @@ namespace UcClient
 
       foreach (UccCall call in allActiveCalls)
       {
-        if (call.CallState == UccCallState.Parked && call.UciCallId != LastCallEventParams.UciCallId)
+        if (call.CallState == UccCallState.CallStateParked && call.UciCallId != LastCallEventParams.UciCallId)
         {
           AddTransferToParkedCallButton(listItems, call.UciCallId, call.PeerName, call.PeerNumber);
         }
@@ -1290,7 +1285,7 @@ namespace UcClient
       {
         return;
       }
-      m_serverConnection.ForwardEx(m_uciCallId, primaryPhoneNumber, UccPhoneNumberSource.DefaultCallMenuSearch);
+      m_serverConnection.ForwardEx(m_uciCallId, primaryPhoneNumber, UccPhoneNumberSource.IsFromAddressbook);
     }
 
     private void blfKeyPressed_Consult(object sender, EventArgs e)
@@ -1314,11 +1309,11 @@ namespace UcClient
       // consultation call to that number.
       if (widget.BlindCallTransferRequested)
       {
-        m_serverConnection.ForwardEx(m_uciCallId, primaryPhoneNumber, UccPhoneNumberSource.DefaultCallMenuSearch);
+        m_serverConnection.ForwardEx(m_uciCallId, primaryPhoneNumber, UccPhoneNumberSource.IsFromAddressbook);
       }
       else
       {
-        m_serverConnection.PlaceConsultationCallEx(primaryPhoneNumber, m_uciCallId, UccPhoneNumberSource.DefaultCallMenuSearch);
+        m_serverConnection.PlaceConsultationCallEx(primaryPhoneNumber, m_uciCallId, UccPhoneNumberSource.IsFromAddressbook);
       }
     }
 
@@ -1339,7 +1334,7 @@ namespace UcClient
       {
         return;
       }
-      ConferenceWithNumber(primaryPhoneNumber, UccPhoneNumberSource.DefaultCallMenuSearch);
+      ConferenceWithNumber(primaryPhoneNumber, UccPhoneNumberSource.IsFromAddressbook);
     }
 
     private void searchBox_InputConfirmed_Forward(object sender, EventArgs e)
@@ -1353,7 +1348,7 @@ namespace UcClient
       {
         return;
       }
-      m_serverConnection.ForwardEx(m_uciCallId, eventArgs.TextInput, UccPhoneNumberSource.CallMenuSearch);
+      m_serverConnection.ForwardEx(m_uciCallId, eventArgs.TextInput, UccPhoneNumberSource.IsFromAddressbook);
     }
 
     private void chatBox_InputConfirmed(object sender, EventArgs e)
@@ -1372,7 +1367,7 @@ namespace UcClient
       {
         return;
       }
-      m_serverConnection.PlaceConsultationCallEx(eventArgs.TextInput, m_uciCallId, UccPhoneNumberSource.CallMenuSearch);
+      m_serverConnection.PlaceConsultationCallEx(eventArgs.TextInput, m_uciCallId, UccPhoneNumberSource.IsFromAddressbook);
     }
 
     private void searchBox_InputConfirmed_Conference(object sender, EventArgs e)
@@ -1386,7 +1381,7 @@ namespace UcClient
       {
         return;
       }
-      ConferenceWithNumber(eventArgs.TextInput, UccPhoneNumberSource.CallMenuSearch);
+      ConferenceWithNumber(eventArgs.TextInput, UccPhoneNumberSource.IsFromAddressbook);
     }
 
     private void ConferenceWithNumber(string phoneNumber, UccPhoneNumberSource phoneNumberSource)
@@ -1395,8 +1390,8 @@ namespace UcClient
       // or held call; in any other state the input is ignored.
       switch (LastCallEventParams.CallState)
       {
-        case UccCallState.Connected:
-        case UccCallState.Held:
+        case UccCallState.CallStateConnected:
+        case UccCallState.CallStateParked:
           m_serverConnection.PlaceConsultationCallEx(phoneNumber, m_uciCallId, phoneNumberSource);
           break;
       }

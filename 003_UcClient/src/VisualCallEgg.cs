@@ -22,7 +22,7 @@ namespace UcClient
         private BarManager m_barManager = null;
         private WidgetCall m_widgetCall = null;
 
-        private UccCall m_lastCallEventParams = null;
+        private UccCall m_lastCallEventParams;
         internal UccCall LastCallEventParams { get { return m_lastCallEventParams; } }
         internal UccConferenceCall LastConferenceCallEventParams { get; private set; }
         private bool m_receivedConferenceCallState = false;
@@ -977,8 +977,8 @@ namespace UcClient
 
             Size sizeConfIcon = UccSkinManager.UpScaleSize(16, 16, true);
             UccSkinFormat formatSelfSpeakerAndMicrophone = UccSkinManager.GetFormat("CallManager", "SelfSpeakerAndMicrophone");
-            m_confIconSelf = UccSkinManager.RenderSvg("CallManagerConference", "icon_conference_myself.svg", sizeConfIcon, UccColors.WhiteSmoke, false);
-            m_confIconAll = UccSkinManager.RenderSvg("CallManagerConference", "icon_conference_all.svg", sizeConfIcon, UccColors.WhiteSmoke, false);
+            m_confIconSelf = UccSkinManager.RenderSvg("CallManagerConference", "icon_conference_myself.svg", sizeConfIcon, UccColors.UccControlBackgroundColorEditable, false);
+            m_confIconAll = UccSkinManager.RenderSvg("CallManagerConference", "icon_conference_all.svg", sizeConfIcon, UccColors.UccControlBackgroundColorEditable, false);
 
             Bitmap muteNotificationOverlay = UccSkinManager.RenderSvg("CallManagerConference", "icon_conference_mic_speak_off_overlay.svg", sizeConfIcon, UccColors.Gray, false);
             m_confIconSelfSpeakersOn = UccSkinManager.RenderSvg("CallManagerConference", "icon_conference_speaker.svg", sizeConfIcon, formatSelfSpeakerAndMicrophone.ForeColor, false);
@@ -995,7 +995,7 @@ namespace UcClient
             m_confIconSelfWantToSpeakToShow = null;
 
             UccSkinFormat formatPeerSpeakerAndMicrophone = UccSkinManager.GetFormat("CallManager", "PeerSpeakerAndMicrophone");
-            Bitmap muteNotificationOverlayPeer = UccSkinManager.RenderSvg("CallManagerConference", "icon_conference_mic_speak_off_overlay.svg", sizeConfIcon, UccColors.MouseGray, false);
+            Bitmap muteNotificationOverlayPeer = UccSkinManager.RenderSvg("CallManagerConference", "icon_conference_mic_speak_off_overlay.svg", sizeConfIcon, UccColors.Gray, false);
             m_confIconPeerSpeakersOn = UccSkinManager.RenderSvg("CallManagerConference", "icon_conference_speaker.svg", sizeConfIcon, formatPeerSpeakerAndMicrophone.ForeColor, false);
             m_confIconPeerSpeakersOff = ImageUtils.AddOverlay(m_confIconPeerSpeakersOn, muteNotificationOverlayPeer, new Point(0, 0));
 
@@ -1018,9 +1018,9 @@ namespace UcClient
             // changes.
             m_iconSelfMute = m_confIconPeerMicrophoneOn;
 
-            m_iconCallTransferred = UccSkinManager.RenderSvg("CallManager", "callm_icon_transfer.svg", sizeConfIcon, UccColors.ButtonGreen, false);
-            m_iconCallBlindTransferred = UccSkinManager.RenderSvg("CallManager", "callm_icon_btransfer.svg", sizeConfIcon, UccColors.ButtonGreen, false);
-            m_iconCallRedirected = UccSkinManager.RenderSvg("CallManager", "callm_icon_redirect.svg", sizeConfIcon, UccColors.ButtonGreen, false);
+            m_iconCallTransferred = UccSkinManager.RenderSvg("CallManager", "callm_icon_transfer.svg", sizeConfIcon, UccColors.UccFillColorSelected, false);
+            m_iconCallBlindTransferred = UccSkinManager.RenderSvg("CallManager", "callm_icon_btransfer.svg", sizeConfIcon, UccColors.UccFillColorSelected, false);
+            m_iconCallRedirected = UccSkinManager.RenderSvg("CallManager", "callm_icon_redirect.svg", sizeConfIcon, UccColors.UccFillColorSelected, false);
 
             m_callbuttonSocketPair = UccSkinManager.RenderSvg("CallManager", "callm_callbutton_socket_pair.svg", UccSkinManager.UpScaleSize(82, 52, true), false);
             m_callbuttonGreenBigPressed = UccSkinManager.RenderSvg("CallManager", "callm_callbutton_green_big_pressed.svg", UccSkinManager.UpScaleSize(48, 48, true), false);
@@ -1158,7 +1158,7 @@ namespace UcClient
             {
                 switch (callEventParams.CallState)
                 {
-                    case UccCallState.CCS_CONNECTED:
+                    case UccCallState.CallStateConnected:
                         // The call connected event is sent by CHG before RTP is actually flowing.
                         // Hence we delay URL actions, if any
                         TriggerCallUrlActionDelayed();
@@ -1246,7 +1246,7 @@ namespace UcClient
             bool differentVisualization = false;
 
             // Update name and number only after new avatar has been calculated to prevent showing wrong avatar for 0.5s.
-            if (m_lastCallEventParams.CallState == UccCallState.CCS_HELD)
+            if (m_lastCallEventParams.CallState == UccCallState.CallStateParked)
             {
                 string peerName = m_lastCallEventParams.PeerName;
                 string peerNumber = m_lastCallEventParams.PeerNumber;
@@ -1348,7 +1348,7 @@ namespace UcClient
 
                 // When the call was forwarded or transferred, the forwarder's name and number
                 // replace the user's own in the lower line, and the forwarder icon is shown.
-                if (m_lastCallEventParams.ForwardType != UccForwardType.UCF_NONE)
+                if (m_lastCallEventParams.ForwardType != UccForwardType.NONE)
                 {
                     ownOrForwarderName = m_lastCallEventParams.ForwarderName;
                     ownOrForwarderNumber = m_lastCallEventParams.ForwarderNumber;
@@ -1466,14 +1466,14 @@ namespace UcClient
                 {
                     switch (m_lastCallEventParams.CallState)
                     {
-                        case UccCallState.CCS_IDLE:
-                        case UccCallState.CCS_INCOMING:
-                        case UccCallState.CCS_CONNECTED:
+                        case UccCallState.CallStateNone:
+                        case UccCallState.CallStateIncoming:
+                        case UccCallState.CallStateConnected:
                             timerRefresh.Start();
                             break;
-                        case UccCallState.CCS_PROCEEDING:
-                        case UccCallState.CCS_HELD:
-                        case UccCallState.CCS_DISCONNECTED:
+                        case UccCallState.CallStateRingback:
+                        case UccCallState.CallStateParked:
+                        case UccCallState.CallStateHangup:
                         default:
                             timerRefresh.Stop();
                             break;
@@ -1490,7 +1490,7 @@ namespace UcClient
             // packets.
             if (callStateChanged)
             {
-                if (m_lastCallEventParams.HasLocalSipPhoneCall && m_lastCallEventParams.CallState == UccCallState.CCS_CONNECTED)
+                if (m_lastCallEventParams.HasLocalSipPhoneCall && m_lastCallEventParams.CallState == UccCallState.CallStateConnected)
                 {
                     if (!m_rtpStatTimerRunning)
                     {
@@ -1744,7 +1744,7 @@ namespace UcClient
         private void OnTimerTriggerCallUrlActionDelayed(object state)
         {
             m_triggerCallUrlActionTimerRunning = false;
-            if (m_lastCallEventParams.CallState != UccCallState.CCS_CONNECTED)
+            if (m_lastCallEventParams.CallState != UccCallState.CallStateConnected)
             {
                 return;
             }
@@ -1842,21 +1842,21 @@ namespace UcClient
 
             switch (CallState)
             {
-                case UccCallState.CCS_IDLE:
-                case UccCallState.CCS_INCOMING:
+                case UccCallState.CallStateNone:
+                case UccCallState.CallStateIncoming:
                     m_pairHookButton = callIsRinging;
                     m_largeButtonIsHookOff = callIsRinging;
                     break;
 
-                case UccCallState.CCS_PROCEEDING:
-                case UccCallState.CCS_ALERTING:
+                case UccCallState.CallStateRingback:
+                case UccCallState.CallStateRinging:
                     // A CCBS call on the local phone also offers accept and reject while
                     // proceeding.
                     m_pairHookButton = callIsRinging || (m_lastCallEventParams.HasLocalSipPhoneCall && m_lastCallEventParams.IsCcbsCall);
                     m_largeButtonIsHookOff = m_pairHookButton;
                     break;
 
-                case UccCallState.CCS_CONNECTED:
+                case UccCallState.CallStateConnected:
                     if (m_lastCallEventParams.CanAcceptSwitchPhone)
                     {
                         m_pairHookButton = callIsRinging;
@@ -1878,13 +1878,12 @@ namespace UcClient
                     }
                     break;
 
-                case UccCallState.CCS_HELD:
-                case UccCallState.CCS_INACTIVE:
+                case UccCallState.CallStateParked:
                     m_pairHookButton = true;
                     m_largeButtonIsHookOff = true;
                     break;
 
-                case UccCallState.CCS_VOICEMANAGER:
+                case UccCallState.CallStateVoicemailMain:
                     // A voicemail call that was connected before shows hook buttons for picking it
                     // up; otherwise a single accept button.
                     if (m_lastCallEventParams.WasConnected)
@@ -2123,28 +2122,25 @@ namespace UcClient
         {
             switch (CallState)
             {
-                case UccCallState.CCS_IDLE:
-                case UccCallState.CCS_INCOMING:
-                case UccCallState.CCS_VOICEMANAGER:
-                case UccCallState.CCS_INACTIVE:
+                case UccCallState.CallStateNone:
+                case UccCallState.CallStateIncoming:
+                case UccCallState.CallStateVoicemailMain:
                     m_callEggHead = m_callEggIncHead;
                     m_callEggBody = m_callEggIncBody;
                     m_callEggTail = m_callEggIncTail;
                     break;
 
-                case UccCallState.CCS_PROCEEDING:
-                case UccCallState.CCS_ALERTING:
-                case UccCallState.CCS_CONNECTED:
-                case UccCallState.CCS_DIALING:
-                case UccCallState.CCS_REFER:
-                case UccCallState.CCS_RECONNECTED:
-                case UccCallState.CCS_RECONNECTING:
+                case UccCallState.CallStateRingback:
+                case UccCallState.CallStateRinging:
+                case UccCallState.CallStateConnected:
+                case UccCallState.CallStateOutgoing:
+                case UccCallState.CallStateConsult:
                     m_callEggHead = m_callEggActiveHead;
                     m_callEggBody = m_callEggActiveBody;
                     m_callEggTail = m_callEggActiveTail;
                     break;
 
-                case UccCallState.CCS_REQUESTBACK:
+                case UccCallState.CallStateCCBS:
                     // For REQUESTBACK the set depends on ownership: the own conference card looks
                     // incoming, peer members look active.
                     if (IsOwnConferenceCall)
@@ -2796,27 +2792,26 @@ namespace UcClient
 
             switch (m_lastCallEventParams.CallState)
             {
-                case UccCallState.CCS_IDLE:
-                case UccCallState.CCS_INCOMING:
-                case UccCallState.CCS_PROCEEDING:
-                case UccCallState.CCS_ALERTING:
+                case UccCallState.CallStateNone:
+                case UccCallState.CallStateIncoming:
+                case UccCallState.CallStateRingback:
+                case UccCallState.CallStateRinging:
                     // Accept call
                     m_logger.Trace("Accept call");
                     m_serverConnection.AcceptCall(m_lastCallEventParams.UciCallId);
                     break;
 
-                case UccCallState.CCS_VOICEMANAGER:
+                case UccCallState.CallStateVoicemailMain:
                     // Accept call
                     m_logger.Trace("Grab voicemail");
                     m_serverConnection.GrabVoicemailBoxCallerWithPhone(m_lastCallEventParams.UciCallId, String.Empty);
                     break;
 
-                case UccCallState.CCS_HELD:
+                case UccCallState.CallStateParked:
                     m_logger.Trace("Resume call on hold");
                     m_serverConnection.Resume(m_lastCallEventParams.UciCallId, String.Empty);
                     break;
 
-                case UccCallState.CCS_INACTIVE:
                     // An inactive conference card first tries to move the pending consultation
                     // call into the conference. Only otherwise does it join the room.
                     if (!String.IsNullOrEmpty(m_lastCallEventParams.ReferenceCallForConsultation) &&
@@ -2832,7 +2827,7 @@ namespace UcClient
                     }
                     break;
 
-                case UccCallState.CCS_CONNECTED:
+                case UccCallState.CallStateConnected:
                     // Open the door for door lines, only
                     if (m_lastCallEventParams.CanAcceptSwitchPhone)
                     {
@@ -2979,7 +2974,7 @@ namespace UcClient
                         {
                             tipStr = UccUtils.GetString("TooltipCallEggJoinConference");
                         }
-                        else if (m_lastCallEventParams.CallState == UccCallState.CCS_HELD)
+                        else if (m_lastCallEventParams.CallState == UccCallState.CallStateParked)
                         {
                             tipStr = UccUtils.GetString("TooltipCallEggResumeCall");
                         }
@@ -3019,7 +3014,7 @@ namespace UcClient
                     {
                         tipStr = UccUtils.GetString("TooltipCallEggQuitConference");
                     }
-                    else if (m_lastCallEventParams.CallState == UccCallState.CCS_HELD)
+                    else if (m_lastCallEventParams.CallState == UccCallState.CallStateParked)
                     {
                         tipStr = UccUtils.GetString("TooltipCallEggHangupCall");
                     }
@@ -3070,28 +3065,27 @@ namespace UcClient
                 case CallEggCurrentTooltip.TooltipCallForwardType:
                     switch (m_lastCallEventParams.ForwardType)
                     {
-                        case UccForwardType.UCF_TRANSFERRING_ME:
+                        case UccForwardType.TRANSFER:
                             tipStr = UccUtils.GetString("TooltipCallEggTransferredCall");
                             break;
-                        case UccForwardType.UCF_REDIRECTED_CALL_RETURNED:
+                        case UccForwardType.BL_BACK:
                             tipStr = UccUtils.GetString("TooltipCallEggReturnedFromBlindTransfer");
                             break;
-                        case UccForwardType.UCF_BLIND_TRANSFER:
+                        case UccForwardType.BLINDTRANSFER:
                             tipStr = UccUtils.GetString("TooltipCallEggBlindTransfer");
                             break;
-                        case UccForwardType.UCF_REDIRECT_DND:
+                        case UccForwardType.CFI:
                             tipStr = UccUtils.GetString("TooltipCallEggRedirectOnBusy");
                             break;
-                        case UccForwardType.UCF_REDIRECT_UNCONDITIONAL:
+                        case UccForwardType.CFU:
                             tipStr = UccUtils.GetString("TooltipCallEggRedirectInteractive");
                             break;
-                        case UccForwardType.UCF_REDIRECT_BUSY:
+                        case UccForwardType.CFB:
                             tipStr = UccUtils.GetString("TooltipCallEggRedirectTimeout");
                             break;
-                        case UccForwardType.UCF_REDIRECT_ALWAYS:
                             tipStr = UccUtils.GetString("TooltipCallEggRedirectAlways");
                             break;
-                        case UccForwardType.UCF_REDIRECT_NONE:
+                        case UccForwardType.NONE:
                             tipStr = UccUtils.GetString("TooltipCallEggPickedUpCall");
                             break;
                     }
@@ -3454,16 +3448,16 @@ namespace UcClient
                     bool peerAlreadyNamedAndPixelized = false;
                     switch (CallState)
                     {
-                        case UccCallState.CCS_HELD:
+                        case UccCallState.CallStateParked:
                             avatarToDraw = m_avatarImageParkedCall;
                             peerAlreadyNamedAndPixelized = true;
                             break;
 
-                        case UccCallState.CCS_INACTIVE:
+                        case UccCallState.CallStateNone:
                             avatarToDraw = m_avatarImageParkedCall;
                             break;
 
-                        case UccCallState.CCS_REQUESTBACK:
+                        case UccCallState.CallStateCCBS:
                             // Test speaking and wish to speak indicator
                             if (LastConferenceCallEventParams.WantToSpeak != 0 && LastConferenceCallEventParams.Muted)
                             {
@@ -3574,14 +3568,13 @@ namespace UcClient
                             Image iconImage = null;
                             switch (m_lastCallEventParams.ForwardType)
                             {
-                                case UccForwardType.UCF_BLIND_TRANSFER:
-                                case UccForwardType.UCF_REDIRECTED_CALL_RETURNED:
+                                case UccForwardType.BLINDTRANSFER:
+                                case UccForwardType.BL_BACK:
                                     iconImage = m_iconCallBlindTransferred;
                                     break;
-                                case UccForwardType.UCF_REDIRECT_UNCONDITIONAL:
-                                case UccForwardType.UCF_REDIRECT_ALWAYS:
-                                case UccForwardType.UCF_REDIRECT_DND:
-                                case UccForwardType.UCF_REDIRECT_BUSY:
+                                case UccForwardType.CFU:
+                                case UccForwardType.CFI:
+                                case UccForwardType.CFB:
                                     iconImage = m_iconCallRedirected;
                                     break;
                                 default:

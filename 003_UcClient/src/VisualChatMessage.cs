@@ -1360,7 +1360,7 @@ namespace UcClient
                     string phoneNumber = hyperlinkEvent.Link.Substring("callto:".Length);
                     if (hyperlinkEvent.MouseArgs.Button == MouseButtons.Left)
                     {
-                        m_serverConnection.PlaceCallEx(phoneNumber, UccPhoneNumberSource.ChatDetection, true);
+                        m_serverConnection.PlaceCallEx(phoneNumber, UccPhoneNumberSource.IsUserInput, true);
                         return;
                     }
 
@@ -1483,7 +1483,7 @@ namespace UcClient
                 return;
             }
 
-            m_serverConnection.PlaceCallEx(phoneNumber, UccPhoneNumberSource.ChatDetection, true);
+            m_serverConnection.PlaceCallEx(phoneNumber, UccPhoneNumberSource.IsUserInput, true);
         }
 
         private void OpenNeon_ItemClick(object sender, ItemClickEventArgs e)
@@ -1775,15 +1775,15 @@ namespace UcClient
 
             switch (uccDragDropData.CallStateSource)
             {
-                case UccCallState.Connected:
+                case UccCallState.CallStateConnected:
                     uccDragDropEffect = UccDragDropEffect.DragDropConsultation;
                     return true;
-                case UccCallState.Incoming:
-                case UccCallState.Dialing:
+                case UccCallState.CallStateIncoming:
+                case UccCallState.CallStateOutgoing:
                     uccDragDropEffect = UccDragDropEffect.DragDropTransfer;
                     return true;
-                case UccCallState.Alerting:
-                case UccCallState.Consultation:
+                case UccCallState.CallStateRinging:
+                case UccCallState.CallStateConsult:
                 default:
                     return false;
             }
@@ -1800,26 +1800,26 @@ namespace UcClient
 
             switch (dragDropData.CallStateSource)
             {
-                case UccCallState.Connected:
+                case UccCallState.CallStateConnected:
                     {
                         if (uccDragDropEffect != UccDragDropEffect.DragDropConsultation)
                         {
                             return;
                         }
-                        m_serverConnection.PlaceConsultationCallEx(internalPhone, dragDropData.UciCallId, UccPhoneNumberSource.BusyLampField);
+                        m_serverConnection.PlaceConsultationCallEx(internalPhone, dragDropData.UciCallId, UccPhoneNumberSource.IsUciCallerId);
                         break;
                     }
-                case UccCallState.Incoming:
-                case UccCallState.Dialing:
+                case UccCallState.CallStateIncoming:
+                case UccCallState.CallStateOutgoing:
                     {
                         if (uccDragDropEffect != UccDragDropEffect.DragDropTransfer)
                         {
                             return;
                         }
-                        m_serverConnection.ForwardEx(dragDropData.UciCallId, internalPhone, UccPhoneNumberSource.BusyLampField);
+                        m_serverConnection.ForwardEx(dragDropData.UciCallId, internalPhone, UccPhoneNumberSource.IsUciCallerId);
                         break;
                     }
-                case UccCallState.Alerting:
+                case UccCallState.CallStateRinging:
                     break;
             }
         }

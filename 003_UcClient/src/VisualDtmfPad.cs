@@ -56,14 +56,14 @@ namespace UcClient
             InitializeComponent();
 
             // Frame
-            this.Appearance.BackColor = UccSkinManager.GetColor(UccColors.Layer1);
+            this.Appearance.BackColor = UccSkinManager.GetColor(UccColors.UccControlBackgroundColorEditable);
 
             this.panelControlFrame.BackColor = this.m_dtmfWidgetFormat.BackColor;
             this.panelControlFrame.BorderColor = this.m_dtmfWidgetFormat.BorderColor;
             this.panelControlFrame.BorderSize = 1;
 
             this.panelWithBorderColor1.BorderColor = this.m_dtmfWidgetFormat.BorderColor;
-            this.panelWithBorderColor1.BackColor = UccSkinManager.GetColor(UccColors.Layer0);
+            this.panelWithBorderColor1.BackColor = UccSkinManager.GetColor(UccColors.UccControlBackgroundColor);
             this.panelWithBorderColor1.BorderSize = 1;
 
             // KeyPress
@@ -102,7 +102,7 @@ namespace UcClient
             this.textEditDTMF.WmPasteText += new EventHandler(textEditDTMF_OnWmPasteText);
 
             this.textEditDTMF.MenuManager = barManager as IDXMenuManager;
-            this.textEditDTMF.BackColor = UccSkinManager.GetColor(UccColors.Layer0);
+            this.textEditDTMF.BackColor = UccSkinManager.GetColor(UccColors.UccControlBackgroundColor);
         }
 
         /// <summary>

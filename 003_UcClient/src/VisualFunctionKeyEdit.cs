@@ -161,7 +161,7 @@ namespace UcClient
 
             // this control
             m_keyLabelFont = keyLabelFont;
-            m_keyBackgroundBrush = UccSkinManager.GetSolidColorBrush(UccSkinManager.GetColor(UccColors.Background));
+            m_keyBackgroundBrush = UccSkinManager.GetSolidColorBrush(UccSkinManager.GetColor(UccColors.UccControlBackgroundColor));
 
             m_keyTemplateLabelBrush = UccSkinManager.GetSolidColorBrush(m_formatKeyTemplate.ForeColor);
             m_keyTemplateLabelBrushDisabled = UccSkinManager.GetSolidColorBrush(m_formatKeyTemplate.DisabledColor);
@@ -305,7 +305,7 @@ namespace UcClient
                     {
                         // The warning icon is rendered again on every paint that has an error or
                         // warning.
-                        imageWarning = UccSkinManager.RenderSvg("Common", "Warning.svg", UccSkinManager.UpScaleSize(24, 24), UccColors.Warning, false);
+                        imageWarning = UccSkinManager.RenderSvg("Common", "Warning.svg", UccSkinManager.UpScaleSize(24, 24), UccColors.Red, false);
                     }
 
                     // Types not listed here get no type icon.

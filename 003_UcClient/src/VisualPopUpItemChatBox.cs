@@ -116,13 +116,13 @@ namespace UcClient
             
             //button send chat message svg
             Size sizeSendButton = UccSkinManager.UpScaleSize(21, 21);
-            this.pictureBoxSendMessage.RegularImage = UccSkinManager.RenderSvg("Chat", "Chat_SendMessageButton.svg", sizeSendButton, UccColors.Transparent, false);
+            this.pictureBoxSendMessage.RegularImage = UccSkinManager.RenderSvg("Chat", "Chat_SendMessageButton.svg", sizeSendButton, UccColors.UccControlBackgroundColor, false);
             this.pictureBoxSendMessage.MouseOverImage = UccSkinManager.RenderSvg("Chat", "Chat_SendMessageButton.svg", sizeSendButton, formatSendChatMessageButton.HighLightColor, false);
 
 
             //button chat icon svg
             Size sizeChatButton = UccSkinManager.UpScaleSize(16, 16);
-            this.pictureBoxChatIcon.Image = UccSkinManager.RenderSvg("CallManager", "callm_chat_normal.svg", sizeChatButton, UccColors.Transparent, false);
+            this.pictureBoxChatIcon.Image = UccSkinManager.RenderSvg("CallManager", "callm_chat_normal.svg", sizeChatButton, UccColors.UccControlBackgroundColor, false);
 
         }
 

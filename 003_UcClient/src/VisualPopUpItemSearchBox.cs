@@ -62,8 +62,8 @@ namespace UcClient
             // The separator is positioned in Load but never shown here.
             this.labelControlSeparator.Visible = false;
 
-            m_bmpSend = UccSkinManager.RenderSvg("CallManager", "callm_button_send.svg", UccSkinManager.UpScaleSize(12, 12, true), UccColors.Colorize12, false);
-            m_bmpSendMouseOver = UccSkinManager.RenderSvg("CallManager", "callm_button_send.svg", UccSkinManager.UpScaleSize(12, 12, true), UccColors.Colorize8, false);
+            m_bmpSend = UccSkinManager.RenderSvg("CallManager", "callm_button_send.svg", UccSkinManager.UpScaleSize(12, 12, true), UccColors.UccTextColorHeaders, false);
+            m_bmpSendMouseOver = UccSkinManager.RenderSvg("CallManager", "callm_button_send.svg", UccSkinManager.UpScaleSize(12, 12, true), UccColors.UccTextColorLight, false);
             UpdateSendButton();
         }
 

@@ -18,7 +18,7 @@ namespace UcClient
   {
     private UccServerConnection m_serverConnection;
 
-    private UccRecordingFileType m_fileType = UccRecordingFileType.File_type_unknown;
+    private UccRecordingFileType m_fileType = UccRecordingFileType.None;
 
     private String m_entryId = String.Empty;
 
@@ -177,9 +177,9 @@ namespace UcClient
     /// </summary>
     internal void ApplySkin()
     {
-      m_highlightOverlayColor = UccSkinManager.GetColor(UccColors.ColorMediaPlayerOverlayHighlight);
-      m_normalOverlayColor = UccSkinManager.GetColor(UccColors.ColorMediaPlayerOverlayNormal);
-      m_disabledOverlayColor = UccSkinManager.GetColor(UccColors.ColorMediaPlayerOverlayDisabled);
+      m_highlightOverlayColor = UccSkinManager.GetColor(UccColors.UccFillColorMouseOver);
+      m_normalOverlayColor = UccSkinManager.GetColor(UccColors.UccTextColorHeaders);
+      m_disabledOverlayColor = UccSkinManager.GetColor(UccColors.UccTextColorHeadersDisabled);
 
       Size size = UccSkinManager.UpScaleSize(16, 16);
 
@@ -210,7 +210,7 @@ namespace UcClient
     /// </summary>
     internal void Play()
     {
-      if (m_fileType == UccRecordingFileType.File_type_unknown)
+      if (m_fileType == UccRecordingFileType.None)
       {
         return;
       }
@@ -255,10 +255,10 @@ namespace UcClient
     /// </summary>
     private void UpdateButtonStates()
     {
-      bool playButtonEnabled = (m_fileType != UccRecordingFileType.File_type_unknown);
+      bool playButtonEnabled = (m_fileType != UccRecordingFileType.None);
 
       pictureBoxPlay.EnableButton(playButtonEnabled);
-      pictBoxButtonStop.EnableButton(m_state == UccWavePlaybackState.Wave_playback_playing);
+      pictBoxButtonStop.EnableButton(m_state == UccWavePlaybackState.Playing);
       pictBoxButtonBack.EnableButton(m_isOwnFilePlaying && (m_currentTime != m_totalTime));
       
       bool showSlider = (m_isOwnFilePlaying && (m_totalTime.TotalSeconds > 0));
@@ -273,12 +273,12 @@ namespace UcClient
       {
         switch (m_state)
         {
-          case UccWavePlaybackState.Wave_playback_playing:
+          case UccWavePlaybackState.Playing:
             m_isPlayButton = false;
             break;
 
-          case UccWavePlaybackState.Wave_playback_stopped:
-          case UccWavePlaybackState.Wave_playback_paused:
+          case UccWavePlaybackState.PlaybackStopped:
+          case UccWavePlaybackState.Paused:
           default:
             m_isPlayButton = true;
             break;
@@ -315,7 +315,7 @@ namespace UcClient
     {
       m_currentTime = new TimeSpan(0);
       m_totalTime = new TimeSpan(0);
-      m_state = UccWavePlaybackState.Wave_playback_stopped;
+      m_state = UccWavePlaybackState.PlaybackStopped;
     }
 
     /// <summary>
@@ -327,7 +327,7 @@ namespace UcClient
     {
       switch (uccEvent.EventType)
       {
-        case UccEventType.Event_type_wave_player_state:
+        case UccEventType.UccWavePlaybackStateEvent:
           {
             var playbackStateEvent = uccEvent as UccWavePlaybackStateEvent;
             if (playbackStateEvent == null)
@@ -343,14 +343,14 @@ namespace UcClient
             m_currentTime = playbackStateEvent.CurrentTime;
 
             bool finished = false;
-            if (m_isOwnFilePlaying && (playbackStateEvent.State == UccWavePlaybackState.Wave_playback_playing))
+            if (m_isOwnFilePlaying && (playbackStateEvent.State == UccWavePlaybackState.Playing))
             {
               this.WasHeared = true;
             }
 
             // A stopped event for its own recording counts as finished, whether it ends naturally
             // or follows a stop command.
-            if (m_isOwnFilePlaying && (playbackStateEvent.State == UccWavePlaybackState.Wave_playback_stopped))
+            if (m_isOwnFilePlaying && (playbackStateEvent.State == UccWavePlaybackState.PlaybackStopped))
             {
               finished = true;
             }

@@ -76,10 +76,10 @@ namespace UcClient
         private UccSkinFormat                   m_formatTooltip     = UccSkinManager.GetFormat("Common", "Tooltip");
 
         // icons used in the table
-        private readonly Bitmap m_placeCallIcon                      = UccSkinManager.RenderSvg("Common", "icon_call.svg", UccSkinManager.UpScaleSize(16, 16, true), UccColors.Widget01, false);
-        private readonly Bitmap m_placeCallIconMouseOver             = UccSkinManager.RenderSvg("Common", "icon_call.svg", UccSkinManager.UpScaleSize(16, 16, true), UccColors.Highlight01, false);
-        private readonly Bitmap m_placeCallIconMultipleNumbers       = UccSkinManager.RenderSvg("Addressbook", "icon_call_many.svg", UccSkinManager.UpScaleSize(16, 16, true), UccColors.Widget01, false);
-        private readonly Bitmap m_placeCallIconMultipleNumbersMouseOver = UccSkinManager.RenderSvg("Addressbook", "icon_call_many.svg", UccSkinManager.UpScaleSize(16, 16, true), UccColors.Highlight01, false);
+        private readonly Bitmap m_placeCallIcon                      = UccSkinManager.RenderSvg("Common", "icon_call.svg", UccSkinManager.UpScaleSize(16, 16, true), UccColors.UccControlBackgroundColor, false);
+        private readonly Bitmap m_placeCallIconMouseOver             = UccSkinManager.RenderSvg("Common", "icon_call.svg", UccSkinManager.UpScaleSize(16, 16, true), UccColors.UccFillColorSelected, false);
+        private readonly Bitmap m_placeCallIconMultipleNumbers       = UccSkinManager.RenderSvg("Addressbook", "icon_call_many.svg", UccSkinManager.UpScaleSize(16, 16, true), UccColors.UccControlBackgroundColor, false);
+        private readonly Bitmap m_placeCallIconMultipleNumbersMouseOver = UccSkinManager.RenderSvg("Addressbook", "icon_call_many.svg", UccSkinManager.UpScaleSize(16, 16, true), UccColors.UccFillColorSelected, false);
 
         private Size   m_menuIconSize                = new Size(16, 16);
 
@@ -1091,7 +1091,7 @@ namespace UcClient
 					return;
  
 				m_logger.Info("Place call to: {0}", phoneNumber);
-                m_serverConnection.PlaceCallWithPhoneEx(phoneNumber, phoneId, UccPhoneNumberSource.Addressbook, true);
+                m_serverConnection.PlaceCallWithPhoneEx(phoneNumber, phoneId, UccPhoneNumberSource.IsFromAddressbook, true);
             }
             catch (Exception exp)
             {
@@ -1175,7 +1175,7 @@ namespace UcClient
         void AddPhoneNumberToSubMenu(BarSubItem subMenu, string phoneNumber, string bitmapName, bool menuIsEnabled, List<string> phoneIds, string softPhoneId)
         {
             BarSubItem phoneNumberMenu = new BarSubItem(m_barManager, phoneNumber);
-            phoneNumberMenu.Glyph = UccSkinManager.RenderSvg("BusyLampFields", bitmapName, m_menuIconSize, UccColors.Font01, false);
+            phoneNumberMenu.Glyph = UccSkinManager.RenderSvg("BusyLampFields", bitmapName, m_menuIconSize, UccColors.UccTextColor, false);
             subMenu.AddItem(phoneNumberMenu);
             foreach (string phoneId in phoneIds)
             {
@@ -1206,7 +1206,7 @@ namespace UcClient
                 return;
             }
             m_logger.Info("Place call to: {0}", phoneNumber);
-            m_serverConnection.PlaceCallEx(phoneNumber, UccPhoneNumberSource.Addressbook, true);
+            m_serverConnection.PlaceCallEx(phoneNumber, UccPhoneNumberSource.IsFromAddressbook, true);
         }
 
         private void popUpMenu_PlaceCallWithPhoneClick(object sender, ItemClickEventArgs e)
@@ -1222,7 +1222,7 @@ namespace UcClient
                 return;
             }
             m_logger.Info("Place call to: {0}", placeCallData.PhoneNumber);
-            m_serverConnection.PlaceCallWithPhoneEx(placeCallData.PhoneNumber, placeCallData.PhoneId, UccPhoneNumberSource.Addressbook, true);
+            m_serverConnection.PlaceCallWithPhoneEx(placeCallData.PhoneNumber, placeCallData.PhoneId, UccPhoneNumberSource.IsFromAddressbook, true);
         }
 
 		private void popUpMenu_SendEMailClick(object sender, DevExpress.XtraBars.ItemClickEventArgs e)
@@ -1325,7 +1325,7 @@ namespace UcClient
                     if (string.IsNullOrEmpty(contactSummary.InternalNumber) == false)
                     {
                         BarButtonItem callNumber = new BarButtonItem(m_barManager, contactSummary.InternalNumber);
-                        callNumber.Glyph = UccSkinManager.RenderSvg("BusyLampFields", "menu_phonenumber_internal.svg", m_menuIconSize, UccColors.Font01, false);
+                        callNumber.Glyph = UccSkinManager.RenderSvg("BusyLampFields", "menu_phonenumber_internal.svg", m_menuIconSize, UccColors.UccTextColor, false);
                         callNumber.Tag = contactSummary.InternalNumber;
                         callNumber.ItemClick += popUpMenu_PlaceCallClick;
                         callNumber.Enabled = m_mainForm.TelephonyConnected;
@@ -1335,7 +1335,7 @@ namespace UcClient
                     if (string.IsNullOrEmpty(contactSummary.ExternalNumber) == false)
                     {
                         BarButtonItem callNumber = new BarButtonItem(m_barManager, contactSummary.ExternalNumber);
-                        callNumber.Glyph = UccSkinManager.RenderSvg("BusyLampFields", "menu_phonenumber_internal.svg", m_menuIconSize, UccColors.Font01, false);
+                        callNumber.Glyph = UccSkinManager.RenderSvg("BusyLampFields", "menu_phonenumber_internal.svg", m_menuIconSize, UccColors.UccTextColor, false);
                         callNumber.Tag = contactSummary.ExternalNumber;
                         callNumber.ItemClick += popUpMenu_PlaceCallClick;
                         callNumber.Enabled = m_mainForm.TelephonyConnected;
@@ -1365,7 +1365,7 @@ namespace UcClient
                             iconName = "menu_phonenumber_mobile.svg";
 
                         BarButtonItem callNumber = new BarButtonItem(m_barManager, phoneNumber);
-                        callNumber.Glyph = UccSkinManager.RenderSvg("BusyLampFields", iconName, m_menuIconSize, UccColors.Font01, false);
+                        callNumber.Glyph = UccSkinManager.RenderSvg("BusyLampFields", iconName, m_menuIconSize, UccColors.UccTextColor, false);
                         callNumber.Tag = phoneNumber;
                         callNumber.ItemClick += popUpMenu_PlaceCallClick;
                         callNumber.Enabled = m_mainForm.TelephonyConnected;
@@ -1379,7 +1379,7 @@ namespace UcClient
 				{
 					string eMail = contactSummary.SummaryValues[m_summaryAttributeEMailIndex];
              		BarButtonItem emailItem = new BarButtonItem(m_barManager, UccUtils.GetString("MenuBusyLampFieldSendEMail"));
-	            	emailItem.Glyph = UccSkinManager.RenderSvg("BusyLampFields", "menu_email.svg", m_menuIconSize, UccColors.Font01, false);
+	            	emailItem.Glyph = UccSkinManager.RenderSvg("BusyLampFields", "menu_email.svg", m_menuIconSize, UccColors.UccTextColor, false);
 		            emailItem.Tag = eMail;
 			        emailItem.ItemClick += popUpMenu_SendEMailClick;
 				    emailItem.Enabled = string.IsNullOrEmpty(eMail) == false;

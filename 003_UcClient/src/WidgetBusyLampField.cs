@@ -6,7 +6,6 @@ using System.Collections.Generic;
 using System.Drawing;
 using System.Windows.Forms;
 using UccAPI;
-using UccInterfaces;
 using UccWrapper;
 
 namespace UcClient {
@@ -119,7 +118,7 @@ namespace UcClient {
             m_mainForm = mainWindow;
             m_barManager = barManager;
             m_functionKey = functionKey;
-            m_isQuickDial = functionKey.KeyType == UccFunctionKeyType.UccFunctionKeyTypeQuickDial;
+            m_isQuickDial = functionKey.KeyType == UccFunctionKeyType.TypeQuickDial;
             m_visualizationType = blfVisualizationType;
 
             m_isTelephonyConnected = m_mainForm.TelephonyConnected;
@@ -298,13 +297,12 @@ namespace UcClient {
 
                 UccTelephonyUserState state = m_functionKey.UserState.TelephonyState;
                 switch (state) {
-                    case UccTelephonyUserState.UccTelephonyUserStateOffline:
-                    case UccTelephonyUserState.UccTelephonyUserStateBusy:
-                    case UccTelephonyUserState.UccTelephonyUserStateUnregistered:
-                    case UccTelephonyUserState.UccTelephonyUserStateQueuePause:
+                    case UccTelephonyUserState.Unavailable:
+                    case UccTelephonyUserState.Active:
+                    case UccTelephonyUserState.QueuePause:
                         return false;
-                    case UccTelephonyUserState.UccTelephonyUserStateFree:
-                    case UccTelephonyUserState.UccTelephonyUserStateRinging:
+                    case UccTelephonyUserState.Available:
+                    case UccTelephonyUserState.Ringing:
                         return true;
                 }
 
@@ -470,7 +468,7 @@ namespace UcClient {
 
             UccEventType eventType = uccEvent.EventType;
             switch (eventType) {
-                case UccEventType.UccTelephonyFunctionKeyStateEvent: {
+                case UccEventType.UccFunctionKeyStateEvent: {
                     UccFunctionKeyStateEvent functionKeyStateEvent = (UccFunctionKeyStateEvent)uccEvent;
                     // Events arrive for every key, so only the one with this key's id is applied.
                     if (functionKeyStateEvent.FunctionKey.Id != m_functionKey.Id) {
@@ -490,7 +488,7 @@ namespace UcClient {
                 }
                 break;
 
-                case UccEventType.UccTelephonyGetRedirectionsForKeyAsyncEvent: {
+                case UccEventType.UccGetRedirectionsForKeyAsyncEvent: {
                     // A reply that arrives after the pointer moved away is dropped, so a late
                     // popup cannot appear.
                     if (m_mouseOverElement != BlfCurrentPopUp.PopUpRedirections) {
@@ -506,7 +504,7 @@ namespace UcClient {
                 }
                 break;
 
-                case UccEventType.UccTelephonyGetCallInfoForKeyAsyncEvent: {
+                case UccEventType.UccGetCallInfoForKeyAsyncEvent: {
                     // One call-info reply serves two popups. m_mouseOverElement decides whether it
                     // is shown as call information or as the grab-call popup.
                     switch (m_mouseOverElement) {
@@ -557,18 +555,18 @@ namespace UcClient {
 
             UccXmppPresenceState state = m_functionKey.UserState.ChatPresence;
             if (!m_isUciConnected) {
-                state = UccXmppPresenceState.UccXmppPresenceStateOffline;
+                state = UccXmppPresenceState.Unavailable;
             }
 
             switch (state) {
-                case UccXmppPresenceState.UccXmppPresenceStateAvailable:
-                case UccXmppPresenceState.UccXmppPresenceStateChatty:
+                case UccXmppPresenceState.Available:
+                case UccXmppPresenceState.Chat:
                     bubble = UccSkinManager.RenderSvg("BusyLampFields", "icon_bubble_green.svg", m_sizeChatBubbleBackground);
                     break;
 
-                case UccXmppPresenceState.UccXmppPresenceStateBusy:
-                case UccXmppPresenceState.UccXmppPresenceStateAway:
-                case UccXmppPresenceState.UccXmppPresenceStateExtendedAway:
+                case UccXmppPresenceState.DoNotDisturb:
+                case UccXmppPresenceState.Away:
+                case UccXmppPresenceState.ExtendedAway:
                     bubble = UccSkinManager.RenderSvg("BusyLampFields", "icon_bubble_red.svg", m_sizeChatBubbleBackground);
                     break;
 
@@ -584,21 +582,21 @@ namespace UcClient {
             }
 
             switch (state) {
-                case UccXmppPresenceState.UccXmppPresenceStateOffline:
+                case UccXmppPresenceState.Unavailable:
                     presence = null;
                     break;
 
-                case UccXmppPresenceState.UccXmppPresenceStateAvailable:
-                case UccXmppPresenceState.UccXmppPresenceStateChatty:
+                case UccXmppPresenceState.Available:
+                case UccXmppPresenceState.Chat:
                     presence = UccSkinManager.RenderSvg("BusyLampFields", "chatstatus_icon_check.svg", m_sizeIconChatState);
                     break;
 
-                case UccXmppPresenceState.UccXmppPresenceStateAway:
-                case UccXmppPresenceState.UccXmppPresenceStateExtendedAway:
+                case UccXmppPresenceState.Away:
+                case UccXmppPresenceState.ExtendedAway:
                     presence = UccSkinManager.RenderSvg("BusyLampFields", "chatstatus_icon_away.svg", m_sizeIconChatState);
                     break;
 
-                case UccXmppPresenceState.UccXmppPresenceStateBusy:
+                case UccXmppPresenceState.DoNotDisturb:
                     presence = UccSkinManager.RenderSvg("BusyLampFields", "chatstatus_icon_dnd.svg", m_sizeIconChatState);
                     break;
 
@@ -631,14 +629,14 @@ namespace UcClient {
             if (!m_isQuickDial) {
                 // Any state other than ringing stops the animation at once, even if the rebuild
                 // below fails.
-                if (m_functionKey.UserState.TelephonyState != UccTelephonyUserState.UccTelephonyUserStateRinging) {
+                if (m_functionKey.UserState.TelephonyState != UccTelephonyUserState.Ringing) {
                     StopAnimation();
                 }
             }
 
             // The grab-call icon replaces the avatar only while the pointer is over the widget,
             // telephony is connected, grabbing is allowed and the key reports NotAvailable.
-            bool grabCall = m_isTelephonyConnected && m_isCallGrabbingAllowed && IsMouseOver && (m_functionKey.State == UccFunctionKeyState.UccFunctionKeyStateNotAvailable);
+            bool grabCall = m_isTelephonyConnected && m_isCallGrabbingAllowed && IsMouseOver && (m_functionKey.State == UccFunctionKeyState.FunctionKeyStateUnavailable);
             Bitmap avatar = null;
 
             try {
@@ -669,8 +667,8 @@ namespace UcClient {
                         }
                         else {
                             switch (m_functionKey.State) {
-                                case UccFunctionKeyState.UccFunctionKeyStateUninitialized:
-                                case UccFunctionKeyState.UccFunctionKeyStateOutOfService:
+                                case UccFunctionKeyState.FunctionKeyStateInvalid:
+                                case UccFunctionKeyState.FunctionKeyStateUnavailable:
                                     darkenStatusBitmap = true;
                                     break;
 
@@ -821,7 +819,7 @@ namespace UcClient {
 
             try {
                 if (!m_isQuickDial) {
-                    if (m_functionKey.UserState.TelephonyState == UccTelephonyUserState.UccTelephonyUserStateRinging) {
+                    if (m_functionKey.UserState.TelephonyState == UccTelephonyUserState.Ringing) {
                         // A hover-only update while ringing keeps the running timer and the
                         // current sprite frame; only the base image under the sprite changes.
                         if (updatingMouseOverOnly) {
@@ -932,7 +930,7 @@ namespace UcClient {
 
                 // The canvas is created in the tail's pixel format so the overlays below keep the
                 // same alpha handling.
-                Image rightBorder = new Bitmap(m_rectRightBorder.Width, m_rectRightBorder.Height, leftBorder.PixelFormat);
+                Bitmap rightBorder = new Bitmap(m_rectRightBorder.Width, m_rectRightBorder.Height, leftBorder.PixelFormat);
 
                 switch (m_visualizationType) {
                     case BlfVisualizationType.BlfChatBubble:
@@ -973,14 +971,14 @@ namespace UcClient {
                             case BlfVisualizationType.BlfRegularBlindTransferOverlay:
                             case BlfVisualizationType.BlfRegularExpandOverlayDragDropWithBtOption:
                                 rightBorderDecorations = UccSkinManager.RenderSvg("BusyLampFields", "callm_icon_bt.svg", UccSkinManager.UpScaleSize(26, 16),
-                                                                                  m_isMouseOverExpandOrBlindTransferButton ? UccColors.UccColorMenuAccent : UccColors.UccColorForeground);
+                                                                                  m_isMouseOverExpandOrBlindTransferButton ? UccColors.UccFillColorSelected : UccColors.UccTextColor);
                                 break;
 
                             default:
                                 if (!m_isQuickDial) {
                                     Size buttonSize = UccSkinManager.UpScaleSize(16, 16);
                                     rightBorderDecorations = UccSkinManager.RenderSvg("Common", "button_expand.svg", buttonSize,
-                                                                                      m_isMouseOverExpandOrBlindTransferButton ? UccColors.UccColorMenuAccent : UccColors.UccColorHighlight);
+                                                                                      m_isMouseOverExpandOrBlindTransferButton ? UccColors.UccFillColorSelected : UccColors.UccFillColorSelected);
                                 }
                                 break;
                         }
@@ -1264,24 +1262,23 @@ namespace UcClient {
             }
 
             switch (m_functionKey.UserState.TelephonyState) {
-                case UccTelephonyUserState.UccTelephonyUserStateBusy:
+                case UccTelephonyUserState.Active:
                     return "phone_status_active.svg";
 
-                case UccTelephonyUserState.UccTelephonyUserStateRinging:
+                case UccTelephonyUserState.Ringing:
                     return "phone_status_ringing.svg";
 
-                case UccTelephonyUserState.UccTelephonyUserStateFree:
+                case UccTelephonyUserState.Available:
                     if (!m_functionKey.UserState.DoNotDisturb) {
                         return "phone_status_available.svg";
                     }
 
                     return "phone_status_dnd.svg";
 
-                case UccTelephonyUserState.UccTelephonyUserStateQueuePause:
+                case UccTelephonyUserState.QueuePause:
                     return "phone_status_queue_pause.svg";
 
-                case UccTelephonyUserState.UccTelephonyUserStateUnregistered:
-                case UccTelephonyUserState.UccTelephonyUserStateOffline:
+                case UccTelephonyUserState.Unavailable:
                 default:
                     return "phone_status_offline.svg";
             }
@@ -1329,7 +1326,7 @@ namespace UcClient {
 
             // The dialled string is the fixed prefix followed by the key id.
             m_logger.Info("Place call to: {0}", "*8" + m_functionKey.Id);
-            m_serverConnection.PlaceCallWithPhoneEx("*8" + m_functionKey.Id, string.Empty, UccPhoneNumberSource.UccPhoneNumberSourceManual, true);
+            m_serverConnection.PlaceCallWithPhoneEx("*8" + m_functionKey.Id, string.Empty, UccPhoneNumberSource.IsUserInput, true);
         }
 
         /// <summary>
@@ -1391,7 +1388,7 @@ namespace UcClient {
                 }
 
                 switch (m_functionKey.State) {
-                    case UccFunctionKeyState.UccFunctionKeyStateNotAvailable:
+                    case UccFunctionKeyState.FunctionKeyStateUnavailable:
                         GrabCall();
                         break;
 
@@ -1402,7 +1399,7 @@ namespace UcClient {
                         }
 
                         m_logger.Info("Place call to: {0}", number);
-                        m_serverConnection.PlaceCallWithPhoneEx(number, string.Empty, UccPhoneNumberSource.UccPhoneNumberSourceBlf, true);
+                        m_serverConnection.PlaceCallWithPhoneEx(number, string.Empty, UccPhoneNumberSource.IsUciCallerId, true);
                         break;
                 }
 
@@ -1519,7 +1516,7 @@ namespace UcClient {
             // complete blf acts as stealth informer for hovering over a ringing phone
             if (m_isCallGrabbingAllowed) {
                 switch (m_functionKey.State) {
-                    case UccFunctionKeyState.UccFunctionKeyStateNotAvailable: {
+                    case UccFunctionKeyState.FunctionKeyStateUnavailable: {
                         // The whole tile triggers the grab-call popup, except the expand or
                         // transfer button area, so that button keeps its own meaning.
                         if (completeButton.Contains(clickPoint) && !expandOrBlindTransferButtonClickArea.Contains(clickPoint)) {
@@ -1573,7 +1570,7 @@ namespace UcClient {
                     // DND is shown as the phone tooltip only when the phone is otherwise free.
                     // Busy or ringing still report the telephony state.
                     if ((!m_isQuickDial && m_functionKey.UserState.DoNotDisturb)) {
-                        if (m_functionKey.UserState.TelephonyState == UccTelephonyUserState.UccTelephonyUserStateFree) {
+                        if (m_functionKey.UserState.TelephonyState == UccTelephonyUserState.Available) {
                             control.ToolTip = "TooltipBlfPhoneDoNotDisturb".GetString();
                         }
                         else {
@@ -1686,28 +1683,28 @@ namespace UcClient {
 
             // A NotAvailable key shows only ringing calls; any other state shows only non-ringing
             // calls. An empty result gets a single placeholder entry, so the popup is never blank.
-            bool showRinging = (m_functionKey.State == UccFunctionKeyState.UccFunctionKeyStateNotAvailable);
+            bool showRinging = (m_functionKey.State == UccFunctionKeyState.FunctionKeyStateUnavailable);
             List<UccCallInfo> filteredCallInfos = new List<UccCallInfo>();
             if (showRinging) {
                 foreach (UccCallInfo callInfo in callInfos) {
-                    if (callInfo.State == UccCallInfoState.UccCallInfoStateRinging) {
+                    if (callInfo.State == UccCallInfoState.Ringing) {
                         filteredCallInfos.Add(callInfo);
                     }
                 }
 
                 if (filteredCallInfos.Count == 0) {
-                    filteredCallInfos.Add(new UccCallInfo(UccCallInfoState.UccCallInfoStateRinging));
+                    filteredCallInfos.Add(new UccCallInfo(UccCallInfoState.Ringing));
                 }
             }
             else {
                 foreach (UccCallInfo callInfo in callInfos) {
-                    if (callInfo.State != UccCallInfoState.UccCallInfoStateRinging) {
+                    if (callInfo.State != UccCallInfoState.Ringing) {
                         filteredCallInfos.Add(callInfo);
                     }
                 }
 
                 if (filteredCallInfos.Count == 0) {
-                    filteredCallInfos.Add(new UccCallInfo(UccCallInfoState.UccCallInfoStateOnHold));
+                    filteredCallInfos.Add(new UccCallInfo(UccCallInfoState.OnHold));
                 }
             }
 
@@ -1743,13 +1740,13 @@ namespace UcClient {
 
             List<UccCallInfo> filteredCallInfos = new List<UccCallInfo>();
             foreach (UccCallInfo callInfo in callInfos) {
-                if (callInfo.State == UccCallInfoState.UccCallInfoStateRinging) {
+                if (callInfo.State == UccCallInfoState.Ringing) {
                     filteredCallInfos.Add(callInfo);
                 }
             }
 
             if (filteredCallInfos.Count == 0) {
-                filteredCallInfos.Add(new UccCallInfo(UccCallInfoState.UccCallInfoStateRinging));
+                filteredCallInfos.Add(new UccCallInfo(UccCallInfoState.Ringing));
             }
 
             m_tooltipEx.AddCallInfos(filteredCallInfos);
@@ -1848,7 +1845,7 @@ namespace UcClient {
                 case BlfCurrentPopUp.TooltipPhoneState: {
                     // For busy or NotAvailable keys the call list comes from the server. Other
                     // states show the plain tooltip after the one-second delay.
-                    if (m_functionKey.State == UccFunctionKeyState.UccFunctionKeyStateBusy || m_functionKey.State == UccFunctionKeyState.UccFunctionKeyStateNotAvailable) {
+                    if (m_functionKey.State == UccFunctionKeyState.FunctionKeyStateActive || m_functionKey.State == UccFunctionKeyState.FunctionKeyStateUnavailable) {
                         if (m_isUciConnected) {
                             m_serverConnection.GetCallInfoForKeyAsync(m_functionKey.Id);
                         }
@@ -1930,7 +1927,7 @@ namespace UcClient {
             BarButtonItem barButtonPhoneItem;
             PaceCallMenuItemData pcmid;
 
-            subMenuNumber.Glyph = (Image)UccSkinManager.RenderSvg("BusyLampFields", bitmapName, m_menuIconSize, UccColors.UccColorMenuIcon);
+            subMenuNumber.Glyph = (Image)UccSkinManager.RenderSvg("BusyLampFields", bitmapName, m_menuIconSize, UccColors.UccTextColor);
             subMenu.AddItem(subMenuNumber);
             foreach (string phoneId in phoneIds) {
                 string friendlyId = phoneId;
@@ -1975,7 +1972,7 @@ namespace UcClient {
                 m_logger.Trace("Add fax numbers");
                 foreach (UccPhoneNumber number in m_functionKey.FaxNumbers) {
                     BarButtonItem button = new BarButtonItem(m_barManager, number.Number);
-                    button.Glyph = (Image)UccSkinManager.RenderSvg("BusyLampFields", GetGlyphName(number.NumberType), m_menuIconSize, UccColors.UccColorMenuIcon);
+                    button.Glyph = (Image)UccSkinManager.RenderSvg("BusyLampFields", GetGlyphName(number.NumberType), m_menuIconSize, UccColors.UccTextColor);
                     button.Tag = number.Number;
                     button.ItemClick += popUpMenu_PlaceCallClick;
                     button.Enabled = m_isTelephonyConnected;
@@ -1988,7 +1985,7 @@ namespace UcClient {
                 m_logger.Trace("Add phone numbers");
                 foreach (UccPhoneNumber number in m_functionKey.PhoneNumbers) {
                     BarButtonItem button = new BarButtonItem(m_barManager, number.Number);
-                    button.Glyph = (Image)UccSkinManager.RenderSvg("BusyLampFields", GetGlyphName(number.NumberType), m_menuIconSize, UccColors.UccColorMenuIcon);
+                    button.Glyph = (Image)UccSkinManager.RenderSvg("BusyLampFields", GetGlyphName(number.NumberType), m_menuIconSize, UccColors.UccTextColor);
                     button.Tag = number.Number;
                     button.ItemClick += popUpMenu_PlaceCallClick;
                     button.Enabled = !m_isSelfBlf && m_isTelephonyConnected;
@@ -2008,22 +2005,22 @@ namespace UcClient {
 
             if (!IsDummyBlf) {
                 BarButtonItem grabCallMenu = new BarButtonItem(m_barManager, "MenuBusyLampFieldGrabCall".GetString());
-                grabCallMenu.Glyph = (Image)UccSkinManager.RenderSvg("BusyLampFields", "menu_phonenumber_generic.svg", m_menuIconSize, UccColors.UccColorMenuIcon);
+                grabCallMenu.Glyph = (Image)UccSkinManager.RenderSvg("BusyLampFields", "menu_phonenumber_generic.svg", m_menuIconSize, UccColors.UccTextColor);
                 grabCallMenu.ItemClick += popUpMenu_GrabCallClick;
                 // Grab call is listed for every non-dummy tile but enabled only for a connected,
                 // non-self key in NotAvailable state.
-                grabCallMenu.Enabled = !m_isSelfBlf && m_isTelephonyConnected && (m_functionKey.State == UccFunctionKeyState.UccFunctionKeyStateNotAvailable);
+                grabCallMenu.Enabled = !m_isSelfBlf && m_isTelephonyConnected && (m_functionKey.State == UccFunctionKeyState.FunctionKeyStateUnavailable);
                 popUpMenu.AddItem(grabCallMenu);
             }
 
             if ((m_functionKey.EMailAddresses != null) && (m_functionKey.EMailAddresses.Count > 0)) {
                 BarSubItem subMenuMail = new BarSubItem(m_barManager, "MenuBusyLampFieldSendEMail".GetString());
-                subMenuMail.Glyph = (Image)UccSkinManager.RenderSvg("BusyLampFields", "menu_email.svg", m_menuIconSize, UccColors.UccColorMenuIcon);
+                subMenuMail.Glyph = (Image)UccSkinManager.RenderSvg("BusyLampFields", "menu_email.svg", m_menuIconSize, UccColors.UccTextColor);
                 popUpMenu.AddItem(subMenuMail);
 
                 foreach (string email in m_functionKey.EMailAddresses) {
                     BarButtonItem button = new BarButtonItem(m_barManager, email);
-                    button.Glyph = (Image)UccSkinManager.RenderSvg("BusyLampFields", "menu_email.svg", m_menuIconSize, UccColors.UccColorMenuIcon);
+                    button.Glyph = (Image)UccSkinManager.RenderSvg("BusyLampFields", "menu_email.svg", m_menuIconSize, UccColors.UccTextColor);
                     button.Tag = email;
                     button.ItemClick += popUpMenu_SendEMailClick;
                     subMenuMail.AddItem(button);
@@ -2033,7 +2030,7 @@ namespace UcClient {
             }
 
             if (m_serverConnection.IsInstantMessagingAllowed) {
-                bool chatPresenceAvailable = (m_functionKey.UserState.ChatPresence != UccXmppPresenceState.UccXmppPresenceStateOffline);
+                bool chatPresenceAvailable = (m_functionKey.UserState.ChatPresence != UccXmppPresenceState.Unavailable);
 
                 if (!string.IsNullOrEmpty(m_functionKey.JabberId)) {
                     BarButtonItem sendButton = new BarButtonItem(m_barManager, "MenuBusyLampFieldSendFile".GetString());
@@ -2077,28 +2074,27 @@ namespace UcClient {
         private string GetGlyphName(UccPhoneNumberType phoneNumberType) {
             string glyphName;
             switch (phoneNumberType) {
-                case UccPhoneNumberType.UccPhoneNumberTypeFax:
+                case UccPhoneNumberType.PhoneNumberFax:
                     glyphName = "menu_fax.svg";
                     break;
 
-                case UccPhoneNumberType.UccPhoneNumberTypeInternal:
+                case UccPhoneNumberType.PhoneNumberInternal:
                     glyphName = "menu_phonenumber_internal.svg";
                     break;
 
-                case UccPhoneNumberType.UccPhoneNumberTypeBusiness:
+                case UccPhoneNumberType.PhoneNumberOffice:
                     glyphName = "menu_phonenumber_company.svg";
                     break;
 
-                case UccPhoneNumberType.UccPhoneNumberTypeMobile:
+                case UccPhoneNumberType.PhoneNumberMobile:
                     glyphName = "menu_phonenumber_mobile.svg";
                     break;
 
-                case UccPhoneNumberType.UccPhoneNumberTypeHome:
-                case UccPhoneNumberType.UccPhoneNumberTypeHome2:
+                case UccPhoneNumberType.PhoneNumberHome:
                     glyphName = "menu_phonenumber_home.svg";
                     break;
 
-                case UccPhoneNumberType.UccPhoneNumberTypeUnknown:
+                case UccPhoneNumberType.PhoneNumberOther:
                 default:
                     glyphName = "menu_phonenumber_desk.svg";
                     break;
@@ -2160,7 +2156,7 @@ namespace UcClient {
             // MenuItemClicked.
             if (!(m_isFaxNumberSelectionBlf || m_isPhoneNumberSelectionBlf)) {
                 m_logger.Info("Place call to: {0}", number);
-                m_serverConnection.PlaceCallEx(number, UccPhoneNumberSource.UccPhoneNumberSourceBlf, true);
+                m_serverConnection.PlaceCallEx(number, UccPhoneNumberSource.IsUciCallerId, true);
             }
 
             // The original click arguments are forwarded, so handlers can read the clicked item
@@ -2181,7 +2177,7 @@ namespace UcClient {
             }
 
             m_logger.Info("Place call to: {0}", pcmid.PhoneNumber);
-            m_serverConnection.PlaceCallWithPhoneEx(pcmid.PhoneNumber, pcmid.PhoneId, UccPhoneNumberSource.UccPhoneNumberSourceBlf, true);
+            m_serverConnection.PlaceCallWithPhoneEx(pcmid.PhoneNumber, pcmid.PhoneId, UccPhoneNumberSource.IsUciCallerId, true);
             MenuItemClicked?.Invoke(this, new EventArgs());
         }
 
@@ -2447,7 +2443,7 @@ namespace UcClient {
             }
 
             switch (uccDragDropData.CallStateSource) {
-                case UccCallState.UccCallStateConnected:
+                case UccCallState.CallStateConnected:
                     EnableBlindTransferForRegularBlf(true);
                     uccDragDropEffect = m_isMouseOverExpandOrBlindTransferButton ? UccDragDropEffect.DragDropTransfer : UccDragDropEffect.DragDropConsultation;
                     // A synthetic mouse move updates the button hover state during the drag, since
@@ -2455,8 +2451,8 @@ namespace UcClient {
                     OnMouseMove(new MouseEventArgs(MouseButtons.Left, 0, mousePosClientCoordinates.X, mousePosClientCoordinates.Y, 0));
                     return true;
 
-                case UccCallState.UccCallStateRinging:
-                case UccCallState.UccCallStateInitiated:
+                case UccCallState.CallStateRinging:
+                case UccCallState.CallStateOutgoing:
                     uccDragDropEffect = UccDragDropEffect.DragDropTransfer;
                     return true;
 
@@ -2475,7 +2471,7 @@ namespace UcClient {
             // Quick dials transfer to their id; other keys transfer to their primary number.
             string blfNumber = m_isQuickDial ? m_functionKey.Id : m_functionKey.GetPrimaryPhoneNumber();
             switch (dragDropData.CallStateSource) {
-                case UccCallState.UccCallStateConnected:
+                case UccCallState.CallStateConnected:
                     switch (uccDragDropEffect) {
                         case UccDragDropEffect.DragDropNone:
                         case UccDragDropEffect.DragDropPlaceCall:
@@ -2486,19 +2482,19 @@ namespace UcClient {
                             break;
 
                         case UccDragDropEffect.DragDropTransfer:
-                            m_serverConnection.ForwardEx(dragDropData.UciCallId, blfNumber, UccPhoneNumberSource.UccPhoneNumberSourceBlf);
+                            m_serverConnection.ForwardEx(dragDropData.UciCallId, blfNumber, UccPhoneNumberSource.IsUciCallerId);
                             break;
 
                         case UccDragDropEffect.DragDropConsultation:
-                            m_serverConnection.PlaceConsultationCallEx(blfNumber, dragDropData.UciCallId, UccPhoneNumberSource.UccPhoneNumberSourceBlf);
+                            m_serverConnection.PlaceConsultationCallEx(blfNumber, dragDropData.UciCallId, UccPhoneNumberSource.IsUciCallerId);
                             break;
                     }
                     break;
 
-                case UccCallState.UccCallStateRinging:
-                case UccCallState.UccCallStateInitiated:
+                case UccCallState.CallStateRinging:
+                case UccCallState.CallStateOutgoing:
                     if (uccDragDropEffect == UccDragDropEffect.DragDropTransfer) {
-                        m_serverConnection.ForwardEx(dragDropData.UciCallId, blfNumber, UccPhoneNumberSource.UccPhoneNumberSourceBlf);
+                        m_serverConnection.ForwardEx(dragDropData.UciCallId, blfNumber, UccPhoneNumberSource.IsUciCallerId);
                     }
                     break;
 

@@ -1015,7 +1015,7 @@ namespace UcClient
 
             // The redial bar is shown only when this is the only call and it waits in
             // CCBS_CC_PARKED. Any other update hides it again.
-            ShowProgressbar(m_visualCallEggs.Count == 1 && callEventParams.CallState == UccCallState.CCBS_CC_PARKED, ref progressBarChanged);
+            ShowProgressbar(m_visualCallEggs.Count == 1 && callEventParams.CallState == UccCallState.CallStateParked, ref progressBarChanged);
 
             if (callChanged | progressBarChanged)
             {
@@ -1078,7 +1078,7 @@ namespace UcClient
 
             var callState = visualCallEgg.LastCallEventParams.CallState;
 
-            if (callState == UccCallState.CONSULT || callState == UccCallState.CONFERENCE_CONSULT)
+            if (callState == UccCallState.CallStateConsult || callState == UccCallState.CallStateConferenceConsult)
             {
                 return true;
             }
@@ -1241,7 +1241,7 @@ namespace UcClient
                     {
                         // Partner on hold means the user is back on the first call, so the bar
                         // goes below the first egg.
-                        case UccCallState.PARKED:
+                        case UccCallState.CallStateParked:
                             combinedCallState = firstVisualCallEgg.LastCallEventParams;
                             updatedCallState = firstVisualCallEgg.LastCallEventParams;
 
@@ -1249,8 +1249,8 @@ namespace UcClient
                             SetButtonBarPosition(ButtonBarPosition.ButtonBarBelowReferenceCall, firstVisualCallEgg.LastCallEventParams.UciCallId);
                             break;
 
-                        case UccCallState.ORIGINATED:
-                        case UccCallState.ALERTING:
+                        case UccCallState.CallStateOutgoing:
+                        case UccCallState.CallStateRinging:
                             combinedCallState = consultationCallEgg.LastCallEventParams;
                             // While the partner is still ringing, the duration shows the time of
                             // the first call, which is already running.
@@ -1261,8 +1261,8 @@ namespace UcClient
                             SetButtonBarPosition(ButtonBarPosition.ButtonBarBelowReferenceCall, consultationCallEgg.LastCallEventParams.UciCallId);
                             break;
 
-                        case UccCallState.CALL_DELIVERED:
-                        case UccCallState.CONNECTED:
+                        case UccCallState.CallStateRingback:
+                        case UccCallState.CallStateConnected:
                             combinedCallState = consultationCallEgg.LastCallEventParams;
                             updatedCallState = consultationCallEgg.LastCallEventParams;
                             SetButtonBarPosition(ButtonBarPosition.ButtonBarBelowReferenceCall, consultationCallEgg.LastCallEventParams.UciCallId);
@@ -1277,7 +1277,7 @@ namespace UcClient
 
                     // Whatever the partner's own state, the caption shows CONSULT, so the duration
                     // timer keeps running.
-                    combinedCallState.CallState = UccCallState.CONSULT;
+                    combinedCallState.CallState = UccCallState.CallStateConsult;
                 }
                 else if (isConsultationCall && consultationCallEgg != null)
                 {
@@ -1286,7 +1286,7 @@ namespace UcClient
 
                     switch (consultationCallEgg.LastCallEventParams.CallState)
                     {
-                        case UccCallState.PARKED:
+                        case UccCallState.CallStateParked:
                             combinedCallState = firstVisualCallEgg.LastCallEventParams;
                             updatedCallState = firstVisualCallEgg.LastCallEventParams;
                             // Lead user to the call he has to deal with
@@ -1298,8 +1298,8 @@ namespace UcClient
                             SetButtonBarPosition(ButtonBarPosition.ButtonBarBelowReferenceCall, firstVisualCallEgg.LastCallEventParams.UciCallId);
                             break;
 
-                        case UccCallState.ORIGINATED:
-                        case UccCallState.ALERTING:
+                        case UccCallState.CallStateOutgoing:
+                        case UccCallState.CallStateRinging:
                             combinedCallState = consultationCallEgg.LastCallEventParams;
                             combinedCallState.ConnectedTimestamp = firstVisualCallEgg.LastCallEventParams.ConnectedTimestamp;
                             updatedCallState = consultationCallEgg.LastCallEventParams;
@@ -1313,8 +1313,8 @@ namespace UcClient
                             SetButtonBarPosition(ButtonBarPosition.ButtonBarBelowReferenceCall, consultationCallEgg.LastCallEventParams.UciCallId);
                             break;
 
-                        case UccCallState.CALL_DELIVERED:
-                        case UccCallState.CONNECTED:
+                        case UccCallState.CallStateRingback:
+                        case UccCallState.CallStateConnected:
                             combinedCallState = consultationCallEgg.LastCallEventParams;
                             updatedCallState = consultationCallEgg.LastCallEventParams;
 
@@ -1340,7 +1340,7 @@ namespace UcClient
                             break;
                     }
 
-                    combinedCallState.CallState = UccCallState.CONSULT;
+                    combinedCallState.CallState = UccCallState.CallStateConsult;
                 }
                 else if (isConference)
                 {
@@ -1378,13 +1378,13 @@ namespace UcClient
                 // the label is hidden, or the other way round.
                 switch (m_lastCallEventParams.CallState)
                 {
-                    case UccCallState.CONNECTED:
-                    case UccCallState.CONFERENCE_ACTIVE:
-                    case UccCallState.LOGGED_IN:
-                    case UccCallState.CCBS_BUSY:
-                    case UccCallState.CONSULT:
-                    case UccCallState.CONFERENCE_CONSULT:
-                    case UccCallState.CONFERENCE_INACTIVE:
+                    case UccCallState.CallStateConnected:
+                    case UccCallState.CallStateConferenceActive:
+                    case UccCallState.CallStateLoginLogout:
+                    case UccCallState.CallStateCCBS:
+                    case UccCallState.CallStateConsult:
+                    case UccCallState.CallStateConferenceConsult:
+                    case UccCallState.CallStateConferenceInactive:
                         timerCallDuration.Start();
                         m_labelCallDuration.Visible = true;
                         break;
@@ -1575,7 +1575,7 @@ namespace UcClient
         {
             // Only the direction (outgoing or incoming) is shown as an icon; the state itself is
             // shown as text.
-            m_callStateImage = UccSkinManager.RenderSvg("CallManager", m_lastCallEventParams.IsCaller ? "callm_icon_outgoing.svg" : "callm_icon_incoming.svg", UccSkinManager.UpScaleSize(16, 16, true), UccColors.Color3, false);
+            m_callStateImage = UccSkinManager.RenderSvg("CallManager", m_lastCallEventParams.IsCaller ? "callm_icon_outgoing.svg" : "callm_icon_incoming.svg", UccSkinManager.UpScaleSize(16, 16, true), UccColors.UccFillColorHeaders, false);
         }
 
         private string GetCallStateText()
@@ -1589,49 +1589,48 @@ namespace UcClient
 
             switch (m_lastCallEventParams.CallState)
             {
-                case UccCallState.INCOMING:
+                case UccCallState.CallStateIncoming:
                     return UccUtils.GetString("FriendlyCallStateIncoming");
 
-                case UccCallState.ORIGINATED:
+                case UccCallState.CallStateOutgoing:
                     return UccUtils.GetString("FriendlyCallStateOutgoing");
 
-                case UccCallState.CALL_DELIVERED:
+                case UccCallState.CallStateRingback:
                     return UccUtils.GetString("FriendlyCallStateRinging");
 
-                case UccCallState.ALERTING:
+                case UccCallState.CallStateRinging:
                     return UccUtils.GetString("FriendlyCallStateRingback");
 
-                case UccCallState.CONNECTED:
+                case UccCallState.CallStateConnected:
                     return UccUtils.GetString("FriendlyCallStateConnected");
 
-                case UccCallState.PARKED:
+                case UccCallState.CallStateParked:
                     return UccUtils.GetString("FriendlyCallStateParked");
 
-                case UccCallState.CONFERENCE_ACTIVE:
+                case UccCallState.CallStateConferenceActive:
                     return UccUtils.GetString("FriendlyCallStateConferenceActive");
 
-                case UccCallState.LOGGED_IN:
+                case UccCallState.CallStateLoginLogout:
                     return UccUtils.GetString("FriendlyCallStateLoginLogout");
 
-                case UccCallState.VOICEMAIL_CONNECTED:
+                case UccCallState.CallStateVoicemailLinked:
                     return UccUtils.GetString("FriendlyCallStateVoicemailLinked");
 
-                case UccCallState.CCBS_BUSY:
+                case UccCallState.CallStateCCBS:
                     return UccUtils.GetString("FriendlyCallStateVoicemailMain");
 
-                case UccCallState.CONSULT:
+                case UccCallState.CallStateConsult:
                     return UccUtils.GetString("FriendlyCallStateConsult");
 
-                case UccCallState.CONFERENCE_CONSULT:
+                case UccCallState.CallStateConferenceConsult:
                     return UccUtils.GetString("FriendlyCallStateConferenceConsult");
 
-                case UccCallState.CONFERENCE_INACTIVE:
+                case UccCallState.CallStateConferenceInactive:
                     return UccUtils.GetString("FriendlyCallStateConferenceInactive");
 
-                case UccCallState.CCBS_CC_PARKED:
                     return UccUtils.GetString("FriendlyCallStateCCBS");
 
-                case UccCallState.DISCONNECTED:
+                case UccCallState.CallStateHangup:
                     return UccUtils.GetString("FriendlyCallStateHangup");
             }
 
@@ -1650,13 +1649,13 @@ namespace UcClient
         {
             switch (m_lastCallEventParams.CallState)
             {
-                case UccCallState.CONNECTED:
-                case UccCallState.CONFERENCE_ACTIVE:
-                case UccCallState.LOGGED_IN:
-                case UccCallState.CCBS_BUSY:
-                case UccCallState.CONSULT:
-                case UccCallState.CONFERENCE_CONSULT:
-                case UccCallState.CONFERENCE_INACTIVE:
+                case UccCallState.CallStateConnected:
+                case UccCallState.CallStateConferenceActive:
+                case UccCallState.CallStateLoginLogout:
+                case UccCallState.CallStateCCBS:
+                case UccCallState.CallStateConsult:
+                case UccCallState.CallStateConferenceConsult:
+                case UccCallState.CallStateConferenceInactive:
                     m_labelCallDuration.Visible = true;
                     break;
 
@@ -1760,24 +1759,24 @@ namespace UcClient
                     {
                         // A held call dropped on a connected one starts a conference. A connected
                         // call dropped on a held one transfers.
-                        case UccCallState.CONNECTED:
-                            if (uccDragDropData.CallStateSource == UccCallState.PARKED)
+                        case UccCallState.CallStateConnected:
+                            if (uccDragDropData.CallStateSource == UccCallState.CallStateParked)
                             {
                                 uccDragDropEffect = UccDragDropEffect.DragDropConference;
                                 return true;
                             }
                             break;
 
-                        case UccCallState.PARKED:
-                            if (uccDragDropData.CallStateSource == UccCallState.CONNECTED)
+                        case UccCallState.CallStateParked:
+                            if (uccDragDropData.CallStateSource == UccCallState.CallStateConnected)
                             {
                                 uccDragDropEffect = UccDragDropEffect.DragDropTransfer;
                                 return true;
                             }
                             break;
 
-                        case UccCallState.CONFERENCE_ACTIVE:
-                        case UccCallState.CONFERENCE_INACTIVE:
+                        case UccCallState.CallStateConferenceActive:
+                        case UccCallState.CallStateConferenceInactive:
                             // Adding to a conference needs the admin role and a known room id.
                             if (!IsConferenceAdmin)
                             {
@@ -1789,7 +1788,7 @@ namespace UcClient
                                 return false;
                             }
 
-                            if (uccDragDropData.CallStateSource == UccCallState.CONNECTED)
+                            if (uccDragDropData.CallStateSource == UccCallState.CallStateConnected)
                             {
                                 uccDragDropEffect = UccDragDropEffect.DragDropConference;
                                 return true;
@@ -1803,8 +1802,8 @@ namespace UcClient
                 case UccDragDropSource.DragDropSourceBusyLampField:
                     switch (m_lastCallEventParams.CallState)
                     {
-                        case UccCallState.CONFERENCE_ACTIVE:
-                        case UccCallState.CONFERENCE_INACTIVE:
+                        case UccCallState.CallStateConferenceActive:
+                        case UccCallState.CallStateConferenceInactive:
                             if (!IsConferenceAdmin)
                             {
                                 return false;
@@ -1831,7 +1830,7 @@ namespace UcClient
                     // CONFERENCE_INACTIVE.
                     switch (m_lastCallEventParams.CallState)
                     {
-                        case UccCallState.CONFERENCE_ACTIVE:
+                        case UccCallState.CallStateConferenceActive:
                             if (!IsConferenceAdmin)
                             {
                                 return false;
@@ -1868,8 +1867,8 @@ namespace UcClient
 
                     switch (m_lastCallEventParams.CallState)
                     {
-                        case UccCallState.CONNECTED:
-                            if (dragDropData.CallStateSource == UccCallState.PARKED)
+                        case UccCallState.CallStateConnected:
+                            if (dragDropData.CallStateSource == UccCallState.CallStateParked)
                             {
                                 List<string> uciCallIds = new List<string>();
                                 uciCallIds.Add(m_lastCallEventParams.UciCallId);
@@ -1884,8 +1883,8 @@ namespace UcClient
                             }
                             break;
 
-                        case UccCallState.PARKED:
-                            if (dragDropData.CallStateSource == UccCallState.CONNECTED)
+                        case UccCallState.CallStateParked:
+                            if (dragDropData.CallStateSource == UccCallState.CallStateConnected)
                             {
                                 m_logger.Trace("Call transfer via drag and drop: connected: {0} -> parked: {1}", dragDropData.UciCallId, m_lastCallEventParams.UciCallId);
 
@@ -1896,8 +1895,8 @@ namespace UcClient
                             }
                             break;
 
-                        case UccCallState.CONFERENCE_ACTIVE:
-                        case UccCallState.CONFERENCE_INACTIVE:
+                        case UccCallState.CallStateConferenceActive:
+                        case UccCallState.CallStateConferenceInactive:
                             if (!IsConferenceAdmin)
                             {
                                 return;
@@ -1908,7 +1907,7 @@ namespace UcClient
                                 return;
                             }
 
-                            if (dragDropData.CallStateSource == UccCallState.CONNECTED)
+                            if (dragDropData.CallStateSource == UccCallState.CallStateConnected)
                             {
                                 m_logger.Trace("Transfer to conference via drag and drop: {0}", dragDropData.UciCallId);
 
@@ -1922,8 +1921,8 @@ namespace UcClient
                 case UccDragDropSource.DragDropSourceBusyLampField:
                     switch (m_lastCallEventParams.CallState)
                     {
-                        case UccCallState.CONFERENCE_ACTIVE:
-                        case UccCallState.CONFERENCE_INACTIVE:
+                        case UccCallState.CallStateConferenceActive:
+                        case UccCallState.CallStateConferenceInactive:
                             if (!IsConferenceAdmin)
                             {
                                 return;
@@ -1944,7 +1943,7 @@ namespace UcClient
                 case UccDragDropSource.DragDropSourceQuickDial:
                     switch (m_lastCallEventParams.CallState)
                     {
-                        case UccCallState.CONFERENCE_ACTIVE:
+                        case UccCallState.CallStateConferenceActive:
                             if (!IsConferenceAdmin)
                             {
                                 return;
@@ -1958,7 +1957,7 @@ namespace UcClient
                             m_logger.Trace("Call consultation call: {0}", dragDropData.PhoneNumber);
 
                             // The number is passed with the address book as its source.
-                            m_serverConnection.PlaceConsultationCallEx(dragDropData.PhoneNumber, m_lastCallEventParams.UciCallId, UccPhoneNumberSource.PhoneNumberSourceAddressBook);
+                            m_serverConnection.PlaceConsultationCallEx(dragDropData.PhoneNumber, m_lastCallEventParams.UciCallId, UccPhoneNumberSource.IsFromAddressbook);
                             return;
                     }
                     return;

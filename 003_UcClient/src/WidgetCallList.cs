@@ -99,14 +99,14 @@ namespace UcClient
         /// The hover and normal icons are rendered once here and swapped in CustomDrawCell. This
         /// avoids re-rendering SVGs on every paint.
         /// </summary>
-        private readonly Bitmap m_voicemailIcon = UccSkinManager.RenderSvg("CallLists", "icon_playvm.svg", UccSkinManager.UpScaleSize(16, 16, true), UccColors.Hover, false);
-        private readonly Bitmap m_voicemailIconMouseOver = UccSkinManager.RenderSvg("CallLists", "icon_playvm.svg", UccSkinManager.UpScaleSize(16, 16, true), UccColors.Green, false);
-        private readonly Bitmap m_placeCallIcon = UccSkinManager.RenderSvg("Common", "icon_call.svg", UccSkinManager.UpScaleSize(16, 16, true), UccColors.Hover, false);
-        private readonly Bitmap m_placeCallIconMouseOver = UccSkinManager.RenderSvg("Common", "icon_call.svg", UccSkinManager.UpScaleSize(16, 16, true), UccColors.Green, false);
+        private readonly Bitmap m_voicemailIcon = UccSkinManager.RenderSvg("CallLists", "icon_playvm.svg", UccSkinManager.UpScaleSize(16, 16, true), UccColors.UccFillColorMouseOver, false);
+        private readonly Bitmap m_voicemailIconMouseOver = UccSkinManager.RenderSvg("CallLists", "icon_playvm.svg", UccSkinManager.UpScaleSize(16, 16, true), UccColors.UccFillColorSelected, false);
+        private readonly Bitmap m_placeCallIcon = UccSkinManager.RenderSvg("Common", "icon_call.svg", UccSkinManager.UpScaleSize(16, 16, true), UccColors.UccFillColorMouseOver, false);
+        private readonly Bitmap m_placeCallIconMouseOver = UccSkinManager.RenderSvg("Common", "icon_call.svg", UccSkinManager.UpScaleSize(16, 16, true), UccColors.UccFillColorSelected, false);
 
-        private readonly Bitmap _commentIcon = UccSkinManager.RenderSvg("CallLists", "icon_comment.svg", UccSkinManager.UpScaleSize(16, 16, true), UccColors.Hover, false);
-        private readonly Bitmap _commentIconMouseOver = UccSkinManager.RenderSvg("CallLists", "icon_comment.svg", UccSkinManager.UpScaleSize(16, 16, true), UccColors.Green, false);
-        private readonly Bitmap _commentExistIcon = UccSkinManager.RenderSvg("CallLists", "icon_comment_exist.svg", UccSkinManager.UpScaleSize(16, 16, true), UccColors.Green, false);
+        private readonly Bitmap _commentIcon = UccSkinManager.RenderSvg("CallLists", "icon_comment.svg", UccSkinManager.UpScaleSize(16, 16, true), UccColors.UccFillColorMouseOver, false);
+        private readonly Bitmap _commentIconMouseOver = UccSkinManager.RenderSvg("CallLists", "icon_comment.svg", UccSkinManager.UpScaleSize(16, 16, true), UccColors.UccFillColorSelected, false);
+        private readonly Bitmap _commentExistIcon = UccSkinManager.RenderSvg("CallLists", "icon_comment_exist.svg", UccSkinManager.UpScaleSize(16, 16, true), UccColors.UccFillColorSelected, false);
 
         private readonly Bitmap m_incomingIcon = UccSkinManager.RenderSvg("CallLists", "icon_call_incoming.svg", UccSkinManager.UpScaleSize(16, 16, true), false);
         private readonly Bitmap m_incomingMissedIcon = UccSkinManager.RenderSvg("CallLists", "icon_call_incoming_missed.svg", UccSkinManager.UpScaleSize(16, 16, true), false);
@@ -348,7 +348,7 @@ namespace UcClient
                         UccCdrCallDirection direction = (UccCdrCallDirection)e.CellValue;
                         // If the row object can't be fetched, the entry is drawn as missed with no
                         // voicemail.
-                        UccCdrCallResult callResult = UccCdrCallResult.Missed;
+                        UccCdrCallResult callResult = UccCdrCallResult.CdrMissed;
                         string voicemailId = string.Empty;
                         {
                             UccCallListEntry callListEntry = gridControlCallList.MainView.GetRow(e.RowHandle) as UccCallListEntry;
@@ -364,10 +364,10 @@ namespace UcClient
                             // voicemail icon has a hover variant.
                             if (!string.IsNullOrEmpty(voicemailId))
                                 icon = showMouseOver ? m_voicemailIconMouseOver : m_voicemailIcon;
-                            else if (direction == UccCdrCallDirection.Outbound)
-                                icon = callResult == UccCdrCallResult.Answered ? m_outgoingIcon : m_outgoingMissedIcon;
+                            else if (direction == UccCdrCallDirection.CdrOutbound)
+                                icon = callResult == UccCdrCallResult.CdrAnswered ? m_outgoingIcon : m_outgoingMissedIcon;
                             else
-                                icon = callResult == UccCdrCallResult.Answered ? m_incomingIcon : m_incomingMissedIcon;
+                                icon = callResult == UccCdrCallResult.CdrAnswered ? m_incomingIcon : m_incomingMissedIcon;
 
                             // The icon is centred in the cell. For example, with a 30 px cell and
                             // a 16 px icon, X is Bounds.X plus 7.
@@ -549,7 +549,7 @@ namespace UcClient
             m_lastTimestampPlaceCallToRowEntry = DateTime.Now;
 
             m_logger.Info("Place call to: {0}", callListEntry.PhoneNumber);
-            this.m_serverConnection.PlaceCallWithPhoneEx(callListEntry.PhoneNumber, phoneId, UccPhoneNumberSource.CalllistEntry, true);
+            this.m_serverConnection.PlaceCallWithPhoneEx(callListEntry.PhoneNumber, phoneId, UccPhoneNumberSource.IsUciCallList, true);
         }
 
         /// <summary>
@@ -572,12 +572,12 @@ namespace UcClient
                 return;
             }
 
-            this.visualWavePlayer1.CurrentFileType = UccRecordingFileType.Voicemail;
+            this.visualWavePlayer1.CurrentFileType = UccRecordingFileType.VoicemailFile;
             this.visualWavePlayer1.CurrentEntryId = voicemailId;
             this.visualWavePlayer1.Play();
 
             // After playback starts, the voicemail is moved to the Unplayed folder on the server.
-            this.m_serverConnection.MoveVoicemailListEntry(voicemailId, UccVoicemailFolder.Unplayed);
+            this.m_serverConnection.MoveVoicemailListEntry(voicemailId, UccVoicemailFolder.VoicemailInbox);
         }
 
         /// <summary>
@@ -646,7 +646,7 @@ namespace UcClient
 
             switch (eventType)
             {
-                case UccEventType.CdrListChanged:
+                case UccEventType.UccCdrListChangedEvent:
                     UccCdrListChangedEvent cdrListChangedEvent = uccEvent as UccCdrListChangedEvent;
                     UccCallListEntry newCallListEntry = cdrListChangedEvent?.NewEntry;
                     UccCallListEntry updatedCallListEntry = cdrListChangedEvent?.UpdatedEntry;
@@ -673,7 +673,7 @@ namespace UcClient
                     LoadCallListAsync();
 
                     break;
-                case UccEventType.WaveFileChanged:
+                case UccEventType.UccWavePlaybackStateEvent:
                     this.visualWavePlayer1.OnUccEvent(uccEvent);
                     break;
                 default:
@@ -789,31 +789,31 @@ namespace UcClient
             // filter.
             this.m_viewGroupFilter.TryGetValue(groupIndex, out groupFilter);
 
-            UccCdrCallDirection callDirectionToMatch = UccCdrCallDirection.All;
-            UccCdrCallResult callResultToMatch = UccCdrCallResult.All;
+            UccCdrCallDirection callDirectionToMatch = UccCdrCallDirection.CdrDirectionBoth;
+            UccCdrCallResult callResultToMatch = UccCdrCallResult.CdrResultBoth;
 
             switch (this.xtraTabControl.SelectedTabPageIndex)
             {
                 case 0:
                 default:
-                    callDirectionToMatch = UccCdrCallDirection.All;
-                    callResultToMatch = UccCdrCallResult.All;
+                    callDirectionToMatch = UccCdrCallDirection.CdrDirectionBoth;
+                    callResultToMatch = UccCdrCallResult.CdrResultBoth;
                     break;
                 case 1:
-                    callDirectionToMatch = UccCdrCallDirection.Inbound;
-                    callResultToMatch = UccCdrCallResult.All;
+                    callDirectionToMatch = UccCdrCallDirection.CdrInbound;
+                    callResultToMatch = UccCdrCallResult.CdrResultBoth;
                     break;
                 case 2:
-                    callDirectionToMatch = UccCdrCallDirection.Outbound;
-                    callResultToMatch = UccCdrCallResult.All;
+                    callDirectionToMatch = UccCdrCallDirection.CdrOutbound;
+                    callResultToMatch = UccCdrCallResult.CdrResultBoth;
                     break;
                 case 3:
-                    callDirectionToMatch = UccCdrCallDirection.Inbound;
-                    callResultToMatch = UccCdrCallResult.Missed;
+                    callDirectionToMatch = UccCdrCallDirection.CdrInbound;
+                    callResultToMatch = UccCdrCallResult.CdrMissed;
                     break;
                 case 4:
-                    callDirectionToMatch = UccCdrCallDirection.Inbound;
-                    callResultToMatch = UccCdrCallResult.Answered;
+                    callDirectionToMatch = UccCdrCallDirection.CdrInbound;
+                    callResultToMatch = UccCdrCallResult.CdrAnswered;
                     break;
             }
 
@@ -821,8 +821,8 @@ namespace UcClient
 
             switch(callDirectionToMatch)
             {
-                case UccCdrCallDirection.Inbound:
-                case UccCdrCallDirection.Outbound:
+                case UccCdrCallDirection.CdrInbound:
+                case UccCdrCallDirection.CdrOutbound:
                     matches &= (callListEntry.CallDirection == callDirectionToMatch);
                     break;
             }
@@ -831,8 +831,8 @@ namespace UcClient
 
             switch (callResultToMatch)
             {
-                case UccCdrCallResult.Answered:
-                case UccCdrCallResult.Missed:
+                case UccCdrCallResult.CdrAnswered:
+                case UccCdrCallResult.CdrMissed:
                     matches &= (callListEntry.CallResult == callResultToMatch);
                     break;
             }
@@ -1075,41 +1075,41 @@ namespace UcClient
         private CallListFilterOptions GetCallListFilterOptions(DevExpress.Data.VirtualServerModeConfigurationInfo configurationInfo)
         {
             CallListFilterOptions callListFilterOptions = new CallListFilterOptions();
-            callListFilterOptions.SortBy = UccCallListEntryProperties.Timestamp;
-            callListFilterOptions.OrderDirection = UccOrderDirection.Asc;
-            callListFilterOptions.Direction = UccCdrCallDirection.All;
-            callListFilterOptions.CallResult = UccCdrCallResult.All;
+            callListFilterOptions.SortBy = UccCallListEntryProperties.CdrStartTime;
+            callListFilterOptions.OrderDirection = UccOrderDirection.OrderAscending;
+            callListFilterOptions.Direction = UccCdrCallDirection.CdrDirectionBoth;
+            callListFilterOptions.CallResult = UccCdrCallResult.CdrResultBoth;
             callListFilterOptions.StartOffset = 0;
 
             switch (this.xtraTabControl.SelectedTabPageIndex)
             {
                 case 0:
                 default:
-                    callListFilterOptions.Direction = UccCdrCallDirection.All;
-                    callListFilterOptions.CallResult = UccCdrCallResult.All;
+                    callListFilterOptions.Direction = UccCdrCallDirection.CdrDirectionBoth;
+                    callListFilterOptions.CallResult = UccCdrCallResult.CdrResultBoth;
                     break;
                 case 1:
-                    callListFilterOptions.Direction = UccCdrCallDirection.Inbound;
-                    callListFilterOptions.CallResult = UccCdrCallResult.All;
+                    callListFilterOptions.Direction = UccCdrCallDirection.CdrInbound;
+                    callListFilterOptions.CallResult = UccCdrCallResult.CdrResultBoth;
                     break;
                 case 2:
-                    callListFilterOptions.Direction = UccCdrCallDirection.Outbound;
-                    callListFilterOptions.CallResult = UccCdrCallResult.All;
+                    callListFilterOptions.Direction = UccCdrCallDirection.CdrOutbound;
+                    callListFilterOptions.CallResult = UccCdrCallResult.CdrResultBoth;
                     break;
                 case 3:
-                    callListFilterOptions.Direction = UccCdrCallDirection.Inbound;
-                    callListFilterOptions.CallResult = UccCdrCallResult.Missed;
+                    callListFilterOptions.Direction = UccCdrCallDirection.CdrInbound;
+                    callListFilterOptions.CallResult = UccCdrCallResult.CdrMissed;
                     break;
                 case 4:
-                    callListFilterOptions.Direction = UccCdrCallDirection.Inbound;
-                    callListFilterOptions.CallResult = UccCdrCallResult.Answered;
+                    callListFilterOptions.Direction = UccCdrCallDirection.CdrInbound;
+                    callListFilterOptions.CallResult = UccCdrCallResult.CdrAnswered;
                     break;
             }
 
             if (configurationInfo.SortInfo != null && configurationInfo.SortInfo.Length > 0)
             {
                 if (configurationInfo.SortInfo[0].IsDesc)
-                    callListFilterOptions.OrderDirection = UccOrderDirection.Desc;
+                    callListFilterOptions.OrderDirection = UccOrderDirection.OrderDescending;
 
                 switch (configurationInfo.SortInfo[0].SortPropertyName)
                 {
@@ -1119,25 +1119,25 @@ namespace UcClient
                     case "PhoneNumber":
                         switch (callListFilterOptions.Direction)
                         {
-                            case UccCdrCallDirection.Inbound:
-                                callListFilterOptions.SortBy = UccCallListEntryProperties.CallerNumber;
+                            case UccCdrCallDirection.CdrInbound:
+                                callListFilterOptions.SortBy = UccCallListEntryProperties.CdrCallerNumber;
                                 break;
-                            case UccCdrCallDirection.Outbound:
-                                callListFilterOptions.SortBy = UccCallListEntryProperties.DestinationNumber;
+                            case UccCdrCallDirection.CdrOutbound:
+                                callListFilterOptions.SortBy = UccCallListEntryProperties.CdrCalledNumber;
                                 break;
                         }
                         break;
                     case "Name":
-                        callListFilterOptions.SortBy = UccCallListEntryProperties.CallerName;
+                        callListFilterOptions.SortBy = UccCallListEntryProperties.CdrCallDescription;
                         break;
                     case "GroupName":
-                        callListFilterOptions.SortBy = UccCallListEntryProperties.GroupName;
+                        callListFilterOptions.SortBy = UccCallListEntryProperties.CdrGroupId;
                         break;
                     case "Timestamp":
-                        callListFilterOptions.SortBy = UccCallListEntryProperties.Timestamp;
+                        callListFilterOptions.SortBy = UccCallListEntryProperties.CdrStartTime;
                         break;
                     case "FormattedDuration":
-                        callListFilterOptions.SortBy = UccCallListEntryProperties.Duration;
+                        callListFilterOptions.SortBy = UccCallListEntryProperties.CdrDuration;
                         break;
                 }
             }
@@ -1158,16 +1158,16 @@ namespace UcClient
             int numberOfDaysFromFilter = 30;
             switch (timespanFilter)
             {
-                case UccCdrTimespanFilter.Today:
+                case UccCdrTimespanFilter.CdrToday:
                     numberOfDaysFromFilter = 1;
                     break;
-                case UccCdrTimespanFilter.OlderEntries:
+                case UccCdrTimespanFilter.CdrOlderEntries:
                     numberOfDaysFromFilter = 0;
                     break;
-                case UccCdrTimespanFilter.Last30Days:
+                case UccCdrTimespanFilter.CdrLast30Days:
                     numberOfDaysFromFilter = 30;
                     break;
-                case UccCdrTimespanFilter.Last7Days:
+                case UccCdrTimespanFilter.CdrLast7Days:
                 default:
                     numberOfDaysFromFilter = 7;
                     break;
@@ -1177,8 +1177,8 @@ namespace UcClient
             callListFilterOptions.Till = endDate;
 
             // Cache current sorting
-            m_cdrsSortedByTimestamp = (callListFilterOptions.SortBy == UccCallListEntryProperties.Timestamp);
-            m_cdrsSortedDescending = (callListFilterOptions.OrderDirection == UccOrderDirection.Desc);
+            m_cdrsSortedByTimestamp = (callListFilterOptions.SortBy == UccCallListEntryProperties.CdrStartTime);
+            m_cdrsSortedDescending = (callListFilterOptions.OrderDirection == UccOrderDirection.OrderDescending);
 
             return callListFilterOptions;
         }
@@ -1222,7 +1222,7 @@ namespace UcClient
         /// </summary>
         private void UpdateWavePlayerButtons()
         {
-            UccRecordingFileType recordingType = UccRecordingFileType.Conversation;
+            UccRecordingFileType recordingType = UccRecordingFileType.MonitoringFile;
             string entryId = string.Empty;
 
             if (this.m_serverConnection.IsVoicemailAllowed && this.gridViewCallList.SelectedRowsCount == 1)
@@ -1232,7 +1232,7 @@ namespace UcClient
                 {
                     entryId = callListEntry.VoicemailId;
                     if (!string.IsNullOrEmpty(entryId))
-                        recordingType = UccRecordingFileType.Voicemail;
+                        recordingType = UccRecordingFileType.VoicemailFile;
                 }
             }
 
@@ -1377,7 +1377,7 @@ namespace UcClient
                 comboxItems.EndUpdate();
             }
 
-            this.comboBoxTimespan.SelectedIndex = (int)UccCdrTimespanFilter.Last7Days;
+            this.comboBoxTimespan.SelectedIndex = (int)UccCdrTimespanFilter.CdrLast7Days;
         }
 
         /// <summary>
@@ -1412,8 +1412,8 @@ namespace UcClient
             this.m_headerFormat = UccSkinManager.GetFormat("Tables", "Header");
             this.m_formatTooltip = UccSkinManager.GetFormat("Common", "Tooltip");
 
-            this.comboBoxCalltype.BackColor = UccSkinManager.GetColor(UccColors.ContentBackground);
-            this.comboBoxTimespan.BackColor = UccSkinManager.GetColor(UccColors.ContentBackground);
+            this.comboBoxCalltype.BackColor = UccSkinManager.GetColor(UccColors.UccControlBackgroundColor);
+            this.comboBoxTimespan.BackColor = UccSkinManager.GetColor(UccColors.UccControlBackgroundColor);
 
             this.gridViewCallList.Appearance.Empty.BackColor = this.m_emptySpaceFormat.BackColor;
             this.gridViewCallList.Appearance.EvenRow.BackColor = this.m_evenRowFormat.BackColor;
@@ -1512,7 +1512,7 @@ namespace UcClient
         private string GetCallDirectionToolTip(object cellValue, UccCallListEntry cdr)
         {
             UccCdrCallDirection direction = (UccCdrCallDirection)cellValue;
-            UccCdrCallResult callResult = UccCdrCallResult.Missed;
+            UccCdrCallResult callResult = UccCdrCallResult.CdrMissed;
             string voicemailId = string.Empty;
             if (cdr != null)
             {
@@ -1523,11 +1523,11 @@ namespace UcClient
             if (!string.IsNullOrEmpty(voicemailId))
                 return UccUtils.GetString("TooltipCallListCallHasVoicemail");
 
-            else if (direction == UccCdrCallDirection.Outbound)
-                return callResult == UccCdrCallResult.Answered ?
+            else if (direction == UccCdrCallDirection.CdrOutbound)
+                return callResult == UccCdrCallResult.CdrAnswered ?
                     UccUtils.GetString("TooltipCallListAnsweredOutgoingCall") : UccUtils.GetString("TooltipCallListMissedOutgoingCall");
             else
-                return callResult == UccCdrCallResult.Answered ?
+                return callResult == UccCdrCallResult.CdrAnswered ?
                     UccUtils.GetString("TooltipCallListAnsweredIncomingCall") : UccUtils.GetString("TooltipCallListMissedIncomingCall");
         }
 
@@ -1598,7 +1598,7 @@ namespace UcClient
         {
             // OlderEntries is never saved, so the next start falls back to the last recent-range
             // choice.
-            if (m_appliedLastSelection && this.comboBoxTimespan.SelectedIndex != (int) UccCdrTimespanFilter.OlderEntries)
+            if (m_appliedLastSelection && this.comboBoxTimespan.SelectedIndex != (int) UccCdrTimespanFilter.CdrOlderEntries)
             {
                 UcClient.Properties.Settings.Default.CallListTimeFilterIndex = this.comboBoxTimespan.SelectedIndex;
             }
@@ -1833,7 +1833,7 @@ namespace UcClient
             string number = cdr.PhoneNumber;
             bool hasName = !string.IsNullOrEmpty(name) && name != number;
             string dateAndTime = cdr.StartTime.ToString("f");
-            string emailFormatTokenString = cdr.CallDirection == UccCdrCallDirection.Outbound ?
+            string emailFormatTokenString = cdr.CallDirection == UccCdrCallDirection.CdrOutbound ?
                 UccUtils.GetString(hasName ? "CallListEmailSubjectLongOutbound" : "CallListEmailSubjectOutbound") :
                 UccUtils.GetString(hasName ? "CallListEmailSubjectLongInbound" : "CallListEmailSubjectInbound");
             string subject = hasName ? String.Format(emailFormatTokenString, name, number, dateAndTime) : String.Format(emailFormatTokenString, number, dateAndTime);
@@ -1900,7 +1900,7 @@ namespace UcClient
                 return;
             }
 
-            this.m_serverConnection.MoveVoicemailListEntry(voicemailId, UccVoicemailFolder.Unplayed);
+            this.m_serverConnection.MoveVoicemailListEntry(voicemailId, UccVoicemailFolder.VoicemailInbox);
             this.m_serverConnection.CallVoicemailWithPhone(voicemailId, string.Empty);
         }
 

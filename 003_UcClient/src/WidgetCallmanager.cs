@@ -234,9 +234,9 @@ namespace UcClient
         public void ApplySkin()
         {
             widgetDial.ApplySkin();
-            Appearance.BackColor = UccSkinManager.GetColor(UccColors.BackColor);
-            xtraScrollableControl.Appearance.BackColor = UccSkinManager.GetColor(UccColors.BackColor);
-            doubleBufferedFlowLayoutPanel.BackColor = UccSkinManager.GetColor(UccColors.BackColor);
+            Appearance.BackColor = UccSkinManager.GetColor(UccColors.UccControlBackgroundColor);
+            xtraScrollableControl.Appearance.BackColor = UccSkinManager.GetColor(UccColors.UccControlBackgroundColor);
+            doubleBufferedFlowLayoutPanel.BackColor = UccSkinManager.GetColor(UccColors.UccControlBackgroundColor);
         }
 
         /// <summary>
@@ -272,11 +272,9 @@ namespace UcClient
                     // never chosen, so the result is empty when none match.
                     switch (lastCallParams.CallState)
                     {
-                        case UccCallState.Ringing:
-                        case UccCallState.Established:
-                        case UccCallState.OnHold:
-                        case UccCallState.RemoteOnHold:
-                        case UccCallState.Parked:
+                        case UccCallState.CallStateRinging:
+                        case UccCallState.CallStateConnected:
+                        case UccCallState.CallStateParked:
                             callId = lastCallParams.UciCallId;
                             break;
                     }
@@ -562,7 +560,7 @@ namespace UcClient
             {
                 // A PreRinging update for an unknown call creates no widget. The call is added on
                 // a later state or by its NewCallEvent.
-                if (callEvent.CallState == UccCallState.PreRinging)
+                if (callEvent.CallState == UccCallState.CallStateRinging)
                     return;
                 AddNewCall(callEvent, ref combinedCallStateChanged);
                 return;
@@ -766,14 +764,14 @@ namespace UcClient
             {
                 switch (uccEvent.EventType)
                 {
-                    case UccEventType.CallStateChangedEvent:
+                    case UccEventType.UccCallStateChangedEvent:
                         var callstateEvent = uccEvent as UccCallStateChangedEvent;
                         if (callstateEvent == null)
                             return;
                         UpdateCallState(callstateEvent.CallEventParams, ref combinedCallStateChanged);
                         break;
 
-                    case UccEventType.CallVideoWindowMouseButtonEvent:
+                    case UccEventType.UccCallVideoWindowMouseButtonEvent:
                         var buttonEvent = uccEvent as UccCallVideoWindowMouseButtonEvent;
                         if (buttonEvent == null)
                             return;
@@ -781,7 +779,7 @@ namespace UcClient
                             buttonEvent.ButtonDown, buttonEvent.MouseX, buttonEvent.MouseY);
                         break;
 
-                    case UccEventType.NewCallEvent:
+                    case UccEventType.UccNewCallEvent:
                         // Runs before the cast check, so any NewCallEvent cancels a pending hide
                         // even if its payload cannot be used.
                         OnNewCallAddedToCallManager();
@@ -792,7 +790,7 @@ namespace UcClient
                         FlashOrShowWindowIfConfigured();
                         break;
 
-                    case UccEventType.CallRemovedEvent:
+                    case UccEventType.UccCallRemovedEvent:
                         var removeCallEvent = uccEvent as UccCallRemovedEvent;
                         if (removeCallEvent == null)
                             return;
@@ -803,21 +801,21 @@ namespace UcClient
                             OnLastCallRemovedFromCallManager();
                         break;
 
-                    case UccEventType.NewConferenceCallEvent:
+                    case UccEventType.UccNewConferenceCallEvent:
                         var newConfCallEvent = uccEvent as UccNewConferenceCallEvent;
                         if (newConfCallEvent == null)
                             return;
                         AddConferenceCall(newConfCallEvent.ConferenceEventParams, ref combinedCallStateChanged);
                         break;
 
-                    case UccEventType.ConferenceCallStateChangedEvent:
+                    case UccEventType.UccConferenceCallStateChangedEvent:
                         var confCallstateEvent = uccEvent as UccConferenceCallStateChangedEvent;
                         if (confCallstateEvent == null)
                             return;
                         UpdateConferenceCall(confCallstateEvent.ConferenceEventParams, ref combinedCallStateChanged);
                         break;
 
-                    case UccEventType.ConferenceCallRemovedEvent:
+                    case UccEventType.UccConferenceCallRemovedEvent:
                         var removeConfCallEvent = uccEvent as UccConferenceCallRemovedEvent;
                         if (removeConfCallEvent == null)
                             return;
@@ -827,28 +825,28 @@ namespace UcClient
                             ref combinedCallStateChanged);
                         break;
 
-                    case UccEventType.CallIdChangedEvent:
+                    case UccEventType.UccCallIdChangedEvent:
                         var callIdChangedEvent = uccEvent as UccCallIdChangedEvent;
                         if (callIdChangedEvent == null)
                             return;
                         ChangeCallId(callIdChangedEvent.OldCallId, callIdChangedEvent.NewCallId, ref combinedCallStateChanged);
                         break;
 
-                    case UccEventType.NewFaxEvent:
+                    case UccEventType.UccNewFaxEvent:
                         var newFaxEvent = uccEvent as UccNewFaxEvent;
                         if (newFaxEvent == null)
                             return;
                         AddNewFax(newFaxEvent.Fax);
                         break;
 
-                    case UccEventType.FaxStateChangedEvent:
+                    case UccEventType.UccFaxStateChangedEvent:
                         var faxStateEvent = uccEvent as UccFaxStateChangedEvent;
                         if (faxStateEvent == null)
                             return;
                         UpdateFaxState(faxStateEvent.Fax);
                         break;
 
-                    case UccEventType.FaxRemovedEvent:
+                    case UccEventType.UccFaxRemovedEvent:
                         var removeFaxEvent = uccEvent as UccFaxRemovedEvent;
                         if (removeFaxEvent == null)
                             return;
@@ -1072,7 +1070,7 @@ namespace UcClient
             {
                 case UccDragDropSource.DragDropSourceBusyLampField:
                     m_logger.Info("Place call to: {0}", dragDropData.PhoneNumber);
-                    m_serverConnection.PlaceCallEx(dragDropData.PhoneNumber, UccPhoneNumberSource.BusyLampField, true);
+                    m_serverConnection.PlaceCallEx(dragDropData.PhoneNumber, UccPhoneNumberSource.IsUciCallerId, true);
                     break;
 
                 case UccDragDropSource.DragDropSourceQuickDial:

@@ -418,9 +418,9 @@ namespace UcClient
             // picks it up only when it is created.
             m_fontText = new Font(m_formatOwnMessage.Font, m_formatOwnMessage.FontSize, m_formatOwnMessage.FontUnit);
 
-            comboBoxEditChatPeerFilter.BackColor = UccSkinManager.GetColor(UccColors.TextboxUnselectedBackground);
+            comboBoxEditChatPeerFilter.BackColor = UccSkinManager.GetColor(UccColors.UccControlBackgroundColorEditable);
 
-            m_separatorLine.Appearance.BorderColor = UccSkinManager.GetColor(UccColors.Border);
+            m_separatorLine.Appearance.BorderColor = UccSkinManager.GetColor(UccColors.UccBorderColor);
 
             gridViewChatSelection.Appearance.Empty.BackColor = m_emptySpaceFormat.BackColor;
             gridViewChatSelection.Appearance.EvenRow.BackColor = m_evenRowFormat.BackColor;
@@ -1147,7 +1147,7 @@ namespace UcClient
 
             // The import runs asynchronously; completion is reported through
             // ChatHistoryImportedEvent, which shows counts and reloads the buddy list.
-            m_serverConnection.ImportChatHistoryMessagesAsync(folderBrowser.SelectedPath, UccChatHistoryImportType.FromPsi);
+            m_serverConnection.ImportChatHistoryMessagesAsync(folderBrowser.SelectedPath, UccChatHistoryImportType.ImportFromPsi);
         }
 
         private void popUpMenu_CloseUp(object sender, EventArgs e)

@@ -943,10 +943,10 @@ namespace UcClient
             textEditChatMessage.BackColor = m_formatChatSession.BackColor;
 
             Size iconSize = UccSkinManager.UpScaleSize(21, 21, true);
-            pictureBoxSendMessage.RegularImage = UccSkinManager.RenderSvg("Chat", "Chat_SendMessageButton.svg", iconSize, UccColors.ChatButtonMockColor);
+            pictureBoxSendMessage.RegularImage = UccSkinManager.RenderSvg("Chat", "Chat_SendMessageButton.svg", iconSize, UccColors.UccFillColorSelected);
             pictureBoxSendMessage.MouseOverImage = UccSkinManager.RenderSvg("Chat", "Chat_SendMessageButton.svg", iconSize, _formatChatButtons.HighLightColor);
 
-            pictureBoxSendFiles.RegularImage = UccSkinManager.RenderSvg("Chat", "chat_paper_clip.svg", iconSize, UccColors.ChatButtonMockColor);
+            pictureBoxSendFiles.RegularImage = UccSkinManager.RenderSvg("Chat", "chat_paper_clip.svg", iconSize, UccColors.UccFillColorSelected);
             pictureBoxSendFiles.MouseOverImage = UccSkinManager.RenderSvg("Chat", "chat_paper_clip.svg", iconSize, _formatChatButtons.HighLightColor);
 
             ShowChatStateIconInTabButton();
@@ -1088,7 +1088,7 @@ namespace UcClient
 
                 switch (uccEvent.EventType)
                 {
-                    case UccEventType.ChatSession:
+                    case UccEventType.UccChatSessionEvent:
                         {
                             UccChatSessionEvent chatSessionEvent = uccEvent as UccChatSessionEvent;
                             if (chatSessionEvent == null)
@@ -1098,29 +1098,29 @@ namespace UcClient
 
                             switch (chatSessionEvent.SessionInfo)
                             {
-                                case UccChatSessionInfo.StartComposing:
+                                case UccChatSessionInfo.PeerStartedTyping:
                                     {
                                         // The resource part is stripped so the id matches the bare
                                         // ids used as BLF cache keys.
                                         ShowComposingNotification(true, UccUtils.RemoveResourceFromJabberId(chatSessionEvent.JabberId));
                                         break;
                                     }
-                                case UccChatSessionInfo.EndComposing:
+                                case UccChatSessionInfo.PeerStoppedTyping:
                                     {
                                         ShowComposingNotification(false, string.Empty);
                                         break;
                                     }
-                                case UccChatSessionInfo.WentOffline:
+                                case UccChatSessionInfo.PeerWentOffline:
                                     {
                                         AddInfoLine(UccUtils.GetString("ChatInfoPeerWentOffline"));
                                         break;
                                     }
-                                case UccChatSessionInfo.ParticipantJoinedMultiUserChat:
+                                case UccChatSessionInfo.PeerJoinedMultiUserChat:
                                     {
                                         AddInfoLine(string.Format(UccUtils.GetString("ChatInfoPeerJoinedMultiUserChat"), chatSessionEvent.DisplayName));
                                         break;
                                     }
-                                case UccChatSessionInfo.ListMultiUserChatParticipants:
+                                case UccChatSessionInfo.MultiUserChatParticipants:
                                     {
                                         if (chatSessionEvent.Participants.Count == 0)
                                         {
@@ -1149,7 +1149,7 @@ namespace UcClient
                                         ScrollToLatestMessage();
                                         break;
                                     }
-                                case UccChatSessionInfo.ParticipantLeftMultiUserChat:
+                                case UccChatSessionInfo.PeerLeftMultiUserChat:
                                     {
                                         AddInfoLine(string.Format(UccUtils.GetString("ChatInfoPeerLeftMultiUserChat"), chatSessionEvent.DisplayName));
                                         break;
@@ -1173,7 +1173,7 @@ namespace UcClient
                                 // Invitations for one-to-one chats fall through without changing
                                 // anything. Only group-chat invitations carry a subject used as
                                 // the tab title.
-                                case UccChatSessionInfo.Invitation when chatSessionEvent.IsMultiUserChat:
+                                case UccChatSessionInfo.SessionCreated when chatSessionEvent.IsMultiUserChat:
                                     {
                                         if (!string.IsNullOrEmpty(chatSessionEvent.Subject))
                                         {
@@ -1186,7 +1186,7 @@ namespace UcClient
 
                             break;
                         }
-                    case UccEventType.ChatMessage:
+                    case UccEventType.UccChatMessageEvent:
                         {
                             UccChatMessageEvent chatMessageEvent = uccEvent as UccChatMessageEvent;
                             if (chatMessageEvent == null)
@@ -1228,7 +1228,7 @@ namespace UcClient
                             }
                         }
                         break;
-                    case UccEventType.FunctionKeyState:
+                    case UccEventType.UccFunctionKeyStateEvent:
                         {
                             UccFunctionKeyStateEvent fkStateEvent = uccEvent as UccFunctionKeyStateEvent;
                             // This assumes the event object is a UccFunctionKeyStateEvent whenever
@@ -1238,12 +1238,12 @@ namespace UcClient
                             functionKeyContainingUserState = fkStateEvent.FunctionKey;
                             break;
                         }
-                    case UccEventType.GetCallInfoForKeyAsyncResult:
+                    case UccEventType.UccGetCallInfoForKeyAsyncEvent:
                         {
                             functionKeyId = (uccEvent as UccGetCallInfoForKeyAsyncEvent).FunctionKeyId;
                             break;
                         }
-                    case UccEventType.GetRedirectionsForKeyAsyncResult:
+                    case UccEventType.UccGetRedirectionsForKeyAsyncEvent:
                         {
                             functionKeyId = (uccEvent as UccGetRedirectionsForKeyAsyncEvent).FunctionKeyId;
                             break;
@@ -1350,8 +1350,8 @@ namespace UcClient
             {
                 // Every cached peer is forced to offline and telephony off, then pushed through
                 // the normal state-event path so the widgets and bitmaps redraw.
-                widgetBusyLampField.FunctionKey.UserState.ChatPresence = UccXmppPresenceState.Offline;
-                widgetBusyLampField.FunctionKey.UserState.TelephonyState = UccTelephonyUserState.Off;
+                widgetBusyLampField.FunctionKey.UserState.ChatPresence = UccXmppPresenceState.Unavailable;
+                widgetBusyLampField.FunctionKey.UserState.TelephonyState = UccTelephonyUserState.Unavailable;
 
                 UccFunctionKeyStateEvent functionKeyStateEvent = new UccFunctionKeyStateEvent(widgetBusyLampField.FunctionKey);
                 widgetBusyLampField.OnUccEvent(functionKeyStateEvent);
@@ -1397,13 +1397,13 @@ namespace UcClient
             Image overlay = null;
             Size overlaySize = UccSkinManager.UpScaleSize(13, 14, true);
 
-            UccXmppPresenceState statusToRender = UccXmppPresenceState.Offline;
+            UccXmppPresenceState statusToRender = UccXmppPresenceState.Unavailable;
             // Precedence is: a closed group chat shows offline, an open group chat shows
             // available, and a one-to-one chat shows the peer's presence. With no known key, a
             // one-to-one chat shows offline.
             if (m_isMultiUserChatClosed)
             {
-                statusToRender = UccXmppPresenceState.Offline;
+                statusToRender = UccXmppPresenceState.Unavailable;
             }
             else if (IsMultiUserChat)
             {
@@ -1436,8 +1436,8 @@ namespace UcClient
                             background = UccSkinManager.RenderSvg("OwnPresence", "chat_big_bubble_green.svg", overlaySize);
                             break;
                         case UccXmppPresenceState.Away:
-                        case UccXmppPresenceState.XA:
-                        case UccXmppPresenceState.DND:
+                        case UccXmppPresenceState.ExtendedAway:
+                        case UccXmppPresenceState.DoNotDisturb:
                             background = UccSkinManager.RenderSvg("OwnPresence", "chat_big_bubble_red.svg", overlaySize);
                             break;
                         default:
@@ -1469,10 +1469,10 @@ namespace UcClient
                             overlay = UccSkinManager.RenderSvg("OwnPresence", "chat_available.svg", overlaySize);
                             break;
                         case UccXmppPresenceState.Away:
-                        case UccXmppPresenceState.XA:
+                        case UccXmppPresenceState.ExtendedAway:
                             overlay = UccSkinManager.RenderSvg("OwnPresence", "chat_away.svg", overlaySize);
                             break;
-                        case UccXmppPresenceState.DND:
+                        case UccXmppPresenceState.DoNotDisturb:
                             overlay = UccSkinManager.RenderSvg("OwnPresence", "chat_dnd.svg", overlaySize);
                             break;
                         default:
@@ -2203,7 +2203,7 @@ namespace UcClient
                     return;
                 }
 
-                if (m_functionKey.UserState.ChatPresence == UccXmppPresenceState.Offline)
+                if (m_functionKey.UserState.ChatPresence == UccXmppPresenceState.Unavailable)
                 {
                     return;
                 }
@@ -2231,7 +2231,7 @@ namespace UcClient
                     return;
                 }
 
-                if (m_functionKey.UserState.ChatPresence == UccXmppPresenceState.Offline)
+                if (m_functionKey.UserState.ChatPresence == UccXmppPresenceState.Unavailable)
                 {
                     return;
                 }

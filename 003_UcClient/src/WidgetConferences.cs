@@ -721,21 +721,21 @@ namespace UcClient
             Size smallImageSize = new Size(16, 16);
             Size mediumImageSize = UccSkinManager.UpScaleSize(16, 16);
 
-            m_bmpDeleteRegular = UccSkinManager.RenderSvg("Common", "icon_delete.svg", mediumImageSize, UccColors.Regular);
-            m_bmpDeleteMouseOver = UccSkinManager.RenderSvg("Common", "icon_delete.svg", mediumImageSize, UccColors.MouseOver);
-            m_bmpDeleteMenu = UccSkinManager.RenderSvg("Common", "icon_delete.svg", smallImageSize, UccColors.Regular);
+            m_bmpDeleteRegular = UccSkinManager.RenderSvg("Common", "icon_delete.svg", mediumImageSize, UccColors.UccTextColor);
+            m_bmpDeleteMouseOver = UccSkinManager.RenderSvg("Common", "icon_delete.svg", mediumImageSize, UccColors.UccFillColorMouseOver);
+            m_bmpDeleteMenu = UccSkinManager.RenderSvg("Common", "icon_delete.svg", smallImageSize, UccColors.UccTextColor);
 
-            m_bmpMenuRegular = UccSkinManager.RenderSvg("Common", "BurgerMenu.svg", mediumImageSize, UccColors.Regular);
-            m_bmpMenuMouseOver = UccSkinManager.RenderSvg("Common", "BurgerMenu.svg", mediumImageSize, UccColors.MouseOver);
+            m_bmpMenuRegular = UccSkinManager.RenderSvg("Common", "BurgerMenu.svg", mediumImageSize, UccColors.UccTextColor);
+            m_bmpMenuMouseOver = UccSkinManager.RenderSvg("Common", "BurgerMenu.svg", mediumImageSize, UccColors.UccFillColorMouseOver);
 
-            m_bmpAddRegular = UccSkinManager.RenderSvg("ManagedConferences", "AddNewConference.svg", mediumImageSize, UccColors.Regular);
-            m_bmpAddMouseOver = UccSkinManager.RenderSvg("ManagedConferences", "AddNewConference.svg", mediumImageSize, UccColors.MouseOver);
-            m_bmpAddMenu = UccSkinManager.RenderSvg("ManagedConferences", "AddNewConference.svg", smallImageSize, UccColors.Regular);
+            m_bmpAddRegular = UccSkinManager.RenderSvg("ManagedConferences", "AddNewConference.svg", mediumImageSize, UccColors.UccTextColor);
+            m_bmpAddMouseOver = UccSkinManager.RenderSvg("ManagedConferences", "AddNewConference.svg", mediumImageSize, UccColors.UccFillColorMouseOver);
+            m_bmpAddMenu = UccSkinManager.RenderSvg("ManagedConferences", "AddNewConference.svg", smallImageSize, UccColors.UccTextColor);
             
-            m_bmpEdit = UccSkinManager.RenderSvg("Common", "icon_edit.svg", smallImageSize, UccColors.Regular);
-            m_bmpAsTemplate = UccSkinManager.RenderSvg("ManagedConferences", "ConferenceAsTemplate.svg", smallImageSize, UccColors.Regular);
-            m_bmpStartConference = UccSkinManager.RenderSvg("ManagedConferences", "StartConference.svg", smallImageSize, UccColors.Regular);
-            m_bmpSendEMail = UccSkinManager.RenderSvg("BusyLampFields", "menu_email.svg", smallImageSize, UccColors.Regular);
+            m_bmpEdit = UccSkinManager.RenderSvg("Common", "icon_edit.svg", smallImageSize, UccColors.UccTextColor);
+            m_bmpAsTemplate = UccSkinManager.RenderSvg("ManagedConferences", "ConferenceAsTemplate.svg", smallImageSize, UccColors.UccTextColor);
+            m_bmpStartConference = UccSkinManager.RenderSvg("ManagedConferences", "StartConference.svg", smallImageSize, UccColors.UccTextColor);
+            m_bmpSendEMail = UccSkinManager.RenderSvg("BusyLampFields", "menu_email.svg", smallImageSize, UccColors.UccTextColor);
 
             simpleButtonAddNewConference.ImageLocation = ImageLocation.MiddleCenter;
             simpleButtonAddNewConference.ImageRegular = m_bmpAddRegular;

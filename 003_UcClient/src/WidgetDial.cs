@@ -134,7 +134,7 @@ namespace UcClient
 
             m_logger.Info("Place call to: {0}", textEditDial.Text);
 
-            m_serverConnection.PlaceCallEx(textEditDial.Text, UccPhoneNumberSource.SOURCE_FROM_CALL_PIKER);
+            m_serverConnection.PlaceCallEx(textEditDial.Text, UccPhoneNumberSource.IsUciCallerId, true);
             textEditDial.Text = "";
         }
 
@@ -170,7 +170,7 @@ namespace UcClient
 
         public void ApplySkin()
         {
-            BackColor = UccSkinManager.GetColor(UccColors.UccColorDialBackground);
+            BackColor = UccSkinManager.GetColor(UccColors.UccControlBackgroundColorEditable);
 
             Size sizeButtonCall = UccSkinManager.UpScaleSize(44, 20);
             Size sizeButtonRedial = UccSkinManager.UpScaleSize(40, 20);
@@ -327,7 +327,7 @@ namespace UcClient
 
             m_logger.Info("Place call to: {0}", number);
 
-            m_serverConnection.PlaceCallEx(number, UccPhoneNumberSource.SOURCE_FROM_CALL_PIKER);
+            m_serverConnection.PlaceCallEx(number, UccPhoneNumberSource.IsUciCallerId, true);
             textEditDial.Text = "";
         }
 
@@ -373,7 +373,7 @@ namespace UcClient
                     {
                         m_logger.Info("Place call to: {0}", dragDropData.PhoneNumber);
 
-                        m_serverConnection.PlaceCallWithPhoneEx(dragDropData.PhoneNumber, string.Empty, UccPhoneNumberSource.SOURCE_FROM_BLF);
+                        m_serverConnection.PlaceCallWithPhoneEx(dragDropData.PhoneNumber, string.Empty, UccPhoneNumberSource.IsUciCallerId, true);
                         textEditDial.Text = "";
                         break;
                     }

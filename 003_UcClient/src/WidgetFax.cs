@@ -245,13 +245,13 @@ namespace UcClient
          {
             switch (m_lastFaxEvent.State)
             {
-               case UccFaxState.Waiting:
+               case UccFaxState.FaxWating:
                   m_labelCallState.Text = UccUtils.GetString("FaxStateWaiting");
                   break;
-               case UccFaxState.Proceeding:
+               case UccFaxState.FaxProceeding:
                   m_labelCallState.Text = UccUtils.GetString("FaxStateProceeding");
                   break;
-               case UccFaxState.Sending:
+               case UccFaxState.FaxSending:
                   m_labelCallState.Text = UccUtils.GetString("FaxStateSending");
                   m_labelFaxProgress.Visible = true;
                   // Elapsed time is counted from entering Sending, not from creation of the
@@ -259,26 +259,26 @@ namespace UcClient
                   m_connectedTimestamp = DateTime.Now;
                   this.timerCallDuration.Start();
                   break;
-               case UccFaxState.Sent:
+               case UccFaxState.FaxSent:
                   m_labelCallState.Text = UccUtils.GetString("FaxStateSent");
                   // Sent stops the timer but the duration label stays visible with the last value.
                   // On NoFile, Busy or NoAnswer the timer is left as it was.
                   this.timerCallDuration.Stop();
                   break;
-               case UccFaxState.NoFile:
+               case UccFaxState.FaxNoFile:
                   m_labelCallState.Text = UccUtils.GetString("FaxStateNoFile");
                   break;
-               case UccFaxState.Busy:
+               case UccFaxState.FaxBusy:
                   m_labelCallState.Text = UccUtils.GetString("FaxStateBusy");
                   break;
-               case UccFaxState.NoAnswer:
+               case UccFaxState.FaxNoAnswer:
                   m_labelCallState.Text = UccUtils.GetString("FaxStateNoAnswer");
                   break;
-               case UccFaxState.FaxService:
+               case UccFaxState.FaxNoFaxDevice:
                   m_labelCallState.Text = UccUtils.GetString("FaxStateNoFaxDevice");
                   this.timerCallDuration.Stop();
                   break;
-               case UccFaxState.Failed:
+               case UccFaxState.FaxFailed:
                   m_labelCallState.Text = UccUtils.GetString("FaxStateFailed");
                   this.timerCallDuration.Stop();
                   break;
@@ -354,7 +354,7 @@ namespace UcClient
          // Needs m_lastFaxEvent, which the constructor sets through UpdateFaxInfos before anything
          // else can call this.
          UccFaxState state = m_lastFaxEvent.State;
-         if (state == UccFaxState.Sending || state == UccFaxState.Sent)
+         if (state == UccFaxState.FaxSending || state == UccFaxState.FaxSent)
          {
             m_labelCallDuration.Visible = true;
          }
@@ -412,7 +412,7 @@ namespace UcClient
       /// </summary>
       private void CalculateCallStateVisualization()
       {
-         m_callStateImage = UccSkinManager.RenderSvg("CallManager", "callm_icon_outgoing.svg", UccSkinManager.UpScaleSize(16, 16), UccColors.Newcall, false);
+         m_callStateImage = UccSkinManager.RenderSvg("CallManager", "callm_icon_outgoing.svg", UccSkinManager.UpScaleSize(16, 16), UccColors.UccFillColorSelected, false);
       }
 
       /// <summary>

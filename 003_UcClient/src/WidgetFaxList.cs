@@ -247,7 +247,7 @@ namespace UcClient
                         if (entry != null)
                         {
                             bool isFailed = entry.IsPartialFax;
-                            if (entry.FaxFolder == UccFaxFolder.SentFax)
+                            if (entry.FaxFolder == UccFaxFolder.FaxSent)
                             {
                                 icon = isFailed ? this.m_faxSentPartial : this.m_faxSentIcon;
                             }
@@ -396,7 +396,7 @@ namespace UcClient
                 // tab shows. The move's change event then removes it from this tab.
                 if (this.xtraTabControl.SelectedTabPageIndex == (int)FaxListPages.Inbox)
                 {
-                    this.m_serverConnection.MoveFaxListEntry(entry.Id, UccFaxFolder.FailedFax);
+                    this.m_serverConnection.MoveFaxListEntry(entry.Id, UccFaxFolder.FaxOutbox);
                 }
                 this.m_serverConnection.ShowFax(entry.Id);
                 return;
@@ -426,8 +426,8 @@ namespace UcClient
             m_formatTooltip = UccSkinManager.GetFormat("Common", "Tooltip");
 
 
-            comboBoxCalltype.BackColor = UccSkinManager.GetColor(UccColors.MainWindowBackground);
-            comboBoxTimespan.BackColor = UccSkinManager.GetColor(UccColors.MainWindowBackground);
+            comboBoxCalltype.BackColor = UccSkinManager.GetColor(UccColors.UccControlBackgroundColor);
+            comboBoxTimespan.BackColor = UccSkinManager.GetColor(UccColors.UccControlBackgroundColor);
 
 
             // Update GridView colors
@@ -505,7 +505,7 @@ namespace UcClient
             bool handled = false;
             switch (uccEvent.EventType)
             {
-                case UccEventType.FaxListChangedEvent:
+                case UccEventType.UccFaxListChangedEvent:
                     UccFaxListChangedEvent changedEvent = uccEvent as UccFaxListChangedEvent;
                     var newEntry = changedEvent?.NewEntry;
                     if (newEntry != null)
@@ -631,21 +631,21 @@ namespace UcClient
             // An index with no mapping leaves groupFilter null, which means no group filtering.
             this.m_viewGroupFilter.TryGetValue(calltypeIndex, out string groupFilter);
 
-            UccFaxFolder tabFolder = UccFaxFolder.ReceivedFax;
+            UccFaxFolder tabFolder = UccFaxFolder.FaxNew;
             switch (this.xtraTabControl.SelectedTabPageIndex)
             {
                 case (int)FaxListPages.Private:
-                    tabFolder = UccFaxFolder.PrivateFax;
+                    tabFolder = UccFaxFolder.FaxPrivate;
                     break;
                 case (int)FaxListPages.Old:
-                    tabFolder = UccFaxFolder.FailedFax;
+                    tabFolder = UccFaxFolder.FaxOutbox;
                     break;
                 case (int)FaxListPages.Sent:
-                    tabFolder = UccFaxFolder.SentFax;
+                    tabFolder = UccFaxFolder.FaxSent;
                     break;
                 case (int)FaxListPages.Inbox:
                 default:
-                    tabFolder = UccFaxFolder.ReceivedFax;
+                    tabFolder = UccFaxFolder.FaxNew;
                     break;
             }
 
@@ -789,30 +789,30 @@ namespace UcClient
                 int days = 30;
                 switch (timespan)
                 {
-                    case UccCdrTimespanFilter.Today: days = 1; break;
-                    case UccCdrTimespanFilter.Last30Days: days = 30; break;
+                    case UccCdrTimespanFilter.CdrToday: days = 1; break;
+                    case UccCdrTimespanFilter.CdrLast30Days: days = 30; break;
                     // Older than 30 days is requested with 0 days. How 0 becomes a date range is
                     // decided by GetStartAndEndDate. Any value not listed falls back to 7 days.
-                    case UccCdrTimespanFilter.OlderThan30Days: days = 0; break;
-                    case UccCdrTimespanFilter.Last7Days:
+                    case UccCdrTimespanFilter.CdrOlderEntries: days = 0; break;
+                    case UccCdrTimespanFilter.CdrLast7Days:
                     default: days = 7; break;
                 }
 
-                UccFaxFolder folder = UccFaxFolder.ReceivedFax;
+                UccFaxFolder folder = UccFaxFolder.FaxNew;
                 switch (this.xtraTabControl.SelectedTabPageIndex)
                 {
                     case (int)FaxListPages.Private:
-                        folder = UccFaxFolder.PrivateFax;
+                        folder = UccFaxFolder.FaxPrivate;
                         break;
                     case (int)FaxListPages.Old:
-                        folder = UccFaxFolder.FailedFax;
+                        folder = UccFaxFolder.FaxOutbox;
                         break;
                     case (int)FaxListPages.Sent:
-                        folder = UccFaxFolder.SentFax;
+                        folder = UccFaxFolder.FaxSent;
                         break;
                     case (int)FaxListPages.Inbox:
                     default:
-                        folder = UccFaxFolder.ReceivedFax;
+                        folder = UccFaxFolder.FaxNew;
                         break;
                 }
 
@@ -846,7 +846,7 @@ namespace UcClient
                         // third, empty request.
                         do
                         {
-                            faxListPart = this.m_serverConnection.GetFaxList(end, start, folder, groupFilter, UccFaxListEntryProperties.Comment | UccFaxListEntryProperties.PhoneNumber, UccOrderDirection.Descending, startIndex, 30);
+                            faxListPart = this.m_serverConnection.GetFaxList(end, start, folder, groupFilter, UccFaxListEntryProperties.callDescription | UccFaxListEntryProperties.callerNumber, UccOrderDirection.OrderDescending, startIndex, 30);
                             startIndex += 30;
 
                             foreach (var faxItem in faxListPart)
@@ -940,7 +940,7 @@ namespace UcClient
         {
             // Older than 30 days is never saved, so the next start uses the last short range
             // instead.
-            if (this.m_appliedLastSelection && this.comboBoxTimespan.SelectedIndex != (int)UccCdrTimespanFilter.OlderThan30Days)
+            if (this.m_appliedLastSelection && this.comboBoxTimespan.SelectedIndex != (int)UccCdrTimespanFilter.CdrOlderEntries)
             {
                 Properties.Settings.Default.FaxListTimeFilter = this.comboBoxTimespan.SelectedIndex;
             }
@@ -1032,21 +1032,21 @@ namespace UcClient
 
                 if (this.xtraTabControl.SelectedTabPageIndex != (int)FaxListPages.Inbox)
                 {
-                    BarButtonItem menuItemInbox = new BarButtonItem(this.m_barManager, UccUtils.GetString("MenuFaxMoveToInbox")) {Tag = new FaxEntryContextMenuTag(UccFaxFolder.ReceivedFax)};
+                    BarButtonItem menuItemInbox = new BarButtonItem(this.m_barManager, UccUtils.GetString("MenuFaxMoveToInbox")) {Tag = new FaxEntryContextMenuTag(UccFaxFolder.FaxNew)};
                     menuItemInbox.ItemClick += item_ItemClickMoveFaxes;
                     popupMenu.AddItem(menuItemInbox);
                 }
 
                 if (this.xtraTabControl.SelectedTabPageIndex != (int)FaxListPages.Private)
                 {
-                    BarButtonItem menuItemPrivate = new BarButtonItem(this.m_barManager, UccUtils.GetString("MenuFaxMoveToPrivate")) { Tag = new FaxEntryContextMenuTag(UccFaxFolder.PrivateFax) };
+                    BarButtonItem menuItemPrivate = new BarButtonItem(this.m_barManager, UccUtils.GetString("MenuFaxMoveToPrivate")) { Tag = new FaxEntryContextMenuTag(UccFaxFolder.FaxPrivate) };
                     menuItemPrivate.ItemClick += item_ItemClickMoveFaxes;
                     popupMenu.AddItem(menuItemPrivate);
                 }
 
                 if (this.xtraTabControl.SelectedTabPageIndex != (int)FaxListPages.Old)
                 {
-                    BarButtonItem menuItemOld = new BarButtonItem(this.m_barManager, UccUtils.GetString("MenuFaxMoveToOld")) { Tag = new FaxEntryContextMenuTag(UccFaxFolder.FailedFax) };
+                    BarButtonItem menuItemOld = new BarButtonItem(this.m_barManager, UccUtils.GetString("MenuFaxMoveToOld")) { Tag = new FaxEntryContextMenuTag(UccFaxFolder.FaxOutbox) };
                     menuItemOld.ItemClick += item_ItemClickMoveFaxes;
                     popupMenu.AddItem(menuItemOld);
                 }
@@ -1161,7 +1161,7 @@ namespace UcClient
             // Like double-click, opening from the Inbox moves the fax to the FailedFax folder.
             if (this.xtraTabControl.SelectedTabPageIndex == (int)FaxListPages.Inbox)
             {
-                this.m_serverConnection.MoveFaxListEntry(entryId, UccFaxFolder.FailedFax);
+                this.m_serverConnection.MoveFaxListEntry(entryId, UccFaxFolder.FaxOutbox);
             }
 
             this.m_serverConnection.ShowFax(entryId);
@@ -1326,7 +1326,7 @@ namespace UcClient
             }
 
             // Starts on the last 7 days until Load applies the saved filter.
-            this.comboBoxTimespan.SelectedIndex = (int)UccCdrTimespanFilter.Last7Days;
+            this.comboBoxTimespan.SelectedIndex = (int)UccCdrTimespanFilter.CdrLast7Days;
         }
 
         private void WidgetFaxList_MouseClick(object sender, MouseEventArgs e)

@@ -127,7 +127,7 @@ namespace UcClient
 
 		internal void ApplySkin()
 		{
-			this.BackColor = UccSkinManager.GetColor(UccColors.DarkPanel);
+			this.BackColor = UccSkinManager.GetColor(UccColors.UccFillColorHeaders);
 
 			m_emptySpaceFormat = UccSkinManager.GetFormat("Tables", "TableEmptySpace");
 			m_evenRowFormat = UccSkinManager.GetFormat("Tables", "EvenRow");
@@ -137,9 +137,9 @@ namespace UcClient
 
 			// The widget state buttons
 			Size iconSize = UccSkinManager.UpScaleSize(16, 16);
-			m_expandButtonExpandedBitmap = UccSkinManager.RenderSvg("Common", "button_expand.svg", iconSize, UccColors.WidgetExpandButtonNormal);
-			m_expandButtonExpandedMouseOverBitmap = UccSkinManager.RenderSvg("Common", "button_expand.svg", iconSize, UccColors.WidgetExpandButtonMouseOver);
-			m_expandButtonExpandedClickedBitmap = UccSkinManager.RenderSvg("Common", "button_expand.svg", iconSize, UccColors.WidgetExpandButtonDown);
+			m_expandButtonExpandedBitmap = UccSkinManager.RenderSvg("Common", "button_expand.svg", iconSize, UccColors.UccTextColorLight);
+			m_expandButtonExpandedMouseOverBitmap = UccSkinManager.RenderSvg("Common", "button_expand.svg", iconSize, UccColors.UccFillColorMouseOver);
+			m_expandButtonExpandedClickedBitmap = UccSkinManager.RenderSvg("Common", "button_expand.svg", iconSize, UccColors.UccFillColorSelected);
 
 			// These are copies, so rotating them leaves the expanded images unchanged. Rotating by
 			// 270 degrees gives the collapsed arrow.
@@ -150,8 +150,8 @@ namespace UcClient
 			m_expandButtonCollapsedClickedBitmap = new Bitmap(m_expandButtonExpandedClickedBitmap);
 			m_expandButtonCollapsedClickedBitmap.RotateFlip(RotateFlipType.Rotate270FlipNone);
 
-			m_bmpDeleteRegular = UccSkinManager.RenderSvg("Common", "icon_delete.svg", iconSize, UccColors.DarkIconNormal);
-			m_bmpDeleteMouseOver = UccSkinManager.RenderSvg("Common", "icon_delete.svg", iconSize, UccColors.WidgetExpandButtonMouseOver);
+			m_bmpDeleteRegular = UccSkinManager.RenderSvg("Common", "icon_delete.svg", iconSize, UccColors.UccTextColorHeaders);
+			m_bmpDeleteMouseOver = UccSkinManager.RenderSvg("Common", "icon_delete.svg", iconSize, UccColors.UccFillColorMouseOver);
 
 			pictBoxButtonDeleteFmcPhone.RegularImage = m_bmpDeleteRegular;
 			pictBoxButtonDeleteFmcPhone.MouseOverImage = m_bmpDeleteMouseOver;
@@ -171,8 +171,8 @@ namespace UcClient
 			gridViewFmcPhoneSchedules.Appearance.HideSelectionRow.ForeColor = m_selectedRowFormat.ForeColor;
 			gridViewFmcPhoneSchedules.Appearance.SelectedRow.ForeColor = m_selectedRowFormat.ForeColor;
 
-			this.textEditCallNumber.Properties.Appearance.BackColor = UccSkinManager.GetColor(UccColors.DarkGroupingField);
-			this.comboBoxEditFmcPhoneDelay.Properties.Appearance.BackColor = UccSkinManager.GetColor(UccColors.DarkGroupingField);
+			this.textEditCallNumber.Properties.Appearance.BackColor = UccSkinManager.GetColor(UccColors.UccFillColorHeaders);
+			this.comboBoxEditFmcPhoneDelay.Properties.Appearance.BackColor = UccSkinManager.GetColor(UccColors.UccFillColorHeaders);
 
 			ShowCollapsedOrExpandedIcon();
 		}

@@ -285,7 +285,7 @@ namespace UcClient
             m_controlSeparatorLineColor = format.ForeColor;
 
             // Special case: the add key shows an edit icon
-            if (m_functionKey.KeyType == UccFunctionKeyType.UccFunctionKeyTypeAddKey)
+            if (m_functionKey.KeyType == UccFunctionKeyType.TypeUccClientAddNewFunctionKey)
             {
                 UccSkinFormat editbutton = UccSkinManager.GetFormat("FunctionKeys", "FunctionKeyAddKey");
                 m_bmpEditButton = UccSkinManager.RenderSvg("Common", "icon_edit.svg", UccSkinManager.UpScaleSize(16, 16), editbutton.ForeColor);
@@ -312,7 +312,7 @@ namespace UcClient
         {
             switch(uccEvent.EventType)
             {
-            case UccEventType.UccEventFunctionKeyState:
+            case UccEventType.UccFunctionKeyStateEvent:
                 UccFunctionKeyStateEvent keyStateEvent = (UccFunctionKeyStateEvent) uccEvent;
                 m_functionKey = keyStateEvent.FunctionKey;
                 labelControlName.Text = m_functionKey.Name;
@@ -344,15 +344,15 @@ namespace UcClient
                     // the standby head.
                     switch (m_functionKey.State)
                     {
-                    case UccFunctionKeyState.UccFunctionKeyStateActive:
+                    case UccFunctionKeyState.FunctionKeyStateActive:
                         imageIcon = UccSkinManager.RenderSvg("FunctionKeys", "functionkey_icon_on_umleitung.svg", UccSkinManager.UpScaleSize(16, 16));
                         imageHead = UccSkinManager.RenderSvg("FunctionKeys", "functionkey_on_head.svg", pictureBoxLeft.Size);
                         break;
-                    case UccFunctionKeyState.UccFunctionKeyStateStandby:
+                    case UccFunctionKeyState.FunctionKeyStateFlashy:
                         imageIcon = UccSkinManager.RenderSvg("FunctionKeys", "functionkey_icon_off_umleitung.svg", UccSkinManager.UpScaleSize(16, 16));
                         imageHead = UccSkinManager.RenderSvg("FunctionKeys", "functionkey_standby_head.svg", pictureBoxLeft.Size);
                         break;
-                    case UccFunctionKeyState.UccFunctionKeyStateInactive:
+                    case UccFunctionKeyState.FunctionKeyStateInactive:
                         imageIcon = UccSkinManager.RenderSvg("FunctionKeys", "functionkey_icon_off_umleitung.svg", UccSkinManager.UpScaleSize(16, 16));
                         imageHead = UccSkinManager.RenderSvg("FunctionKeys", "functionkey_off_head.svg", pictureBoxLeft.Size);
                         break;
@@ -361,10 +361,10 @@ namespace UcClient
                         break;
                     }
                     break;
-                case UccFunctionKeyType.UccFunctionKeyTypeQuietMode:
+                case UccFunctionKeyType.TypeDoNotDisturb:
                     switch (m_functionKey.State)
                     {
-                    case UccFunctionKeyState.UccFunctionKeyStateActive:
+                    case UccFunctionKeyState.FunctionKeyStateActive:
                         imageIcon = UccSkinManager.RenderSvg("FunctionKeys", "functionkey_icon_on_ruhe.svg", UccSkinManager.UpScaleSize(16, 16));
                         imageHead = UccSkinManager.RenderSvg("FunctionKeys", "functionkey_on_head.svg", pictureBoxLeft.Size);
                         break;
@@ -377,11 +377,11 @@ namespace UcClient
                 case UccFunctionKeyType.UccFunctionKeyTypePhoneNumber:
                     switch (m_functionKey.State)
                     {
-                    case UccFunctionKeyState.UccFunctionKeyStateActive:
+                    case UccFunctionKeyState.FunctionKeyStateActive:
                         imageIcon = UccSkinManager.RenderSvg("FunctionKeys", "functionkey_icon_on_rufnummer.svg", UccSkinManager.UpScaleSize(16, 16));
                         imageHead = UccSkinManager.RenderSvg("FunctionKeys", "functionkey_on_head.svg", pictureBoxLeft.Size);
                         break;
-                    case UccFunctionKeyState.UccFunctionKeyStateInactive:
+                    case UccFunctionKeyState.FunctionKeyStateInactive:
                         imageIcon = UccSkinManager.RenderSvg("FunctionKeys", "functionkey_icon_off_rufnummer.svg", UccSkinManager.UpScaleSize(16, 16));
                         imageHead = UccSkinManager.RenderSvg("FunctionKeys", "functionkey_off_head.svg", pictureBoxLeft.Size);
                         break;
@@ -390,19 +390,19 @@ namespace UcClient
                         break;
                     }
                     break;
-                case UccFunctionKeyType.UccFunctionKeyTypeCallRedirect:
+                case UccFunctionKeyType.TypeForwardCallUnconditional:
                     switch (m_functionKey.State)
                     {
-                    case UccFunctionKeyState.UccFunctionKeyStateStandby:
+                    case UccFunctionKeyState.FunctionKeyStateFlashy:
                         imageIcon        = UccSkinManager.RenderSvg("FunctionKeys", "functionkey_icon_off_rueckruf.svg", UccSkinManager.UpScaleSize(16, 16));
                         imageHead        = UccSkinManager.RenderSvg("FunctionKeys", "functionkey_standby_head.svg", pictureBoxLeft.Size);
                         hasBlinkAnimation = true;
                         break;
-                    case UccFunctionKeyState.UccFunctionKeyStateActive:
+                    case UccFunctionKeyState.FunctionKeyStateActive:
                         imageIcon = UccSkinManager.RenderSvg("FunctionKeys", "functionkey_icon_on_rueckruf.svg", UccSkinManager.UpScaleSize(16, 16));
                         imageHead = UccSkinManager.RenderSvg("FunctionKeys", "functionkey_on_head.svg", pictureBoxLeft.Size);
                         break;
-                    case UccFunctionKeyState.UccFunctionKeyStateInactive:
+                    case UccFunctionKeyState.FunctionKeyStateInactive:
                         imageIcon = UccSkinManager.RenderSvg("FunctionKeys", "functionkey_icon_on_rueckruf.svg", UccSkinManager.UpScaleSize(16, 16));
                         imageHead = UccSkinManager.RenderSvg("FunctionKeys", "functionkey_off_head.svg", pictureBoxLeft.Size);
                         break;
@@ -411,15 +411,15 @@ namespace UcClient
                         break;
                     }
                     break;
-                case UccFunctionKeyType.UccFunctionKeyTypeCallPark:
+                case UccFunctionKeyType.TypeParkAndOrbit:
                     switch (m_functionKey.State)
                     {
-                    case UccFunctionKeyState.UccFunctionKeyStateStandby:
+                    case UccFunctionKeyState.FunctionKeyStateFlashy:
                         imageIcon        = UccSkinManager.RenderSvg("FunctionKeys", "functionkey_icon_off_park.svg", UccSkinManager.UpScaleSize(16, 16));
                         imageHead        = UccSkinManager.RenderSvg("FunctionKeys", "functionkey_standby_head.svg", pictureBoxLeft.Size);
                         hasBlinkAnimation = true;
                         break;
-                    case UccFunctionKeyState.UccFunctionKeyStateInactive:
+                    case UccFunctionKeyState.FunctionKeyStateInactive:
                         imageIcon = UccSkinManager.RenderSvg("FunctionKeys", "functionkey_icon_off_park.svg", UccSkinManager.UpScaleSize(16, 16));
                         imageHead = UccSkinManager.RenderSvg("FunctionKeys", "functionkey_off_head.svg", pictureBoxLeft.Size);
                         break;
@@ -428,18 +428,18 @@ namespace UcClient
                         break;
                     }
                     break;
-                case UccFunctionKeyType.UccFunctionKeyTypeGroup:
+                case UccFunctionKeyType.TypeGroupLogin:
                     switch (m_functionKey.State)
                     {
-                    case UccFunctionKeyState.UccFunctionKeyStateActive:
+                    case UccFunctionKeyState.FunctionKeyStateActive:
                         imageIcon = UccSkinManager.RenderSvg("FunctionKeys", "functionkey_icon_on_gruppen.svg", UccSkinManager.UpScaleSize(16, 16));
                         imageHead = UccSkinManager.RenderSvg("FunctionKeys", "functionkey_on_head.svg", pictureBoxLeft.Size);
                         break;
-                    case UccFunctionKeyState.UccFunctionKeyStateStandby:
+                    case UccFunctionKeyState.FunctionKeyStateFlashy:
                         imageIcon = UccSkinManager.RenderSvg("FunctionKeys", "functionkey_icon_off_gruppen.svg", UccSkinManager.UpScaleSize(16, 16));
                         imageHead = UccSkinManager.RenderSvg("FunctionKeys", "functionkey_standby_head.svg", pictureBoxLeft.Size);
                         break;
-                    case UccFunctionKeyState.UccFunctionKeyStateInactive:
+                    case UccFunctionKeyState.FunctionKeyStateInactive:
                         imageIcon = UccSkinManager.RenderSvg("FunctionKeys", "functionkey_icon_off_gruppen.svg", UccSkinManager.UpScaleSize(16, 16));
                         imageHead = UccSkinManager.RenderSvg("FunctionKeys", "functionkey_off_head.svg", pictureBoxLeft.Size);
                         break;
@@ -448,18 +448,18 @@ namespace UcClient
                         break;
                     }
                     break;
-                case UccFunctionKeyType.UccFunctionKeyTypeModule:
+                case UccFunctionKeyType.TypeModuleActivation:
                     switch (m_functionKey.State)
                     {
-                    case UccFunctionKeyState.UccFunctionKeyStateActive:
+                    case UccFunctionKeyState.FunctionKeyStateActive:
                         imageIcon = UccSkinManager.RenderSvg("FunctionKeys", "functionkey_icon_on_module.svg", UccSkinManager.UpScaleSize(16, 16));
                         imageHead = UccSkinManager.RenderSvg("FunctionKeys", "functionkey_on_head.svg", pictureBoxLeft.Size);
                         break;
-                    case UccFunctionKeyState.UccFunctionKeyStateStandby:
+                    case UccFunctionKeyState.FunctionKeyStateFlashy:
                         imageIcon = UccSkinManager.RenderSvg("FunctionKeys", "functionkey_icon_off_module.svg", UccSkinManager.UpScaleSize(16, 16));
                         imageHead = UccSkinManager.RenderSvg("FunctionKeys", "functionkey_standby_head.svg", pictureBoxLeft.Size);
                         break;
-                    case UccFunctionKeyState.UccFunctionKeyStateInactive:
+                    case UccFunctionKeyState.FunctionKeyStateInactive:
                         imageIcon = UccSkinManager.RenderSvg("FunctionKeys", "functionkey_icon_off_module.svg", UccSkinManager.UpScaleSize(16, 16));
                         imageHead = UccSkinManager.RenderSvg("FunctionKeys", "functionkey_off_head.svg", pictureBoxLeft.Size);
                         break;
@@ -468,7 +468,7 @@ namespace UcClient
                         break;
                     }
                     break;
-                case UccFunctionKeyType.UccFunctionKeyTypeAddKey:
+                case UccFunctionKeyType.TypeUccClientAddNewFunctionKey:
                     imageIcon = m_bmpEditButton;
                     imageHead = UccSkinManager.RenderSvg("FunctionKeys", "functionkey_off_head.svg", pictureBoxLeft.Size);
                     break;
@@ -688,7 +688,7 @@ namespace UcClient
         void WidgetFunctionKey_Click(object sender, EventArgs e)
         {
             // Special case: +
-            if (m_functionKey.KeyType == UccFunctionKeyType.UccFunctionKeyTypeAddKey)
+            if (m_functionKey.KeyType == UccFunctionKeyType.TypeUccClientAddNewFunctionKey)
             {
                 // The editor host is reached exactly four parents up. If the nesting differs, the
                 // cast yields null and the click does nothing.

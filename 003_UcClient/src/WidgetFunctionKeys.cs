@@ -159,7 +159,7 @@ namespace UcClient
 			{
 				switch (uccEvent.EventType)
 				{
-					case UccEventType.FunctionKeysChanged:
+					case UccEventType.UccFunctionKeysChangedEvent:
 						// While search results are shown, a changed configured key list is
 						// ignored, so it doesn't replace the results. The list is read again when
 						// search is cleared.
@@ -173,7 +173,7 @@ namespace UcClient
 						AddFunctionKeysToPanel(functionKeysChanged.FunctionKeys, true);
 						break;
 
-					case UccEventType.FunctionKeyState:
+					case UccEventType.UccFunctionKeyStateEvent:
 						{
 							// This change is for updating the state icon of a BLF. The change is applied regardless of whether BLF is in panel.
 							UccFunctionKeyStateEvent functionKeyState = (UccFunctionKeyStateEvent)uccEvent;
@@ -193,7 +193,7 @@ namespace UcClient
 							break;
 						}
 
-					case UccEventType.GetRedirectionsForKeyAsync:
+					case UccEventType.UccGetRedirectionsForKeyAsyncEvent:
 						{
 							UccGetRedirectionsForKeyAsyncEvent eventTyped = (UccGetRedirectionsForKeyAsyncEvent)uccEvent;
 							if (m_functionKeyWidgets.TryGetValue(eventTyped.FunctionKeyId, out var widgets) == false)
@@ -208,7 +208,7 @@ namespace UcClient
 							}
 							break;
 						}
-					case UccEventType.GetCallInfoForKeyAsync:
+					case UccEventType.UccGetCallInfoForKeyAsyncEvent:
 						{
 							UccGetCallInfoForKeyAsyncEvent eventTyped = (UccGetCallInfoForKeyAsyncEvent)uccEvent;
 							if (m_functionKeyWidgets.TryGetValue(eventTyped.FunctionKeyId, out var widgets) == false)
@@ -224,7 +224,7 @@ namespace UcClient
 							break;
 						}
 
-					case UccEventType.SearchFunctionKeyAsync:
+					case UccEventType.UccSearchFunctionKeyAsyncEvent:
 						{
 							UccSearchFunctionKeyAsyncEvent eventTyped = (UccSearchFunctionKeyAsyncEvent)uccEvent;
 							OnSearchResult(eventTyped.SearchResult);
@@ -255,7 +255,7 @@ namespace UcClient
 			// changed. It only appears for users with the 'settings' permission.
 			if (showAddKeyButton == true && (m_serverConnection.IsPermissionGranted("settings")))
 			{
-				functionKeys.Add(new UccFunctionKey(UccFunctionKeyType.AddNew, UccUtils.GetString("TitleFunctionKeyAddNewKey")));
+				functionKeys.Add(new UccFunctionKey(UccFunctionKeyType.TypeUccClientAddNewFunctionKey, UccUtils.GetString("TitleFunctionKeyAddNewKey")));
 			}
 
 			try
@@ -267,7 +267,7 @@ namespace UcClient
 				{
 					switch (functionKey.KeyType)
 					{
-						case UccFunctionKeyType.Module:
+						case UccFunctionKeyType.TypeModuleActivation:
 							if (!m_serverConnection.IsPermissionGranted("fkey_module_key"))
 							{
 								// No permission for showing 'Module' keys. Skip this key
@@ -287,7 +287,7 @@ namespace UcClient
 						case UccFunctionKeyType.CalendarManager:
 							// This key type is not supported as of now (old keys are ignored)
 							continue;
-						case UccFunctionKeyType.Phonebook:
+						case UccFunctionKeyType.TypePhoneContactList:
 							// This key type is not supported as of now (old keys are ignored)
 							continue;
 						case UccFunctionKeyType.OutgoingRedirectionAgentToggle:
@@ -296,7 +296,7 @@ namespace UcClient
 						case UccFunctionKeyType.IncomingRedirectionAgentToggle:
 							// This key type is not supported as of now (old keys are ignored)
 							continue;
-						case UccFunctionKeyType.GroupToggle:
+						case UccFunctionKeyType.TypeGroupLogin:
 							// This key type is not supported as of now (old keys are ignored)
 							continue;
 						case UccFunctionKeyType.CallDispatcherStatus:
@@ -323,7 +323,7 @@ namespace UcClient
 			UserControl newControl = null;
 			switch (functionKey.KeyType)
 			{
-				case UccFunctionKeyType.BusyLampField:
+				case UccFunctionKeyType.TypeBusyLampField:
 				case UccFunctionKeyType.QueueAgent:
 					newControl = new WidgetBusyLampField(functionKey, m_serverConnection, m_mainForm, m_barManager, BlfVisualizationType.BlfRegularExpandOverlay);
 					break;
@@ -363,7 +363,7 @@ namespace UcClient
 						// Marks each busy lamp field unavailable and offline, then sends it a
 						// state event so it redraws as offline.
 						blf.FunctionKey.UserState.ChatPresence = UccXmppPresenceState.Unavailable;
-						blf.FunctionKey.UserState.TelephonyState = UccTelephonyUserState.Offline;
+						blf.FunctionKey.UserState.TelephonyState = UccTelephonyUserState.Unavailable;
 
 						UccFunctionKeyStateEvent functionKeyState = new UccFunctionKeyStateEvent(blf.FunctionKey);
 						blf.OnUccEvent(functionKeyState);
@@ -664,8 +664,8 @@ namespace UcClient
 
 		public void ApplySkin()
 		{
-			xtraScrollableControl.Appearance.BackColor = UccSkinManager.GetColor(UccColors.MainColor);
-			flowLayoutPanel.BackColor = UccSkinManager.GetColor(UccColors.MainColor);
+			xtraScrollableControl.Appearance.BackColor = UccSkinManager.GetColor(UccColors.UccFillColorSelected);
+			flowLayoutPanel.BackColor = UccSkinManager.GetColor(UccColors.UccFillColorSelected);
 
 			foreach (var widgetSet in m_functionKeyWidgets.Values)
 			{
@@ -681,12 +681,12 @@ namespace UcClient
 
 			foreach (var separator in m_separatorLines)
 			{
-				separator.Appearance.BorderColor = UccSkinManager.GetColor(UccColors.SecundarySeparatorColor);
+				separator.Appearance.BorderColor = UccSkinManager.GetColor(UccColors.UccBorderColor2);
 			}
 
 			Size iconSize = UccSkinManager.UpScaleSize(16, 16);
-			simpleButtonEditFunctionKeys.RegularImage = UccSkinManager.RenderSvg("Common", "icon_edit.svg", iconSize, UccColors.SecondaryIconColor);
-			simpleButtonEditFunctionKeys.MouseOverImage = UccSkinManager.RenderSvg("Common", "icon_edit.svg", iconSize, UccColors.SelectedColor);
+			simpleButtonEditFunctionKeys.RegularImage = UccSkinManager.RenderSvg("Common", "icon_edit.svg", iconSize, UccColors.UccTextColorLight);
+			simpleButtonEditFunctionKeys.MouseOverImage = UccSkinManager.RenderSvg("Common", "icon_edit.svg", iconSize, UccColors.UccFillColorSelected);
 		}
 
 		public Image GetPanelIcon()
@@ -744,7 +744,7 @@ namespace UcClient
 			// discarded.
 			lock (m_searchIds)
 			{
-				if (m_serverConnection.ServerConnectionState == UccServerConnectionState.Connected)
+				if (m_serverConnection.ServerConnectionState == UccServerConnectionState.ConnectionStateLoggedIn)
 				{
 					foreach (var searchId in m_searchIds)
 					{

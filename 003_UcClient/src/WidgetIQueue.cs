@@ -3,7 +3,6 @@ using DevExpress.XtraTab;
 using DevExpress.XtraGrid.Views.Base;
 using DevExpress.XtraGrid.Views.Grid;
 using DevExpress.XtraGrid.Views.Grid.ViewInfo;
-using PelviRix;
 using NLog;
 using System;
 using System.Collections.Generic;
@@ -155,7 +154,7 @@ namespace UcClient
             // and the content row.
             AddSeparator(tableLayoutPanelQueue, UccSkinManager.UpScale(30), 1, 1, 2, new Padding(1, 0, 1, 0));
             GenerateStatisticsPanels();
-            xtraScrollableControlAgents.Appearance.BackColor = UccSkinManager.GetColor(UccColors.MainWindow1);
+            xtraScrollableControlAgents.Appearance.BackColor = UccSkinManager.GetColor(UccColors.UccControlBackgroundColor);
 
             var empty = UccSkinManager.GetFormat("Tables", "TableEmptySpace");
             var evenRow = UccSkinManager.GetFormat("Tables", "EvenRow");
@@ -518,7 +517,7 @@ namespace UcClient
 
         private void HandleQueueAgentStateChanged(QueueAgent queueAgent)
         {
-            if (_serverConnection.OwnPresenceState == UccXmppPresenceState.PresenceOffline)
+            if (_serverConnection.OwnPresenceState == UccXmppPresenceState.Unavailable)
             {
                 return;
             }
@@ -723,7 +722,7 @@ namespace UcClient
                 Location = new Point(0, separatorVOffset),
                 Anchor = AnchorStyles.Top | AnchorStyles.Left
             };
-            topLine.Appearance.BorderColor = UccSkinManager.GetColor(UccColors.MainWindow5);
+            topLine.Appearance.BorderColor = UccSkinManager.GetColor(UccColors.UccFillColorHeaders);
 
             var bottomLine = new LabelControl
             {
@@ -734,7 +733,7 @@ namespace UcClient
                 Location = new Point(separatorWidth, separatorVOffset),
                 Anchor = AnchorStyles.Top | AnchorStyles.Left
             };
-            bottomLine.Appearance.BorderColor = UccSkinManager.GetColor(UccColors.MainWindow1);
+            bottomLine.Appearance.BorderColor = UccSkinManager.GetColor(UccColors.UccControlBackgroundColor);
 
             separatorPanel.Controls.Add(topLine);
             separatorPanel.Controls.Add(bottomLine);
@@ -765,7 +764,7 @@ namespace UcClient
                 Location = new Point(separatorVOffset, 0),
                 Anchor = AnchorStyles.Top | AnchorStyles.Left
             };
-            topLine.Appearance.BorderColor = UccSkinManager.GetColor(UccColors.MainWindow5);
+            topLine.Appearance.BorderColor = UccSkinManager.GetColor(UccColors.UccFillColorHeaders);
 
             var bottomLine = new LabelControl
             {
@@ -776,7 +775,7 @@ namespace UcClient
                 Location = new Point(separatorVOffset, separatorWidth),
                 Anchor = AnchorStyles.Top | AnchorStyles.Left
             };
-            bottomLine.Appearance.BorderColor = UccSkinManager.GetColor(UccColors.MainWindow1);
+            bottomLine.Appearance.BorderColor = UccSkinManager.GetColor(UccColors.UccControlBackgroundColor);
 
             _bottomSeparators.Add(topLine);
             _bottomSeparators.Add(bottomLine);
@@ -896,7 +895,7 @@ namespace UcClient
         {
             // Only the agent's first function key is shown. An agent without function keys is not
             // added at all.
-            var functionKeys = _serverConnection.SearchFunctionKeysByAccountId(queueAgent.Id).FunctionKeys;
+            var functionKeys = _serverConnection.SearchFunctionKeysByAccountId(queueAgent.Id, string.Empty, false).FunctionKeys;
             if (functionKeys.Count <= 0)
             {
                 return;
@@ -1276,7 +1275,7 @@ namespace UcClient
                 return;
             }
 
-            if (newEntry.CallDirection != UccCdrCallDirection.Incoming)
+            if (newEntry.CallDirection != UccCdrCallDirection.CdrInbound)
             {
                 return;
             }
@@ -1286,8 +1285,8 @@ namespace UcClient
             _totalCallList.Insert(0, newEntry);
 
             // Here every result other than Unanswered goes to the answered list.
-            // GetFilteredCallList takes only UccCdrCallResult.Ok for that tab.
-            if (newEntry.CallResult == UccCdrCallResult.Unanswered)
+            // GetFilteredCallList takes only UccCdrCallResult.CdrAnswered for that tab.
+            if (newEntry.CallResult == UccCdrCallResult.CdrMissed)
             {
                 _unansweredCallList.Insert(0, newEntry);
             }
@@ -1319,7 +1318,7 @@ namespace UcClient
             {
                 foreach (var entry in _totalCallList)
                 {
-                    if (entry.CallResult == UccCdrCallResult.Unanswered)
+                    if (entry.CallResult == UccCdrCallResult.CdrMissed)
                     {
                         filteredCallList.Add(entry);
                     }
@@ -1329,7 +1328,7 @@ namespace UcClient
             {
                 foreach (var entry in _totalCallList)
                 {
-                    if (entry.CallResult == UccCdrCallResult.Ok)
+                    if (entry.CallResult == UccCdrCallResult.CdrAnswered)
                     {
                         filteredCallList.Add(entry);
                     }
@@ -1427,7 +1426,7 @@ namespace UcClient
             _lastTimestampPlaceCallToRowEntry = DateTime.Now;
             _logger.Info("Place call to: {0}", uccCallListEntry.PhoneNumber);
             _serverConnection.PlaceCallWithPhoneEx(uccCallListEntry.PhoneNumber, phoneId,
-                UccPhoneNumberSource.None, true);
+                UccPhoneNumberSource.IsFromUnknownSource, true);
         }
 
         private void GrabQueueCallFromRowEntry(string phone, object callId)
@@ -1541,7 +1540,7 @@ namespace UcClient
         private void XtraTabControlCall_SelectedPageChanged(object sender, TabPageChangedEventArgs e)
         {
             // Switching tabs while not logged in does not touch the grid.
-            if (_serverConnection.ServerConnectionState != UccServerConnectionState.LoggedIn)
+            if (_serverConnection.ServerConnectionState != UccServerConnectionState.ConnectionStateLoggedIn)
                 return;
 
             if (CheckIfSelectedTabIsIQueue())
@@ -1572,7 +1571,7 @@ namespace UcClient
         private void GridViewCallList_CustomDrawCell(object sender, RowCellCustomDrawEventArgs e)
         {
             var svgImage = UccSkinManager.RenderSvg("Common", "icon_call.svg", UccSkinManager.UpScaleSize(16, 16));
-            var svgImageHover = UccSkinManager.RenderSvg("Common", "icon_call.svg", UccSkinManager.UpScaleSize(16, 16), UccColors.SoftPhoneNormal);
+            var svgImageHover = UccSkinManager.RenderSvg("Common", "icon_call.svg", UccSkinManager.UpScaleSize(16, 16), UccColors.UccTextColor);
             try
             {
                 var hover = false;
@@ -1618,7 +1617,7 @@ namespace UcClient
         private void GridViewQueueCallList_CustomDrawCell(object sender, RowCellCustomDrawEventArgs e)
         {
             var svgImage = UccSkinManager.RenderSvg("IQueue", "icon_grab.svg", UccSkinManager.UpScaleSize(16, 16));
-            var svgImageHover = UccSkinManager.RenderSvg("IQueue", "icon_grab.svg", UccSkinManager.UpScaleSize(16, 16), UccColors.SoftPhoneNormal);
+            var svgImageHover = UccSkinManager.RenderSvg("IQueue", "icon_grab.svg", UccSkinManager.UpScaleSize(16, 16), UccColors.UccTextColor);
 
             try
             {
@@ -1801,10 +1800,10 @@ namespace UcClient
         {
             _filterOptions = new CallListFilterOptions
             {
-                SortBy = UccCallListEntryProperties.Timestamp,
-                OrderDirection = UccOrderDirection.Descending,
-                Direction = UccCdrCallDirection.Incoming,
-                CallResult = UccCdrCallResult.Unknown,
+                SortBy = UccCallListEntryProperties.CdrStartTime,
+                OrderDirection = UccOrderDirection.OrderDescending,
+                Direction = UccCdrCallDirection.CdrInbound,
+                CallResult = UccCdrCallResult.CdrResultBoth,
                 GroupFilter = GroupId,
                 From = DateTime.Now.Date,
                 Till = DateTime.Now.AddDays(1).Date,
@@ -1814,7 +1813,7 @@ namespace UcClient
 
         private async Task<List<UccCallListEntry>> GetCallList()
         {
-            return await Task.Run(() => _serverConnection.GetCallList(_filterOptions.Till, _filterOptions.From, _filterOptions.Direction, _filterOptions.CallResult, _filterOptions.GroupFilter, _filterOptions.SortBy, _filterOptions.OrderDirection, _filterOptions.StartOffset)).ConfigureAwait(true);
+            return await Task.Run(() => _serverConnection.GetCallList(_filterOptions.Till, _filterOptions.From, _filterOptions.Direction, _filterOptions.CallResult, _filterOptions.GroupFilter, _filterOptions.SortBy, _filterOptions.OrderDirection, _filterOptions.StartOffset, int.MaxValue)).ConfigureAwait(true);
         }
 
         private void AdjustTableLayoutPanelAgents()

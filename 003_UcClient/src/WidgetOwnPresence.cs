@@ -264,22 +264,22 @@ namespace UcClient
       if (string.IsNullOrEmpty(m_formatOwnName.FontSizeString)) return;
       labelControlOwnName.Font = new Font(m_formatOwnName.Font, m_formatOwnName.FontSize, m_formatOwnName.FontUnit);
       var mediumSize = UccSkinManager.UpScaleSize(16, 16);
-      textEditOwnChatStateMessage.BackColor = UccSkinManager.GetColor(UccColors.OwnPresenceBack);
-      textEditOwnChatStateMessage.ForeColor = UccSkinManager.GetColor(UccColors.OwnPresenceFore);
-      pictureBoxChatIcon.Image = UccSkinManager.RenderSvg("Common", "icon_chat.svg", mediumSize, UccColors.OwnPresenceFore);
-      pictureBoxPhoneIcon.RegularImage = UccSkinManager.RenderSvg("Common", "icon_phone.svg", mediumSize, UccColors.OwnPresenceFore);
+      textEditOwnChatStateMessage.BackColor = UccSkinManager.GetColor(UccColors.UccControlBackgroundColor);
+      textEditOwnChatStateMessage.ForeColor = UccSkinManager.GetColor(UccColors.UccTextColor);
+      pictureBoxChatIcon.Image = UccSkinManager.RenderSvg("Common", "icon_chat.svg", mediumSize, UccColors.UccTextColor);
+      pictureBoxPhoneIcon.RegularImage = UccSkinManager.RenderSvg("Common", "icon_phone.svg", mediumSize, UccColors.UccTextColor);
       var warningIcon = UccSkinManager.RenderSvg("Common", "Warning.svg", UccSkinManager.UpScaleSize(16, 16));
       // The active phone icon is the regular phone icon with the warning symbol drawn over its
       // top-left corner. The overlay therefore has to be built after RegularImage is set.
       var alarmImage = ImageUtils.AddOverlay(pictureBoxPhoneIcon.RegularImage, warningIcon, new Point(0, 0));
       pictureBoxPhoneIcon.ActiveImage = alarmImage;
-      dropDownButtonPrimaryPhone.RegularImage = dropDownButtonOwnChatState.RegularImage = UccSkinManager.RenderSvg("Common", "button_expand.svg", mediumSize, UccColors.OwnPresenceFore);
-      dropDownButtonPrimaryPhone.MouseOverImage = dropDownButtonOwnChatState.MouseOverImage = UccSkinManager.RenderSvg("Common", "button_expand.svg", mediumSize, UccColors.AccentMouseOver);
-      dropDownButtonPrimaryPhone.ClickedImage = dropDownButtonOwnChatState.ClickedImage = UccSkinManager.RenderSvg("Common", "button_expand.svg", mediumSize, UccColors.AccentActive);
-      pictureBoxSettings.RegularImage = UccSkinManager.RenderSvg("Common", "icon_settings.svg", mediumSize, UccColors.OwnPresenceFore);
-      pictureBoxSettings.MouseOverImage = UccSkinManager.RenderSvg("Common", "icon_settings.svg", mediumSize, UccColors.AccentMouseOver);
-      pictureBoxSettings.ClickedImage = UccSkinManager.RenderSvg("Common", "icon_settings.svg", mediumSize, UccColors.AccentMouseOver);
-      pictureBoxSettings.ActiveImage = UccSkinManager.RenderSvg("Common", "icon_settings.svg", mediumSize, UccColors.AccentActive);
+      dropDownButtonPrimaryPhone.RegularImage = dropDownButtonOwnChatState.RegularImage = UccSkinManager.RenderSvg("Common", "button_expand.svg", mediumSize, UccColors.UccTextColor);
+      dropDownButtonPrimaryPhone.MouseOverImage = dropDownButtonOwnChatState.MouseOverImage = UccSkinManager.RenderSvg("Common", "button_expand.svg", mediumSize, UccColors.UccFillColorMouseOver);
+      dropDownButtonPrimaryPhone.ClickedImage = dropDownButtonOwnChatState.ClickedImage = UccSkinManager.RenderSvg("Common", "button_expand.svg", mediumSize, UccColors.UccFillColorSelected);
+      pictureBoxSettings.RegularImage = UccSkinManager.RenderSvg("Common", "icon_settings.svg", mediumSize, UccColors.UccTextColor);
+      pictureBoxSettings.MouseOverImage = UccSkinManager.RenderSvg("Common", "icon_settings.svg", mediumSize, UccColors.UccFillColorMouseOver);
+      pictureBoxSettings.ClickedImage = UccSkinManager.RenderSvg("Common", "icon_settings.svg", mediumSize, UccColors.UccFillColorMouseOver);
+      pictureBoxSettings.ActiveImage = UccSkinManager.RenderSvg("Common", "icon_settings.svg", mediumSize, UccColors.UccFillColorSelected);
       ShowOwnTelephonyAndChatState();
       UpdateChatStatePopUpMenu();
     }
@@ -335,7 +335,7 @@ namespace UcClient
         var editCustomStatesItem =
           new BarButtonItem(m_barManager, UccUtils.GetString("MenuOwnPresenceEditCustomState"))
           {
-            Glyph = UccSkinManager.RenderSvg("Common", "icon_settings.svg", iconSizeSmall, UccColors.OwnPresenceFore)
+            Glyph = UccSkinManager.RenderSvg("Common", "icon_settings.svg", iconSizeSmall, UccColors.UccTextColor)
           };
         editCustomStatesItem.ItemClick += ItemEditCustomStates_ItemClick;
         popUpMenu.AddItem(editCustomStatesItem);
@@ -488,7 +488,7 @@ namespace UcClient
       var presenceMessage = chatStatePreset.Message;
       // An empty message is replaced by the configured auto-offline text only for Offline. Other
       // states are sent with the empty message.
-      if (string.IsNullOrEmpty(presenceMessage) && chatStatePreset.XmppState == UccXmppPresenceState.Offline)
+      if (string.IsNullOrEmpty(presenceMessage) && chatStatePreset.XmppState == UccXmppPresenceState.Unavailable)
         presenceMessage = Properties.Settings.Default.AutoPresenceOfflineMessage;
       m_formMain.SetOwnPresence(chatStatePreset.XmppState, presenceMessage, true);
       ShowOwnTelephonyAndChatState();
@@ -523,16 +523,16 @@ namespace UcClient
       }
       switch (xmppState)
       {
-        case UccXmppPresenceState.Offline:
+        case UccXmppPresenceState.Unavailable:
           chatStateBubble = UccSkinManager.RenderSvg("OwnPresence", "chat_big_bubble_grey.svg", bubbleSize);
           break;
-        case UccXmppPresenceState.Online:
+        case UccXmppPresenceState.Available:
         case UccXmppPresenceState.Chat:
           chatStateBubble = UccSkinManager.RenderSvg("OwnPresence", "chat_big_bubble_green.svg", bubbleSize);
           break;
         case UccXmppPresenceState.Away:
-        case UccXmppPresenceState.Xa:
-        case UccXmppPresenceState.Dnd:
+        case UccXmppPresenceState.ExtendedAway:
+        case UccXmppPresenceState.DoNotDisturb:
           chatStateBubble = UccSkinManager.RenderSvg("OwnPresence", "chat_big_bubble_red.svg", bubbleSize);
           break;
         default:
@@ -544,16 +544,16 @@ namespace UcClient
       if (chatStateBubble == null) return null;
       switch (xmppState)
       {
-        case UccXmppPresenceState.Online:
+        case UccXmppPresenceState.Available:
         case UccXmppPresenceState.Chat:
           chatStateOverlay = UccSkinManager.RenderSvg("OwnPresence", "chat_available.svg", iconSize);
           break;
-        case UccXmppPresenceState.Offline:
+        case UccXmppPresenceState.Unavailable:
         case UccXmppPresenceState.Away:
-        case UccXmppPresenceState.Xa:
+        case UccXmppPresenceState.ExtendedAway:
           chatStateOverlay = UccSkinManager.RenderSvg("OwnPresence", "chat_away.svg", iconSize);
           break;
-        case UccXmppPresenceState.Dnd:
+        case UccXmppPresenceState.DoNotDisturb:
           chatStateOverlay = UccSkinManager.RenderSvg("OwnPresence", "chat_dnd.svg", iconSize);
           break;
         default:
@@ -571,15 +571,15 @@ namespace UcClient
     {
       switch (xmppState)
       {
-        case UccXmppPresenceState.Online:
+        case UccXmppPresenceState.Available:
         case UccXmppPresenceState.Chat:
           return UccUtils.GetString("ChatStatusAvailable");
-        case UccXmppPresenceState.Offline:
+        case UccXmppPresenceState.Unavailable:
           return UccUtils.GetString("ChatStatusUnavailable");
         case UccXmppPresenceState.Away:
-        case UccXmppPresenceState.Xa:
+        case UccXmppPresenceState.ExtendedAway:
           return UccUtils.GetString("ChatStatusAway");
-        case UccXmppPresenceState.Dnd:
+        case UccXmppPresenceState.DoNotDisturb:
           return UccUtils.GetString("ChatStatusDoNotDisturb");
         default:
           return "";
@@ -592,10 +592,10 @@ namespace UcClient
       // presets loaded from the file are appended after them.
       m_chatStateCollection = new List<UccChatStatePreset>
       {
-        new UccChatStatePreset(UccXmppPresenceState.Online, "", "", true),
+        new UccChatStatePreset(UccXmppPresenceState.Available, "", "", true),
         new UccChatStatePreset(UccXmppPresenceState.Away, "", "", true),
-        new UccChatStatePreset(UccXmppPresenceState.Dnd, "", "", true),
-        new UccChatStatePreset(UccXmppPresenceState.Offline, "", "", true)
+        new UccChatStatePreset(UccXmppPresenceState.DoNotDisturb, "", "", true),
+        new UccChatStatePreset(UccXmppPresenceState.Unavailable, "", "", true)
       };
       var filename = Path.Combine(UccSettingsLoader.GetSettingsDirectory("App"), "customChatStatePresets.xml");
       if (!File.Exists(filename))
@@ -794,7 +794,7 @@ namespace UcClient
           return "phonestatus_active.svg";
         case UccTelephonyUserState.QueuePause:
           return "phonestatus_queuepause.svg";
-        case UccTelephonyUserState.NotAvailable:
+        case UccTelephonyUserState.Unavailable:
         default:
           return "phonestatus_unavailable.svg";
       }
@@ -868,7 +868,7 @@ namespace UcClient
           // Show warning when soft phone is not registered
           if (uciConnected)
           {
-            if (!useSoftPhone || (sipConnectionState != UccSipConnectionState.Connected))
+            if (!useSoftPhone || (sipConnectionState != UccSipConnectionState.SipConnectionStateLoggedIn))
             {
               pictureBoxPhoneIcon.SetTooltipText(UccUtils.GetString("ErrorSoftPhoneIsPrimaryPhoneButNotRegistered"));
               pictureBoxPhoneIcon.ButtonActive = true;

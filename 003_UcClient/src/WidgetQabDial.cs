@@ -103,7 +103,7 @@ namespace UcClient
 			m_logger.Info("Place call to: {0}", textEditDial.Text);
 			m_serverConnection.PlaceCallEx(
 				textEditDial.Text,
-				UccPhoneNumberSource.PHONENUMBER_SOURCE_CALL_MANAGER,
+				UccPhoneNumberSource.IsUciCallerId,
 				true);
 			textEditDial.Text = "";
 		}
@@ -288,7 +288,7 @@ namespace UcClient
 					m_serverConnection.PlaceCallWithPhoneEx(
 						dragDropData.PhoneNumber, 
 						String.Empty,
-						UccPhoneNumberSource.PHONENUMBER_SOURCE_BLF,
+						UccPhoneNumberSource.IsUciCallerId,
 						true);
 					textEditDial.Text = "";
 					break;
@@ -354,7 +354,7 @@ namespace UcClient
 			m_logger.Info("Place call to: {0}", phoneNumber);
 			m_serverConnection.PlaceCallEx(
 				phoneNumber,
-				UccPhoneNumberSource.PHONENUMBER_SOURCE_CALL_MANAGER,
+				UccPhoneNumberSource.IsUciCallerId,
 				true);
 			textEditDial.Text = "";
 		}

@@ -109,7 +109,7 @@ namespace UcClient
                 if (m_redirectSetting.IsGroupRedirect) {
                     var groupIconSize = UccSkinManager.UpScaleSize(16, 16);
                     pictureBoxGroup.Image = (Image) UccSkinManager.RenderSvg("Redirections", "redirect_groupnumber.svg", groupIconSize,
-                        m_redirectSetting.IsEnabled ? UccColors.AquaBlue : UccColors.BoulderGray);
+                        m_redirectSetting.IsEnabled ? UccColors.UccFillColorSelected : UccColors.Gray);
                 }
                 if (m_redirectSetting.IsGroupRedirect) {
                     labelControlCalledNumber.Location = UccSkinManager.UpScalePoint(42, 3);
@@ -121,7 +121,7 @@ namespace UcClient
 
                 // Mailbox destinations show the matching mailbox name. If no mailbox id matches,
                 // the label keeps its previous text.
-                if (m_redirectSetting.DestinationType == UccRedirectSettingDestinationType.Direct)
+                if (m_redirectSetting.DestinationType == UccRedirectSettingDestinationType.Phonenumber)
                 {
                     labelRedirectionDestination.Text = m_redirectSetting.Destination;
                 }
@@ -158,7 +158,7 @@ namespace UcClient
         /// </summary>
         private void ApplyCheckboxTextColor()
         {
-            var checkboxColor = UccSkinManager.GetColor(checkboxRedirection.Checked ? UccColors.AquaBlue : UccColors.BoulderGray);
+            var checkboxColor = UccSkinManager.GetColor(checkboxRedirection.Checked ? UccColors.UccFillColorSelected : UccColors.Gray);
 
             labelControlCalledNumber.ForeColor = checkboxColor;
             labelRedirectionDestination.ForeColor = checkboxColor;
@@ -170,7 +170,7 @@ namespace UcClient
             if ((m_redirectSetting == null) || !m_redirectSetting.IsGroupRedirect) { return; }
             var groupIconSize = UccSkinManager.UpScaleSize(16, 16);
             pictureBoxGroup.Image = (Image) UccSkinManager.RenderSvg("Redirections", "redirect_groupnumber.svg", groupIconSize,
-                (checkboxRedirection.Checked) ? UccColors.AquaBlue : UccColors.BoulderGray);
+                (checkboxRedirection.Checked) ? UccColors.UccFillColorSelected : UccColors.Gray);
         }
 
         public void OnUccEvent(UccEventBase uccEvent)

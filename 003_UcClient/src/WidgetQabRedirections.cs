@@ -161,11 +161,11 @@ namespace UcClient
             {
                 // Only unconditional forwardings with a destination are listed; all others are
                 // skipped silently.
-                if ((redirection.RedirectType != UccRedirectSettingType.Unconditional) || String.IsNullOrEmpty(redirection.Destination)) continue;
+                if ((redirection.RedirectType != UccRedirectSettingType.Always) || String.IsNullOrEmpty(redirection.Destination)) continue;
 
                 // Without the voicemail permission, mailbox forwardings are hidden. An enabled one
                 // is switched off at the server on each refresh that still reports it as enabled.
-                if ((!_serverConnection.IsPermissionGranted("voicemail")) && (redirection.DestinationType == UccRedirectSettingDestinationType.Mailbox))
+                if ((!_serverConnection.IsPermissionGranted("voicemail")) && (redirection.DestinationType == UccRedirectSettingDestinationType.Voicemail))
                 {
                     if (redirection.IsEnabled)
                     {

@@ -157,7 +157,7 @@ namespace UcClient
                 Anchor = AnchorStyles.Top | AnchorStyles.Left,
                 Location = new System.Drawing.Point(0, yTopOffsetSeparator),
             };
-            labelPresence.Appearance.BorderColor = UccAPI.UccSkinManager.GetColor(UccAPI.UccColors.Colind);
+            labelPresence.Appearance.BorderColor = UccAPI.UccSkinManager.GetColor(UccAPI.UccColors.UccBorderColor);
             parentWidget.Controls.Add(labelPresence);
             separatorLines.Add(labelPresence);
 
@@ -170,7 +170,7 @@ namespace UcClient
                 Anchor = AnchorStyles.Top | AnchorStyles.Left,
                 Location = new System.Drawing.Point(separatorWidth, yTopOffsetSeparator),
             };
-            labelRedirection.Appearance.BorderColor = UccAPI.UccSkinManager.GetColor(UccAPI.UccColors.Clborder);
+            labelRedirection.Appearance.BorderColor = UccAPI.UccSkinManager.GetColor(UccAPI.UccColors.UccBorderColor2);
             parentWidget.Controls.Add(labelRedirection);
             separatorLines.Add(labelRedirection);
         }
@@ -187,8 +187,8 @@ namespace UcClient
             if (separatorLines.Count != 2)
                 return;
 
-            separatorLines[0].Appearance.BorderColor = UccAPI.UccSkinManager.GetColor(UccAPI.UccColors.Colind);
-            separatorLines[1].Appearance.BorderColor = UccAPI.UccSkinManager.GetColor(UccAPI.UccColors.Clborder);
+            separatorLines[0].Appearance.BorderColor = UccAPI.UccSkinManager.GetColor(UccAPI.UccColors.UccBorderColor);
+            separatorLines[1].Appearance.BorderColor = UccAPI.UccSkinManager.GetColor(UccAPI.UccColors.UccBorderColor2);
         }
 
         /// <summary>
@@ -405,10 +405,10 @@ namespace UcClient
                 catch (Exception)
                 { } // ignore
             }
-            BackColor = UccAPI.UccSkinManager.GetColor(UccAPI.UccColors.Col2);
+            BackColor = UccAPI.UccSkinManager.GetColor(UccAPI.UccColors.UccBorderColor2);
             // The border uses the same colour for fill and outline, so at one pixel high it draws
             // as a solid line.
-            m_topBorder.Appearance.BackColor = m_topBorder.Appearance.BorderColor = UccAPI.UccSkinManager.GetColor(UccAPI.UccColors.Clborder);
+            m_topBorder.Appearance.BackColor = m_topBorder.Appearance.BorderColor = UccAPI.UccSkinManager.GetColor(UccAPI.UccColors.UccBorderColor2);
             CalculateLayout();
         }
 

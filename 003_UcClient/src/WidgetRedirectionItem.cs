@@ -121,7 +121,7 @@ namespace UcClient
             // the voicemail choice is locked. The held setting itself is left unchanged.
             if (!CheckIfVoicemailPermissionIsGranted())
             {
-                if (_redirectSetting.DestinationType == UccRedirectSettingDestinationType.uccRedirectSettingDestinationTypeVoicemail)
+                if (_redirectSetting.DestinationType == UccRedirectSettingDestinationType.Voicemail)
                 {
                     checkEditEnableRedirection.Checked = false;
                 }
@@ -136,7 +136,7 @@ namespace UcClient
                 pictureBoxGroup.Image = (System.Drawing.Image)UccSkinManager.RenderSvg("Redirections", "redirect_groupnumber.svg", size, this.ForeColor, false);
             }
 
-            comboBoxEditTimeout.Visible = _redirectSetting.RedirectType == UccRedirectSettingType.uccRedirectSettingTypeNoAnswer;
+            comboBoxEditTimeout.Visible = _redirectSetting.RedirectType == UccRedirectSettingType.Timeout;
             // A stored timeout of 0 is shown as 120, the last entry in the list.
             comboBoxEditTimeout.Text = _redirectSetting.Timeout != 0 ? _redirectSetting.Timeout.ToString() : "120";
             
@@ -171,7 +171,7 @@ namespace UcClient
             string selectedMailbox;
             // With a custom number active, the combo still shows the last mailbox used, ready if
             // the user switches back to voicemail.
-            if(_redirectSetting.DestinationType == UccRedirectSettingDestinationType.uccRedirectSettingDestinationTypeCustomNumber)
+            if(_redirectSetting.DestinationType == UccRedirectSettingDestinationType.Phonenumber)
             {
                 radioButtonNumber.Checked = true;
                 selectedMailbox = _redirectSetting.LastDestinationMailbox;
@@ -331,7 +331,7 @@ namespace UcClient
         {
             // Only acts when the stored rule already targets voicemail. Picking a mailbox while
             // Number is active changes nothing stored.
-            if(_redirectSetting.DestinationType != UccRedirectSettingDestinationType.uccRedirectSettingDestinationTypeVoicemail)
+            if(_redirectSetting.DestinationType != UccRedirectSettingDestinationType.Voicemail)
             {
                 return;
             }
@@ -376,15 +376,15 @@ namespace UcClient
         {
             int timeout = GetTimeout();
             UccRedirectSettingDestinationType settingsDestinationType = GetEnteredDestinationType();
-            string destination = settingsDestinationType == UccRedirectSettingDestinationType.uccRedirectSettingDestinationTypeVoicemail?
+            string destination = settingsDestinationType == UccRedirectSettingDestinationType.Voicemail?
                                  GetSelectedMailboxId() :
                                  textEditNumber.Text;
 
             ShowErrorWhenDestinationPhoneNumberNotGiven();
             // Going from voicemail to an empty number turns the rule off and saves that. Timeout,
             // type and destination stay as they were.
-            if (settingsDestinationType == UccRedirectSettingDestinationType.uccRedirectSettingDestinationTypeCustomNumber 
-                   && _redirectSetting.DestinationType == UccRedirectSettingDestinationType.uccRedirectSettingDestinationTypeVoicemail
+            if (settingsDestinationType == UccRedirectSettingDestinationType.Phonenumber 
+                   && _redirectSetting.DestinationType == UccRedirectSettingDestinationType.Voicemail
                    && string.IsNullOrEmpty(destination))
             { 
                 _redirectSetting.IsEnabled = false;
@@ -415,8 +415,8 @@ namespace UcClient
         
         private UccRedirectSettingDestinationType GetEnteredDestinationType()
         {
-            return radioButtonVoicemail.Checked ? UccRedirectSettingDestinationType.uccRedirectSettingDestinationTypeVoicemail
-                     : UccRedirectSettingDestinationType.uccRedirectSettingDestinationTypeCustomNumber;
+            return radioButtonVoicemail.Checked ? UccRedirectSettingDestinationType.Voicemail
+                     : UccRedirectSettingDestinationType.Phonenumber;
         }
     
 

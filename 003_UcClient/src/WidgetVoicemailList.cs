@@ -129,8 +129,8 @@ namespace UcClient
 
             // Two pre-rendered variants, so drawing only picks a bitmap and does not render SVG
             // for each cell.
-            m_placeCallIcon = UccSkinManager.RenderSvg("Common", "icon_call.svg", UccSkinManager.UpScaleSize(16, 16), UccColors.TextColor);
-            m_placeCallIconMouseOver = UccSkinManager.RenderSvg("Common", "icon_call.svg", UccSkinManager.UpScaleSize(16, 16), UccColors.HighlightColor);
+            m_placeCallIcon = UccSkinManager.RenderSvg("Common", "icon_call.svg", UccSkinManager.UpScaleSize(16, 16), UccColors.UccTextColor);
+            m_placeCallIconMouseOver = UccSkinManager.RenderSvg("Common", "icon_call.svg", UccSkinManager.UpScaleSize(16, 16), UccColors.UccFillColorSelected);
 
             gridControlVoicemailList.DataSource = m_voicemails;
 
@@ -417,7 +417,7 @@ namespace UcClient
                     return;
 
                 m_logger.Info("Place call to: {0}", row.PhoneNumber);
-                m_serverConnection.PlaceCallWithPhoneEx(row.PhoneNumber, phoneId, UccPhoneNumberSource.CallList);
+                m_serverConnection.PlaceCallWithPhoneEx(row.PhoneNumber, phoneId, UccPhoneNumberSource.IsUciCallList, true);
             }
             else if (gridControlVoicemailList.DataSource == m_monitorings)
             {
@@ -425,7 +425,7 @@ namespace UcClient
                     return;
 
                 m_logger.Info("Place call to: {0}", row.CallbackNumber);
-                m_serverConnection.PlaceCallWithPhoneEx(row.CallbackNumber, phoneId, UccPhoneNumberSource.CallList);
+                m_serverConnection.PlaceCallWithPhoneEx(row.CallbackNumber, phoneId, UccPhoneNumberSource.IsUciCallList, true);
             }
         }
 
@@ -438,14 +438,14 @@ namespace UcClient
             if (string.IsNullOrEmpty(id))
                 return;
 
-            m_serverConnection.PhoneClient.PlayRecording(id, UccRecordingFileType.Voicemail);
+            m_serverConnection.PhoneClient.PlayRecording(id, UccRecordingFileType.VoicemailFile);
 
             // Playing from the inbox (tab 0) also moves the voicemail to the old-voicemails folder
             // on the server.
             if (xtraTabControl.SelectedTabPageIndex == 0)
             {
                 // also move to archive after playback
-                m_serverConnection.MoveVoicemailListEntry(id, UccVoicemailFolder.OldVoicemails);
+                m_serverConnection.MoveVoicemailListEntry(id, UccVoicemailFolder.VoicemailOld);
             }
         }
 
@@ -458,7 +458,7 @@ namespace UcClient
             if (string.IsNullOrEmpty(id))
                 return;
 
-            m_serverConnection.PhoneClient.PlayRecording(id, UccRecordingFileType.Monitoring);
+            m_serverConnection.PhoneClient.PlayRecording(id, UccRecordingFileType.MonitoringFile);
         }
 
         private void gridViewVoicemailList_RowCellClick(object sender, RowCellClickEventArgs e)
@@ -502,7 +502,7 @@ namespace UcClient
                         entryIdOfFocusedRow = entryOfFocusedRow.Id;
                         if (!string.IsNullOrEmpty(entryIdOfFocusedRow))
                         {
-                            fileType = UccRecordingFileType.Monitoring;
+                            fileType = UccRecordingFileType.MonitoringFile;
                         }
                     }
                 }
@@ -514,7 +514,7 @@ namespace UcClient
                         entryIdOfFocusedRow = entryOfFocusedRow.Id;
                         if (!string.IsNullOrEmpty(entryIdOfFocusedRow))
                         {
-                            fileType = UccRecordingFileType.Voicemail;
+                            fileType = UccRecordingFileType.VoicemailFile;
                         }
                     }
                 }
@@ -579,8 +579,8 @@ namespace UcClient
             m_selectedRowFormat = UccSkinManager.GetFormat("Tables", "SelectedRow");
             m_headerFormat = UccSkinManager.GetFormat("Tables", "Header");
 
-            comboBoxCalltype.BackColor = UccSkinManager.GetColor(UccColors.ActivePanelBackground);
-            comboBoxTimespan.BackColor = UccSkinManager.GetColor(UccColors.ActivePanelBackground);
+            comboBoxCalltype.BackColor = UccSkinManager.GetColor(UccColors.UccFillColorSelected);
+            comboBoxTimespan.BackColor = UccSkinManager.GetColor(UccColors.UccFillColorSelected);
 
             gridViewVoicemailList.Appearance.Empty.BackColor = m_emptySpaceFormat.BackColor;
             gridViewVoicemailList.Appearance.EvenRow.BackColor = m_evenRowFormat.BackColor;
@@ -618,7 +618,7 @@ namespace UcClient
 
             switch (uccEvent.EventType)
             {
-                case UccEventType.VoicemailListChanged:
+                case UccEventType.UccVoicemailListChangedEvent:
                     {
                         // Tab index 3 is the recordings tab. Voicemail changes are not shown
                         // there, so the event is dropped.
@@ -664,7 +664,7 @@ namespace UcClient
                     }
                     break;
 
-                case UccEventType.MonitorListChanged:
+                case UccEventType.UccMonitorListChangedEvent:
                     {
                         // Recording changes only matter while the recordings tab is shown.
                         if (xtraTabControl.SelectedTabPageIndex != 3)
@@ -694,7 +694,7 @@ namespace UcClient
                     }
                     break;
 
-                case UccEventType.PlayRecordingState:
+                case UccEventType.UccWavePlaybackStateEvent:
                     visualWavePlayer1.OnUccEvent(uccEvent);
                     break;
             }
@@ -809,18 +809,18 @@ namespace UcClient
             int selectedMailFilterId = comboBoxCalltype.SelectedIndex;
             m_viewMailboxFilter.TryGetValue(selectedMailFilterId, out string mailFilter);
 
-            UccVoicemailFolder selectedFolder = UccVoicemailFolder.NewVoicemails;
+            UccVoicemailFolder selectedFolder = UccVoicemailFolder.VoicemailInbox;
             switch (xtraTabControl.SelectedTabPageIndex)
             {
                 case 1:
-                    selectedFolder = UccVoicemailFolder.PrivateVoicemails;
+                    selectedFolder = UccVoicemailFolder.VoicemailPrivate;
                     break;
                 case 2:
-                    selectedFolder = UccVoicemailFolder.OldVoicemails;
+                    selectedFolder = UccVoicemailFolder.VoicemailOld;
                     break;
                 case 0:
                 default:
-                    selectedFolder = UccVoicemailFolder.NewVoicemails;
+                    selectedFolder = UccVoicemailFolder.VoicemailInbox;
                     break;
             }
             if (voicemailListEntry.VoicemailFolder != selectedFolder)
@@ -940,33 +940,33 @@ namespace UcClient
 
                 switch (timespan)
                 {
-                    case UccCdrTimespanFilter.Today:
+                    case UccCdrTimespanFilter.CdrToday:
                         days = 1;
                         break;
-                    case UccCdrTimespanFilter.Day30:
+                    case UccCdrTimespanFilter.CdrLast30Days:
                         days = 30;
                         break;
                     case UccCdrTimespanFilter.All:
                         days = 0;
                         break;
-                    case UccCdrTimespanFilter.Day7:
+                    case UccCdrTimespanFilter.CdrLast7Days:
                     default:
                         days = 7;
                         break;
                 }
 
-                UccVoicemailFolder folder = UccVoicemailFolder.NewVoicemails;
+                UccVoicemailFolder folder = UccVoicemailFolder.VoicemailInbox;
                 switch (xtraTabControl.SelectedTabPageIndex)
                 {
                     case 1:
-                        folder = UccVoicemailFolder.PrivateVoicemails;
+                        folder = UccVoicemailFolder.VoicemailPrivate;
                         break;
                     case 2:
-                        folder = UccVoicemailFolder.OldVoicemails;
+                        folder = UccVoicemailFolder.VoicemailOld;
                         break;
                     case 0:
                     default:
-                        folder = UccVoicemailFolder.NewVoicemails;
+                        folder = UccVoicemailFolder.VoicemailInbox;
                         break;
                 }
 
@@ -999,7 +999,7 @@ namespace UcClient
                                 mailFilter,
                                 folder,
                                 UccVoicemailListEntryProperties.BaseData | UccVoicemailListEntryProperties.ContactData,
-                                UccOrderDirection.Downwards,
+                                UccOrderDirection.OrderDescending,
                                 lastPosition,
                                 pageSize);
 
@@ -1109,16 +1109,16 @@ namespace UcClient
                 int days = 30;
                 switch (timespan)
                 {
-                    case UccCdrTimespanFilter.Today:
+                    case UccCdrTimespanFilter.CdrToday:
                         days = 1;
                         break;
-                    case UccCdrTimespanFilter.Day30:
+                    case UccCdrTimespanFilter.CdrLast30Days:
                         days = 30;
                         break;
                     case UccCdrTimespanFilter.All:
                         days = 0;
                         break;
-                    case UccCdrTimespanFilter.Day7:
+                    case UccCdrTimespanFilter.CdrLast7Days:
                     default:
                         days = 7;
                         break;
@@ -1149,7 +1149,7 @@ namespace UcClient
                                 startDate,
                                 endDate,
                                 UccMonitorListEntryProperties.BaseData | UccMonitorListEntryProperties.ContactData,
-                                UccOrderDirection.Downwards,
+                                UccOrderDirection.OrderDescending,
                                 lastPosition,
                                 pageSize);
 
@@ -1425,7 +1425,7 @@ namespace UcClient
                     // not already in inbox, show entry to move voicemail to inbox
                     var moveToInboxItem = new DevExpress.XtraBars.BarButtonItem(m_barManager, UccUtils.GetString("MenuVoicemailMoveToInbox"))
                     {
-                        Tag = new VoicemailEntryContextMenuTag(UccVoicemailFolder.NewVoicemails)
+                        Tag = new VoicemailEntryContextMenuTag(UccVoicemailFolder.VoicemailInbox)
                     };
                     moveToInboxItem.ItemClick += new DevExpress.XtraBars.ItemClickEventHandler(item_ItemClickMoveVoicemails);
                     popupMenu.AddItem(moveToInboxItem);
@@ -1436,7 +1436,7 @@ namespace UcClient
                     // not already in private voicemail, show entry to move voicemail to private voicemails
                     var moveToPrivateItem = new DevExpress.XtraBars.BarButtonItem(m_barManager, UccUtils.GetString("MenuVoicemailMoveToPrivate"))
                     {
-                        Tag = new VoicemailEntryContextMenuTag(UccVoicemailFolder.PrivateVoicemails)
+                        Tag = new VoicemailEntryContextMenuTag(UccVoicemailFolder.VoicemailPrivate)
                     };
                     moveToPrivateItem.ItemClick += new DevExpress.XtraBars.ItemClickEventHandler(item_ItemClickMoveVoicemails);
                     popupMenu.AddItem(moveToPrivateItem);
@@ -1447,7 +1447,7 @@ namespace UcClient
                     // not already in old voicemail, show entry to move voicemail to old voicemails
                     var moveToOldboxItem = new DevExpress.XtraBars.BarButtonItem(m_barManager, UccUtils.GetString("MenuVoicemailMoveToOld"))
                     {
-                        Tag = new VoicemailEntryContextMenuTag(UccVoicemailFolder.OldVoicemails)
+                        Tag = new VoicemailEntryContextMenuTag(UccVoicemailFolder.VoicemailOld)
                     };
                     moveToOldboxItem.ItemClick += new DevExpress.XtraBars.ItemClickEventHandler(item_ItemClickMoveVoicemails);
                     popupMenu.AddItem(moveToOldboxItem);
@@ -1670,7 +1670,7 @@ namespace UcClient
 
             // also move to archive playback 
             if (xtraTabControl.SelectedTabPageIndex == 0)
-                m_serverConnection.MoveVoicemailListEntry(voicemailEntryId, UccVoicemailFolder.OldVoicemails);
+                m_serverConnection.MoveVoicemailListEntry(voicemailEntryId, UccVoicemailFolder.VoicemailOld);
 
             m_serverConnection.CallVoicemailWithPhone(voicemailEntryId, string.Empty);
         }

@@ -280,7 +280,7 @@ namespace UcClient
                 {
                     var target = UccUtils.DecodeCalltoLinkPhoneNumber(url);
                     m_logger.Info("Place call to: " + target);
-                    m_mainForm.ServerConnection.PlaceCallEx(target, UccPhoneNumberSource.UccPhoneNumberSourceLink, true);
+                    m_mainForm.ServerConnection.PlaceCallEx(target, UccPhoneNumberSource.IsUserInput, true);
                     return true;
                 }
             }

@@ -1,0 +1,117 @@
+using System;
+using System.Collections.Generic;
+using System.Globalization;
+using System.IO;
+using System.Reflection;
+using System.Resources;
+using System.Windows.Forms;
+using DevExpress.XtraBars;
+using UccAPI;
+using UcClient;
+using Xunit;
+
+namespace Tests.UcClientTests
+{
+    public class UcClientTests
+    {
+        /// <summary>
+        /// The main window is built as Program.Main builds it (not shown, so its Load does not ask
+        /// for the login), then every panel of the View menu is added through FormMain.AddPanel
+        /// and every dialog FormMain opens is created and shown: none throws.
+        /// </summary>
+        [Fact]
+        public void MainWindowPanelsAndDialogsAreCreated()
+        {
+            var failures = new List<string>();
+            // The start steps of Program.Main that FormMain relies on: string table, skins (an
+            // installed client has a skins folder beside the program).
+            Directory.CreateDirectory(Path.Combine(UccUtils.ApplicationPath(), "skins"));
+            UccUtils.LoadResources();
+            typeof(Program).GetMethod("InitializeDevExpressUiAndSkins", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, null);
+            using (var form = new FormMain())
+            {
+                UccServerConnection server = form.ServerConnection;
+                var barManager = (BarManager)typeof(FormMain).GetField("barManager", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
+
+                foreach (WidgetTypes panel in new[]
+                {
+                    WidgetTypes.WidgetFunctionKeys, WidgetTypes.WidgetCallManager, WidgetTypes.WidgetAddressbook,
+                    WidgetTypes.WidgetChatManager, WidgetTypes.WidgetChatHistory, WidgetTypes.WidgetRedirections,
+                    WidgetTypes.WidgetIFmc, WidgetTypes.WidgetCallList, WidgetTypes.WidgetVoicemailList,
+                    WidgetTypes.WidgetFaxList, WidgetTypes.WidgetConferences
+                })
+                    Try(failures, panel.ToString(), () => form.AddPanel(panel));
+                Try(failures, "iQueue", () => form.AddPanel(WidgetTypes.WidgetIQueue, "4711", "Queue"));
+                Try(failures, "Web browser", () => form.ShowWebBrowser("http://127.0.0.1/", Guid.NewGuid().ToString(), "Favorite", true, true, false, false));
+
+                var dialogs = new Dictionary<string, Func<Form>>
+                {
+                    { "FormSettings", () => new FormSettings(server, form, barManager, null) },
+                    { "FormSendLogFiles", () => new FormSendLogFiles(server) },
+                    { "FormChatRoomList", () => new FormChatRoomList(barManager, server) },
+                    { "FormEnterPassword", () => new FormEnterPassword() },
+                    { "FormChangePassword", () => new FormChangePassword() },
+                    { "FormAboutClient", () => new FormAboutClient() },
+                    { "FormAutoUpdate", () => new FormAutoUpdate { InstalledVersion = "1.0", UpdateVersion = "1.1" } },
+                    { "FormWhatsNew", () => new FormWhatsNew() },
+                    { "FormWaitingAudioTest", () => new FormWaitingAudioTest() },
+                    { "FormFunctionKeysEditor", () => new FormFunctionKeysEditor(server, form, barManager) },
+                };
+                foreach (var dialog in dialogs)
+                    Try(failures, dialog.Key, () =>
+                    {
+                        using (Form created = dialog.Value())
+                        {
+                            created.Show();
+                            Application.DoEvents();
+                            created.Close();
+                        }
+                    });
+            }
+            Assert.True(failures.Count == 0, string.Join(Environment.NewLine, failures));
+        }
+
+        private static void Try(List<string> failures, string name, Action action)
+        {
+            try
+            {
+                action();
+                Application.DoEvents();
+            }
+            catch (Exception ex)
+            {
+                failures.Add(name + ": " + ex);
+            }
+        }
+
+        /// <summary>
+        /// GetString returns a key's text and the key itself for an unknown key; the client's table
+        /// is embedded under the name UccUtils looks for when the client is the entry assembly.
+        /// </summary>
+        [Fact]
+        public void GetStringReturnsTextOrFallback()
+        {
+            UccUtils.LoadResources();
+            Assert.Equal("UC Client", UccUtils.GetString("ApplicationName"));
+            Assert.Equal("NoSuchKeyInAnyTable", UccUtils.GetString("NoSuchKeyInAnyTable"));
+
+            var clientTable = new ResourceManager(typeof(FormMain).Assembly.GetName().Name + ".Properties.Resources", typeof(FormMain).Assembly);
+            Assert.False(string.IsNullOrEmpty(clientTable.GetString("ApplicationName", CultureInfo.InvariantCulture)));
+        }
+
+        /// <summary>
+        /// The video meeting link delivers JSON in arbitrary chunks: an object is handed on once
+        /// complete, a brace inside a string does not end it, and the rest waits for the next chunk.
+        /// </summary>
+        [Fact]
+        public void SequentialJsonParserCutsChunksIntoObjects()
+        {
+            var parser = new SequentialJsonParser();
+            var first = new List<Newtonsoft.Json.Linq.JObject>(parser.OnMessageReceived("{\"event\":\"a}\"}\n{\"event\""));
+            Assert.Single(first);
+            Assert.Equal("a}", first[0]["event"].ToString());
+            var second = new List<Newtonsoft.Json.Linq.JObject>(parser.OnMessageReceived(":\"b\"}"));
+            Assert.Equal("b", Assert.Single(second)["event"].ToString());
+        }
+    }
+}
