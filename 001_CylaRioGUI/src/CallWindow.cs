@@ -156,7 +156,7 @@ namespace CylaRio.GUI
                 // The note is stored before the transfer is tried, so it survives even if the
                 // transfer fails.
                 CallService callService =
-                        new CallService(Settings.Default.ResetCallTimeOnTransfer, Settings.Default.UseCyterenConnection);
+                        new CallService(Properties.Settings.Default.ResetCallTimeOnTransfer, Properties.Settings.Default.UseCyterenConnection);
                 // Save Note anyway, even if connection to TORDEREL fails.
                 callService.AddNoteToCall(this.ThisCall.Id, this.TextBox_Notes.Text);
                 try

@@ -91,7 +91,7 @@ namespace CylaRio.FritzBox
 
 		public class TcpClientAsync
 		{
-			private const int port = 1012;
+			public static int port = 1012; // the call-monitor port, a setting: 1012 on a real box
 			private TcpClient client;
 			private NetworkStream stream;
 			private static string response = string.Empty;

@@ -1,0 +1,49 @@
+using System.Collections.Generic;
+using System.Net;
+using System.Net.Sockets;
+using System.Text;
+using System.Threading;
+using CylaRio.Domain;
+using CylaRio.FritzBox;
+using Xunit;
+
+namespace Tests.CylaRioFritzBox
+{
+    public class FritzBoxControllerTests
+    {
+        [Fact]
+        public void CallMonitorRingForOwnNumberBecomesAlertingEventAfterShortAndForeignLines()
+        {
+            var monitor = new TcpListener(IPAddress.Loopback, 0);
+            monitor.Start();
+            FritzBoxController.TcpClientAsync.port = ((IPEndPoint)monitor.LocalEndpoint).Port;
+            var events = new List<CallEvent>();
+            var connected = new List<bool>();
+            var controller = new FritzBoxController();
+            controller.PrepareConnection("+49 30 222", "DE", "127.0.0.1", "");
+            IPbxController pbx = controller;
+            pbx.AddCallEventHandler((sender, e) => { lock (events) events.Add(e); });
+            pbx.AddConnectionStateHandler((sender, e) => connected.Add(e.Connected));
+
+            pbx.OpenConnection();
+            using (TcpClient box = monitor.AcceptTcpClient())
+            {
+                foreach (string line in new[] { "13.12.26 20:00:00\n", "13.12.26 20:00:01;RING;0;030111;030333;SIP0;\n",
+                    "13.12.26 20:00:02;RING;1;030111;030222;SIP1;\n" })
+                {
+                    byte[] data = Encoding.ASCII.GetBytes(line);
+                    box.GetStream().Write(data, 0, data.Length);
+                    Thread.Sleep(300);
+                }
+                pbx.CloseConnection();
+            }
+            monitor.Stop();
+
+            CallEvent ring = Assert.Single(events);
+            Assert.Equal("Alerting", ring.State);
+            Assert.Equal("030111", ring.CallingNumber);
+            Assert.Equal("030222", ring.CalledNumber);
+            Assert.Equal(new[] { true, false }, connected);
+        }
+    }
+}
