@@ -25,10 +25,19 @@ namespace UccAPI
             lastInPut.cbSize = (uint)Marshal.SizeOf(lastInPut);
             // Both values are 32-bit tick counts that wrap after about 49.7 days; the last-input
             // time being larger than the current ticks is treated as 0 idle time.
-            uint ticks = GetTickCount();
-            if (!GetLastInputInfo(ref lastInPut))
+            uint ticks;
+            try
+            {
+                ticks = GetTickCount();
+                if (!GetLastInputInfo(ref lastInPut))
+                    return 0;
+            }
+            catch (Exception e) when (e is EntryPointNotFoundException || e is DllNotFoundException)
+            {
+                // No user32/kernel32 (Mono): the idle time is unknown and counts as 0.
                 return 0;
-            else if (lastInPut.dwTime > ticks) return 0;
+            }
+            if (lastInPut.dwTime > ticks) return 0;
             else return (ticks - lastInPut.dwTime);
         }
 

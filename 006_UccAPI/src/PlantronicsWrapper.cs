@@ -10,7 +10,7 @@ namespace UccAPI
     /// and base buttons and call state changes become the wrapper's events, and the client's
     /// call state is sent to the headset (ringing, connected, inactive) in order on a worker.
     /// </summary>
-    internal class PlantronicsWrapper : UccSequentialActionProcessor
+    public class PlantronicsWrapper : UccSequentialActionProcessor
     {
         internal delegate void PlantronicsDialPhoneNumberHandler(string phoneNumber);
 
@@ -27,9 +27,14 @@ namespace UccAPI
         internal event PlantronicsDialPhoneNumberHandler DialPhoneNumber;
         internal event PlantronicsDialPhoneNumberHandler DialDtmf;
 
+        /// <summary>True when the last attempt to connect to the Plantronics runtime (the Hub) failed.</summary>
+        public static bool PlantronicsHubInitializationFailed { get; private set; }
+
         internal PlantronicsWrapper()
         {
+            PlantronicsHubInitializationFailed = true;
             m_sessionManager = new COMSessionManager("UccAPI");
+            PlantronicsHubInitializationFailed = false;
             m_sessionManager.CallStateChanged += OnCallStateChanged;
             m_sessionManager.HeadsetButtonPressed += OnHeadsetButtonPressed;
             m_sessionManager.BaseButtonPressed += OnBaseButtonPressed;
@@ -38,11 +43,25 @@ namespace UccAPI
         }
 
         /// <summary>True when the Plantronics COM runtime is registered on this machine.</summary>
-        internal static bool IsPlantronicsSdkInstalled()
+        public static bool IsPlantronicsSdkInstalled()
         {
             try
             {
                 using (var key = Registry.ClassesRoot.OpenSubKey(@"TypeLib\" + PlantronicsTypeLibraryId))
+                    return key != null;
+            }
+            catch (Exception)
+            {
+                return false;
+            }
+        }
+
+        /// <summary>True when the Plantronics Hub, which runs the COM runtime, is installed.</summary>
+        public static bool IsPlantronicsHubInstalled()
+        {
+            try
+            {
+                using (var key = Registry.LocalMachine.OpenSubKey(@"SOFTWARE\Plantronics\Plantronics Hub"))
                     return key != null;
             }
             catch (Exception)

@@ -31,6 +31,12 @@ namespace UccAPI
         public string ErrorMessage { get; set; }
     }
 
+    /// <summary>Error codes of a RestApiResult; a request that succeeded keeps code 0.</summary>
+    public static class UccApiResultCode
+    {
+        public const int Result_OK = 0;
+    }
+
     public class RestApiResultGetTags : RestApiResult
     {
         public RestApiResultGetTags(List<UccAddressbookTag> result) { Result = result; }

@@ -15,6 +15,7 @@ namespace UccAPI
         {
             Name = attribute.Name;
             DisplayKey = attribute.DisplayKey;
+            DisplayKeyValue = ToEnumMemberValue(attribute.DisplayKey);
             I18nDisplayName = attribute.I18nDisplayName;
             Value = attribute.Value;
             if (attribute.AdditionalValues != null)
@@ -25,10 +26,20 @@ namespace UccAPI
         public string Name { get; set; }
         [DataMember]
         public Attribute.DisplayKeyEnum DisplayKey { get; set; }
+        /// <summary>The display key as the REST API writes it, e.g. "MOBILEPHONENUMBER".</summary>
+        [DataMember]
+        public string DisplayKeyValue { get; set; }
         [DataMember]
         public string I18nDisplayName { get; set; }
         [DataMember]
         public string Value { get; set; }
+
+        private static string ToEnumMemberValue(Attribute.DisplayKeyEnum displayKey)
+        {
+            var member = typeof(Attribute.DisplayKeyEnum).GetField(displayKey.ToString());
+            var enumMember = member == null ? null : (EnumMemberAttribute)System.Attribute.GetCustomAttribute(member, typeof(EnumMemberAttribute));
+            return enumMember?.Value ?? displayKey.ToString();
+        }
         [DataMember]
         public Dictionary<string, string> AdditionalValues { get; set; }
     }
@@ -40,6 +51,7 @@ namespace UccAPI
         public UccAddressbookEntryBlock(Block block)
         {
             BlockName = block.Name;
+            BlockResourceKey = block.ResourceKey;
             BlockAttributes = new List<UccAddressbookAttribute>();
             if (block.Attributes != null)
                 BlockAttributes.AddRange(block.Attributes.Select(a => new UccAddressbookAttribute(a)));
@@ -47,6 +59,8 @@ namespace UccAPI
 
         [DataMember]
         public string BlockName { get; set; }
+        [DataMember]
+        public string BlockResourceKey { get; set; }
         [DataMember]
         public List<UccAddressbookAttribute> BlockAttributes { get; set; }
     }
@@ -112,12 +126,15 @@ namespace UccAPI
             LoginId = UccUtils.GetUserIdFromJabberId(jabberId);
         }
 
-        public object Clone()
+        object ICloneable.Clone() => Clone();
+
+        public UccAddressbookEntry Clone()
         {
             var clone = (UccAddressbookEntry)MemberwiseClone();
             clone.Tags = Tags.Select(t => new UccAddressbookTag(t)).ToList();
             clone.Blocks = Blocks.Select(b => new UccAddressbookEntryBlock(new Block { Name = b.BlockName, Attributes = new List<Attribute>() })
             {
+                BlockResourceKey = b.BlockResourceKey,
                 BlockAttributes = b.BlockAttributes.Select(a => (UccAddressbookAttribute)a.MemberwiseCopy()).ToList()
             }).ToList();
             return clone;
@@ -128,13 +145,40 @@ namespace UccAPI
     [DataContract(Name = "UccAddressbookEntrySummary")]
     public class UccAddressbookEntrySummary
     {
-        public UccAddressbookEntrySummary(ContactSummary summary)
+        /// <summary>
+        /// The summary's values come by attribute name; SummaryValues and PhoneNumbers hold them in the
+        /// order of the summary and phone number attributes (an empty string where the contact has none).
+        /// </summary>
+        public UccAddressbookEntrySummary(ContactSummary summary, List<UccAddressbookAttribute> summaryAttributes, List<UccAddressbookAttribute> phoneNumberAttributes)
         {
             ID = summary.Id;
+            Model = summary;
+            var values = summary.AdditionalValues ?? new Dictionary<string, string>();
+            string ValueOf(string name) => name != null && values.TryGetValue(name, out var value) && value != null ? value : string.Empty;
+            SummaryValues = (summaryAttributes ?? new List<UccAddressbookAttribute>()).Select(a => ValueOf(a.Name)).ToList();
+            PhoneNumbers = (phoneNumberAttributes ?? new List<UccAddressbookAttribute>()).Select(a => ValueOf(a.Name)).ToList();
+            InternalNumber = ValueOf("internalNumber");
+            ExternalNumber = ValueOf("externalNumber");
+            CountConfiguredPhoneNumbers = PhoneNumbers.Count(number => number.Length > 0);
+            PrimaryPhoneNumber = PhoneNumbers.FirstOrDefault(number => number.Length > 0) ?? string.Empty;
         }
 
         [DataMember]
         public string ID { get; set; }
+        [DataMember]
+        public List<string> SummaryValues { get; set; }
+        [DataMember]
+        public List<string> PhoneNumbers { get; set; }
+        [DataMember]
+        public string InternalNumber { get; set; }
+        [DataMember]
+        public string ExternalNumber { get; set; }
+        [DataMember]
+        public string PrimaryPhoneNumber { get; set; }
+        [DataMember]
+        public int CountConfiguredPhoneNumbers { get; set; }
+        /// <summary>The REST API's summary this row was made from.</summary>
+        public ContactSummary Model { get; set; }
     }
 
     internal static class UccAddressbookAttributeExtensions

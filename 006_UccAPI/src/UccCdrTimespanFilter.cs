@@ -12,6 +12,7 @@ namespace UccAPI
         CdrToday = 0,
         CdrLast7Days = 1,
         CdrLast30Days = 2,
-        CdrOlderEntries = 3
+        CdrOlderEntries = 3,
+        All = 4
     };
 }

@@ -118,7 +118,11 @@ namespace UccAPI
         [EnumMember]
         UccIQueueStatisticsChangedEvent = 47,
         [EnumMember]
-        UccGroupSettingsChangedEvent = 48
+        UccGroupSettingsChangedEvent = 48,
+        [EnumMember]
+        VoicemailCallbackRequested = 49,
+        [EnumMember]
+        ResourceLevelChanged = 50
     }
 
     /// <summary>   

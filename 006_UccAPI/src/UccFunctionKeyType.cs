@@ -57,6 +57,44 @@ namespace UccAPI
         [EnumMember]
         TypeUccClientAddNewFunctionKey = 21,
         [EnumMember]
-        TypeCommandExecution = 22
+        TypeCommandExecution = 22,
+        [EnumMember]
+        BLFModifyfeatureKey = 23,
+        [EnumMember]
+        UccDialoutUri = 24,
+        [EnumMember]
+        UccFunctionKeyTypeConferenceLocal = 25,
+        [EnumMember]
+        UccFunctionKeyTypeConferenceRemoteJoin = 26,
+        [EnumMember]
+        UccFunctionKeyTypeConferenceRemoteKick = 27,
+        [EnumMember]
+        UccFunctionKeyTypeConferenceRemoteMute = 28,
+        [EnumMember]
+        UccFunctionKeyTypeConferenceRemoteHold = 29,
+        [EnumMember]
+        OutgoingRedirectionLabel = 30,
+        [EnumMember]
+        OutgoingRedirectionToggle = 31,
+        [EnumMember]
+        OutgoingRedirectionAgentToggle = 32,
+        [EnumMember]
+        IncomingRedirectionLabel = 33,
+        [EnumMember]
+        IncomingRedirectionToggle = 34,
+        [EnumMember]
+        IncomingRedirectionAgentToggle = 35,
+        [EnumMember]
+        Record = 36,
+        [EnumMember]
+        CalendarManager = 37,
+        [EnumMember]
+        CallDispatcherStatus = 38,
+        [EnumMember]
+        CallDispatcherAgentToggle = 39,
+        [EnumMember]
+        QueueAgent = 40,
+        [EnumMember]
+        Chat = 41
     }
 }

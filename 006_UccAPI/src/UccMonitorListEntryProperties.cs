@@ -25,5 +25,10 @@ namespace UccAPI
         Monitortimeend = 6,
         [EnumMember]
         Duration = 7,
+        /// <summary>Flags asking for the entry's own data and the resolved contact data; not sort keys.</summary>
+        [EnumMember]
+        BaseData = 1024,
+        [EnumMember]
+        ContactData = 2048,
     }
 }

@@ -109,7 +109,12 @@ namespace UccAPI
         [EnumMember]
         Duration = 7,
         [EnumMember]
-        VoicemailFolder = 8
+        VoicemailFolder = 8,
+        /// <summary>Flags asking for the entry's own data and the resolved contact data; not sort keys.</summary>
+        [EnumMember]
+        BaseData = 1024,
+        [EnumMember]
+        ContactData = 2048
     }
 
     /// <summary>

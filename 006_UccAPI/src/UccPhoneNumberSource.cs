@@ -34,6 +34,10 @@ namespace UccAPI
         IsFromCRM = 6,
 
         [EnumMember]
-        IsFromUnknownSource = 7
+        IsFromUnknownSource = 7,
+
+        // The number has been clicked in another program (click to dial)
+        [EnumMember]
+        ClickToDial = 8
     }
 }

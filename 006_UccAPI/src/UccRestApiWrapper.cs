@@ -303,7 +303,7 @@ namespace UccAPI
                 GetBlockAttributes(contactList.PhoneNumbersBlockSchema, ref phoneNumberAttributes);
                 foreach (ContactSummary contactSumary in contactList.Contacts)
                 {
-                    contactSummaries.Add(new UccAddressbookEntrySummary(contactSumary));
+                    contactSummaries.Add(new UccAddressbookEntrySummary(contactSumary, summaryAttributes, phoneNumberAttributes));
                 }
             }
             try

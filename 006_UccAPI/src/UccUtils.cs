@@ -75,8 +75,9 @@ namespace UccAPI
         /// <summary>
         /// The localized text for the key; the key itself when no table holds it.
         /// </summary>
-        public static string GetString(string key)
+        public static string GetString(this string name)
         {
+            var key = name;
             if (string.IsNullOrEmpty(key))
                 return string.Empty;
             lock (m_resourceManagers)
@@ -99,9 +100,14 @@ namespace UccAPI
             return key;
         }
 
-        public static string GetXmppStateTooltip(UccXmppPresenceState state)
+        public static string GetXmppStateTooltip(this UccXmppPresenceState state)
         {
             return GetString("XmppState" + state);
+        }
+
+        public static string GetTelephonyStateTooltip(this UccTelephonyUserState state)
+        {
+            return GetString("TelephonyState" + state);
         }
 
         #endregion

@@ -12,7 +12,6 @@ using Microsoft.Office.Interop.Outlook;
 using UccAPI;
 using UccNlog;
 using NLog;
-using OutlookConnector.Actions;
 using OutlookConnector.ViewModels;
 using Application = System.Windows.Forms.Application;
 using Environment = System.Environment;

@@ -1,6 +1,7 @@
 using System;
 using System.Timers;
 using UccWrapper.UccServiceReference;
+using UccAPI;
 using NLog;
 using OutlookConnector.ViewModels;
 

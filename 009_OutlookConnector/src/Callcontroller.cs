@@ -78,7 +78,34 @@ namespace OutlookConnector
             m_keepAliveTimer.Elapsed += KeepAliveTimerElapsed;
             m_keepAliveTimer.Start();
 
+            ObserveCalendarFolder();
             m_checkBusyStatusTimer.Change(30000, Timeout.Infinite);
+        }
+
+        /// <summary>
+        /// The default calendar is read for the busy state; its changes trigger a new check. The
+        /// Items object is kept so its events stay connected.
+        /// </summary>
+        private void ObserveCalendarFolder()
+        {
+            try
+            {
+                m_calendarFolder = AddinModule.CurrentInstance?.OutlookApp?.Session.GetDefaultFolder(OlDefaultFolders.olFolderCalendar) as Folder;
+                if(m_calendarFolder == null)
+                {
+                    return;
+                }
+
+                Items items = m_calendarFolder.Items;
+                items.ItemAdd += Items_ItemAddOrChange;
+                items.ItemChange += Items_ItemAddOrChange;
+                items.ItemRemove += Items_ItemRemove;
+                m_subscribedItemCollections.Add(items);
+            }
+            catch(Exception exc)
+            {
+                m_logger.ErrorException("Cannot observe the calendar", exc);
+            }
         }
 
         private void OnUccClientRunningStateChanged(Boolean isRunning, EndpointAddress tcpEndpointAddress, EndpointAddress namedPipeEndpointAddress)
@@ -395,7 +422,7 @@ namespace OutlookConnector
                     }
 
                     m_logger.Info("Connection to UC Client lost");
-                    ReceiveConnectionState(UccServerConnectionState.Disconnected);
+                    ReceiveConnectionState(UccServerConnectionState.ConnectionStateLoggedOut);
                 }
 
                 Connect();
@@ -597,7 +624,7 @@ namespace OutlookConnector
         {
             // Being connected over WCF is not enough. The server must also have reported
             // ReadyForAction.
-            return m_connectedToUcClient && m_connectionState == UccServerConnectionState.ReadyForAction;
+            return m_connectedToUcClient && m_connectionState == UccServerConnectionState.ConnectionStateLoggedIn;
         }
 
         /// <summary>
@@ -783,42 +810,42 @@ namespace OutlookConnector
             UccEventType eventType = uccEvent.EventType;
             switch(eventType)
             {
-                case UccEventType.ServerConnectionState:
+                case UccEventType.UccServerConnectionStateEvent:
                 {
                     var serverConnectionStateEvent = (UccServerConnectionStateEvent)uccEvent;
                     ReceiveConnectionState(serverConnectionStateEvent.ConnectionState);
                     break;
                 }
 
-                case UccEventType.NewCall:
+                case UccEventType.UccNewCallEvent:
                 {
                     var idleEvent = (UccNewCallEvent)uccEvent;
                     OnNewCall(idleEvent.CallEventParams);
                     break;
                 }
 
-                case UccEventType.CallRemoved:
+                case UccEventType.UccCallRemovedEvent:
                 {
                     var callRemovedEvent = (UccCallRemovedEvent)uccEvent;
                     OnCallRemoved(callRemovedEvent.CallId);
                     break;
                 }
 
-                case UccEventType.CallStateChanged:
+                case UccEventType.UccCallStateChangedEvent:
                 {
                     var callStateChangedEvent = (UccCallStateChangedEvent)uccEvent;
                     OnCallStateChanged(callStateChangedEvent.CallEventParams);
                     break;
                 }
 
-                case UccEventType.CallIdChanged:
+                case UccEventType.UccCallIdChangedEvent:
                 {
                     var callIdChanged = (UccCallIdChangedEvent)uccEvent;
                     OnCallIdChanged(callIdChanged.OldCallId, callIdChanged.NewCallId);
                     break;
                 }
 
-                case UccEventType.CdrListChanged:
+                case UccEventType.UccCdrListChangedEvent:
                 {
                     // The as-cast and the null checks allow either part of the change to be
                     // missing. A new entry and deleted ids in the same event are both raised.
@@ -835,7 +862,7 @@ namespace OutlookConnector
                     break;
                 }
 
-                case UccEventType.RedialListChanged:
+                case UccEventType.UccRedialListChangedEvent:
                 {
                     if(!(uccEvent is UccRedialListChangedEvent redialListChanged))
                     {
@@ -845,13 +872,13 @@ namespace OutlookConnector
                     break;
                 }
 
-                case UccEventType.ClientSettingsChanged:
+                case UccEventType.UccClientSettingsChangedEvent:
                 {
                     OnClientSettingsChanged();
                     break;
                 }
 
-                case UccEventType.LineConfigChanged:
+                case UccEventType.UccLineConfigChangedEvent:
             {
                     var lineConfigChangedEvent = uccEvent as UccLineConfigChangedEvent;
                     // A null lineConfigChangedEvent would throw in ReceiveLineConfigChanged. That
@@ -860,14 +887,7 @@ namespace OutlookConnector
                         break;
             }
 
-                case UccEventType.NetworkConnectivityState:
-                case UccEventType.VoiceMailboxChanged:
-                case UccEventType.MissedCallsChanged:
-                case UccEventType.ContextResolverLogLevelChanged:
-                case UccEventType.UcExplorerWindowStateChanged:
-                case UccEventType.CallInProgress:
-                case UccEventType.NumberScreening:
-                case UccEventType.AsyncLookup:
+                default:
                 {
                     break;
                 }
@@ -884,9 +904,9 @@ namespace OutlookConnector
         {
             m_logger.Info($"Connection state: {connectionState}");
             m_connectionState = connectionState;
-            ConnectionStateChanged?.Invoke(connectionState == UccServerConnectionState.ReadyForAction);
+            ConnectionStateChanged?.Invoke(connectionState == UccServerConnectionState.ConnectionStateLoggedIn);
 
-            if(connectionState != UccServerConnectionState.ReadyForAction)
+            if(connectionState != UccServerConnectionState.ConnectionStateLoggedIn)
             {
                 return;
             }
@@ -967,7 +987,7 @@ namespace OutlookConnector
         ~CallController()
         {
             m_logger.Info("~CallController");
-            Close(false);
+            UnInitializeActionProcessor();
         }
 
         public new void Dispose()
@@ -977,7 +997,7 @@ namespace OutlookConnector
             // running-state event reconnects while the connection is being closed.
             base.Dispose();
             m_watcher.Dispose();
-            Close(true);
+            UnInitializeActionProcessor();
             m_keepAliveTimer.Dispose();
             m_checkBusyStatusTimer.Dispose();
             GC.SuppressFinalize(this);
@@ -1073,7 +1093,7 @@ namespace OutlookConnector
 
                     m_currentBusyStatus = OlBusyStatus.olFree;
                     // The old state is always sent as Active, whatever state was reported earlier.
-                    m_uccContactResolverClient?.OfficeCalendarStateChanged(UccOfficeCalendarState.Active, ConvertCalendarState(m_currentBusyStatus), "OutlookConnector");
+                    m_uccContactResolverClient?.OfficeCalendarStateChanged(UccOfficeCalendarState.UccOfficeCalendarStateFree, ConvertCalendarState(m_currentBusyStatus), "OutlookConnector");
                     return;
                 }
 
@@ -1116,16 +1136,16 @@ namespace OutlookConnector
             {
                 case OlBusyStatus.olBusy:
                 {
-                    return UccOfficeCalendarState.Busy;
+                    return UccOfficeCalendarState.UccOfficeCalendarStateBusy;
                 }
 
                 case OlBusyStatus.olOutOfOffice:
                 {
-                    return UccOfficeCalendarState.Unavailable;
+                    return UccOfficeCalendarState.UccOfficeCalendarStateOutOfOffice;
                 }
                 default:
                 {
-                    return UccOfficeCalendarState.Active;
+                    return UccOfficeCalendarState.UccOfficeCalendarStateFree;
                 }
             }
         }
@@ -1247,12 +1267,12 @@ namespace OutlookConnector
                             Connect();
                         }
 
-                        m_uccAddressbookRequestsClient.GetSummaryTable(out var columns, out var rows, String.Empty, searchString, 0, 50, "familyname", true);
+                        m_uccAddressbookRequestsClient.GetSummaryTable(out _, out var columns, out var rows, String.Empty, searchString, 0, 50, "familyname", true);
                         if(rows != null)
                         {
                             foreach(UccAddressbookEntrySummary row in rows)
                             {
-                                if(row.PhoneNumbers == null || row.PhoneNumbers.Length == 0 || row.SummaryValues.Length < 2)
+                                if(row.PhoneNumbers == null || row.PhoneNumbers.Count == 0 || row.SummaryValues.Count < 2)
                                 {
                                     continue;
                                 }
@@ -1261,7 +1281,7 @@ namespace OutlookConnector
                                 var firstName = row.SummaryValues[1];
 
                                 var companyName = string.Empty;
-                                if(row.SummaryValues.Length > 2)
+                                if(row.SummaryValues.Count > 2)
                                 {
                                     companyName = row.SummaryValues[2];
                                 }
@@ -1302,17 +1322,17 @@ namespace OutlookConnector
                                     var type = String.Empty;
                                     switch(numberType)
                                     {
-                                        case "PRIVATE_PHONE_NUMBER":
+                                        case "PRIVATEPHONENUMBER":
                                         {
                                             type = "HomeTelephoneNumber";
                                             break;
                                         }
-                                        case "OFFICE_PHONE_NUMBER":
+                                        case "OFFICEPHONENUMBER":
                                         {
                                             type = "BusinessTelephoneNumber";
                                             break;
                                         }
-                                        case "MOBILE_PHONE_NUMBER":
+                                        case "MOBILEPHONENUMBER":
                                         {
                                             type = "MobileTelephoneNumber";
                                             break;

@@ -1,5 +1,6 @@
 using System;
 using UccWrapper.UccServiceReference;
+using UccAPI;
 using OutlookConnector;
 
 namespace OutlookConnector
@@ -36,7 +37,7 @@ namespace OutlookConnector
 			GroupName = cdr.GroupName;
 			if (cdr.Inbound)
 			{
-				State = cdr.CallResult == UccCdrCallResult.Missed
+				State = cdr.CallResult == UccCdrCallResult.CdrMissed
 					? OutlookCallHistoryEntryState.MissedIncomingCall
 					: OutlookCallHistoryEntryState.Incoming;
 			}

@@ -87,6 +87,19 @@ namespace UcClient
             return StringFromSecureString(password);
         }
 
+        /// <summary>Hex SHA-1 (lower case) of the UTF-8 text.</summary>
+        public static string GetSha1HashStringLower(string text)
+        {
+            using (var sha = SHA1.Create())
+            {
+                var hash = sha.ComputeHash(Encoding.UTF8.GetBytes(text ?? string.Empty));
+                var hex = new StringBuilder(hash.Length * 2);
+                foreach (var b in hash)
+                    hex.Append(b.ToString("x2"));
+                return hex.ToString();
+            }
+        }
+
         /// <summary>
         /// The secret of the REST login: hex SHA-256 of "nonce:loginId:password", so the
         /// password itself is not sent and a secret cannot be replayed with another nonce.

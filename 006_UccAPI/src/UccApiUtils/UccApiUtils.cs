@@ -10,7 +10,7 @@ namespace UccApiUtils
 	/// <summary>
 	/// Builds per-user WCF-style endpoint addresses and picks a free local TCP port for them.
 	/// </summary>
-	internal static class UccApiUtils
+	public static class UccApiUtils
 	{
 		#region Private Fields
 
@@ -231,7 +231,7 @@ namespace UccApiUtils
 		/// <summary>
 		/// Probes write access by creating a uniquely named file that the system deletes on close.
 		/// </summary>
-		internal static bool IsDirectoryWritable(string dirPath)
+		public static bool IsDirectoryWritable(string dirPath)
 		{
 			try
 			{

@@ -176,6 +176,9 @@ namespace UccSettingsUtils
 							uccpropval.PropertyType = propValue.Property.PropertyType.ToString();
 
 							uccpropval.PropertyValue = propValue.SerializedValue.ToString();
+							// Mono leaves SerializedValue empty for a value never set; the type's converter gives it then.
+							if (uccpropval.PropertyValue.Length == 0 && propValue.PropertyValue != null)
+								uccpropval.PropertyValue = System.ComponentModel.TypeDescriptor.GetConverter(propValue.Property.PropertyType).ConvertToInvariantString(propValue.PropertyValue);
 
 							propColl.Props.Add(uccpropval);
 						}

@@ -1,5 +1,4 @@
 using System;
-using AddinExpress.Outlook;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Collections.Concurrent;
@@ -492,7 +491,7 @@ namespace OutlookConnector.ViewModels {
                 var numberRanges = CallController.NumberRanges;
                 // Ranges are loaded only when the converter has none yet, so later changes to the
                 // PBX ranges are not picked up here.
-                if (numberRanges != null && numberRanges.Count != 0 && !AddinModule.CurrentInstance.PhoneNumberConverter.HasInternalNumberRanges()) {
+                if (numberRanges != null && numberRanges.Count != 0 && !AddinModule.CurrentInstance.PhoneNumberConverter.HasInternalNumberRanges) {
                     settingsNeedUpdate = true;
                     AddinModule.CurrentInstance.PhoneNumberConverter.ClearInternalNumberRanges();
 
@@ -821,7 +820,7 @@ namespace OutlookConnector.ViewModels {
                     }
 
                     CallPopupViewModel callPopupVm = null;
-                    if (args.CallState == UccCallState.SLOTCALL_STATE_ALERTING) {
+                    if (args.CallState == UccCallState.CallStateRinging) {
                         callPopupVm = CreateCallPopupWhenFirstSeen(callVm.Number, callVm.FullName, callVm.CallId, callVm.IsInternal);
                     }
 
@@ -890,10 +889,10 @@ namespace OutlookConnector.ViewModels {
                     // Only these states count as a running call and keep the duration timer going.
                     // Every other state stops it.
                     switch (args.CallState) {
-                        case UccCallState.SLOTCALL_STATE_CONFERENCED:
-                        case UccCallState.SLOTCALL_STATE_ACTIVE:
-                        case UccCallState.SLOTCALL_STATE_ONHOLD:
-                        case UccCallState.SLOTCALL_STATE_DIALING: {
+                        case UccCallState.CallStateConferenceActive:
+                        case UccCallState.CallStateConnected:
+                        case UccCallState.CallStateParked:
+                        case UccCallState.CallStateOutgoing: {
                             callVm.IsActive  = true;
                             callVm.StartTimer();                                
                             break;
@@ -955,7 +954,7 @@ namespace OutlookConnector.ViewModels {
                         return;
                     }
 
-                    callVm.State = UccCallState.SLOTCALL_STATE_IDLE;
+                    callVm.State = UccCallState.CallStateHangup;
 
                     CallRemoved(callVm);
                 }
@@ -1132,7 +1131,7 @@ namespace OutlookConnector.ViewModels {
                 // also detaches the event handler.
                 var observable = Observable.FromEvent<UccCall>(x => CallController.CallStateChanged += x, x => CallController.CallStateChanged -= x)
                     .Where(x => x.UciCallId == callId)
-                    .Where(x => x.CallState == UccCallState.SLOTCALL_STATE_IDLE || x.CallState == UccCallState.SLOTCALL_STATE_CONNECTED)
+                    .Where(x => x.CallState == UccCallState.CallStateHangup || x.CallState == UccCallState.CallStateConnected)
                     .FirstOrDefaultAsync()
                     .ObserveOn(Dispatcher);
                     
@@ -1197,7 +1196,7 @@ namespace OutlookConnector.ViewModels {
                 return false;
             }
 
-            var normalizedPhoneNumber = m_phoneNumberConverter.NormalizeNumber(number, UccPhoneNumberSource.IsFromUnknownSource);
+            var normalizedPhoneNumber = m_phoneNumberConverter.CleanAndFixDialstring(number, UccPhoneNumberSource.IsFromUnknownSource);
 
             if (foundNumbers.Contains(normalizedPhoneNumber)) {
                 return false;
@@ -1281,7 +1280,7 @@ namespace OutlookConnector.ViewModels {
                         int count = 0;
                         foreach (var contact in contacts) {
                             foreach (var phoneNumber in contact.Numbers.Where(x => !string.IsNullOrWhiteSpace(x.NumberValue))) {
-                                var normalizedPhoneNumber = m_phoneNumberConverter.NormalizeNumber(phoneNumber.NumberValue, UccPhoneNumberSource.IsFromUnknownSource);
+                                var normalizedPhoneNumber = m_phoneNumberConverter.CleanAndFixDialstring(phoneNumber.NumberValue, UccPhoneNumberSource.IsFromUnknownSource);
 
                                 // Duplicates are detected on the normalized form, so the same
                                 // number written in two formats is offered only once. Contacts are
@@ -1312,7 +1311,7 @@ namespace OutlookConnector.ViewModels {
                         int count = 0;
                         // Only function keys of type BLF are used, even though the search may
                         // return other key types.
-                        foreach (var functionKey in blfFunctionKeys.Where(x => x.KeyType == UccFunctionKeyType.BLF)) {
+                        foreach (var functionKey in blfFunctionKeys.Where(x => x.KeyType == UccFunctionKeyType.TypeBusyLampField)) {
                             count += AddNumbersIfNoDoublette(functionKey, foundNumbers, sortedResult);
                         }
                         logger.Info("Search for {0} produced {1} results in BLFs", term, count);
@@ -1326,7 +1325,7 @@ namespace OutlookConnector.ViewModels {
 
                         foreach (var contact in addResult) {
                             foreach (var phoneNumber in contact.Numbers.Where(x => !string.IsNullOrWhiteSpace(x.NumberValue))) {
-                                var normalizedPhoneNumber = m_phoneNumberConverter.NormalizeNumber(phoneNumber.NumberValue, UccPhoneNumberSource.IsFromUnknownSource);
+                                var normalizedPhoneNumber = m_phoneNumberConverter.CleanAndFixDialstring(phoneNumber.NumberValue, UccPhoneNumberSource.IsFromUnknownSource);
 
                                 if (!foundNumbers.Contains(normalizedPhoneNumber)) {                                    
                                     foundNumbers.Add(normalizedPhoneNumber);

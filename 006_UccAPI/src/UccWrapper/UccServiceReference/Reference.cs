@@ -80,7 +80,7 @@ namespace UccWrapper.UccServiceReference
         CallbackContract = typeof(UccServerConnectionCallback))]
     public interface UccServerConnection
     {
-        [OperationContract]
+        [OperationContract(IsOneWay = true)]
         void RegisterCallback(int filter);
 
         [OperationContract]
@@ -110,6 +110,9 @@ namespace UccWrapper.UccServiceReference
 
         [OperationContract]
         bool IsResolverReady();
+
+        [OperationContract]
+        UccOfficeCalendarState GetOfficeCalendarState();
     }
 
     [ServiceContract(Namespace = "http://cyteren/ucclient", Name = "UccContactResolver", SessionMode = SessionMode.Required,

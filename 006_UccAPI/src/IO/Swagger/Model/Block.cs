@@ -19,5 +19,11 @@ namespace IO.Swagger.Model {
         /// </summary>
         [DataMember(Name="name", EmitDefaultValue=false)]
         public string Name { get; set; }
+
+        /// <summary>
+        /// Gets or Sets ResourceKey
+        /// </summary>
+        [DataMember(Name="resourceKey", EmitDefaultValue=false)]
+        public string ResourceKey { get; set; }
     }
 }
