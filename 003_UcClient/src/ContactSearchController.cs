@@ -641,7 +641,7 @@ namespace UcClient
                 // id with server function keys in m_functionKeyWidgets.
                 var functionKey = new UccFunctionKey
                 {
-                    Id = Guid.NewGuid().ToString(), KeyType = UccFunctionKeyType.UccFunctionKey,
+                    Id = Guid.NewGuid().ToString(), KeyType = UccFunctionKeyType.TypeQuickDial,
                     Name = UccUtils.MakeDisplayName(contact.FirstName, contact.LastName, contact.Name, contact.Company),
                     PhoneNumbers = contact.PhoneNumbers, FaxNumbers = contact.FaxNumbers, EMailAddresses = contact.EMailAddresses
                 };
@@ -933,7 +933,7 @@ namespace UcClient
             {
                 // Only plain function keys are listed. For fax selection, keys without any fax
                 // number are skipped.
-                if (functionKey.KeyType != UccFunctionKeyType.UccFunctionKey)
+                if (functionKey.KeyType != UccFunctionKeyType.TypeQuickDial)
                 {
                     continue;
                 }

@@ -1216,7 +1216,7 @@ namespace UcClient
       // Only busy lamp feature keys become entries; any other key type is skipped.
       switch (functionKey.KeyType)
       {
-        case UccFunctionKeyType.BLFeatureKey:
+        case UccFunctionKeyType.TypeBusyLampField:
         case UccFunctionKeyType.BLFModifyfeatureKey:
           visualBusyLampField = new WidgetBusyLampField(functionKey, m_serverConnection, m_mainForm, m_barManager, blfVisualization);
           break;
@@ -1280,7 +1280,7 @@ namespace UcClient
       }
       // A plain busy lamp key carries the number in its Id; the modify key type stores it as the
       // contact's primary phone number.
-      string primaryPhoneNumber = functionKey.KeyType == UccFunctionKeyType.BLFeatureKey ? functionKey.Id : functionKey.GetPrimaryPhoneNumber();
+      string primaryPhoneNumber = functionKey.KeyType == UccFunctionKeyType.TypeBusyLampField ? functionKey.Id : functionKey.GetPrimaryPhoneNumber();
       if (string.IsNullOrEmpty(primaryPhoneNumber))
       {
         return;
@@ -1300,7 +1300,7 @@ namespace UcClient
       {
         return;
       }
-      string primaryPhoneNumber = functionKey.KeyType == UccFunctionKeyType.BLFeatureKey ? functionKey.Id : functionKey.GetPrimaryPhoneNumber();
+      string primaryPhoneNumber = functionKey.KeyType == UccFunctionKeyType.TypeBusyLampField ? functionKey.Id : functionKey.GetPrimaryPhoneNumber();
       if (string.IsNullOrEmpty(primaryPhoneNumber))
       {
         return;
@@ -1329,7 +1329,7 @@ namespace UcClient
       {
         return;
       }
-      string primaryPhoneNumber = functionKey.KeyType == UccFunctionKeyType.BLFeatureKey ? functionKey.Id : functionKey.GetPrimaryPhoneNumber();
+      string primaryPhoneNumber = functionKey.KeyType == UccFunctionKeyType.TypeBusyLampField ? functionKey.Id : functionKey.GetPrimaryPhoneNumber();
       if (string.IsNullOrEmpty(primaryPhoneNumber))
       {
         return;

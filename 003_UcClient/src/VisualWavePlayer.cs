@@ -404,7 +404,7 @@ namespace UcClient
         return;
       }
 
-      this.m_serverConnection.MoveVoicemailListEntry(this.m_entryId, UccVoicemailFolder.BackupFolder);
+      this.m_serverConnection.MoveVoicemailListEntry(this.m_entryId, UccVoicemailFolder.VoicemailOld);
     }
 
     protected override void Dispose(bool disposing)

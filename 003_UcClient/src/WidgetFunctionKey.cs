@@ -374,7 +374,7 @@ namespace UcClient
                         break;
                     }
                     break;
-                case UccFunctionKeyType.UccFunctionKeyTypePhoneNumber:
+                case UccFunctionKeyType.TypeSignalNumber:
                     switch (m_functionKey.State)
                     {
                     case UccFunctionKeyState.FunctionKeyStateActive:

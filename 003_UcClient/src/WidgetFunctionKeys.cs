@@ -330,7 +330,7 @@ namespace UcClient
 				default:
 					{
 						// Phone keys with no name are not shown.
-						if (functionKey.KeyType == UccFunctionKeyType.Phone && string.IsNullOrEmpty(functionKey.Name))
+						if (functionKey.KeyType == UccFunctionKeyType.TypeQuickDial && string.IsNullOrEmpty(functionKey.Name))
 						{
 							return;
 						}

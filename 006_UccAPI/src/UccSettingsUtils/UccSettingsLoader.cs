@@ -175,10 +175,12 @@ namespace UccSettingsUtils
 
 							uccpropval.PropertyType = propValue.Property.PropertyType.ToString();
 
-							uccpropval.PropertyValue = propValue.SerializedValue.ToString();
-							// Mono leaves SerializedValue empty for a value never set; the type's converter gives it then.
-							if (uccpropval.PropertyValue.Length == 0 && propValue.PropertyValue != null)
-								uccpropval.PropertyValue = System.ComponentModel.TypeDescriptor.GetConverter(propValue.Property.PropertyType).ConvertToInvariantString(propValue.PropertyValue);
+							// Mono fills a value not yet read from its default only when PropertyValue is read, and leaves
+							// SerializedValue empty for a value never set; the type's converter gives the text then.
+							object value = propValue.PropertyValue;
+							uccpropval.PropertyValue = Convert.ToString(propValue.SerializedValue);
+							if (uccpropval.PropertyValue.Length == 0 && value != null)
+								uccpropval.PropertyValue = System.ComponentModel.TypeDescriptor.GetConverter(propValue.Property.PropertyType).ConvertToInvariantString(value);
 
 							propColl.Props.Add(uccpropval);
 						}

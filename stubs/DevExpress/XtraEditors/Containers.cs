@@ -33,6 +33,9 @@ namespace DevExpress.XtraEditors
             AppearanceBinder.Bind(this, Appearance);
         }
 
+        /// <summary>The form's dots per inch (the display's, read from the form's graphics; Mono's Control has no DeviceDpi).</summary>
+        public new int DeviceDpi { get { using (Graphics graphics = CreateGraphics()) return (int)graphics.DpiX; } }
+
         public AppearanceObject Appearance { get; } = new AppearanceObject();
         [DesignerSerializationVisibility(DesignerSerializationVisibility.Content)]
         public FormIconOptions IconOptions { get; }

@@ -77,6 +77,7 @@ namespace DevExpress.XtraTab
         readonly XtraTabControl owner;
         internal XtraTabPageCollection(XtraTabControl owner) { this.owner = owner; }
         public void AddRange(XtraTabPage[] pages) { foreach (XtraTabPage page in pages) Add(page); }
+        public XtraTabPage Add(string text) { XtraTabPage page = new XtraTabPage { Text = text }; Add(page); return page; }
         protected override void InsertItem(int index, XtraTabPage item) { base.InsertItem(index, item); owner.OnPageAdded(item); }
         protected override void RemoveItem(int index) { XtraTabPage page = this[index]; base.RemoveItem(index); owner.OnPageRemoved(page); }
         protected override void ClearItems() { XtraTabPage[] pages = new XtraTabPage[Count]; CopyTo(pages, 0); base.ClearItems(); foreach (XtraTabPage p in pages) owner.OnPageRemoved(p); }
