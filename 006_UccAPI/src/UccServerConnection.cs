@@ -36,8 +36,7 @@ using System.Windows.Forms;
 namespace UccAPI
 {
     [ServiceBehavior(ConcurrencyMode = ConcurrencyMode.Multiple,
-        InstanceContextMode = InstanceContextMode.Single, UseSynchronizationContext = false,
-        EnsureOrderedDispatch = false)]
+        InstanceContextMode = InstanceContextMode.Single, UseSynchronizationContext = false)]
     public class UccServerConnection :
         UccSequentialActionProcessor,
         UciConnectionEvents,

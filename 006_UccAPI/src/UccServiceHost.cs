@@ -153,11 +153,10 @@ namespace UccAPI
                                 }
                             },
                             ReceiveTimeout = new TimeSpan(2, 0, 0),
-                            ReliableSession =
-                            {
-                                InactivityTimeout = new TimeSpan(2, 0, 0) // IMPORTANT: prevents disconnects of TCP binding after ~ 10 minutes (see above)
-                            },
                         };
+                        // Mono's NetTcpBinding has no reliable session object.
+                        if (netTcpBinding.ReliableSession != null)
+                            netTcpBinding.ReliableSession.InactivityTimeout = new TimeSpan(2, 0, 0); // IMPORTANT: prevents disconnects of TCP binding after ~ 10 minutes (see above)
                         // The TCP endpoints must list the same contracts as the pipe endpoints so
                         // that clients using either transport see the same service.
                         m_serviceHost.AddServiceEndpoint(typeof(IUccServerConnection), netTcpBinding, serviceUriTcp);
