@@ -9,11 +9,10 @@ namespace OutlookConnector
     /// Maps the Outlook explorer selection to Contact objects and lists the contact fields that
     /// hold phone numbers.
     /// </summary>
-    public class ContactController
+    public class ContactController : ExplorerSelectionObserver
     {
         private static readonly Logger logger = LogManager.GetCurrentClassLogger();
 
-        private bool m_observing = false;
 
         public event System.Action<List<Contact>> ContactsSelected;
 
@@ -27,38 +26,12 @@ namespace OutlookConnector
         {
         }
 
-        private Explorer m_explorer;
-
-        /// <summary>
-        /// Follows the selection of the active explorer. Returns false when there is no explorer.
-        /// </summary>
-        public bool StartObserving()
-        {
-            if (m_observing)
-                return true;
-            m_explorer = AddinModule.CurrentInstance?.OutlookApp?.ActiveExplorer();
-            if (m_explorer == null)
-                return false;
-            m_explorer.SelectionChange += ContactController_SelectionChange;
-            m_observing = true;
-            return true;
-        }
-
-        public void StopObserving()
-        {
-            if (!m_observing)
-                return;
-            m_explorer.SelectionChange -= ContactController_SelectionChange;
-            m_explorer = null;
-            m_observing = false;
-        }
-
         /// <summary>
         /// With no Outlook application or explorer, the handler returns without raising the event.
         /// In a non-contact folder, or after an exception, subscribers receive null, so they must
         /// handle a null list.
         /// </summary>
-        private void ContactController_SelectionChange()
+        protected override void OnSelectionChange()
         {
             List<Contact> contacts = null;
 
