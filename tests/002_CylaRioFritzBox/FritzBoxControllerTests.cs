@@ -25,6 +25,9 @@ namespace Tests.CylaRioFritzBox
             pbx.AddCallEventHandler((sender, e) => { lock (events) events.Add(e); });
             pbx.AddConnectionStateHandler((sender, e) => connected.Add(e.Connected));
 
+            // The controller gives the connect one second; a first connect in the process warms up the socket code.
+            using (new TcpClient("127.0.0.1", FritzBoxController.TcpClientAsync.port))
+                monitor.AcceptTcpClient().Close();
             pbx.OpenConnection();
             using (TcpClient box = monitor.AcceptTcpClient())
             {
