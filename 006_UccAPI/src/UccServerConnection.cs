@@ -2183,7 +2183,7 @@ namespace UccAPI
                 return true;
             }
 
-            var sec = ctx.ServiceSecurityContext;
+            var sec = ctx.IncomingMessageProperties?.Security?.ServiceSecurityContext; // as ctx.ServiceSecurityContext, which throws under Mono without transport security
             if (sec != null && !sec.IsAnonymous)
             {
                 var windowsIdentity = sec.WindowsIdentity;

@@ -517,7 +517,7 @@ namespace OutlookConnector.ViewModels {
             try {
                 // Connection events may arrive on any thread. The setter touches bound properties
                 // and Calls, so it is queued onto the UI thread.
-                Dispatcher.BeginInvoke(new Action(() => IsCyterenClientConnected = isConnected));
+                Dispatcher.BeginInvoke(DispatcherPriority.Normal, new Action(() => IsCyterenClientConnected = isConnected));
             }
             catch (Exception e) {
                 logger.ErrorException("", e);
@@ -798,7 +798,7 @@ namespace OutlookConnector.ViewModels {
 
             // CallHistory is bound to the UI, so the new list is assigned on the Dispatcher.
             // BeginInvoke keeps the worker thread from waiting.
-            Dispatcher.BeginInvoke(new Action(() =>    AssignResolvedCallListToView(newCallHistory)));
+            Dispatcher.BeginInvoke(DispatcherPriority.Normal, new Action(() =>    AssignResolvedCallListToView(newCallHistory)));
         }
         
         private void AssignResolvedCallListToView(ObservableCollection<OutlookCallHistoryViewModel> newCallHistory) {
