@@ -75,7 +75,7 @@ namespace UcServer
             Route("GET", "/functionkeysets/([^/]+)/([^/]+)/edit", true, r => EditKey(KeySet(r).FunctionKeys.FirstOrDefault(k => k.Id == r[2]) ?? throw new RestException(404, "No key " + r[2])));
             Route("GET", "/functionkeydefaults", true, r => EditKey(null));
             Route("GET", "/conferenceconfiguration", true, r => new JObject { ["userId"] = UserId(r.User), ["managedConferences"] = r.User.ManagedConferences.Count });
-            Route("GET", "/users/(\\d+)/managedConferences", true, r => new JArray(Own(r).ManagedConferences.Select(c => Summary(c))));
+            Route("GET", "/users/(\\d+)/managedConferences", true, ConferenceList);
             Route("POST", "/users/(\\d+)/managedConferences", true, r => SaveConference(Own(r), null, (JObject)r.Body));
             Route("GET", "/users/(\\d+)/managedConferences/(\\d+)", true, r => (JObject)Conference(Own(r), r[2])["json"]);
             Route("PUT", "/users/(\\d+)/managedConferences/(\\d+)", true, r => SaveConference(Own(r), r[2], (JObject)r.Body));
@@ -325,6 +325,15 @@ namespace UcServer
 
         private Entry Conference(User user, string id) => user.ManagedConferences.FirstOrDefault(c => c.Id == id) ?? throw new RestException(404, "No conference " + id);
 
+        // One page of the user's conferences (the client asks page after page until one is short).
+        private object ConferenceList(Request r)
+        {
+            var conferences = Own(r).ManagedConferences;
+            int.TryParse(r.Query("page"), out var page);
+            var size = int.TryParse(r.Query("pagesize"), out var s) && s > 0 ? s : conferences.Count;
+            return new JArray(conferences.Skip(Math.Max(0, page) * size).Take(size).Select(c => Summary(c)));
+        }
+
         private static JObject Summary(Entry conference)
         {
             var json = (JObject)conference["json"];
@@ -336,7 +345,7 @@ namespace UcServer
             var entry = id == null ? new Entry { ["id"] = Interlocked.Increment(ref counter).ToString() } : Conference(user, id);
             conference["conferenceId"] = int.Parse(entry.Id);
             entry["json"] = conference;
-            entry["numbers"] = (conference["participants"] ?? new JArray()).Select(p => (string)p["phoneNumber"] ?? (p["userId"]?.Type == JTokenType.Integer ? UserById((string)p["userId"]).Number : null))
+            entry["numbers"] = (conference["participants"] ?? new JArray()).Select(p => (string)p["phoneNumber"] ?? (p["userId"]?.Type == JTokenType.Integer ? t.Directory.Queues.FirstOrDefault(q => q.Id == (int)p["userId"])?.Number ?? UserById((string)p["userId"]).Number : null))
                 .Where(n => !string.IsNullOrEmpty(n) && n != user.Number).ToList();
             if (id == null)
                 user.ManagedConferences.Add(entry);

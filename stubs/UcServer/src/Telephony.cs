@@ -146,9 +146,12 @@ namespace UcServer
         {
             foreach (var leg in new[] { a, b }.Where(l => l != null))
             {
-                leg.State = CallState.CONNECTED;
+                // a leg in a conference room stays in its conference state
+                leg.State = leg.RoomId == null ? CallState.CONNECTED : leg.State;
                 leg.Connected = leg.Connected ?? DateTime.UtcNow;
                 Publish(leg);
+                if (leg.RoomId != null)
+                    PublishConference(leg);
             }
         }
 
@@ -198,7 +201,13 @@ namespace UcServer
             }
             Publish(leg);
             if (leg.RoomId != null)
+            {
                 PublishConference(leg);
+                // the room's last call ended: a managed conference of the room is no longer active
+                var conference = leg.Owner.ManagedConferences.FirstOrDefault(c => leg.RoomId == leg.Owner.Login + "@" + c.Id);
+                if (conference != null && !Legs.Values.Any(l => l.RoomId == leg.RoomId))
+                    conference["isActive"] = false;
+            }
         }
 
         private void AddCallListEntry(User user, string callerNumber, string calledNumber, bool answered, DateTime start, int seconds, User callerUser, bool outbound = false)
@@ -330,7 +339,9 @@ namespace UcServer
             var conference = user.ManagedConferences.FirstOrDefault(c => c.Id == conferenceId) ?? throw Unknown("conference", conferenceId);
             foreach (var number in conference.Get<List<string>>("numbers") ?? new List<string>())
             {
-                var leg = Own(user, Place(user, number, phoneId, null));
+                // a busy participant's call has ended at once
+                if (!Legs.TryGetValue(Place(user, number, phoneId, null), out var leg))
+                    continue;
                 leg.RoomId = user.Login + "@" + conferenceId;
                 leg.State = CallState.CONFERENCE_ACTIVE;
                 Publish(leg);

@@ -142,11 +142,11 @@ namespace UcServer
             public Call getCallState(string callId) { lock (T.Lock) return T.CallOf(T.Own(Me, callId)); }
             public string placeCallWithPhone(string destination, string phoneId, string callId) { lock (T.Lock) return T.Place(Me, destination, phoneId, callId); }
             public string placeCallWithNumber(string destination, string originatingNumber, string callId) { lock (T.Lock) return T.Place(Me, destination, null, callId); }
-            public string placeConsultationCallWithPhone(string destination, string phoneId, string consultationCallId, string callId)
+            public string placeConsultationCallWithPhone(string destination, string phoneId, string callId, string referenceCallId)
             {
                 lock (T.Lock)
                 {
-                    var held = T.Own(Me, consultationCallId);
+                    var held = T.Own(Me, referenceCallId);
                     if (held.State == CallState.CONNECTED)
                         hold(held.Id);
                     return T.Place(Me, destination, phoneId, callId, true, held.Id);
@@ -372,8 +372,7 @@ namespace UcServer
             private void Change(IEnumerable<Leg> legs, Action<Leg> change) { foreach (var leg in legs.ToList()) { change(leg); T.PublishConference(leg); } }
             public JList getAllConferences() { lock (T.Lock) return Beans.List(T.Legs.Values.Where(l => l.Owner == Me && l.RoomId != null).Select(l => l.RoomId).Distinct()); }
             public JList getAllConferenceCallsInRoom(string roomId) { lock (T.Lock) return Beans.List(Room(roomId).Select(T.ConferenceCallOf)); }
-            public void transferToConference(string callId, string roomId) => joinToConference(callId, roomId);
-            public void joinToConference(string callId, string roomId)
+            public void transferToConference(string roomId, string callId)
             {
                 lock (T.Lock)
                 {
@@ -386,16 +385,33 @@ namespace UcServer
                     T.PublishConference(leg);
                 }
             }
-            public void callNumberToConference(string number, string roomId)
+            // The user's phone takes part in the room again (after leaveConference).
+            public void joinToConference(string roomId, string phoneId)
+            {
+                lock (T.Lock)
+                {
+                    var legs = Room(roomId);
+                    if (legs.Count == 0)
+                        throw Telephony.Unknown("conference room", roomId);
+                    foreach (var leg in legs)
+                    {
+                        leg.State = CallState.CONFERENCE_ACTIVE;
+                        leg.PhoneId = Telephony.N(phoneId) ?? leg.PhoneId;
+                        T.Publish(leg);
+                    }
+                }
+            }
+            public void callNumberToConference(string roomId, string number)
             {
                 lock (T.Lock)
                 {
                     var id = T.Place(Me, number, null, null);
-                    joinToConference(id, roomId);
+                    transferToConference(roomId, id);
                 }
             }
             public void startManagedConferenceById(string conferenceId, string phoneId) { lock (T.Lock) T.StartConference(Me, conferenceId, phoneId); }
-            public void leaveConference(string callId) { lock (T.Lock) { var leg = Member(callId); leg.RoomId = null; leg.State = CallState.CONNECTED; T.Publish(leg); } }
+            // The user's phone leaves the room; the others stay in it.
+            public void leaveConference(string roomId) { lock (T.Lock) foreach (var leg in Room(roomId)) { leg.State = CallState.CONFERENCE_INACTIVE; T.Publish(leg); } }
             public void quitConference(string roomId) { lock (T.Lock) foreach (var leg in Room(roomId)) T.Hangup(leg); }
             public void hangupCall(string callId) { lock (T.Lock) T.Hangup(Member(callId)); }
             public void muteToConference(string callId, bool mute) { lock (T.Lock) Change(new[] { Member(callId) }, l => l.Muted = mute); }

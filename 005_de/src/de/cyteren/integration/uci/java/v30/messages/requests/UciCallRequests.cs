@@ -30,7 +30,7 @@ namespace de.cyteren.integration.uci.java.v30.messages.requests
 		string placeCallWithNumber(string destination, string originatingNumber, string callId);
 
 		[Throws(new string[] { "de.cyteren.integration.uci.java.v30.exceptions.UciException" })]
-		string placeConsultationCallWithPhone(string destination, string phoneId, string consultationCallId, string callId);
+		string placeConsultationCallWithPhone(string destination, string phoneId, string callId, string referenceCallId);
 
 		[Throws(new string[] { "de.cyteren.integration.uci.java.v30.exceptions.UciException" })]
 		void hangupCall(string callId);

@@ -25,19 +25,19 @@ namespace de.cyteren.integration.uci.java.v30.messages.requests
 		global::java.util.List getAllConferenceCallsInRoom(string roomId);
 
 		[Throws(new string[] { "de.cyteren.integration.uci.java.v30.exceptions.UciException" })]
-		void transferToConference(string callId, string roomId);
+		void transferToConference(string roomId, string callId);
 
 		[Throws(new string[] { "de.cyteren.integration.uci.java.v30.exceptions.UciException" })]
-		void joinToConference(string callId, string roomId);
+		void joinToConference(string roomId, string phoneId);
 
 		[Throws(new string[] { "de.cyteren.integration.uci.java.v30.exceptions.UciException" })]
-		void callNumberToConference(string number, string roomId);
+		void callNumberToConference(string roomId, string number);
 
 		[Throws(new string[] { "de.cyteren.integration.uci.java.v30.exceptions.UciException" })]
 		void startManagedConferenceById(string conferenceId, string phoneId);
 
 		[Throws(new string[] { "de.cyteren.integration.uci.java.v30.exceptions.UciException" })]
-		void leaveConference(string callId);
+		void leaveConference(string roomId);
 
 		[Throws(new string[] { "de.cyteren.integration.uci.java.v30.exceptions.UciException" })]
 		void quitConference(string roomId);
