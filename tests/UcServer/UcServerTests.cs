@@ -11,7 +11,6 @@ using de.cyteren.integration.uci.java.v30.values;
 using de.cyteren.integration.uci.v30.client;
 using de.cyteren.integration.uci.v30.client.transport.xmpp;
 using ikvm.@internal;
-using Newtonsoft.Json.Linq;
 using Xunit;
 
 namespace Tests.UcServer
@@ -66,29 +65,16 @@ namespace Tests.UcServer
             }
         }
 
+        // 006's REST login as UccServerConnection joins it: the nonce's secret from the password, then users/me.
         [Fact]
-        public void RestLoginAcceptsTheSecretOfTheUsersPasswordOnly()
+        public void RestLoginThroughTheClientsWrapperAcceptsTheRightPasswordOnly()
         {
-            Assert.Equal(HttpStatusCode.Unauthorized, RestLogin("test", "wrong").Item1);
-            var login = RestLogin("test", "test");
-            Assert.Equal(HttpStatusCode.OK, login.Item1);
-            var request = WebRequest.CreateHttp(server.RestBase + "users/me");
-            request.Headers["authToken"] = (string)login.Item2["token"];
-            using (var response = request.GetResponse())
-            using (var reader = new StreamReader(response.GetResponseStream()))
-                Assert.Equal("test", (string)JObject.Parse(reader.ReadToEnd())["login"]);
-        }
-
-        private Tuple<HttpStatusCode, JObject> RestLogin(string loginId, string password)
-        {
-            using (var client = new WebClient())
-            {
-                var login = JObject.Parse(client.DownloadString(server.RestBase + "login"));
-                login["secret"] = global::UcServer.Rest.Secret((string)login["nonce"], new global::UcServer.User { Login = loginId, Password = password });
-                client.Headers[HttpRequestHeader.ContentType] = "application/json";
-                try { return Tuple.Create(HttpStatusCode.OK, JObject.Parse(client.UploadString(server.RestBase + "login", login.ToString()))); }
-                catch (WebException e) when (e.Response is HttpWebResponse response) { return Tuple.Create(response.StatusCode, (JObject)null); }
-            }
+            var wrapper = new global::UccAPI.UccRestApiWrapper(true, "UccRestTest", false);
+            wrapper.Connect(server.RestBase, "test", global::UcClient.PasswordEncryption.StringToSecureString("wrong"));
+            Assert.False(wrapper.IsLoggedIn);
+            wrapper.Connect(server.RestBase, "test", global::UcClient.PasswordEncryption.StringToSecureString("test"));
+            Assert.True(wrapper.IsLoggedIn);
+            Assert.Equal("test", wrapper.GetCachedUserMe().Login);
         }
 
         internal sealed class CallListener : java.lang.Object, UciCallEvents
