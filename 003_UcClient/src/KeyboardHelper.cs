@@ -153,7 +153,15 @@ namespace UcClient
                 uCount = count,
                 dwTimeout = 0
             };
-            return FlashWindowEx(ref info);
+            try
+            {
+                return FlashWindowEx(ref info);
+            }
+            catch (Exception ex) when (ex is DllNotFoundException || ex is EntryPointNotFoundException)
+            {
+                // Mono: no user32, the window does not flash
+                return false;
+            }
         }
     }
 }
