@@ -344,6 +344,11 @@ namespace UcServer
         {
             var entry = id == null ? new Entry { ["id"] = Interlocked.Increment(ref counter).ToString() } : Conference(user, id);
             conference["conferenceId"] = int.Parse(entry.Id);
+            // the user who saves the conference takes part in it as its moderator
+            var participants = conference["participants"] as JArray ?? new JArray();
+            if (!participants.Any(p => (int?)p["userId"] == UserId(user)))
+                participants.Add(new JObject { ["userId"] = UserId(user), ["displayName"] = user.Name, ["isModerator"] = true });
+            conference["participants"] = participants;
             entry["json"] = conference;
             entry["numbers"] = (conference["participants"] ?? new JArray()).Select(p => (string)p["phoneNumber"] ?? (p["userId"]?.Type == JTokenType.Integer ? t.Directory.Queues.FirstOrDefault(q => q.Id == (int)p["userId"])?.Number ?? UserById((string)p["userId"]).Number : null))
                 .Where(n => !string.IsNullOrEmpty(n) && n != user.Number).ToList();

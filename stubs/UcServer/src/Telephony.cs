@@ -19,6 +19,8 @@ namespace UcServer
         public Leg Peer;
         public CallState State;
         public bool Caller, Consultation, Recorder, Muted, Listening = true, Talking = true, WantToSpeak;
+        // a call of the room's owner to a participant: a member of the room, no call of the owner's phone
+        public bool Member;
         public DateTime Start = DateTime.UtcNow;
         public DateTime? Connected;
         public User VoicemailFor;
@@ -229,6 +231,7 @@ namespace UcServer
                 "calledNumber", leg.Caller ? leg.PeerNumber : own.Number, "calledName", leg.Caller ? leg.PeerName : own.Name,
                 "peerNames", new[] { leg.PeerName }, "caller", leg.Caller, "recorder", leg.Recorder, "internalCall", leg.Peer != null,
                 "consultationCall", leg.Consultation, "referenceOfConsultation", leg.ReferenceOfConsultation, "conferenceRoomId", leg.RoomId,
+                "conferenceAdmin", leg.RoomId != null && leg.Owner.Login == leg.RoomId.Split('@')[0],
                 "duration", leg.Connected.HasValue ? (long)(DateTime.UtcNow - leg.Connected.Value).TotalSeconds : 0L,
                 "jabberId", leg.Peer?.Owner.ChatJid(Server.Host), "avatarHash", leg.Peer?.Owner.AvatarHash);
         }
@@ -237,7 +240,8 @@ namespace UcServer
         public void Publish(Leg leg)
         {
             var call = CallOf(leg);
-            Server.Send<UciCallEvents>(leg.Owner, e => e.receiveCallState(call));
+            if (!leg.Member)
+                Server.Send<UciCallEvents>(leg.Owner, e => e.receiveCallState(call));
             PublishUserState(leg.Owner);
         }
 
@@ -323,7 +327,7 @@ namespace UcServer
         public ConferenceCall ConferenceCallOf(Leg leg) => Beans.Make<ConferenceCall>("id", leg.Id, "roomId", leg.RoomId, "name", leg.PeerName, "number", leg.PeerNumber,
             "jabberId", leg.Peer?.Owner.ChatJid(Server.Host), "state", leg.State, "enteredTimestamp", leg.Connected ?? leg.Start,
             "duration", leg.Connected.HasValue ? (long)(DateTime.UtcNow - leg.Connected.Value).TotalSeconds : 0L,
-            "admin", leg.Owner.Login == leg.RoomId.Split('@')[0], "muted", leg.Muted, "listening", leg.Listening, "talking", leg.Talking, "wantToSpeak", leg.WantToSpeak ? 1 : 0);
+            "admin", !leg.Member && leg.Owner.Login == leg.RoomId.Split('@')[0], "muted", leg.Muted, "listening", leg.Listening, "talking", leg.Talking, "wantToSpeak", leg.WantToSpeak ? 1 : 0);
 
         /// <summary>A member's state to the room's owner (the room id is "owner@n").</summary>
         public void PublishConference(Leg leg)
@@ -333,21 +337,32 @@ namespace UcServer
             Server.Send<UciConferenceCallEvents>(owner, e => e.receiveConferenceCallState(bean));
         }
 
-        /// <summary>Calls the participants of a managed conference into its room "login@conferenceId".</summary>
+        /// <summary>Puts the owner's phone into the room "login@conferenceId" and calls the participants of a managed conference into it.</summary>
         public void StartConference(User user, string conferenceId, string phoneId)
         {
             var conference = user.ManagedConferences.FirstOrDefault(c => c.Id == conferenceId) ?? throw Unknown("conference", conferenceId);
+            var room = user.Login + "@" + conferenceId;
+            var own = new Leg { Id = NextId("call"), Owner = user, Caller = true, PhoneId = N(phoneId) ?? user.PhoneIds[0], RoomId = room, State = CallState.CONFERENCE_ACTIVE,
+                PeerName = ((Newtonsoft.Json.Linq.JObject)conference["json"])?.Value<string>("name"), Connected = DateTime.UtcNow };
+            Legs[own.Id] = own;
+            Publish(own);
+            PublishConference(own);
             foreach (var number in conference.Get<List<string>>("numbers") ?? new List<string>())
-            {
-                // a busy participant's call has ended at once
-                if (!Legs.TryGetValue(Place(user, number, phoneId, null), out var leg))
-                    continue;
-                leg.RoomId = user.Login + "@" + conferenceId;
-                leg.State = CallState.CONFERENCE_ACTIVE;
-                Publish(leg);
-                PublishConference(leg);
-            }
+                CallIntoRoom(user, room, number);
             conference["isActive"] = true;
+        }
+
+        /// <summary>The owner's call to a number becomes a member of the room.</summary>
+        public void CallIntoRoom(User user, string room, string number)
+        {
+            var leg = new Leg { Id = NextId("call"), Owner = user, Caller = true, PhoneId = user.PhoneIds[0], RoomId = room, Member = true, State = CallState.CONFERENCE_ACTIVE };
+            Legs[leg.Id] = leg;
+            Route(leg, number, 0);
+            // a busy participant's call has ended at once
+            if (!Legs.ContainsKey(leg.Id))
+                return;
+            leg.State = CallState.CONFERENCE_ACTIVE;
+            PublishConference(leg);
         }
 
         public void SendMessageWaiting(User user)

@@ -138,7 +138,7 @@ namespace UcServer
         public sealed class Calls : Requests, UciCallRequests
         {
             public Calls(Telephony t) : base(t) { }
-            public JList getCallIds() { lock (T.Lock) return Beans.List(T.Legs.Values.Where(l => l.Owner == Me).Select(l => l.Id)); }
+            public JList getCallIds() { lock (T.Lock) return Beans.List(T.Legs.Values.Where(l => l.Owner == Me && !l.Member).Select(l => l.Id)); }
             public Call getCallState(string callId) { lock (T.Lock) return T.CallOf(T.Own(Me, callId)); }
             public string placeCallWithPhone(string destination, string phoneId, string callId) { lock (T.Lock) return T.Place(Me, destination, phoneId, callId); }
             public string placeCallWithNumber(string destination, string originatingNumber, string callId) { lock (T.Lock) return T.Place(Me, destination, null, callId); }
@@ -405,8 +405,9 @@ namespace UcServer
             {
                 lock (T.Lock)
                 {
-                    var id = T.Place(Me, number, null, null);
-                    transferToConference(roomId, id);
+                    if (Room(roomId).Count == 0)
+                        throw Telephony.Unknown("conference room", roomId);
+                    T.CallIntoRoom(Me, roomId, number);
                 }
             }
             public void startManagedConferenceById(string conferenceId, string phoneId) { lock (T.Lock) T.StartConference(Me, conferenceId, phoneId); }
