@@ -13,7 +13,7 @@ namespace de.cyteren.integration.uci.java.v30.messages.requests
 	/// </summary>
 	[UciService("ucp.v30.requests.faxlist")]
 	[RpcInterface("ucp.v30.requests.faxlist")]
-	[RpcValueTranslation(version=30)]
+	[RpcValueTranslation(version=30, automaticFileTransfer=true)]
 	public interface UciFaxListRequests
 	{
 		[Throws(new string[] { "de.cyteren.integration.uci.java.v30.exceptions.UciException" })]

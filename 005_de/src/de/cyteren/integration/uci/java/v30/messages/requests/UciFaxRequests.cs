@@ -13,7 +13,7 @@ namespace de.cyteren.integration.uci.java.v30.messages.requests
 	/// </summary>
 	[UciService("ucp.v30.requests.fax")]
 	[RpcInterface("ucp.v30.requests.fax")]
-	[RpcValueTranslation(version=30)]
+	[RpcValueTranslation(version=30, automaticFileTransfer=true)]
 	public interface UciFaxRequests
 	{
 		[Throws(new string[] { "de.cyteren.integration.uci.java.v30.exceptions.UciException" })]

@@ -13,7 +13,7 @@ namespace de.cyteren.integration.uci.java.v30.messages.requests
 	/// </summary>
 	[UciService("ucp.v30.requests.voicemaillist")]
 	[RpcInterface("ucp.v30.requests.voicemaillist")]
-	[RpcValueTranslation(version=30)]
+	[RpcValueTranslation(version=30, automaticFileTransfer=true)]
 	public interface UciVoicemailListRequests
 	{
 		[Throws(new string[] { "de.cyteren.integration.uci.java.v30.exceptions.UciException" })]
