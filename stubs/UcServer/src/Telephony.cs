@@ -4,6 +4,7 @@
 // ends (call list, voicemail and recording entries). Every change goes out as the matching UCI event.
 using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
 using de.cyteren.integration.uci.java.v30.exceptions;
 using de.cyteren.integration.uci.java.v30.messages.events;
@@ -23,6 +24,7 @@ namespace UcServer
         public DateTime? Connected;
         public User VoicemailFor;
         public QueueCall Queued;
+        public string GroupId;
     }
 
     public class QueueCall
@@ -51,6 +53,25 @@ namespace UcServer
         }
 
         public string NextId(string prefix) => prefix + "-" + (++counter);
+
+        // The files the server keeps (voicemail recordings, faxes), in a folder of its own.
+        public static readonly string FileStore = System.IO.Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "ucserver-files-" + System.Diagnostics.Process.GetCurrentProcess().Id)).FullName;
+
+        /// <summary>The recording of a message left in a mailbox: a 440 Hz tone as long as the message (1 to 10 s), 8 kHz 16-bit mono PCM wave.</summary>
+        public static string WriteRecording(string id, int seconds)
+        {
+            var samples = 8000 * Math.Max(1, Math.Min(10, seconds));
+            var path = Path.Combine(FileStore, id + ".wav");
+            using (var w = new BinaryWriter(File.Create(path)))
+            {
+                w.Write(System.Text.Encoding.ASCII.GetBytes("RIFF")); w.Write(36 + samples * 2); w.Write(System.Text.Encoding.ASCII.GetBytes("WAVEfmt "));
+                w.Write(16); w.Write((short)1); w.Write((short)1); w.Write(8000); w.Write(16000); w.Write((short)2); w.Write((short)16);
+                w.Write(System.Text.Encoding.ASCII.GetBytes("data")); w.Write(samples * 2);
+                for (int i = 0; i < samples; i++)
+                    w.Write((short)(8000 * Math.Sin(2 * Math.PI * 440 * i / 8000)));
+            }
+            return path;
+        }
 
         // XML-RPC has no null: an absent text argument arrives empty.
         public static string N(string text) => string.IsNullOrEmpty(text) ? null : text;
@@ -179,11 +200,12 @@ namespace UcServer
             if (keepRecord)
             {
                 var own = leg.Owner.Number;
-                AddCallListEntry(leg.Owner, leg.Caller ? own : leg.PeerNumber, leg.Caller ? leg.PeerNumber : own, leg.Connected.HasValue, leg.Start, seconds, leg.Caller ? leg.Owner : leg.Peer?.Owner, leg.Caller);
+                AddCallListEntry(leg.Owner, leg.Caller ? own : leg.PeerNumber, leg.Caller ? leg.PeerNumber : own, leg.Connected.HasValue, leg.Start, seconds, leg.Caller ? leg.Owner : leg.Peer?.Owner, leg.Caller, leg.GroupId);
                 if (leg.VoicemailFor != null)
                 {
                     var entry = new Entry { ["id"] = NextId("vm"), ["mailboxId"] = leg.VoicemailFor.MailboxId, ["mailboxName"] = leg.VoicemailFor.Name, ["startTime"] = leg.Connected ?? leg.Start,
                         ["duration"] = seconds, ["callerNumber"] = leg.Owner.Number, ["calledNumber"] = leg.VoicemailFor.Number, ["callDescription"] = leg.Owner.Name, ["folder"] = VoicemailListEntryFolder.INBOX, ["groupCall"] = false };
+                    entry["file"] = WriteRecording(entry.Id, seconds);
                     leg.VoicemailFor.Voicemails.Add(entry);
                     Server.Send<UciVoicemailListEvents>(leg.VoicemailFor, e => e.newVoicemailListEntry(Beans.Make<VoicemailListEntry>(entry)));
                     SendMessageWaiting(leg.VoicemailFor);
@@ -201,12 +223,12 @@ namespace UcServer
                 PublishConference(leg);
         }
 
-        private void AddCallListEntry(User user, string callerNumber, string calledNumber, bool answered, DateTime start, int seconds, User callerUser, bool outbound = false)
+        private void AddCallListEntry(User user, string callerNumber, string calledNumber, bool answered, DateTime start, int seconds, User callerUser, bool outbound = false, string groupId = null)
         {
             var entry = new Entry { ["id"] = NextId("cdr"), ["startTime"] = start, ["duration"] = seconds, ["callerNumber"] = callerNumber, ["calledNumber"] = calledNumber,
                 ["callDescription"] = (outbound ? Directory.FindByNumber(calledNumber)?.Name : callerUser?.Name) ?? (outbound ? calledNumber : callerNumber),
                 ["direction"] = outbound ? CallListEntryDirection.OUTBOUND : CallListEntryDirection.INBOUND,
-                ["result"] = answered ? CallListEntryResult.ANSWERED : CallListEntryResult.MISSED, ["groupCall"] = false, ["calledBack"] = false,
+                ["result"] = answered ? CallListEntryResult.ANSWERED : CallListEntryResult.MISSED, ["groupCall"] = groupId != null, ["groupId"] = groupId, ["calledBack"] = false,
                 ["callerJabberId"] = callerUser?.ChatJid(Server.Host) };
             user.CallList.Add(entry);
             Server.Send<UciCallListEvents>(user, e => e.newCallListEntry(Beans.Make<CallListEntry>(entry)));

@@ -48,6 +48,9 @@ namespace UcServer
             return ordered.Skip(Math.Max(0, offset)).Take(count > 0 ? count : int.MaxValue).ToList();
         }
 
+        // A group restriction: "NON_GROUP" keeps the user's own entries, a group id that group's, none all.
+        public static bool InGroup(Entry entry, string groupId) => Telephony.N(groupId) == null || (groupId == "NON_GROUP" ? !entry.Get<bool>("groupCall") && !entry.Get<bool>("groupFax") : entry.Get<string>("groupId") == groupId);
+
         public static Entry Find(List<Entry> entries, string id) => entries.FirstOrDefault(e => e.Id == id) ?? throw Telephony.Unknown("entry", id);
 
         public static Entry Copy(Entry entry, string id)
@@ -420,7 +423,7 @@ namespace UcServer
             {
                 lock (T.Lock)
                 {
-                    var entries = Me.CallList.Where(e => direction == null || direction == CallListEntryDirection.BOTH || e.Get<CallListEntryDirection>("direction") == direction)
+                    var entries = Me.CallList.Where(e => InGroup(e, groupId)).Where(e => direction == null || direction == CallListEntryDirection.BOTH || e.Get<CallListEntryDirection>("direction") == direction)
                         .Where(e => result == null || result == CallListEntryResult.BOTH || e.Get<CallListEntryResult>("result") == result
                             || result == CallListEntryResult.CALLED_BACK && e.Get<bool>("calledBack") || result == CallListEntryResult.NOT_CALLED_BACK && !e.Get<bool>("calledBack")
                             || result == CallListEntryResult.WITH_COMMENT && e.Get<string>("comment") != null || result == CallListEntryResult.WITHOUT_COMMENT && e.Get<string>("comment") == null);
@@ -474,8 +477,8 @@ namespace UcServer
                     return Beans.Make<VoicemailList>("entries", Page(entries, "startTime", startDate, endDate, orderBy, orderDirection, startOffset, requestCount).Select(e => Beans.Make<VoicemailListEntry>(e)).ToList());
                 }
             }
-            // The stand-in keeps no recordings: a message has no sound file.
-            public java.io.File getVoicemailFile(string id) { lock (T.Lock) Find(Me.Voicemails, id); return null; }
+            public java.io.File getVoicemailFile(string id) { lock (T.Lock) { var file = Find(Me.Voicemails, id).Get<string>("file"); return file == null ? null : new java.io.File(file); } }
+            // The recording goes to the client by file transfer (getVoicemailFile); the stand-in serves no URL for it.
             public string getVoicemailFileUrl(string id) { lock (T.Lock) Find(Me.Voicemails, id); return null; }
             public void deleteVoicemailListEntry(string id) => deleteVoicemailListEntries(Beans.List(new[] { id }));
             public void deleteVoicemailListEntries(JList ids)
@@ -537,7 +540,7 @@ namespace UcServer
             {
                 lock (T.Lock)
                 {
-                    var entries = Me.Faxes.Where(e => folder == null || e.Get<FaxListEntryFolder>("folder") == folder);
+                    var entries = Me.Faxes.Where(e => (folder == null || e.Get<FaxListEntryFolder>("folder") == folder) && InGroup(e, groupId));
                     return Beans.Make<FaxList>("entries", Page(entries, "receptionTime", startDate, endDate, orderBy, orderDirection, startOffset, requestCount).Select(e => Beans.Make<FaxListEntry>(PublicFax(e))).ToList());
                 }
             }
@@ -592,7 +595,9 @@ namespace UcServer
                     Me.SentFaxes.Add(fax);
                     if (target != null)
                     {
-                        var path = (pdf ?? text).getAbsolutePath();
+                        // The server keeps its own copy of the document it was sent.
+                        var path = System.IO.Path.Combine(Telephony.FileStore, fax.Id + ".pdf");
+                        System.IO.File.Copy((pdf ?? text).getAbsolutePath(), path, true);
                         var received = new Entry { ["id"] = T.NextId("fax"), ["receptionTime"] = DateTime.UtcNow, ["callerNumber"] = Me.Number, ["calledNumber"] = number, ["callDescription"] = Me.Name,
                             ["folder"] = FaxListEntryFolder.NEW, ["groupFax"] = false, ["incomingFax"] = true, ["partial"] = false, ["file"] = path };
                         target.Faxes.Add(received);
@@ -811,6 +816,7 @@ namespace UcServer
                     call.Caller.Peer = leg;
                     call.Caller.PeerName = Me.Name;
                     call.Caller.Queued = null;
+                    leg.GroupId = queue.Id.ToString();
                     call.State = QueueCallState.connected;
                     call.Connected = DateTime.UtcNow;
                     T.QueueCalls.Remove(call);
