@@ -124,11 +124,24 @@ namespace DevExpress.Data
                     AcquireInnerList?.Invoke(this, inner);
                     if (inner.InnerList == null) inner.InnerList = new ArrayList();
                 }
+                Observe(inner.InnerList);
                 return inner.InnerList;
             }
         }
 
         internal bool MoreRowsAvailable { get { return moreRows; } }
+
+        // Rows the caller adds to or removes from its inner list (a binding list) show at once.
+        IBindingList observed;
+        bool applying;
+        void Observe(IList list)
+        {
+            if (ReferenceEquals(list, observed)) return;
+            if (observed != null) observed.ListChanged -= InnerListChanged;
+            observed = list as IBindingList;
+            if (observed != null) observed.ListChanged += InnerListChanged;
+        }
+        void InnerListChanged(object sender, ListChangedEventArgs e) { if (!applying) view.RaiseReset(); }
 
         /// <summary>Whether the caller lets the server do the action (sorting) on the column.</summary>
         public bool CanPerform(ColumnServerActionType action, string columnName)
@@ -194,16 +207,21 @@ namespace DevExpress.Data
         {
             IList list = InnerList;
             IEnumerable rows = result.Rows ?? new object[0];
-            if (replace)
+            applying = true;
+            try
             {
-                if (inner.ClearAndAddRowsFunc != null) inner.InnerList = inner.ClearAndAddRowsFunc(list, rows) ?? list;
-                else { list.Clear(); foreach (object row in rows) list.Add(row); }
+                if (replace)
+                {
+                    if (inner.ClearAndAddRowsFunc != null) inner.InnerList = inner.ClearAndAddRowsFunc(list, rows) ?? list;
+                    else { list.Clear(); foreach (object row in rows) list.Add(row); }
+                }
+                else
+                {
+                    if (inner.AddMoreRowsFunc != null) inner.InnerList = inner.AddMoreRowsFunc(list, rows) ?? list;
+                    else foreach (object row in rows) list.Add(row);
+                }
             }
-            else
-            {
-                if (inner.AddMoreRowsFunc != null) inner.InnerList = inner.AddMoreRowsFunc(list, rows) ?? list;
-                else foreach (object row in rows) list.Add(row);
-            }
+            finally { applying = false; }
             userData = result.UserData;
             moreRows = result.MoreRowsAvailable;
             view.RaiseReset();
