@@ -55,7 +55,7 @@ namespace UcServer
         public string NextId(string prefix) => prefix + "-" + (++counter);
 
         // The files the server keeps (voicemail recordings, faxes), in a folder of its own.
-        public static readonly string FileStore = System.IO.Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "ucserver-files-" + System.Diagnostics.Process.GetCurrentProcess().Id)).FullName;
+        public static readonly string FileStore = System.IO.Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "ucserver-files")).FullName;
 
         /// <summary>The recording of a message left in a mailbox: a 440 Hz tone as long as the message (1 to 10 s), 8 kHz 16-bit mono PCM wave.</summary>
         public static string WriteRecording(string id, int seconds)
@@ -207,6 +207,7 @@ namespace UcServer
                         ["duration"] = seconds, ["callerNumber"] = leg.Owner.Number, ["calledNumber"] = leg.VoicemailFor.Number, ["callDescription"] = leg.Owner.Name, ["folder"] = VoicemailListEntryFolder.INBOX, ["groupCall"] = false };
                     entry["file"] = WriteRecording(entry.Id, seconds);
                     leg.VoicemailFor.Voicemails.Add(entry);
+                    AddCallListEntry(leg.VoicemailFor, leg.Owner.Number, leg.VoicemailFor.Number, false, leg.Start, 0, leg.Owner, voicemailId: entry.Id);
                     Server.Send<UciVoicemailListEvents>(leg.VoicemailFor, e => e.newVoicemailListEntry(Beans.Make<VoicemailListEntry>(entry)));
                     SendMessageWaiting(leg.VoicemailFor);
                 }
@@ -223,12 +224,12 @@ namespace UcServer
                 PublishConference(leg);
         }
 
-        private void AddCallListEntry(User user, string callerNumber, string calledNumber, bool answered, DateTime start, int seconds, User callerUser, bool outbound = false, string groupId = null)
+        private void AddCallListEntry(User user, string callerNumber, string calledNumber, bool answered, DateTime start, int seconds, User callerUser, bool outbound = false, string groupId = null, string voicemailId = null)
         {
             var entry = new Entry { ["id"] = NextId("cdr"), ["startTime"] = start, ["duration"] = seconds, ["callerNumber"] = callerNumber, ["calledNumber"] = calledNumber,
                 ["callDescription"] = (outbound ? Directory.FindByNumber(calledNumber)?.Name : callerUser?.Name) ?? (outbound ? calledNumber : callerNumber),
                 ["direction"] = outbound ? CallListEntryDirection.OUTBOUND : CallListEntryDirection.INBOUND,
-                ["result"] = answered ? CallListEntryResult.ANSWERED : CallListEntryResult.MISSED, ["groupCall"] = groupId != null, ["groupId"] = groupId, ["calledBack"] = false,
+                ["result"] = answered ? CallListEntryResult.ANSWERED : CallListEntryResult.MISSED, ["groupCall"] = groupId != null, ["groupId"] = groupId, ["voicemailId"] = voicemailId, ["calledBack"] = false,
                 ["callerJabberId"] = callerUser?.ChatJid(Server.Host) };
             user.CallList.Add(entry);
             Server.Send<UciCallListEvents>(user, e => e.newCallListEntry(Beans.Make<CallListEntry>(entry)));
