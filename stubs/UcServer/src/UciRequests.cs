@@ -605,6 +605,7 @@ namespace UcServer
                         var sent = Copy(received, T.NextId("fax"));
                         sent["folder"] = FaxListEntryFolder.SENT;
                         sent["incomingFax"] = false;
+                        sent["callDescription"] = target.Name;
                         Me.Faxes.Add(sent);
                         Server.Send<UciFaxListEvents>(Me, e => e.newFaxListEntry(Beans.Make<FaxListEntry>(PublicFax(sent))));
                     }
