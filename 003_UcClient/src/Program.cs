@@ -262,7 +262,7 @@ namespace UcClient
             m_logger.Trace("Close semaphore for detecting running instance");
             // Reached on every path after the instance check, whether the run ended normally or
             // with an error.
-            InteropUtils.CloseHandle(semaphoreRunningInstance);
+            if (semaphoreRunningInstance != IntPtr.Zero) InteropUtils.CloseHandle(semaphoreRunningInstance);
 
             m_logger.Fatal("Bye");
             m_logger.Fatal("----------------------------------------------------------------------------------------------");
