@@ -463,7 +463,8 @@ namespace DevExpress.XtraBars.Docking
                     panel.Parent?.Controls.Remove(panel);
                     ((Control)panel).Dock = DockStyle.Fill;
                     floatForm.Controls.Add(panel);
-                    floatForm.Owner = form?.FindForm();
+                    // Not owned by the manager's form: the client tears every float form off (clears
+                    // its Owner), and under Mono clearing the Owner of a shown form hides its window.
                     if (panel.Visibility != DockVisibility.Hidden) floatForm.Show();
                 }
             }
