@@ -71,6 +71,69 @@ namespace Tests.UcClientTests
             Assert.True(failures.Count == 0, string.Join(Environment.NewLine, failures));
         }
 
+        /// <summary>
+        /// With no user layout the main window loads the shipped "Advanced" layout (as its Load
+        /// does): call manager, function keys and call list show their widgets, the other View
+        /// panels are there hidden; the View toggle hides and shows a panel; the layout saved at
+        /// closing is the one the next start loads.
+        /// </summary>
+        [Fact]
+        public void PanelLayoutShowsTogglesAndIsRestored()
+        {
+            UccUtils.LoadResources();
+            typeof(Program).GetMethod("InitializeDevExpressUiAndSkins", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, null);
+            string userFolder = UccSettingsUtils.UccSettingsLoader.GetSettingsDirectory("App");
+            try
+            {
+                using (var form = new FormMain())
+                {
+                    ControlDockPanelArea area = JoinDockPanelArea(form);
+                    area.LoadPanelLayout("Advanced");
+                    Assert.True(area.IsPanelWithWidgetVisible(area.CallManagerWidget));
+                    Assert.True(area.IsPanelWithWidgetVisible(area.FunctionKeysWidget));
+                    Assert.True(area.IsPanelWithWidgetVisible(area.CallListWidget));
+                    Assert.NotNull(area.AddressbookWidget);
+                    Assert.False(area.IsPanelWithWidgetVisible(area.AddressbookWidget));
+
+                    form.OnShowCallManagerToggle();
+                    Assert.False(area.IsPanelWithWidgetVisible(area.CallManagerWidget));
+                    form.OnShowCallManagerToggle();
+                    Assert.True(area.IsPanelWithWidgetVisible(area.CallManagerWidget));
+                    form.OnShowCallManagerToggle();
+                    area.SavePanelLayout();
+                }
+                using (var form = new FormMain())
+                {
+                    ControlDockPanelArea area = JoinDockPanelArea(form);
+                    area.LoadPanelLayout();
+                    Assert.NotNull(area.CallManagerWidget);
+                    Assert.False(area.IsPanelWithWidgetVisible(area.CallManagerWidget));
+                    Assert.True(area.IsPanelWithWidgetVisible(area.CallListWidget));
+                }
+            }
+            finally
+            {
+                File.Delete(Path.Combine(userFolder, "panelLayout.xml"));
+                File.Delete(Path.Combine(userFolder, "panelContent.xml"));
+            }
+        }
+
+        /// <summary>
+        /// The dock area as FormMain_Load joins it to the main window, after the quick access bar
+        /// has loaded (it builds its widgets when shown; the form is not shown here).
+        /// </summary>
+        private static ControlDockPanelArea JoinDockPanelArea(FormMain form)
+        {
+            var bar = (WidgetQuickAccessBar)typeof(FormMain).GetField("widgetQuickAccessBar", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
+            typeof(UserControl).GetMethod("OnLoad", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(bar, new object[] { EventArgs.Empty });
+            var area = (ControlDockPanelArea)typeof(FormMain).GetField("dockPanelArea", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
+            bar.WindowsWidget.MainForm = form;
+            area.WindowsWidget = bar.WindowsWidget;
+            area.ServerConnection = form.ServerConnection;
+            area.MainForm = form;
+            return area;
+        }
+
         private static void Try(List<string> failures, string name, Action action)
         {
             try
