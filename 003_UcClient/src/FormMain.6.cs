@@ -511,6 +511,12 @@ namespace UcClient
                             queue?.OnUccEvent(uccEvent);
                         }
 					    break;
+
+					// The wave players of the voicemail and call lists follow the playback.
+					case UccEventTypeFilter.UccWavePlayerEvents:
+						dockPanelArea.VoicemailListWidget?.OnUccEvent(uccEvent);
+						dockPanelArea.CallListWidget?.OnUccEvent(uccEvent);
+						break;
 				}
 
 				// This second switch runs for every event after the filter switch, so an event can
