@@ -375,13 +375,6 @@ namespace DevExpress.XtraGrid.Views.Base
             GridControl?.SyncRows();
         }
 
-        /// <summary>Re-reads the rows (items changed in the list in place show), then lays out and repaints.</summary>
-        public override void LayoutChanged()
-        {
-            BuildRows();
-            base.LayoutChanged();
-        }
-
         internal void BindList(IList newList)
         {
             if (!ReferenceEquals(newList, list))
