@@ -33,6 +33,8 @@ namespace Tests.UcServer
             connection.Login(new UccConnectionSettings { NetworkHost = "127.0.0.1", UciPort = 5222, LoginId = "test",
                 SecurePassword = PasswordEncryption.StringToSecureString("test"), UseSoftPhone = false, UseChatClient = false }, UccXmppPresenceState.Available, 0, string.Empty);
             Next<UccServerConnectionStateEvent>(e => e.ConnectionState == UccServerConnectionState.ConnectionStateLoggedIn);
+            // the own phone is known (the main window shows it) before the panels place calls
+            Next<UccPhoneSelectionChangedEvent>(e => true);
             return connection;
         }
 
