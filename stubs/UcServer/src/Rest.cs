@@ -293,7 +293,8 @@ namespace UcServer
             var blf = t.Directory.FindByNumber(key.Get<string>("phoneNumber") ?? "");
             return new JObject { ["id"] = key.Id, ["position"] = key.Get<int>("position"), ["name"] = key.Get<string>("name"),
                 ["functionKeyType"] = KeyTypes.FirstOrDefault(k => k[1] == key.Get<FunctionKeyType>("type").name())?[0] ?? "SEPARATOR",
-                ["directCallTargetnumber"] = key.Get<string>("phoneNumber"), ["blfAccountId"] = blf == null ? null : (int?)UserId(blf) };
+                ["directCallTargetnumber"] = key.Get<string>("phoneNumber"), ["blfAccountId"] = blf == null ? null : (int?)UserId(blf),
+                ["groupIds"] = key.Get<List<int>>("groupIds") == null ? null : new JArray(key.Get<List<int>>("groupIds")) };
         }
 
         private object PutKeys(Request r)
@@ -307,7 +308,8 @@ namespace UcServer
                 if (key["blfAccountId"]?.Type == JTokenType.Integer)
                     number = UserById((string)key["blfAccountId"]).Number;
                 keys.Add(new Entry { ["id"] = (string)key["id"] ?? "fk-" + user.Login + "-" + Interlocked.Increment(ref counter), ["position"] = (int?)key["position"] ?? keys.Count,
-                    ["type"] = FunctionKeyType.valueOf(type[1]), ["name"] = (string)key["name"], ["phoneNumber"] = number });
+                    ["type"] = FunctionKeyType.valueOf(type[1]), ["name"] = (string)key["name"], ["phoneNumber"] = number,
+                    ["groupIds"] = key["groupIds"]?.Select(g => (int)g).ToList() });
             }
             user.FunctionKeys.Clear();
             user.FunctionKeys.AddRange(keys);

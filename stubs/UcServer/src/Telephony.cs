@@ -23,6 +23,7 @@ namespace UcServer
         public DateTime? Connected;
         public User VoicemailFor;
         public QueueCall Queued;
+        public List<string> Channels = new List<string>();
     }
 
     public class QueueCall
@@ -109,15 +110,7 @@ namespace UcServer
                 || busy && r.Get<RedirectSettingType>("type") == RedirectSettingType.BUSY));
             if (redirect != null && hops < 5)
             {
-                if (redirect.Get<RedirectSettingDestinationType>("destinationType") == RedirectSettingDestinationType.VOICEMAIL)
-                {
-                    from.State = CallState.VOICEMAIL_LINKED;
-                    from.VoicemailFor = target;
-                    from.Connected = DateTime.UtcNow;
-                    Publish(from);
-                }
-                else
-                    Route(from, redirect.Get<string>("destination"), hops + 1);
+                Redirect(from, redirect, target, hops);
                 return;
             }
             if (busy)
@@ -130,8 +123,40 @@ namespace UcServer
             from.Peer = peer;
             from.State = CallState.RINGBACK;
             Legs[peer.Id] = peer;
+            peer.Channels.Add("SIP/" + peer.PhoneId);
             Publish(from);
             Publish(peer);
+            // The user's active FMC phones ring along, each after its delay.
+            foreach (var fmc in target.FmcPhones.Where(f => f.Get<bool>("active")))
+                After(fmc.Get<int>("delay"), () => { if (peer.State == CallState.RINGING) { peer.Channels.Add("FMC/" + fmc.Get<string>("number")); Publish(peer); } });
+            var timeout = target.Redirects.FirstOrDefault(r => r.Get<bool>("enabled") && r.Get<RedirectSettingType>("type") == RedirectSettingType.TIMEOUT);
+            if (timeout != null && hops < 5)
+                After(timeout.Get<int>("timeout"), () =>
+                {
+                    if (peer.State != CallState.RINGING || from.Peer != peer)
+                        return;
+                    from.Peer = null;
+                    End(peer);
+                    Redirect(from, timeout, target, hops);
+                });
+        }
+
+        /// <summary>Runs an action under the lock after the given seconds.</summary>
+        public void After(int seconds, Action action) =>
+            System.Threading.Tasks.Task.Delay(TimeSpan.FromSeconds(Math.Max(0, seconds))).ContinueWith(_ => { lock (Lock) action(); });
+
+        /// <summary>A redirection of the target applied to the caller leg: to the target's voicemail or on to its destination.</summary>
+        private void Redirect(Leg from, Entry redirect, User target, int hops)
+        {
+            if (redirect.Get<RedirectSettingDestinationType>("destinationType") == RedirectSettingDestinationType.VOICEMAIL)
+            {
+                from.State = CallState.VOICEMAIL_LINKED;
+                from.VoicemailFor = target;
+                from.Connected = DateTime.UtcNow;
+                Publish(from);
+            }
+            else
+                Route(from, redirect.Get<string>("destination"), hops + 1);
         }
 
         public void Answer(Leg leg, string phoneId)
@@ -219,7 +244,7 @@ namespace UcServer
                 "callerNumber", leg.Caller ? own.Number : leg.PeerNumber, "callerName", leg.Caller ? own.Name : leg.PeerName,
                 "calledNumber", leg.Caller ? leg.PeerNumber : own.Number, "calledName", leg.Caller ? leg.PeerName : own.Name,
                 "peerNames", new[] { leg.PeerName }, "caller", leg.Caller, "recorder", leg.Recorder, "internalCall", leg.Peer != null,
-                "consultationCall", leg.Consultation, "referenceOfConsultation", leg.ReferenceOfConsultation, "conferenceRoomId", leg.RoomId,
+                "consultationCall", leg.Consultation, "channelNames", leg.Channels, "referenceOfConsultation", leg.ReferenceOfConsultation, "conferenceRoomId", leg.RoomId,
                 "duration", leg.Connected.HasValue ? (long)(DateTime.UtcNow - leg.Connected.Value).TotalSeconds : 0L,
                 "jabberId", leg.Peer?.Owner.ChatJid(Server.Host), "avatarHash", leg.Peer?.Owner.AvatarHash);
         }
@@ -299,6 +324,30 @@ namespace UcServer
                 Server.Send<UciQueueEvents>(agent, e => e.queueCallEvent(bean));
                 Server.Send<UciQueueEvents>(agent, e => e.queueStatisticsEvent(statistics));
             }
+        }
+
+        public QueueAgentState AgentStateOf(User agent, Queue queue) => Beans.Make<QueueAgentState>("accountId", Directory.Users.IndexOf(agent) + 1, "queueAccountId", queue.Id,
+            "loggedIn", !agent.LoggedOffQueues.Contains(queue.Id), "name", agent.Name, "telephonyState", TelephonyStateOf(agent), "chatPresence", agent.Presence, "doNotDisturbSetting", agent.DoNotDisturb);
+
+        public java.util.List GroupSettingsOf(User user) => Beans.List(Directory.Queues.Where(q => q.Agents.Contains(user)).Select(q => Beans.Make<GroupSetting>("id", q.Id.ToString(), "name", q.Name,
+            "logonId", q.Number, "loggedOn", !user.LoggedOffQueues.Contains(q.Id), "phoneNumbers", new[] { q.Number })));
+
+        /// <summary>Logs an agent on to or off from a queue: the agent's state and the statistics to the queue's agents, the groups to the agent.</summary>
+        public void SetLoggedOn(User agent, Queue queue, bool on)
+        {
+            if (on)
+                agent.LoggedOffQueues.Remove(queue.Id);
+            else
+                agent.LoggedOffQueues.Add(queue.Id);
+            var state = AgentStateOf(agent, queue);
+            var statistics = StatisticsOf(queue);
+            foreach (var member in queue.Agents)
+            {
+                Server.Send<UciQueueEvents>(member, e => e.queueAgentStateChanged(state));
+                Server.Send<UciQueueEvents>(member, e => e.queueStatisticsEvent(statistics));
+            }
+            var groups = GroupSettingsOf(agent);
+            Server.Send<UciGroupEvents>(agent, e => e.groupSettingsChanged(groups));
         }
 
         public QueueStatistics StatisticsOf(Queue queue)

@@ -644,7 +644,11 @@ namespace UcServer
                 {
                     var key = Find(Me.FunctionKeys, keyId);
                     var type = key.Get<FunctionKeyType>("type");
-                    if (type == FunctionKeyType.DO_NOT_DISTURB)
+                    // A group login key logs the user off from its groups, or on again.
+                    if (type == FunctionKeyType.GROUP_LOGIN)
+                        foreach (var queue in T.Directory.Queues.Where(q => q.Agents.Contains(Me) && (key.Get<List<int>>("groupIds") ?? new List<int>()).Contains(q.Id)))
+                            T.SetLoggedOn(Me, queue, Me.LoggedOffQueues.Contains(queue.Id));
+                    else if (type == FunctionKeyType.DO_NOT_DISTURB)
                         new UserStates(T).setDoNotDisturbSetting(!Me.DoNotDisturb);
                     else if (key.Get<string>("phoneNumber") != null)
                         T.Place(Me, Telephony.N(parameter) ?? key.Get<string>("phoneNumber"), null, null);
@@ -771,8 +775,7 @@ namespace UcServer
             public JList getGroupSettings()
             {
                 lock (T.Lock)
-                    return Beans.List(T.Directory.Queues.Where(q => q.Agents.Contains(Me)).Select(q => Beans.Make<GroupSetting>("id", q.Id.ToString(), "name", q.Name,
-                        "logonId", q.Number, "loggedOn", !Me.LoggedOffQueues.Contains(q.Id), "phoneNumbers", new[] { q.Number })));
+                    return T.GroupSettingsOf(Me);
             }
         }
 
@@ -794,8 +797,10 @@ namespace UcServer
             public JList getQueueAgents(int queueAccountId)
             {
                 lock (T.Lock)
-                    return Beans.List(Mine(queueAccountId).Agents.Select(a => Beans.Make<QueueAgentState>("accountId", T.Directory.Users.IndexOf(a) + 1, "queueAccountId", queueAccountId,
-                        "loggedIn", !a.LoggedOffQueues.Contains(queueAccountId), "name", a.Name, "telephonyState", T.TelephonyStateOf(a), "chatPresence", a.Presence, "doNotDisturbSetting", a.DoNotDisturb)));
+                {
+                    var queue = Mine(queueAccountId);
+                    return Beans.List(queue.Agents.Select(a => T.AgentStateOf(a, queue)));
+                }
             }
             public QueueStatistics getQueueStatistics(int queueAccountId) { lock (T.Lock) return T.StatisticsOf(Mine(queueAccountId)); }
             // The agent takes the waiting caller (callId) or, without one, the longest waiting caller.
