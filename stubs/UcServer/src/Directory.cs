@@ -73,6 +73,9 @@ namespace UcServer
                 int position = 0;
                 foreach (var other in directory.Users.Where(u => u != user))
                     user.FunctionKeys.Add(new Entry { ["id"] = "fk-" + user.Login + "-" + position, ["position"] = position++, ["type"] = FunctionKeyType.BUSY_LAMP_FIELD, ["name"] = other.Name, ["phoneNumber"] = other.Number });
+                // A queue's agents have a group login key on their phones: it logs them off and on.
+                foreach (var queue in directory.Queues.Where(q => q.Agents.Contains(user)))
+                    user.FunctionKeys.Add(new Entry { ["id"] = "gl-" + user.Login + "-" + queue.Id, ["position"] = position++, ["type"] = FunctionKeyType.GROUP_LOGIN, ["name"] = queue.Name, ["groupIds"] = new List<int> { queue.Id } });
             }
             return directory;
         }

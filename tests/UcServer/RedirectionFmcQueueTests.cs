@@ -1,0 +1,183 @@
+using System;
+using System.Collections.Concurrent;
+using System.Linq;
+using de.cyteren.integration.uci.java.v30.messages.events;
+using de.cyteren.integration.uci.java.v30.messages.requests;
+using de.cyteren.integration.uci.java.v30.types;
+using de.cyteren.integration.uci.java.v30.values;
+using de.cyteren.integration.uci.v30.client;
+using de.cyteren.integration.uci.v30.client.transport.xmpp;
+using ikvm.@internal;
+using UccAPI;
+using UcClient;
+using Xunit;
+
+namespace Tests.UcServer
+{
+    // Redirections, FMC phones and the queue panel's data as the client's widgets reach them through 006's
+    // UccServerConnection (user test, 201), with test2 (202) and test3 (203) on the UCI client as the other phones.
+    // One 006 session for the class, as the client holds one (the events of a second UccServerConnection in the
+    // same process did not reach its event queue in a try).
+    [Collection("UCI server account")]
+    public class RedirectionFmcQueueTests : IClassFixture<RedirectionFmcQueueTests.Session>
+    {
+        private readonly UccServerConnection connection;
+        private readonly BlockingCollection<UccEventBase> events;
+
+        public RedirectionFmcQueueTests(Session session)
+        {
+            connection = session.Connection;
+            events = session.Events;
+            while (events.TryTake(out _)) { }
+        }
+
+        // The stand-in and user test logged in through 006 as the client does; logged out at the end.
+        public sealed class Session : IDisposable
+        {
+            private readonly UcServerTests.Server server = new UcServerTests.Server();
+            internal readonly BlockingCollection<UccEventBase> Events = new BlockingCollection<UccEventBase>();
+            internal readonly UccServerConnection Connection = new UccServerConnection(2, 0, false, 1, "en", "en", true, "UccApiTest", false, false, false, false, "");
+
+            public Session()
+            {
+                Connection.EventQueue.AddEventHandler(Events.Add);
+                Connection.Login(new UccConnectionSettings { NetworkHost = "127.0.0.1", UciPort = 5222, LoginId = "test",
+                    SecurePassword = PasswordEncryption.StringToSecureString("test"), UseSoftPhone = false, UseChatClient = false }, UccXmppPresenceState.Available, 0, string.Empty);
+                Next<UccRedirectionsChangedEvent>(Events, e => !e.IsUpdate);
+            }
+
+            public void Dispose()
+            {
+                Connection.Logout();
+                Next<UccServerConnectionStateEvent>(Events, e => e.ConnectionState == UccServerConnectionState.ConnectionStateLoggedOut);
+                Connection.Dispose();
+                server.Dispose();
+            }
+        }
+
+        private static T Next<T>(BlockingCollection<UccEventBase> events, Func<T, bool> match) where T : UccEventBase
+        {
+            while (events.TryTake(out var e, TimeSpan.FromSeconds(20)))
+                if (e is T found && match(found))
+                    return found;
+            throw new TimeoutException("no " + typeof(T).Name);
+        }
+
+        private static UciProxy Phone(string loginId, CallStates states = null)
+        {
+            var proxy = UciProxyFactory.createWithTransportFactory(new XmppUcpTransportFactory("UccTest", "127.0.0.1", 5222, true)).createUciProxy(loginId, "test");
+            proxy.connect();
+            if (states != null)
+                proxy.subscribeEvents(states, ClassLiteral<UciCallEvents>.Value);
+            return proxy;
+        }
+
+        private static UciCallRequests Calls(UciProxy proxy) => (UciCallRequests)proxy.getRequests(ClassLiteral<UciCallRequests>.Value);
+
+        internal sealed class CallStates : java.lang.Object, UciCallEvents
+        {
+            internal readonly BlockingCollection<Call> Received = new BlockingCollection<Call>();
+            public void receiveCallState(Call call) => Received.Add(call);
+            public void callChangesIdEvent(CallIdChanges changes) { }
+            public void newMessageWaitingIndicationEvent(MessageWaitingIndicationInfo info) { }
+            internal Call Ringing(Func<Call, bool> match = null)
+            {
+                while (Received.TryTake(out var call, TimeSpan.FromSeconds(5)))
+                    if (call.getState() == CallState.RINGING && (match == null || match(call)))
+                        return call;
+                return null;
+            }
+        }
+
+        // The redirection panel's SetRedirectSetting: "always" to 203 lets test2's call to 201 ring 203; switched off, 201 rings.
+        [Fact]
+        public void AlwaysRedirectionRoutesTheCallUntilSwitchedOff()
+        {
+            CallStates own = new CallStates(), target = new CallStates();
+            UciProxy caller = Phone("test2"), phone = Phone("test", own), redirected = Phone("test3", target);
+            try
+            {
+                var always = connection.Redirections.GetCachedRedirectSettings().Single(r => r.RedirectType == UccRedirectSettingType.Always);
+                always.Destination = "203";
+                always.IsEnabled = true;
+                connection.SetRedirectSetting(always);
+                Next<UccRedirectionsChangedEvent>(events, e => e.IsUpdate);
+                var call = Calls(caller).placeCallWithPhone("201", null, null);
+                Assert.Equal("203", target.Ringing()?.getCalledNumber());
+                Calls(caller).hangupCall(call);
+
+                always.IsEnabled = false;
+                connection.SetRedirectSetting(always);
+                Next<UccRedirectionsChangedEvent>(events, e => e.IsUpdate);
+                call = Calls(caller).placeCallWithPhone("201", null, null);
+                Assert.Equal("201", own.Ringing()?.getCalledNumber());
+                Calls(caller).hangupCall(call);
+            }
+            finally
+            {
+                foreach (var proxy in new[] { caller, phone, redirected })
+                    proxy.disconnect();
+            }
+        }
+
+        // The FMC panel's save and delete: a mobile number added and edited rings along with 201, then it is removed.
+        [Fact]
+        public void FmcPhoneIsSavedEditedRingsAlongAndIsDeleted()
+        {
+            var own = new CallStates();
+            UciProxy caller = Phone("test2"), phone = Phone("test", own);
+            try
+            {
+                Assert.True(connection.FmcPhones.SaveFmcPhone(new UccFmcPhone { Number = "01701234567", Active = true }, out var error), error);
+                var fmc = Next<UccFmcPhonesChangedEvent>(events, e => e.FmcPhones.Count == 1).FmcPhones[0];
+                fmc.Number = "01707654321";
+                Assert.True(connection.FmcPhones.SaveFmcPhone(fmc, out error), error);
+                Next<UccFmcPhonesChangedEvent>(events, e => e.FmcPhones.Count == 1 && e.FmcPhones[0].Number == "01707654321");
+
+                var call = Calls(caller).placeCallWithPhone("201", null, null);
+                Assert.NotNull(own.Ringing(c => c.getChannelNames().contains("FMC/01707654321")));
+                Calls(caller).hangupCall(call);
+
+                Assert.True(connection.FmcPhones.DeleteFmcPhone(fmc, out error), error);
+                Next<UccFmcPhonesChangedEvent>(events, e => e.FmcPhones.Count == 0);
+            }
+            finally
+            {
+                caller.disconnect();
+                phone.disconnect();
+            }
+        }
+
+        // What the queue panel asks for (GetQueues, GetQueueAgents, GetQueueCalls) while test3 waits in queue 300,
+        // and test2 logging off and on with the group login key of its phone.
+        [Fact]
+        public void QueuePanelDataListsAgentsAndWaitingCallsAndFollowsAnAgentsLogOffAndOn()
+        {
+            UciProxy waiting = Phone("test3"), agent = Phone("test2");
+            try
+            {
+                var call = Calls(waiting).placeCallWithPhone("300", null, null);
+                connection.GetQueues();
+                connection.GetQueueAgents();
+                connection.GetQueueCalls();
+                Assert.Equal("9000", Next<UccIQueueStatisticsEvent>(events, e => e.Queues.Count == 1).Queues[0].Id);
+                var agents = Next<UccIQueueAgentsInQueueEvent>(events, e => e.QueueAgents.Count == 2).QueueAgents;
+                Assert.Equal(new[] { "Second Tester", "Test User" }, agents.Select(a => a.AgentName).OrderBy(n => n));
+                Assert.All(agents, a => Assert.True(a.LoggedIn));
+                Assert.Equal("203", Next<UccIQueueCallsInQueueEvent>(events, e => e.QueueCalls.Any()).QueueCalls.Select(c => c.CallNumber).Distinct().Single());
+
+                var keys = (UciFunctionKeyRequests)agent.getRequests(ClassLiteral<UciFunctionKeyRequests>.Value);
+                keys.pressKey("gl-test2-9000");
+                Assert.False(Next<UccIQueueAgentStateChangedEvent>(events, e => e.QueueAgent.AgentName == "Second Tester").QueueAgent.LoggedIn);
+                keys.pressKey("gl-test2-9000");
+                Assert.True(Next<UccIQueueAgentStateChangedEvent>(events, e => e.QueueAgent.AgentName == "Second Tester").QueueAgent.LoggedIn);
+                Calls(waiting).hangupCall(call);
+            }
+            finally
+            {
+                waiting.disconnect();
+                agent.disconnect();
+            }
+        }
+    }
+}
