@@ -463,7 +463,8 @@ namespace DevExpress.XtraBars.Docking
                     panel.Parent?.Controls.Remove(panel);
                     ((Control)panel).Dock = DockStyle.Fill;
                     floatForm.Controls.Add(panel);
-                    floatForm.Owner = form?.FindForm();
+                    // Not owned by the main form: the client tears every float form off (Owner = null), and Mono
+                    // leaves a form unviewable whose Owner is cleared after its window exists.
                     if (panel.Visibility != DockVisibility.Hidden) floatForm.Show();
                 }
             }
