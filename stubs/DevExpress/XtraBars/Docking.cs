@@ -463,8 +463,8 @@ namespace DevExpress.XtraBars.Docking
                     panel.Parent?.Controls.Remove(panel);
                     ((Control)panel).Dock = DockStyle.Fill;
                     floatForm.Controls.Add(panel);
-                    // Not owned by the main form: the client tears every float form off (Owner = null), and Mono
-                    // leaves a form unviewable whose Owner is cleared after its window exists.
+                    // Not owned by the manager's form: the client tears every float form off (clears
+                    // its Owner), and under Mono clearing the Owner of a shown form hides its window.
                     if (panel.Visibility != DockVisibility.Hidden) floatForm.Show();
                 }
             }
