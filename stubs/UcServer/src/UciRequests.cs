@@ -676,12 +676,13 @@ namespace UcServer
                 }
             }
             public JList getRedirectSettingsForKey(string keyId) { lock (T.Lock) return Beans.List((Watched(keyId)?.Redirects ?? new List<Entry>()).Select(r => Beans.Make<RedirectSetting>(r))); }
-            private FunctionKeySearchResult Search(string term, string searchId, Func<User, bool> match)
+            // Searches find the other users; a search by account id also finds the caller (the queue panel looks up its own agent).
+            private FunctionKeySearchResult Search(string term, string searchId, Func<User, bool> match, bool withMe = false)
             {
                 lock (T.Lock)
                 {
                     var results = new java.util.HashMap();
-                    foreach (var user in T.Directory.Users.Where(u => u != Me && match(u)))
+                    foreach (var user in T.Directory.Users.Where(u => (withMe || u != Me) && match(u)))
                         results.put(user.Login, T.KeyOf(new Entry { ["id"] = "search-" + user.Login, ["type"] = FunctionKeyType.BUSY_LAMP_FIELD, ["name"] = user.Name, ["phoneNumber"] = user.Number }));
                     var result = Beans.Make<FunctionKeySearchResult>("searchId", searchId, "searchTerm", term, "resultList", results);
                     Server.Send<UciFunctionKeyEvents>(Me, e => e.functionKeySearchTerminates(searchId));
@@ -692,7 +693,7 @@ namespace UcServer
                 Search(term, searchId, u => u.Name.IndexOf(term ?? "", StringComparison.OrdinalIgnoreCase) >= 0 || u.Number.Contains(term ?? ""));
             public FunctionKeySearchResult searchFunctionKeysByEmail(string email, string searchId) => Search(email, searchId, u => string.Equals(u.Email, email, StringComparison.OrdinalIgnoreCase));
             public FunctionKeySearchResult searchFunctionKeysByJabberId(string jabberId, string searchId) => Search(jabberId, searchId, u => string.Equals(u.ChatJid(Server.Host), jabberId?.Split('/')[0], StringComparison.OrdinalIgnoreCase));
-            public FunctionKeySearchResult searchFunctionKeysByAccountId(java.lang.Integer accountId, string searchId) => Search(accountId?.ToString(), searchId, u => accountId != null && T.Directory.Users.IndexOf(u) + 1 == accountId.intValue());
+            public FunctionKeySearchResult searchFunctionKeysByAccountId(java.lang.Integer accountId, string searchId) => Search(accountId?.ToString(), searchId, u => accountId != null && T.Directory.Users.IndexOf(u) + 1 == accountId.intValue(), true);
             // Searches answer at once, so there is nothing left to end.
             public void terminateSearchRequest(string searchId) { }
         }
