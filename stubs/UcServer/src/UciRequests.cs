@@ -650,7 +650,11 @@ namespace UcServer
                 {
                     var key = Find(Me.FunctionKeys, keyId);
                     var type = key.Get<FunctionKeyType>("type");
-                    if (type == FunctionKeyType.DO_NOT_DISTURB)
+                    // A group login key logs the user off from its groups, or on again.
+                    if (type == FunctionKeyType.GROUP_LOGIN)
+                        foreach (var queue in T.Directory.Queues.Where(q => q.Agents.Contains(Me) && (key.Get<List<int>>("groupIds") ?? new List<int>()).Contains(q.Id)))
+                            T.SetLoggedOn(Me, queue, Me.LoggedOffQueues.Contains(queue.Id));
+                    else if (type == FunctionKeyType.DO_NOT_DISTURB)
                         new UserStates(T).setDoNotDisturbSetting(!Me.DoNotDisturb);
                     else if (key.Get<string>("phoneNumber") != null)
                         T.Place(Me, Telephony.N(parameter) ?? key.Get<string>("phoneNumber"), null, null);
@@ -678,12 +682,13 @@ namespace UcServer
                 }
             }
             public JList getRedirectSettingsForKey(string keyId) { lock (T.Lock) return Beans.List((Watched(keyId)?.Redirects ?? new List<Entry>()).Select(r => Beans.Make<RedirectSetting>(r))); }
-            private FunctionKeySearchResult Search(string term, string searchId, Func<User, bool> match)
+            // Searches find the other users; a search by account id also finds the caller (the queue panel looks up its own agent).
+            private FunctionKeySearchResult Search(string term, string searchId, Func<User, bool> match, bool withMe = false)
             {
                 lock (T.Lock)
                 {
                     var results = new java.util.HashMap();
-                    foreach (var user in T.Directory.Users.Where(u => u != Me && match(u)))
+                    foreach (var user in T.Directory.Users.Where(u => (withMe || u != Me) && match(u)))
                         results.put(user.Login, T.KeyOf(new Entry { ["id"] = "search-" + user.Login, ["type"] = FunctionKeyType.BUSY_LAMP_FIELD, ["name"] = user.Name, ["phoneNumber"] = user.Number }));
                     var result = Beans.Make<FunctionKeySearchResult>("searchId", searchId, "searchTerm", term, "resultList", results);
                     Server.Send<UciFunctionKeyEvents>(Me, e => e.functionKeySearchTerminates(searchId));
@@ -694,7 +699,7 @@ namespace UcServer
                 Search(term, searchId, u => u.Name.IndexOf(term ?? "", StringComparison.OrdinalIgnoreCase) >= 0 || u.Number.Contains(term ?? ""));
             public FunctionKeySearchResult searchFunctionKeysByEmail(string email, string searchId) => Search(email, searchId, u => string.Equals(u.Email, email, StringComparison.OrdinalIgnoreCase));
             public FunctionKeySearchResult searchFunctionKeysByJabberId(string jabberId, string searchId) => Search(jabberId, searchId, u => string.Equals(u.ChatJid(Server.Host), jabberId?.Split('/')[0], StringComparison.OrdinalIgnoreCase));
-            public FunctionKeySearchResult searchFunctionKeysByAccountId(java.lang.Integer accountId, string searchId) => Search(accountId?.ToString(), searchId, u => accountId != null && T.Directory.Users.IndexOf(u) + 1 == accountId.intValue());
+            public FunctionKeySearchResult searchFunctionKeysByAccountId(java.lang.Integer accountId, string searchId) => Search(accountId?.ToString(), searchId, u => accountId != null && T.Directory.Users.IndexOf(u) + 1 == accountId.intValue(), true);
             // Searches answer at once, so there is nothing left to end.
             public void terminateSearchRequest(string searchId) { }
         }
@@ -777,8 +782,7 @@ namespace UcServer
             public JList getGroupSettings()
             {
                 lock (T.Lock)
-                    return Beans.List(T.Directory.Queues.Where(q => q.Agents.Contains(Me)).Select(q => Beans.Make<GroupSetting>("id", q.Id.ToString(), "name", q.Name,
-                        "logonId", q.Number, "loggedOn", !Me.LoggedOffQueues.Contains(q.Id), "phoneNumbers", new[] { q.Number })));
+                    return T.GroupSettingsOf(Me);
             }
         }
 
@@ -800,8 +804,10 @@ namespace UcServer
             public JList getQueueAgents(int queueAccountId)
             {
                 lock (T.Lock)
-                    return Beans.List(Mine(queueAccountId).Agents.Select(a => Beans.Make<QueueAgentState>("accountId", T.Directory.Users.IndexOf(a) + 1, "queueAccountId", queueAccountId,
-                        "loggedIn", !a.LoggedOffQueues.Contains(queueAccountId), "name", a.Name, "telephonyState", T.TelephonyStateOf(a), "chatPresence", a.Presence, "doNotDisturbSetting", a.DoNotDisturb)));
+                {
+                    var queue = Mine(queueAccountId);
+                    return Beans.List(queue.Agents.Select(a => T.AgentStateOf(a, queue)));
+                }
             }
             public QueueStatistics getQueueStatistics(int queueAccountId) { lock (T.Lock) return T.StatisticsOf(Mine(queueAccountId)); }
             // The agent takes the waiting caller (callId) or, without one, the longest waiting caller.
