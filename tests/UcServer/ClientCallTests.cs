@@ -56,7 +56,7 @@ namespace Tests.UcServer
                 Thread.Sleep(200);
         }
 
-        // A user at the stand-in whose phone answers every call that rings.
+        // A user at the stand-in whose phone answers every call that rings (a session of its own each time).
         private sealed class Answerer : java.lang.Object, UciCallEvents, IDisposable
         {
             private readonly UciProxy proxy;
@@ -65,7 +65,7 @@ namespace Tests.UcServer
 
             internal Answerer(string loginId)
             {
-                proxy = UciProxyFactory.createWithTransportFactory(new XmppUcpTransportFactory("UccTest", "127.0.0.1", 5222, true)).createUciProxy(loginId, "test");
+                proxy = UciProxyFactory.createWithTransportFactory(new XmppUcpTransportFactory("UccTest-" + Guid.NewGuid(), "127.0.0.1", 5222, true)).createUciProxy(loginId, "test");
                 proxy.connect();
                 Calls = (UciCallRequests)proxy.getRequests(ClassLiteral<UciCallRequests>.Value);
                 proxy.subscribeEvents(this, ClassLiteral<UciCallEvents>.Value);
@@ -83,32 +83,11 @@ namespace Tests.UcServer
             public void Dispose() => proxy.disconnect();
         }
 
-        // The dial box (WidgetQabDial.MakeCall) dials 202; test2 answers; drop ends the call.
+        // The dial box (WidgetQabDial.MakeCall) dials 202 and test2 answers. The licence-gated consult and
+        // transfer buttons (VisualCallButtonBar) call these 006 methods: the consultation to 203 holds the call
+        // to 202, the transfer joins 202 and 203.
         [Fact]
-        public void DialFromTheDialBoxRingsConnectsAndDrops()
-        {
-            using (var test2 = new Answerer("test2"))
-            {
-                var connection = Login();
-                try
-                {
-                    connection.PlaceCallEx("202", UccPhoneNumberSource.IsUciCallerId, true);
-                    var call = NextCall(UccCallState.CallStateConnected);
-                    Assert.Equal("202", call.PeerNumber);
-                    connection.HangupCall(call.UciCallId);
-                    Next<UccCallRemovedEvent>(e => e.CallId == call.UciCallId);
-                }
-                finally
-                {
-                    connection.Dispose();
-                }
-            }
-        }
-
-        // The licence-gated consult and transfer buttons (VisualCallButtonBar) call these 006 methods:
-        // the consultation to 203 holds the call to 202, the transfer joins 202 and 203.
-        [Fact]
-        public void ConsultationHoldsTheCallAndTransferJoinsTheOthers()
+        public void DialFromTheDialBoxConnectsThenConsultationHoldsItAndTransferJoinsTheOthers()
         {
             using (var test2 = new Answerer("test2"))
             using (var test3 = new Answerer("test3"))
@@ -118,6 +97,7 @@ namespace Tests.UcServer
                 {
                     connection.PlaceCallEx("202", UccPhoneNumberSource.IsUciCallerId, true);
                     var call = NextCall(UccCallState.CallStateConnected);
+                    Assert.Equal("202", call.PeerNumber);
                     connection.PlaceConsultationCallEx("203", call.UciCallId, UccPhoneNumberSource.IsFromAddressbook);
                     Assert.Equal(call.UciCallId, NextCall(UccCallState.CallStateParked).UciCallId);
                     var consultation = NextCall(UccCallState.CallStateConnected);
