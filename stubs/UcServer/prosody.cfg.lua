@@ -17,8 +17,11 @@ authentication = "internal_plain"
 storage = "internal"
 allow_registration = false
 
-modules_enabled = { "roster", "saslauth", "tls", "disco", "ping", "carbons", "private", "vcard" }
-modules_disabled = { "s2s", "offline" }
+-- offline keeps chat messages to a user who is not logged in until he logs in; groups gives every
+-- user the rosters the UC server provisions (groups.txt, written by start-prosody.sh from users.txt).
+modules_enabled = { "roster", "saslauth", "tls", "disco", "ping", "carbons", "private", "vcard", "groups" }
+modules_disabled = { "s2s" }
+groups_file = data .. "/groups.txt"
 
 certificates = data
 ssl = { certificate = data .. "/localhost.crt", key = data .. "/localhost.key" }
@@ -26,7 +29,8 @@ ssl = { certificate = data .. "/localhost.crt", key = data .. "/localhost.key" }
 VirtualHost "127.0.0.1"
 VirtualHost "localhost"
 
-Component "conference.127.0.0.1" "muc"
+-- The client's chat rooms are on chatrooms.<domain>.
+Component "chatrooms.127.0.0.1" "muc"
 	muc_room_default_public = true
-Component "conference.localhost" "muc"
+Component "chatrooms.localhost" "muc"
 	muc_room_default_public = true

@@ -12,6 +12,18 @@ if [ ! -f "$data/localhost.crt" ]; then
   openssl req -x509 -newkey rsa:2048 -nodes -days 3650 -subj /CN=localhost \
     -keyout "$data/localhost.key" -out "$data/localhost.crt" 2>/dev/null
 fi
+# The rosters the UC server provisions (prosody's mod_groups, read when prosody starts): every user
+# and the server account in the group "Users" (so the server sees each user's presence), and each
+# queue of users.txt as a group of its members.
+{
+  echo "[Users]"
+  echo "cyteren.xmpp.uci@127.0.0.1=UC server"
+  grep -vE '^(#|queue:|permissions:|$)' "$here/users.txt" | awk -F: '{ print $1 "@127.0.0.1=" $4 }'
+  grep '^queue:' "$here/users.txt" | while IFS=: read -r _ number name members; do
+    echo "[$name]"
+    for login in ${members//,/ }; do echo "$login@127.0.0.1=$(grep "^$login:" "$here/users.txt" | cut -d: -f4)"; done
+  done
+} >"$data/groups.txt"
 if ! (prosodyctl --config "$cfg" status >/dev/null 2>&1 && [ -s "$data/prosody.pid" ] && kill -0 "$(cat "$data/prosody.pid")" 2>/dev/null); then
   # Debian's package may have started its own prosody on port 5222: that one has other hosts and accounts.
   (service prosody stop || true) >/dev/null 2>&1

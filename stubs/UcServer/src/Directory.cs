@@ -12,7 +12,8 @@ namespace UcServer
     {
         public string Login, Password, Number, Name, Email;
         public bool DoNotDisturb;
-        public ChatPresence Presence = ChatPresence.AVAILABLE;
+        // Follows the user's presence on the XMPP server (UciServer.PresenceFollower).
+        public ChatPresence Presence = ChatPresence.UNAVAILABLE;
         public string PresenceMessage, AvatarHash;
         public byte[] Avatar;
         public readonly List<string> PhoneIds = new List<string>();

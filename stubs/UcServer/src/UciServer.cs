@@ -12,7 +12,10 @@ using de.cyteren.com.rpc.server;
 using de.cyteren.com.rpc.xmlrpc.smack;
 using de.cyteren.integration.uci.java.v30;
 using de.cyteren.integration.uci.java.v30.ucp.messages.requests;
+using de.cyteren.integration.uci.java.v30.values;
 using ikvm.@internal;
+using org.jivesoftware.smack;
+using org.jivesoftware.smack.packet;
 
 namespace UcServer
 {
@@ -73,6 +76,8 @@ namespace UcServer
             foreach (var requests in UciRequests.Create(telephony))
                 Register(requests.Item1, requests.Item2);
             rpcServer.setRegistry(registry);
+            // The users are in the server account's roster (the group "Users"), so it sees their chat presence.
+            rpcServer.getConnection().getRoster().addRosterListener(new PresenceFollower(telephony, rpcServer.getConnection().getRoster()));
             rpcServer.enableAuthentication(new CallerConverter(directory));
             rpcServer.startup();
             eventClient = XmppXmlRpcClient.createWithNewConnection(Account, "EVENTS", password, host, port, false, true, false);
@@ -177,6 +182,40 @@ namespace UcServer
             public bool providesRequests(string serviceName) => Services.Contains(serviceName) || serviceName == "ucp.v30.requests.service";
             public java.util.List getProvidedEvents() => Beans.List(EventServices);
             public java.util.List getProvidedRequests() => Beans.List(Services);
+        }
+
+        /// <summary>A user's UCI chat presence and message follow his presence on the XMPP server.</summary>
+        private sealed class PresenceFollower : java.lang.Object, RosterListener
+        {
+            private readonly Telephony telephony;
+            private readonly Roster roster;
+            internal PresenceFollower(Telephony telephony, Roster roster) { this.telephony = telephony; this.roster = roster; }
+            public void entriesAdded(java.util.Collection entries) { }
+            public void entriesUpdated(java.util.Collection entries) { }
+            public void entriesDeleted(java.util.Collection entries) { }
+
+            public void presenceChanged(Presence changed)
+            {
+                var jid = changed.getFrom().Split('/')[0];
+                lock (telephony.Lock)
+                {
+                    var user = telephony.Directory.Users.FirstOrDefault(u => string.Equals(u.ChatJid(telephony.Server.Host), jid, StringComparison.OrdinalIgnoreCase));
+                    if (user == null)
+                        return;
+                    // Of several logins the one with the highest priority counts.
+                    var presence = roster.getPresence(jid);
+                    if (presence.getType() != Presence.Type.available)
+                        user.Presence = ChatPresence.UNAVAILABLE;
+                    else
+                    {
+                        var mode = presence.getMode()?.toString();
+                        user.Presence = mode == "chat" ? ChatPresence.CHAT : mode == "away" ? ChatPresence.AWAY : mode == "xa" ? ChatPresence.EXTENDED_AWAY
+                            : mode == "dnd" ? ChatPresence.DO_NOT_DISTURB : ChatPresence.AVAILABLE;
+                        user.PresenceMessage = presence.getStatus();
+                    }
+                    telephony.PublishUserState(user);
+                }
+            }
         }
 
         /// <summary>Turns the sender JID of a request (uci-&lt;loginId&gt;@host/resource) into the caller; unknown senders get none.</summary>

@@ -10,9 +10,10 @@ namespace org.jivesoftware.smack
 {
     public interface RosterListener
     {
-        void entriesAdded(java.util.Collection addresses);
-        void entriesUpdated(java.util.Collection addresses);
-        void entriesDeleted(java.util.Collection addresses);
+        // The client casts the items to RosterEntry, so the collections hold entries.
+        void entriesAdded(java.util.Collection entries);
+        void entriesUpdated(java.util.Collection entries);
+        void entriesDeleted(java.util.Collection entries);
         void presenceChanged(Presence presence);
     }
 
@@ -171,13 +172,13 @@ namespace org.jivesoftware.smack
                 {
                     if (rosterPacket.getType() == IQ.Type.RESULT && rosterPacket.Query != null)
                     {
-                        foreach (var old in entries.Keys.ToList()) if (!rosterPacket.Items().Any(i => Bare(i.Key) == old)) { entries.Remove(old); deleted.add(old); }
+                        foreach (var old in entries.Keys.ToList()) if (!rosterPacket.Items().Any(i => Bare(i.Key) == old)) { deleted.add(entries[old]); entries.Remove(old); }
                     }
                     foreach (var item in rosterPacket.Items())
                     {
                         string jid = Bare(item.Key);
-                        if (item.Value == null) { if (entries.Remove(jid)) deleted.add(jid); continue; }
-                        (entries.ContainsKey(jid) ? updated : added).add(jid);
+                        if (item.Value == null) { if (entries.TryGetValue(jid, out var removed)) { entries.Remove(jid); deleted.add(removed); } continue; }
+                        (entries.ContainsKey(jid) ? updated : added).add(item.Value);
                         entries[jid] = item.Value;
                     }
                     loaded = true;

@@ -1,0 +1,75 @@
+using System;
+using System.Collections.Concurrent;
+using System.Threading;
+using Tests.UcServer;
+using UcClient;
+using UccAPI;
+using Xunit;
+
+namespace Tests.UccAPI
+{
+    // Presence and chat between two users, each through 006's UccServerConnection with its chat client,
+    // logged in at the UC server stand-in on the prosody of .ci/run (rosters from its groups file).
+    [Collection("UCI server account")]
+    public class ChatTests : IClassFixture<UcServerTests.Server>
+    {
+        public ChatTests(UcServerTests.Server server) { }
+
+        private static UccServerConnection Login(string loginId, BlockingCollection<UccChatMessage> received)
+        {
+            var connection = new UccServerConnection(2, 0, false, 1, "en", "en", true, "UccApiTest", false, false, false, false, "");
+            connection.EventQueue.AddEventHandler(e =>
+            {
+                if (e is UccChatMessageEvent message && !message.ChatMessage.Outbound)
+                    received.Add(message.ChatMessage);
+            });
+            connection.Login(new UccConnectionSettings
+            {
+                NetworkHost = "127.0.0.1",
+                UciPort = 5222,
+                LoginId = loginId,
+                SecurePassword = PasswordEncryption.StringToSecureString("test"),
+                UseSoftPhone = false,
+                UseChatClient = true
+            }, UccXmppPresenceState.Available, 0, string.Empty);
+            Until(() => connection.ChatClient.IsLoggedIn, loginId + " did not log in to chat");
+            return connection;
+        }
+
+        private static void Until(Func<bool> condition, string message)
+        {
+            for (int i = 0; i < 150 && !condition(); i++)
+                Thread.Sleep(200);
+            Assert.True(condition(), message);
+        }
+
+        [Fact]
+        public void PresenceReachesTheOtherUser()
+        {
+            var received = new BlockingCollection<UccChatMessage>();
+            using (UccServerConnection test = Login("test", received), test2 = Login("test2", received))
+            {
+                test.SetOwnPresence(UccXmppPresenceState.Away, 0, "at lunch");
+                Until(() => test2.ChatClient.RosterManager.GetHighestRosterPresence("test@127.0.0.1")?.Message == "at lunch", "test2 does not see test's presence");
+                Assert.Equal(UccXmppPresenceState.Away, test2.ChatClient.RosterManager.GetHighestRosterPresence("test@127.0.0.1").State);
+            }
+        }
+
+        [Fact]
+        public void ChatMessageAndAnswerReachBothUsers()
+        {
+            BlockingCollection<UccChatMessage> toTest = new BlockingCollection<UccChatMessage>(), toTest2 = new BlockingCollection<UccChatMessage>();
+            using (UccServerConnection test = Login("test", toTest), test2 = Login("test2", toTest2))
+            {
+                var session = test.CreateChatSession("test2@127.0.0.1", false);
+                Assert.NotEqual("", test.SendMessage(session, "Hello test2", false));
+                Assert.True(toTest2.TryTake(out var question, TimeSpan.FromSeconds(20)), "test2 got no message");
+                Assert.Equal("Hello test2", question.MessageText);
+                Assert.Equal("test@127.0.0.1", question.JabberIdPeer);
+                Assert.NotEqual("", test2.SendMessage(test2.CreateChatSession(question.JabberIdPeer, false), "Hello test", false));
+                Assert.True(toTest.TryTake(out var answer, TimeSpan.FromSeconds(20)), "test got no answer");
+                Assert.Equal("Hello test", answer.MessageText);
+            }
+        }
+    }
+}
