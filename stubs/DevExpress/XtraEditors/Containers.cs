@@ -210,10 +210,10 @@ namespace DevExpress.XtraEditors
         int wantedPosition = -1;
         readonly int[] wantedMinSize = { -1, -1 };
 
-        /// <summary>The splitter's distance from the left (top); kept until the panels are big enough to apply it.</summary>
+        /// <summary>The splitter's distance from the left (top), or with Panel2 fixed from the right (bottom); kept until the panels are big enough to apply it.</summary>
         public int SplitterPosition
         {
-            get { return wantedPosition >= 0 ? wantedPosition : split.SplitterDistance; }
+            get { return wantedPosition >= 0 ? wantedPosition : FromFixedSide(split.SplitterDistance); }
             set { wantedPosition = value; ApplySizes(); }
         }
 
@@ -230,12 +230,16 @@ namespace DevExpress.XtraEditors
                 if (i == 0) split.Panel1MinSize = min; else split.Panel2MinSize = min;
                 wantedMinSize[i] = -1;
             }
-            if (wantedPosition > 0 && wantedPosition >= split.Panel1MinSize && wantedPosition <= length - split.Panel2MinSize - split.SplitterWidth)
+            int distance = FromFixedSide(wantedPosition);
+            if (wantedPosition > 0 && distance >= split.Panel1MinSize && distance <= length - split.Panel2MinSize - split.SplitterWidth)
             {
-                split.SplitterDistance = wantedPosition;
+                split.SplitterDistance = distance;
                 wantedPosition = -1;
             }
         }
+
+        int FromFixedSide(int position) => split.FixedPanel != System.Windows.Forms.FixedPanel.Panel2 ? position
+            : (split.Orientation == Orientation.Vertical ? split.Width : split.Height) - position - split.SplitterWidth;
 
         protected override void OnLayout(LayoutEventArgs e) { base.OnLayout(e); ApplySizes(); }
 

@@ -69,7 +69,8 @@ namespace DevExpress.Utils.Text {
         }
 
         public void SetSimpleStringInfo(string text, Rectangle bounds) {
-            Assign(null, null, text);
+            // No blocks, but lists: the chat message label counts the blocks of every string.
+            Assign(new List<MyStringBlock>(), new List<Rectangle>(), text);
             SimpleString = true;
             Bounds = bounds;
         }
