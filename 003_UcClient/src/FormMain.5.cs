@@ -644,7 +644,17 @@ namespace UcClient
             var formHandle = form.Handle;
 
             var mainForegroundHandle = Handle;
-            var foregroundHandle = InteropUtils.GetForegroundWindow();
+            IntPtr foregroundHandle;
+            try
+            {
+                foregroundHandle = InteropUtils.GetForegroundWindow();
+            }
+            catch (Exception ex) when (ex is DllNotFoundException || ex is EntryPointNotFoundException)
+            {
+                // No user32 (Mono): WinForms brings the form to the front.
+                form.Activate();
+                return;
+            }
             // Windows may refuse SetForegroundWindow to a process that does not own the
             // foreground. The fallback queues the handle and sends a fake hotkey, and the hotkey
             // handler retries from keyboard input.

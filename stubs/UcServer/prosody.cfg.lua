@@ -22,6 +22,7 @@ allow_registration = false
 modules_enabled = { "roster", "saslauth", "tls", "disco", "ping", "carbons", "private", "vcard", "groups" }
 modules_disabled = { "s2s" }
 groups_file = data .. "/groups.txt"
+plugin_paths = { data .. "/plugins" }
 
 certificates = data
 ssl = { certificate = data .. "/localhost.crt", key = data .. "/localhost.key" }
@@ -31,6 +32,8 @@ VirtualHost "localhost"
 
 -- The client's chat rooms are on chatrooms.<domain>.
 Component "chatrooms.127.0.0.1" "muc"
+	modules_enabled = { "muc_node_names" }
 	muc_room_default_public = true
 Component "chatrooms.localhost" "muc"
+	modules_enabled = { "muc_node_names" }
 	muc_room_default_public = true

@@ -24,6 +24,7 @@ fi
     for login in ${members//,/ }; do echo "$login@127.0.0.1=$(grep "^$login:" "$here/users.txt" | cut -d: -f4)"; done
   done
 } >"$data/groups.txt"
+mkdir -p "$data/plugins" && cp "$here/mod_muc_node_names.lua" "$data/plugins/"
 if ! (prosodyctl --config "$cfg" status >/dev/null 2>&1 && [ -s "$data/prosody.pid" ] && kill -0 "$(cat "$data/prosody.pid")" 2>/dev/null); then
   # Debian's package may have started its own prosody on port 5222: that one has other hosts and accounts.
   (service prosody stop || true) >/dev/null 2>&1
