@@ -152,7 +152,7 @@ namespace UccAPI
         }
 
         /// <summary>
-        /// The sessions with the buddy that have a message between from and till, oldest first;
+        /// The sessions with the buddy (key -1: with any buddy, the history's "all buddies" filter) that have a message between from and till, oldest first;
         /// with a search string only sessions with a message containing it (case-insensitive).
         /// </summary>
         internal List<UccChatHistorySession> GetChatHistorySessionsForBuddy(long buddyKey, DateTime from, DateTime till, string searchString)
@@ -162,7 +162,7 @@ namespace UccAPI
                 var result = new List<UccChatHistorySession>();
                 if (m_store == null)
                     return result;
-                foreach (var session in m_store.Sessions.Where(s => s.ParticipantKeys.Contains(buddyKey)).OrderBy(s => s.Timestamp))
+                foreach (var session in m_store.Sessions.Where(s => buddyKey == -1 || s.ParticipantKeys.Contains(buddyKey)).OrderBy(s => s.Timestamp))
                 {
                     var messages = m_store.Messages.Where(m => m.SessionKey == session.SessionKey && m.Timestamp >= from && m.Timestamp <= till);
                     if (!string.IsNullOrEmpty(searchString))
