@@ -178,9 +178,8 @@ namespace UcClient
 
             //Don't change the state when some special status is active
             UccXmppPresenceState o = m_serverConnection.ChatClient.OwnPresenceState;
-            // Default and every state from Busy through DoNotDisturbCTI suppress auto-away; this
-            // relies on the enum order keeping those states contiguous.
-            if (o == UccXmppPresenceState.Available ||  (int)o >= (int)UccXmppPresenceState.DoNotDisturb &&  (int)o <= (int)UccXmppPresenceState.DoNotDisturb) return false;
+            // Offline (the enum's default state) and do not disturb suppress auto-away.
+            if (o == UccXmppPresenceState.Unavailable ||  (int)o >= (int)UccXmppPresenceState.DoNotDisturb &&  (int)o <= (int)UccXmppPresenceState.DoNotDisturb) return false;
 
             // Order of the branches sets priority when several conditions hold: calendar, then
             // idle, then screensaver, then lock, then secure screensaver.

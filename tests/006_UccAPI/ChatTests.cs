@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Concurrent;
+using System.Collections.Generic;
 using System.Threading;
 using Tests.UcServer;
 using UcClient;
@@ -69,6 +70,34 @@ namespace Tests.UccAPI
                 Assert.NotEqual("", test2.SendMessage(test2.CreateChatSession(question.JabberIdPeer, false), "Hello test", false));
                 Assert.True(toTest.TryTake(out var answer, TimeSpan.FromSeconds(20)), "test got no answer");
                 Assert.Equal("Hello test", answer.MessageText);
+            }
+        }
+
+        // 003's auto presence: locking the computer sets an available user Away and unlocking restores
+        // Available; an offline user stays offline.
+        [Fact]
+        public void LockingTheComputerSetsAnAvailableUserAwayButNotAnOfflineOne()
+        {
+            var received = new BlockingCollection<UccChatMessage>();
+            bool awayOnLock = global::UcClient.Properties.Settings.Default.AutoPresenceAwayOnLock;
+            using (UccServerConnection test = Login("test", received))
+            using (var controller = new AutoPresenceController(test, new NeonController(test, null)))
+            {
+                var changes = new List<Tuple<bool, UccXmppPresenceState>>();
+                controller.AutoStatusChanged += (isAuto, state, message, reason) => changes.Add(Tuple.Create(isAuto, state));
+                global::UcClient.Properties.Settings.Default.AutoPresenceAwayOnLock = true;
+                try
+                {
+                    controller.OnComputerLocked(true);
+                    controller.OnComputerLocked(false);
+                    test.SetOwnPresence(UccXmppPresenceState.Unavailable, 0, string.Empty);
+                    controller.OnComputerLocked(true);
+                }
+                finally
+                {
+                    global::UcClient.Properties.Settings.Default.AutoPresenceAwayOnLock = awayOnLock;
+                }
+                Assert.Equal(new[] { Tuple.Create(true, UccXmppPresenceState.Away), Tuple.Create(false, UccXmppPresenceState.Available) }, changes);
             }
         }
     }
