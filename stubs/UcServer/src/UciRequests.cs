@@ -48,6 +48,9 @@ namespace UcServer
             return ordered.Skip(Math.Max(0, offset)).Take(count > 0 ? count : int.MaxValue).ToList();
         }
 
+        // A group restriction: "NON_GROUP" keeps the user's own entries, a group id that group's, none all.
+        public static bool InGroup(Entry entry, string groupId) => Telephony.N(groupId) == null || (groupId == "NON_GROUP" ? !entry.Get<bool>("groupCall") && !entry.Get<bool>("groupFax") : entry.Get<string>("groupId") == groupId);
+
         public static Entry Find(List<Entry> entries, string id) => entries.FirstOrDefault(e => e.Id == id) ?? throw Telephony.Unknown("entry", id);
 
         public static Entry Copy(Entry entry, string id)
@@ -420,7 +423,7 @@ namespace UcServer
             {
                 lock (T.Lock)
                 {
-                    var entries = Me.CallList.Where(e => direction == null || direction == CallListEntryDirection.BOTH || e.Get<CallListEntryDirection>("direction") == direction)
+                    var entries = Me.CallList.Where(e => InGroup(e, groupId)).Where(e => direction == null || direction == CallListEntryDirection.BOTH || e.Get<CallListEntryDirection>("direction") == direction)
                         .Where(e => result == null || result == CallListEntryResult.BOTH || e.Get<CallListEntryResult>("result") == result
                             || result == CallListEntryResult.CALLED_BACK && e.Get<bool>("calledBack") || result == CallListEntryResult.NOT_CALLED_BACK && !e.Get<bool>("calledBack")
                             || result == CallListEntryResult.WITH_COMMENT && e.Get<string>("comment") != null || result == CallListEntryResult.WITHOUT_COMMENT && e.Get<string>("comment") == null);
@@ -474,8 +477,8 @@ namespace UcServer
                     return Beans.Make<VoicemailList>("entries", Page(entries, "startTime", startDate, endDate, orderBy, orderDirection, startOffset, requestCount).Select(e => Beans.Make<VoicemailListEntry>(e)).ToList());
                 }
             }
-            // The stand-in keeps no recordings: a message has no sound file.
-            public java.io.File getVoicemailFile(string id) { lock (T.Lock) Find(Me.Voicemails, id); return null; }
+            public java.io.File getVoicemailFile(string id) { lock (T.Lock) { var file = Find(Me.Voicemails, id).Get<string>("file"); return file == null ? null : new java.io.File(file); } }
+            // The recording goes to the client by file transfer (getVoicemailFile); the stand-in serves no URL for it.
             public string getVoicemailFileUrl(string id) { lock (T.Lock) Find(Me.Voicemails, id); return null; }
             public void deleteVoicemailListEntry(string id) => deleteVoicemailListEntries(Beans.List(new[] { id }));
             public void deleteVoicemailListEntries(JList ids)
@@ -537,7 +540,7 @@ namespace UcServer
             {
                 lock (T.Lock)
                 {
-                    var entries = Me.Faxes.Where(e => folder == null || e.Get<FaxListEntryFolder>("folder") == folder);
+                    var entries = Me.Faxes.Where(e => (folder == null || e.Get<FaxListEntryFolder>("folder") == folder) && InGroup(e, groupId));
                     return Beans.Make<FaxList>("entries", Page(entries, "receptionTime", startDate, endDate, orderBy, orderDirection, startOffset, requestCount).Select(e => Beans.Make<FaxListEntry>(PublicFax(e))).ToList());
                 }
             }
@@ -592,7 +595,9 @@ namespace UcServer
                     Me.SentFaxes.Add(fax);
                     if (target != null)
                     {
-                        var path = (pdf ?? text).getAbsolutePath();
+                        // The server keeps its own copy of the document it was sent.
+                        var path = System.IO.Path.Combine(Telephony.FileStore, fax.Id + ".pdf");
+                        System.IO.File.Copy((pdf ?? text).getAbsolutePath(), path, true);
                         var received = new Entry { ["id"] = T.NextId("fax"), ["receptionTime"] = DateTime.UtcNow, ["callerNumber"] = Me.Number, ["calledNumber"] = number, ["callDescription"] = Me.Name,
                             ["folder"] = FaxListEntryFolder.NEW, ["groupFax"] = false, ["incomingFax"] = true, ["partial"] = false, ["file"] = path };
                         target.Faxes.Add(received);
@@ -600,6 +605,7 @@ namespace UcServer
                         var sent = Copy(received, T.NextId("fax"));
                         sent["folder"] = FaxListEntryFolder.SENT;
                         sent["incomingFax"] = false;
+                        sent["callDescription"] = target.Name;
                         Me.Faxes.Add(sent);
                         Server.Send<UciFaxListEvents>(Me, e => e.newFaxListEntry(Beans.Make<FaxListEntry>(PublicFax(sent))));
                     }
@@ -644,7 +650,11 @@ namespace UcServer
                 {
                     var key = Find(Me.FunctionKeys, keyId);
                     var type = key.Get<FunctionKeyType>("type");
-                    if (type == FunctionKeyType.DO_NOT_DISTURB)
+                    // A group login key logs the user off from its groups, or on again.
+                    if (type == FunctionKeyType.GROUP_LOGIN)
+                        foreach (var queue in T.Directory.Queues.Where(q => q.Agents.Contains(Me) && (key.Get<List<int>>("groupIds") ?? new List<int>()).Contains(q.Id)))
+                            T.SetLoggedOn(Me, queue, Me.LoggedOffQueues.Contains(queue.Id));
+                    else if (type == FunctionKeyType.DO_NOT_DISTURB)
                         new UserStates(T).setDoNotDisturbSetting(!Me.DoNotDisturb);
                     else if (key.Get<string>("phoneNumber") != null)
                         T.Place(Me, Telephony.N(parameter) ?? key.Get<string>("phoneNumber"), null, null);
@@ -672,12 +682,13 @@ namespace UcServer
                 }
             }
             public JList getRedirectSettingsForKey(string keyId) { lock (T.Lock) return Beans.List((Watched(keyId)?.Redirects ?? new List<Entry>()).Select(r => Beans.Make<RedirectSetting>(r))); }
-            private FunctionKeySearchResult Search(string term, string searchId, Func<User, bool> match)
+            // Searches find the other users; a search by account id also finds the caller (the queue panel looks up its own agent).
+            private FunctionKeySearchResult Search(string term, string searchId, Func<User, bool> match, bool withMe = false)
             {
                 lock (T.Lock)
                 {
                     var results = new java.util.HashMap();
-                    foreach (var user in T.Directory.Users.Where(u => u != Me && match(u)))
+                    foreach (var user in T.Directory.Users.Where(u => (withMe || u != Me) && match(u)))
                         results.put(user.Login, T.KeyOf(new Entry { ["id"] = "search-" + user.Login, ["type"] = FunctionKeyType.BUSY_LAMP_FIELD, ["name"] = user.Name, ["phoneNumber"] = user.Number }));
                     var result = Beans.Make<FunctionKeySearchResult>("searchId", searchId, "searchTerm", term, "resultList", results);
                     Server.Send<UciFunctionKeyEvents>(Me, e => e.functionKeySearchTerminates(searchId));
@@ -688,7 +699,7 @@ namespace UcServer
                 Search(term, searchId, u => u.Name.IndexOf(term ?? "", StringComparison.OrdinalIgnoreCase) >= 0 || u.Number.Contains(term ?? ""));
             public FunctionKeySearchResult searchFunctionKeysByEmail(string email, string searchId) => Search(email, searchId, u => string.Equals(u.Email, email, StringComparison.OrdinalIgnoreCase));
             public FunctionKeySearchResult searchFunctionKeysByJabberId(string jabberId, string searchId) => Search(jabberId, searchId, u => string.Equals(u.ChatJid(Server.Host), jabberId?.Split('/')[0], StringComparison.OrdinalIgnoreCase));
-            public FunctionKeySearchResult searchFunctionKeysByAccountId(java.lang.Integer accountId, string searchId) => Search(accountId?.ToString(), searchId, u => accountId != null && T.Directory.Users.IndexOf(u) + 1 == accountId.intValue());
+            public FunctionKeySearchResult searchFunctionKeysByAccountId(java.lang.Integer accountId, string searchId) => Search(accountId?.ToString(), searchId, u => accountId != null && T.Directory.Users.IndexOf(u) + 1 == accountId.intValue(), true);
             // Searches answer at once, so there is nothing left to end.
             public void terminateSearchRequest(string searchId) { }
         }
@@ -771,8 +782,7 @@ namespace UcServer
             public JList getGroupSettings()
             {
                 lock (T.Lock)
-                    return Beans.List(T.Directory.Queues.Where(q => q.Agents.Contains(Me)).Select(q => Beans.Make<GroupSetting>("id", q.Id.ToString(), "name", q.Name,
-                        "logonId", q.Number, "loggedOn", !Me.LoggedOffQueues.Contains(q.Id), "phoneNumbers", new[] { q.Number })));
+                    return T.GroupSettingsOf(Me);
             }
         }
 
@@ -794,8 +804,10 @@ namespace UcServer
             public JList getQueueAgents(int queueAccountId)
             {
                 lock (T.Lock)
-                    return Beans.List(Mine(queueAccountId).Agents.Select(a => Beans.Make<QueueAgentState>("accountId", T.Directory.Users.IndexOf(a) + 1, "queueAccountId", queueAccountId,
-                        "loggedIn", !a.LoggedOffQueues.Contains(queueAccountId), "name", a.Name, "telephonyState", T.TelephonyStateOf(a), "chatPresence", a.Presence, "doNotDisturbSetting", a.DoNotDisturb)));
+                {
+                    var queue = Mine(queueAccountId);
+                    return Beans.List(queue.Agents.Select(a => T.AgentStateOf(a, queue)));
+                }
             }
             public QueueStatistics getQueueStatistics(int queueAccountId) { lock (T.Lock) return T.StatisticsOf(Mine(queueAccountId)); }
             // The agent takes the waiting caller (callId) or, without one, the longest waiting caller.
@@ -811,6 +823,7 @@ namespace UcServer
                     call.Caller.Peer = leg;
                     call.Caller.PeerName = Me.Name;
                     call.Caller.Queued = null;
+                    leg.GroupId = queue.Id.ToString();
                     call.State = QueueCallState.connected;
                     call.Connected = DateTime.UtcNow;
                     T.QueueCalls.Remove(call);
