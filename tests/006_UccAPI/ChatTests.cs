@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Concurrent;
 using System.Collections.Generic;
+using System.Linq;
 using System.Threading;
 using Tests.UcServer;
 using UcClient;
@@ -16,9 +17,10 @@ namespace Tests.UccAPI
     {
         public ChatTests(UcServerTests.Server server) { }
 
-        private static UccServerConnection Login(string loginId, BlockingCollection<UccChatMessage> received)
+        private static UccServerConnection Login(string loginId, BlockingCollection<UccChatMessage> received, bool history = false)
         {
             var connection = new UccServerConnection(2, 0, false, 1, "en", "en", true, "UccApiTest", false, false, false, false, "");
+            connection.ChatClient.ChatHistoryEnabled = history;
             connection.EventQueue.AddEventHandler(e =>
             {
                 if (e is UccChatMessageEvent message && !message.ChatMessage.Outbound)
@@ -70,6 +72,27 @@ namespace Tests.UccAPI
                 Assert.NotEqual("", test2.SendMessage(test2.CreateChatSession(question.JabberIdPeer, false), "Hello test", false));
                 Assert.True(toTest.TryTake(out var answer, TimeSpan.FromSeconds(20)), "test got no answer");
                 Assert.Equal("Hello test", answer.MessageText);
+            }
+        }
+
+        // The client's own chat history lists a conversation again at the next login, under the history
+        // panel's "all buddies" filter (buddy key -1).
+        [Fact]
+        public void ChatHistoryListsThePastConversationAtTheNextLogin()
+        {
+            var text = "History " + Guid.NewGuid();
+            var received = new BlockingCollection<UccChatMessage>();
+            using (UccServerConnection test = Login("test", received, true), test2 = Login("test2", received))
+            {
+                Assert.NotEqual("", test.SendMessage(test.CreateChatSession("test2@127.0.0.1", false), text, false));
+                Until(() => test.GetChatHistoryBuddies().Any(b => b.JabberId == "test2@127.0.0.1"
+                    && test.GetChatHistorySessionsForBuddy(b.BuddyKey, DateTime.MinValue, DateTime.MaxValue, text).Count == 1), "the message is not in the history");
+            }
+            using (UccServerConnection test = Login("test", received, true))
+            {
+                var sessions = test.GetChatHistorySessionsForBuddy(-1, DateTime.MinValue, DateTime.MaxValue, text);
+                Assert.Single(sessions);
+                Assert.Contains(test.GetChatHistoryMessagesForSession(sessions[0].SessionKey), m => m.MessageText == text && m.Outbound);
             }
         }
 
