@@ -1,8 +1,9 @@
-// Stand-in for the Kuando Busylight SDK (USB presence light with sound). No Busylight is
-// attached to this machine: the device list is empty, and light and alert requests only
-// record the last colour and sound asked for.
+// Stand-in for the Kuando Busylight SDK (USB presence light with sound). It reports one
+// attached Busylight (light and sound) and records each colour and sound it is told to show,
+// as a line in device-standins.log in the temp folder.
 using System;
 using System.Collections.Generic;
+using System.IO;
 
 namespace Busylight
 {
@@ -71,21 +72,29 @@ namespace Busylight
         public BusylightColor CurrentColor { get; private set; } = BusylightColor.Off;
         public BusylightSoundClip? CurrentSound { get; private set; }
 
-        public bool IsSoundSupported => false;
+        public bool IsSoundSupported => true;
 
-        public List<BusylightDevice> GetAttachedBusylightDeviceList() => new List<BusylightDevice>();
+        public List<BusylightDevice> GetAttachedBusylightDeviceList() =>
+            new List<BusylightDevice> { new BusylightDevice { IsLightSupported = true, IsSoundSupported = true } };
 
         public void Light(BusylightColor color)
         {
             CurrentColor = color;
             CurrentSound = null;
+            Record("light " + Describe(color));
         }
 
         public void Alert(BusylightColor color, BusylightSoundClip sound, BusylightVolume volume)
         {
             CurrentColor = color;
             CurrentSound = volume == BusylightVolume.Mute ? (BusylightSoundClip?)null : sound;
+            Record("alert " + Describe(color) + " sound " + (CurrentSound?.ToString() ?? "none") + " volume " + volume);
         }
+
+        private static string Describe(BusylightColor c) => c.RedRgbValue + "," + c.GreenRgbValue + "," + c.BlueRgbValue;
+
+        internal static void Record(string line) =>
+            File.AppendAllText(Path.Combine(Path.GetTempPath(), "device-standins.log"), DateTime.Now.ToString("HH:mm:ss.fff") + " Busylight " + line + Environment.NewLine);
 
         public void Terminate()
         {

@@ -1,9 +1,11 @@
-// Stand-in for the Jabra .NET SDK: the headset device service and the integration service. It
-// finds no Jabra devices on this machine (no USB HID access), reports its first scan as done
-// and keeps the client state the program sets.
+// Stand-in for the Jabra .NET SDK: the headset device service and the integration service. Its
+// first scan finds one attached USB headset, which records each ringer, hook and busylight state
+// it is told, as a line in device-standins.log in the temp folder; it keeps the client state the
+// program sets.
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
+using System.IO;
 
 namespace JabraSDK
 {
@@ -181,13 +183,13 @@ namespace JabraSDK
 
         private class DeviceService : IDeviceService
         {
-            private readonly List<IDevice> m_devices = new List<IDevice>();
+            private readonly List<IDevice> m_devices = new List<IDevice> { new AttachedDevice() };
             private EventHandler m_firstScanDone;
 
             public string SdkVersion => "stand-in";
             public ReadOnlyCollection<IDevice> AvailableDevices => m_devices.AsReadOnly();
 
-            /// <summary>The scan finds no devices; a handler added later is told at once that it is done.</summary>
+            /// <summary>The scan is done at once; a handler added later is told so when it is added.</summary>
             public event EventHandler FirstScanDone
             {
                 add { m_firstScanDone += value; value?.Invoke(this, EventArgs.Empty); }
@@ -208,6 +210,39 @@ namespace JabraSDK
             }
 
             public void SetStdHIDEventsFromJabraDevices(bool enable) { }
+        }
+
+        private class AttachedDevice : IDevice
+        {
+            private HidState m_hidState = HidState.Std;
+
+            public int DeviceId => 1;
+            public string Name => "Jabra USB headset";
+            public int ProductId => 0x0420;
+            public int VendorId => 2830;
+            public string ElectronicSerialNumber => "0001";
+            public string FirmwareVersion => "1.0";
+            public DeviceConnectionType DeviceConnectionType => DeviceConnectionType.USB;
+            public bool IsGnHidStdHidSupported => true;
+            public bool IsSetBusylightSupported => true;
+            public bool IsHookStateSupported => true;
+            public bool IsInBandRingerSupported => false;
+            public bool IsOutBandRingerSupported => true;
+            public bool UseInBandRinger => false;
+            public bool IsDongleDevice => false;
+            public bool IsOffHook { get; private set; }
+            public bool IsRinging { get; private set; }
+            public bool IsLocked { get; private set; }
+            public HidState GetHidWorkingState() => m_hidState;
+            public void SetHidWorkingState(HidState state) { m_hidState = state; Record("hid working state " + state); }
+            public void SetRinger(bool ringing) { IsRinging = ringing; Record("ringer " + (ringing ? "on" : "off")); }
+            public void SetHookState(bool offHook) { IsOffHook = offHook; Record(offHook ? "off hook" : "on hook"); }
+            public void SetBusylightState(bool on) { Record("busylight " + (on ? "on" : "off")); }
+            public bool Lock() => IsLocked = true;
+            public bool Unlock() { IsLocked = false; return true; }
+
+            private void Record(string line) =>
+                File.AppendAllText(Path.Combine(Path.GetTempPath(), "device-standins.log"), DateTime.Now.ToString("HH:mm:ss.fff") + " Jabra " + Name + " " + line + Environment.NewLine);
         }
 
         private class IntegrationService : IIntegrationService

@@ -1,9 +1,10 @@
 // Stand-in for the parts of the Plantronics (Spokes) COM SDK that 006's embedded interop types
 // refer to but do not hold: the three event argument interfaces, and the session manager that
-// raises the events. No Plantronics runtime is installed here: the session manager finds no
-// device, so no event is raised; headset commands only record the state asked for.
+// raises the events. It reports one attached headset and records each headset command it is
+// sent, as a line in device-standins.log in the temp folder.
 // The enum-typed values are passed as their numbers (the enums live in 006).
 using System;
+using System.IO;
 
 namespace Interop.Plantronics
 {
@@ -53,14 +54,15 @@ namespace Interop.Plantronics
 
         public string ApplicationName { get; }
 
-        /// <summary>No Plantronics device is attached to this machine.</summary>
-        public bool IsDeviceAttached => false;
+        /// <summary>One headset is attached.</summary>
+        public bool IsDeviceAttached => true;
 
         public HeadsetCommand LastCommand { get; private set; }
 
         public void SendCommand(HeadsetCommand command)
         {
             LastCommand = command;
+            File.AppendAllText(Path.Combine(Path.GetTempPath(), "device-standins.log"), DateTime.Now.ToString("HH:mm:ss.fff") + " Plantronics headset " + command + Environment.NewLine);
         }
 
         public void Dispose()

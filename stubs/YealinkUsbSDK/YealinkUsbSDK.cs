@@ -1,8 +1,10 @@
 // Stand-in for the Yealink USB SDK: the headset device service and the Yealink connector
-// integration. It finds no Yealink devices on this machine (no USB HID access), reports its
-// first scan as done and keeps the softphone state the program sets.
+// integration. Its first scan finds one attached USB headset, which records each ring, hook,
+// busylight and contact it is told, as a line in device-standins.log in the temp folder; it
+// keeps the softphone state the program sets.
 using System;
 using System.Collections.Generic;
+using System.IO;
 
 namespace YealinkUsbSDK
 {
@@ -158,7 +160,9 @@ namespace YealinkUsbSDK
 
             public string SdkVersion => "stand-in";
 
-            /// <summary>The scan finds no devices; a handler added later is told at once that it is done.</summary>
+            private readonly List<IDevice> m_devices = new List<IDevice> { new AttachedDevice() };
+
+            /// <summary>The scan is done at once; a handler added later is told so when it is added.</summary>
             public event EventHandler FirstScanDone
             {
                 add { m_firstScanDone += value; value?.Invoke(this, EventArgs.Empty); }
@@ -171,9 +175,34 @@ namespace YealinkUsbSDK
             public event EventHandler<TranslatedButtonInputEventArgs> TranslatedButtonInput;
             public event EventHandler<SoftPhoneFocusChangeEventArgs> SoftPhoneFocusChangeInput;
 
-            public List<IDevice> GetAllAvailableDevices() => new List<IDevice>();
+            public List<IDevice> GetAllAvailableDevices() => new List<IDevice>(m_devices);
 
             public void SetStdHIDEventsFromYealinkDevices(bool enable) { }
+        }
+
+        private class AttachedDevice : IDevice
+        {
+            private HidStateDef m_hidState = HidStateDef.StdHidState;
+
+            public int DeviceId => 1;
+            public string Name => "Yealink USB headset";
+            public int ProductId => 0x0100;
+            public DeviceConnectionType DeviceConnectionType => DeviceConnectionType.Usb;
+            public bool IsDongleDevice => false;
+            public bool IsYlHidStdHidSupported() => true;
+            public HidStateDef GetHidWorkingState() => m_hidState;
+            public void SetHidWorkingState(HidStateDef state) { m_hidState = state; Record("hid working state " + state); }
+            public bool IsBusylightSupported() => true;
+            public bool IsOffHookSupported() => true;
+            public bool IsRingSupported() => true;
+            public List<PairedDevice> GetPairedList() => new List<PairedDevice>();
+            public void SetRing(bool ringing) => Record("ring " + (ringing ? "on" : "off"));
+            public void SetOffHook(bool offHook) => Record(offHook ? "off hook" : "on hook");
+            public void SetCurrentTalkContact(ContactInfo contact) => Record("talk contact " + contact?.Name + " " + contact?.Number);
+            public void SetBusylightStatus(UsbBusylight status) => Record("busylight " + status);
+
+            private void Record(string line) =>
+                File.AppendAllText(Path.Combine(Path.GetTempPath(), "device-standins.log"), DateTime.Now.ToString("HH:mm:ss.fff") + " Yealink " + Name + " " + line + Environment.NewLine);
         }
 
         private class IntegrationService : IIntegrationService
