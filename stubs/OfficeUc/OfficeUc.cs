@@ -1,6 +1,8 @@
 // Stand-in for the Microsoft.Office.Uc COM interop assembly (the Office IM-provider / presence API,
 // "UCCollaborationLib"). The client implements these interfaces itself and registers them with COM;
-// the stand-in declares the names the client uses, with the members it calls through them.
+// the stand-in declares the names the client uses. The interfaces Office calls the client through
+// (integration, client, self, contact manager, contact, automation) carry the members the client
+// implements; their class-named interfaces (LyncClient, Self, ...) derive from them.
 namespace Microsoft.Office.Uc
 {
     public interface AlertLevel { }
@@ -9,14 +11,11 @@ namespace Microsoft.Office.Uc
     public interface ClientSettings { }
     public interface ClientStateChangedEventData { }
     public interface ConferenceScheduler { }
-    public interface Contact
-    {
-        string Uri { get; }
-    }
+    public interface Contact : IContact { }
     public interface ContactEndpoint { }
     public interface ContactInformationChangedEventData { }
     public interface ContactInformationDictionary { }
-    public interface ContactManager { }
+    public interface ContactManager : IContactManager { }
     public interface ContactSettingDictionary { }
     public interface ContactSubscription { }
     public interface Conversation { }
@@ -31,25 +30,115 @@ namespace Microsoft.Office.Uc
     public interface GroupCollection { }
     public interface IAlertLevel { }
     public interface IApplicationRegistration { }
-    public interface IAutomation { }
+    public interface IAutomation
+    {
+        ConversationWindow GetConversationWindow(Conversation _conversation);
+        ConversationWindow JoinConference(string _conferenceUrl);
+        AsynchronousOperation JoinConferenceEx(string _conferenceUrl, long _parentHWND, object _callback, object _state);
+        void LaunchAddContactWizard(string _contactEmail);
+        ConversationWindow StartConversation(AutomationModalities _conversationModes, string[] _participantUris, AutomationModalitySettings[] _contextTypes, object[] _contextDatas);
+        AsynchronousOperation StartConversationEx(AutomationModalities _conversationModes, string[] _participantUris, AutomationModalitySettings[] _contextTypes, object[] _contextDatas, object _callback, object _state);
+    }
     public interface IClientStateChangedEventData { }
-    public interface IContact { }
+    public interface IContact
+    {
+        ContactInformationDictionary BatchGetContactInformation(ContactInformationType[] _contactInformationTypes);
+        bool CanChangeSetting(ContactSetting _contactSetting);
+        bool CanMoveToGroup(Group _targetGroup, Group _sourceGroup);
+        bool CanStart(ModalityTypes _modalityTypes);
+        AsynchronousOperation ChangeSetting(ContactSetting _contactSettingType, object _contactSettingValue, object _contactCallback, object _state);
+        ContactManager ContactManager { get; }
+        ContactEndpoint CreateContactEndpoint(string _telephoneUri);
+        GroupCollection CustomGroups { get; }
+        object GetContactInformation(ContactInformationType _contactInformationType);
+        ContactInformationDictionary GetMultipleContactInformation(ContactInformationType[] _contactInformationTypes);
+        AsynchronousOperation GetOrganizationInformation(OrganizationStructureTypes _orgInfoTypes, object _contactCallback, object _state);
+        AsynchronousOperation MoveToGroup(Group _targetGroup, Group _sourceGroup, object _contactCallback, object _state);
+        ContactSettingDictionary Settings { get; }
+        UnifiedCommunicationType UnifiedCommunicationType { get; }
+        string Uri { get; }
+    }
     public interface IContactEndpoint { }
     public interface IContactInformationChangedEventData { }
     public interface IContactInformationDictionary { }
-    public interface IContactManager { }
+    public interface IContactManager
+    {
+        AsynchronousOperation AddCustomGroup(string _customGroupName, object _contactsAndGroupsCallback, object _state);
+        AsynchronousOperation AddDistributionGroup(DistributionGroup _distributionGroup, object _contactsAndGroupsCallback, object _state);
+        ContactSubscription CreateSubscription();
+        Contact GetContactByTel(string _telUri);
+        Contact GetContactByUri(string _contactUri);
+        string GetExpertSearchQueryString(string _searchString);
+        SearchFields GetSearchFields();
+        string GetSearchProviderID(SearchProviders _provider);
+        SearchProviderStatusType GetSearchProviderStatus(SearchProviders _provider);
+        Contact GetSelfContact();
+        GroupCollection Groups { get; }
+        AsynchronousOperation Lookup(string _lookupString, object _contactsAndGroupsCallback, object _state);
+        AsynchronousOperation RemoveContactFromAllGroups(Contact _contact, object _contactsAndGroupsCallback, object _state);
+        AsynchronousOperation RemoveGroup(Group _group, object _contactsAndGroupsCallback, object _state);
+        void ResumeSubscriptions();
+        AsynchronousOperation Search(string _searchString, SearchProviders _providers, SearchFields _searchFields, SearchOptions _searchOptions, uint _maxResults, object _contactsAndGroupsCallback, object _state);
+        void SuspendSubscriptions();
+    }
     public interface IConversationManager { }
-    public interface ILyncClient { }
-    public interface ISelf { }
-    public interface IUCOfficeIntegration { }
-    public interface LyncClient { }
+    public interface ILyncClient
+    {
+        LyncClientCapabilityTypes Capabilities { get; }
+        ConferenceScheduler ConferenceScheduler { get; }
+        ContactManager ContactManager { get; }
+        ConversationManager ConversationManager { get; }
+        ApplicationRegistration CreateApplicationRegistration(string _appGuid, string _appName);
+        DelegatorClient[] DelegatorClients { get; }
+        DeviceManager DeviceManager { get; }
+        bool InSuppressedMode { get; }
+        AsynchronousOperation Initialize(string _clientName, string _version, string _clientShortName, string _clientNameAbbreviation, string _clientLongName, SupportedFeatures _supportedFeatures, object _CommunicatorClientCallback, object _state);
+        Self Self { get; }
+        AsynchronousOperation Shutdown(object _CommunicatorClientCallback, object _state);
+        AsynchronousOperation SignIn(string _userUri, string _domainAndUsername, string _password, object _CommunicatorClientCallback, object _state);
+        SignInConfiguration SignInConfiguration { get; }
+        AsynchronousOperation SignOut(object _CommunicatorClientCallback, object _state);
+        ClientState State { get; }
+        ClientType Type { get; }
+        string Uri { get; }
+        Utilities Utilities { get; }
+        ContactManager PrivateContactManager { get; }
+        RoomManager RoomManager { get; }
+        ClientSettings Settings { get; }
+    }
+    public interface ISelf
+    {
+        bool CanSetPhone(ContactEndpointType _phoneType);
+        Contact Contact { get; }
+        Phone CreatePhone(ContactEndpointType _phoneType, string _phoneUri, bool _toBePublished);
+        Phone GetPhone(ContactEndpointType _phoneType);
+        CustomAvailabilityState[] GetPublishableCustomAvailabilityStates(int _localeId);
+        object GetSettingInternal(SettingItemTypeInternal _settingItem);
+        bool IsInResiliencyMode { get; }
+        AccessPermission[] Permissions { get; }
+        Phone[] Phones { get; }
+        bool PhotoDisplayed { get; }
+        AsynchronousOperation PublishContactInformation(PublishableContactInformationType[] _publishablePresenceItemTypes, object[] _publishablePresenceItemValues, object _selfCallback, object _state);
+        AsynchronousOperation RemovePhone(ContactEndpointType _phoneType, object _selfCallback, object _state);
+        AsynchronousOperation SetPhone(ContactEndpointType _phoneType, string _phoneUri, bool _toBePublished, object _selfCallback, object _state);
+        AsynchronousOperation SetPhones(Phone[] _phones, object _selfCallback, object _state);
+        ContactEndpoint TestCallEndpoint { get; }
+        AlertLevel GetAlertLevelForNotification(string _senderIdentity, NotificationTypes _notificationTypes, NotificationUrgencyType _notificationUrgency);
+    }
+    public interface IUCOfficeIntegration
+    {
+        string GetAuthenticationInfo(string _version);
+        object GetInterface(string _version, OIInterface _interface);
+        OIFeature GetSupportedFeatures(string _version);
+    }
+    public interface LyncClient : ILyncClient { }
     public interface Phone { }
     public interface PreviousConversationsManagerDictionary { }
     public interface RoomManager { }
     public interface SearchProviderStateChangedEventData { }
-    public interface Self { }
+    public interface Self : ISelf { }
     public interface SignInConfiguration { }
-    public interface UCOfficeIntegration { }
+    public interface UCOfficeIntegration : IUCOfficeIntegration { }
     public interface Utilities { }
     public interface VoiceMailsManager { }
     public interface _IClientSettingsEvents { }

@@ -677,7 +677,7 @@ namespace UcServer
                 lock (T.Lock)
                 {
                     var results = new java.util.HashMap();
-                    foreach (var user in T.Directory.Users.Where(u => u != Me && match(u)))
+                    foreach (var user in T.Directory.Users.Where(match))
                         results.put(user.Login, T.KeyOf(new Entry { ["id"] = "search-" + user.Login, ["type"] = FunctionKeyType.BUSY_LAMP_FIELD, ["name"] = user.Name, ["phoneNumber"] = user.Number }));
                     var result = Beans.Make<FunctionKeySearchResult>("searchId", searchId, "searchTerm", term, "resultList", results);
                     Server.Send<UciFunctionKeyEvents>(Me, e => e.functionKeySearchTerminates(searchId));
@@ -685,7 +685,8 @@ namespace UcServer
                 }
             }
             public FunctionKeySearchResult searchFunctionKeys(string term, string searchId) =>
-                Search(term, searchId, u => u.Name.IndexOf(term ?? "", StringComparison.OrdinalIgnoreCase) >= 0 || u.Number.Contains(term ?? ""));
+                Search(term, searchId, u => u != Me && (u.Name.IndexOf(term ?? "", StringComparison.OrdinalIgnoreCase) >= 0 || u.Number.Contains(term ?? "")));
+            // The lookups by address find the user's own key too (the Office integration builds its self contact from it).
             public FunctionKeySearchResult searchFunctionKeysByEmail(string email, string searchId) => Search(email, searchId, u => string.Equals(u.Email, email, StringComparison.OrdinalIgnoreCase));
             public FunctionKeySearchResult searchFunctionKeysByJabberId(string jabberId, string searchId) => Search(jabberId, searchId, u => string.Equals(u.ChatJid(Server.Host), jabberId?.Split('/')[0], StringComparison.OrdinalIgnoreCase));
             public FunctionKeySearchResult searchFunctionKeysByAccountId(java.lang.Integer accountId, string searchId) => Search(accountId?.ToString(), searchId, u => accountId != null && T.Directory.Users.IndexOf(u) + 1 == accountId.intValue());
