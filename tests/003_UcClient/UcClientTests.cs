@@ -17,7 +17,9 @@ namespace Tests.UcClientTests
         /// <summary>
         /// The main window is built as Program.Main builds it (not shown, so its Load does not ask
         /// for the login), then every panel of the View menu is added through FormMain.AddPanel
-        /// and every dialog FormMain opens is created and shown: none throws.
+        /// and every dialog FormMain opens is created and shown: none throws, each fits a 1280x1024
+        /// screen and every control of it (the named ones; the editors' own parts have no name) lies
+        /// inside its parent's client area.
         /// </summary>
         [Fact]
         public void MainWindowPanelsAndDialogsAreCreated()
@@ -56,6 +58,11 @@ namespace Tests.UcClientTests
                     { "FormWhatsNew", () => new FormWhatsNew() },
                     { "FormWaitingAudioTest", () => new FormWaitingAudioTest() },
                     { "FormFunctionKeysEditor", () => new FormFunctionKeysEditor(server, form, barManager) },
+                    { "FormFunctionKeyProperties", () => new FormFunctionKeyProperties() },
+                    { "FormUrlEdit", () => new FormUrlEdit() },
+                    { "FormCallResponseUrlEdit", () => new FormCallResponseUrlEdit() },
+                    { "FormConferenceSelectUser", () => new FormConferenceSelectUser() },
+                    { "FormChatStateConfiguration", () => new FormChatStateConfiguration(barManager) },
                 };
                 foreach (var dialog in dialogs)
                     Try(failures, dialog.Key, () =>
@@ -64,11 +71,23 @@ namespace Tests.UcClientTests
                         {
                             created.Show();
                             Application.DoEvents();
+                            if (created.Width > 1280 || created.Height > 1024) failures.Add(dialog.Key + ": size " + created.Size);
+                            CheckInsideParents(created, failures, dialog.Key);
                             created.Close();
                         }
                     });
             }
             Assert.True(failures.Count == 0, string.Join(Environment.NewLine, failures));
+        }
+
+        private static void CheckInsideParents(Control parent, List<string> failures, string form)
+        {
+            foreach (Control child in parent.Controls)
+            {
+                if (child.Name.Length > 0 && !parent.ClientRectangle.Contains(child.Bounds))
+                    failures.Add(form + ": " + child.Name + " " + child.Bounds + " outside " + parent.Name + " " + parent.ClientRectangle);
+                CheckInsideParents(child, failures, form);
+            }
         }
 
         private static void Try(List<string> failures, string name, Action action)
