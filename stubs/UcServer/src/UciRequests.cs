@@ -682,7 +682,8 @@ namespace UcServer
                 }
             }
             public JList getRedirectSettingsForKey(string keyId) { lock (T.Lock) return Beans.List((Watched(keyId)?.Redirects ?? new List<Entry>()).Select(r => Beans.Make<RedirectSetting>(r))); }
-            // Searches find the other users; a search by account id also finds the caller (the queue panel looks up its own agent).
+            // Searches find the other users; a search by account id also finds the caller (the queue panel looks up its own agent),
+            // and so does one by jabber id (the Office integration builds its self contact from it).
             private FunctionKeySearchResult Search(string term, string searchId, Func<User, bool> match, bool withMe = false)
             {
                 lock (T.Lock)
@@ -698,7 +699,7 @@ namespace UcServer
             public FunctionKeySearchResult searchFunctionKeys(string term, string searchId) =>
                 Search(term, searchId, u => u.Name.IndexOf(term ?? "", StringComparison.OrdinalIgnoreCase) >= 0 || u.Number.Contains(term ?? ""));
             public FunctionKeySearchResult searchFunctionKeysByEmail(string email, string searchId) => Search(email, searchId, u => string.Equals(u.Email, email, StringComparison.OrdinalIgnoreCase));
-            public FunctionKeySearchResult searchFunctionKeysByJabberId(string jabberId, string searchId) => Search(jabberId, searchId, u => string.Equals(u.ChatJid(Server.Host), jabberId?.Split('/')[0], StringComparison.OrdinalIgnoreCase));
+            public FunctionKeySearchResult searchFunctionKeysByJabberId(string jabberId, string searchId) => Search(jabberId, searchId, u => string.Equals(u.ChatJid(Server.Host), jabberId?.Split('/')[0], StringComparison.OrdinalIgnoreCase), true);
             public FunctionKeySearchResult searchFunctionKeysByAccountId(java.lang.Integer accountId, string searchId) => Search(accountId?.ToString(), searchId, u => accountId != null && T.Directory.Users.IndexOf(u) + 1 == accountId.intValue(), true);
             // Searches answer at once, so there is nothing left to end.
             public void terminateSearchRequest(string searchId) { }
