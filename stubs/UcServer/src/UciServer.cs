@@ -34,8 +34,8 @@ namespace UcServer
         private XmppXmlRpcClient eventClient;
         // full JID of a client -> its user and the event services it subscribed
         private readonly ConcurrentDictionary<string, Tuple<User, HashSet<string>>> subscribers = new ConcurrentDictionary<string, Tuple<User, HashSet<string>>>(StringComparer.OrdinalIgnoreCase);
-        private readonly BlockingCollection<Action> outgoing = new BlockingCollection<Action>();
-        private Thread sender;
+        // one queue and sender thread per client, so that a client that is gone delays only its own events
+        private readonly ConcurrentDictionary<string, BlockingCollection<Action>> outgoing = new ConcurrentDictionary<string, BlockingCollection<Action>>(StringComparer.OrdinalIgnoreCase);
 
         public UciServer(Directory directory, string host, int port, string password)
         {
@@ -77,8 +77,6 @@ namespace UcServer
             rpcServer.startup();
             eventClient = XmppXmlRpcClient.createWithNewConnection(Account, "EVENTS", password, host, port, false, true, false);
             eventClient.open();
-            sender = new Thread(() => { foreach (var send in outgoing.GetConsumingEnumerable()) send(); }) { IsBackground = true, Name = "UCI events" };
-            sender.Start();
         }
 
         /// <summary>Sends an event to every client of the user that subscribed the events interface T.</summary>
@@ -91,7 +89,12 @@ namespace UcServer
                     if (!subscriber.Value.Item2.Contains(service))
                         continue;
                 var jid = subscriber.Key;
-                outgoing.Add(() =>
+                outgoing.GetOrAdd(jid, _ =>
+                {
+                    var queue = new BlockingCollection<Action>();
+                    new Thread(() => { foreach (var next in queue.GetConsumingEnumerable()) next(); }) { IsBackground = true, Name = "UCI events to " + jid }.Start();
+                    return queue;
+                }).Add(() =>
                 {
                     try { send((T)eventClient.createRpcProxy(ClassLiteral<T>.Value, new JID(jid))); }
                     catch (Exception e)
@@ -111,7 +114,8 @@ namespace UcServer
 
         public void Dispose()
         {
-            outgoing.CompleteAdding();
+            foreach (var queue in outgoing.Values)
+                queue.CompleteAdding();
             eventClient?.close();
             rpcServer?.shutdown();
         }
