@@ -336,7 +336,7 @@ namespace UcClient
             }
 
             // Input whose trimmed length is under 2 characters only shows a warning. For example,
-            // " 5 " trims to "5", length 1, so no search starts.
+            // " S " trims to "S", length 1, so no search starts.
             if (input.Trim().Length < 2)
             {
                 ShowErrorMinimumInput();

@@ -231,7 +231,7 @@ namespace UcClient
 
         /// <summary>
         /// Re-checks the current text when the timer fires, because the input may have changed
-        /// since the timer started. A warning is set only for a numeric-looking entry that is still
+        /// since the timer started. A warning is set only for a name (not a number) that is still
         /// under two characters after trimming.
         /// </summary>
         private void timerShowShortSearchStringWarning_Tick(object sender, EventArgs e)

@@ -34,7 +34,9 @@ namespace UccAPI
         /// <summary>Chat messages longer than this many characters count as big.</summary>
         public const int BigChatMessageLength = 2000;
 
-        public static readonly Regex DigitsBracketsPlusDotWhitespace = new Regex(@"^[\d\(\)\+\.\s/-]*$", RegexOptions.Compiled);
+        // Matches input with a character besides digits, brackets, plus, dot, whitespace, slash and dash, that is
+        // a name: the contact search (ContactSearchController) looks names up, a number is dialled as it is.
+        public static readonly Regex DigitsBracketsPlusDotWhitespace = new Regex(@"[^\d\(\)\+\.\s/-]", RegexOptions.Compiled);
         public static readonly Regex DigitsAndWildcards = new Regex(@"^[\d\*\?\+]*$", RegexOptions.Compiled);
 
         #region Resources and localization

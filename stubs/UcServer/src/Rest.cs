@@ -241,7 +241,7 @@ namespace UcServer
             }));
 
         private static Dictionary<string, string> Values(JObject contact) =>
-            contact["blocks"]?.SelectMany(b => b["attributes"] ?? new JArray()).Where(a => a["name"] != null).GroupBy(a => (string)a["name"]).ToDictionary(g => g.Key, g => (string)g.First()["value"]) ?? new Dictionary<string, string>();
+            contact["blocks"]?.SelectMany(b => b["attributes"] ?? new JArray()).Where(a => a["name"] != null).GroupBy(a => (string)a["name"]).ToDictionary(g => g.Key, g => (string)g.First()["value"], StringComparer.OrdinalIgnoreCase) ?? new Dictionary<string, string>();
 
         private static bool Matches(string term, params string[] values) => string.IsNullOrEmpty(term) || values.Any(v => v != null && v.IndexOf(term, StringComparison.OrdinalIgnoreCase) >= 0);
 
@@ -277,23 +277,28 @@ namespace UcServer
             return null;
         }
 
+        // The UCI type first, then the names the client's REST model gives it (the first one is sent).
         private static readonly string[][] KeyTypes =
         {
-            new[] { "BLF", "BUSY_LAMP_FIELD" }, new[] { "DI", "QUICK_DIAL" }, new[] { "DND", "DO_NOT_DISTURB" }, new[] { "CCBS", "COMPLETION_OF_CALLS_TO_BUSY_SUBSCRIBER" },
-            new[] { "PO", "PARK_AND_ORBIT" }, new[] { "GROUP", "GROUP_LOGIN" }, new[] { "FORWARD", "FORWARD_CALL_UNCONDITIONAL" }, new[] { "FORWARDNUMBER", "FORWARD_NUMBER_UNCONDITIONAL" },
-            new[] { "FORWARDTOTARGET", "FORWARD_TO_TARGET" }, new[] { "USEREVENT", "SIGNAL_NUMBER" }, new[] { "MODECTRL", "MODULE_ACTIVATION" }, new[] { "PHONEBOOK", "PHONE_CONTACT_LIST" },
-            new[] { "PHONELIST", "PHONE_CALL_LIST_INCOMING" }, new[] { "PHONEDTMF", "PHONE_DTMF" }, new[] { "PHONEURL", "PHONE_GENERIC_URL" }, new[] { "SEPARATOR", "SEPARATOR" },
+            new[] { "BUSY_LAMP_FIELD", "BLF", "BusyLampField", "Blf" }, new[] { "QUICK_DIAL", "DI", "QuickDial", "Quickdial" },
+            new[] { "DO_NOT_DISTURB", "DND", "DoNotDisturb", "Dnd", "ManualDnd" }, new[] { "COMPLETION_OF_CALLS_TO_BUSY_SUBSCRIBER", "CCBS", "CompletionOfCallsToBusySubscriber", "Ccbs" },
+            new[] { "PARK_AND_ORBIT", "PO", "ParkAndOrbit", "Pos" }, new[] { "GROUP_LOGIN", "GROUP", "GroupLogin", "GroupLogon" },
+            new[] { "FORWARD_CALL_UNCONDITIONAL", "FORWARD", "ForwardAllNumbers", "ControlFwdVoipOld" }, new[] { "FORWARD_NUMBER_UNCONDITIONAL", "FORWARDNUMBER", "ForwardSingleNumber", "ConditionBusyNoanswerOrAllOldvPbx" },
+            new[] { "FORWARD_TO_TARGET", "FORWARDTOTARGET", "ForwardToTarget" }, new[] { "SIGNAL_NUMBER", "USEREVENT", "SignalNumber", "Number" },
+            new[] { "MODULE_ACTIVATION", "MODECTRL", "ModuleActivation" }, new[] { "PHONE_CONTACT_LIST", "PHONEBOOK", "PhoneAddressBook", "PhoneContact", "PhoneContacts" },
+            new[] { "PHONE_CALL_LIST_INCOMING", "PHONELIST", "PhoneCallList", "CallList" }, new[] { "PHONE_DTMF", "PHONEDTMF", "PhoneDTMF", "PhoneSendDtmf" },
+            new[] { "PHONE_GENERIC_URL", "PHONEURL", "PhoneGenericURL", "PhoneStartUrl" }, new[] { "SEPARATOR", "SEPARATOR", "Seperator", "Separator" },
         };
 
-        // One function key set a user: its id is the user's id.
-        private User KeySet(Request r) => UserById(r[1]) == r.User || r[1] == r.User.Login ? r.User : throw new RestException(403, "Not the own function key set.");
+        // One function key set a user: its id is the user's id; the client asks for its own set as "0".
+        private User KeySet(Request r) => r[1] == "0" || r[1] == r.User.Login || UserById(r[1]) == r.User ? r.User : throw new RestException(403, "Not the own function key set.");
 
         private JObject RestKey(Entry key)
         {
             var blf = t.Directory.FindByNumber(key.Get<string>("phoneNumber") ?? "");
             return new JObject { ["id"] = key.Id, ["position"] = key.Get<int>("position"), ["name"] = key.Get<string>("name"),
-                ["functionKeyType"] = KeyTypes.FirstOrDefault(k => k[1] == key.Get<FunctionKeyType>("type").name())?[0] ?? "SEPARATOR",
-                ["directCallTargetnumber"] = key.Get<string>("phoneNumber"), ["blfAccountId"] = blf == null ? null : (int?)UserId(blf) };
+                ["functionKeyType"] = KeyTypes.FirstOrDefault(k => k[0] == key.Get<FunctionKeyType>("type").name())?[1] ?? "SEPARATOR",
+                ["directCallTargetnumber"] = key.Get<string>("phoneNumber"), ["blfAccountId"] = blf == null ? t.Directory.FindQueue(key.Get<string>("phoneNumber"))?.Id : UserId(blf) };
         }
 
         private object PutKeys(Request r)
@@ -302,12 +307,12 @@ namespace UcServer
             var keys = new List<Entry>();
             foreach (JObject key in (JArray)r.Body)
             {
-                var type = KeyTypes.FirstOrDefault(k => k[0] == (string)key["functionKeyType"]) ?? throw new RestException(400, "Unknown key type " + key["functionKeyType"]);
+                var type = KeyTypes.FirstOrDefault(k => k.Skip(1).Contains((string)key["functionKeyType"])) ?? throw new RestException(400, "Unknown key type " + key["functionKeyType"]);
                 var number = (string)key["directCallTargetnumber"];
                 if (key["blfAccountId"]?.Type == JTokenType.Integer)
-                    number = UserById((string)key["blfAccountId"]).Number;
+                    number = t.Directory.Queues.FirstOrDefault(q => q.Id == (int)key["blfAccountId"])?.Number ?? UserById((string)key["blfAccountId"]).Number;
                 keys.Add(new Entry { ["id"] = (string)key["id"] ?? "fk-" + user.Login + "-" + Interlocked.Increment(ref counter), ["position"] = (int?)key["position"] ?? keys.Count,
-                    ["type"] = FunctionKeyType.valueOf(type[1]), ["name"] = (string)key["name"], ["phoneNumber"] = number });
+                    ["type"] = FunctionKeyType.valueOf(type[0]), ["name"] = (string)key["name"], ["phoneNumber"] = number });
             }
             user.FunctionKeys.Clear();
             user.FunctionKeys.AddRange(keys);

@@ -72,9 +72,26 @@ namespace UcServer
             phoneId = N(phoneId);
             if (phoneId != null && !user.PhoneIds.Contains(phoneId))
                 throw Unknown("phone", phoneId);
+            // Call grab: "*8" and the id of one of the user's busy lamp keys take the call ringing at the key's user.
+            var grabKey = destination.StartsWith("*8") ? user.FunctionKeys.FirstOrDefault(k => k.Id == destination.Substring(2)) : null;
+            var grabbed = grabKey == null ? null : Legs.Values.FirstOrDefault(l => l.Owner == Directory.FindByNumber(grabKey.Get<string>("phoneNumber") ?? "") && l.State == CallState.RINGING && l.Peer != null)
+                ?? throw new UciIllegalArgumentException("No call rings at " + grabKey.Get<string>("name") + ".");
             var leg = new Leg { Id = string.IsNullOrEmpty(callId) || Legs.ContainsKey(callId) ? NextId("call") : callId, Owner = user, Caller = true,
                 PhoneId = phoneId ?? user.PhoneIds[0], State = CallState.OUTGOING, Consultation = consultation, ReferenceOfConsultation = reference };
             Legs[leg.Id] = leg;
+            if (grabbed != null)
+            {
+                var caller = grabbed.Peer;
+                End(grabbed, false);
+                leg.Caller = false;
+                leg.Peer = caller;
+                leg.PeerNumber = caller.Owner.Number;
+                leg.PeerName = caller.Owner.Name;
+                caller.Peer = leg;
+                caller.PeerName = user.Name;
+                Connect(leg, caller);
+                return leg.Id;
+            }
             Route(leg, destination.Trim(), 0);
             return leg.Id;
         }

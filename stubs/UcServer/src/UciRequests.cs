@@ -638,6 +638,7 @@ namespace UcServer
             public FunctionKeys(Telephony t) : base(t) { }
             public JList getFunctionKeys() { lock (T.Lock) return Beans.List(Me.FunctionKeys.OrderBy(k => k.Get<int>("position")).Select(T.KeyOf)); }
             public void pressKey(string keyId) => pressKey(keyId, null);
+            // The client passes its primary phone as the parameter: the call starts at that phone.
             public void pressKey(string keyId, string parameter)
             {
                 lock (T.Lock)
@@ -647,7 +648,7 @@ namespace UcServer
                     if (type == FunctionKeyType.DO_NOT_DISTURB)
                         new UserStates(T).setDoNotDisturbSetting(!Me.DoNotDisturb);
                     else if (key.Get<string>("phoneNumber") != null)
-                        T.Place(Me, Telephony.N(parameter) ?? key.Get<string>("phoneNumber"), null, null);
+                        T.Place(Me, key.Get<string>("phoneNumber"), parameter, null);
                     else
                         throw new UciIllegalArgumentException("The key " + keyId + " has no action.");
                 }

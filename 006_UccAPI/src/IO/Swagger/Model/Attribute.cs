@@ -11,7 +11,8 @@ namespace IO.Swagger.Model {
     public class Attribute
     {
         /// <summary>
-        /// Defines DisplayKey
+        /// Defines DisplayKey. The client reads one field under several names (contact search, address book
+        /// list and entry, conference participants): those names share the field's value.
         /// </summary>
         [JsonConverter(typeof(StringEnumConverter))]
         public enum DisplayKeyEnum
@@ -47,13 +48,13 @@ namespace IO.Swagger.Model {
             [EnumMember(Value = "MOBILEPHONENUMBER")]
             MOBILEPHONENUMBER = 15,
             [EnumMember(Value = "FIRSTNAME")]
-            FIRSTNAME = 16,
+            FIRSTNAME = NAME,
             [EnumMember(Value = "LASTNAME")]
-            LASTNAME = 17,
+            LASTNAME = SURNAME,
             [EnumMember(Value = "FAMILYNAME")]
-            FAMILYNAME = 18,
+            FAMILYNAME = SURNAME,
             [EnumMember(Value = "COMPANYNAME")]
-            COMPANYNAME = 19,
+            COMPANYNAME = COMPANY,
             [EnumMember(Value = "DEPARTMENTNAME")]
             DEPARTMENTNAME = 20,
             [EnumMember(Value = "EXTERNALID")]
@@ -63,37 +64,37 @@ namespace IO.Swagger.Model {
             [EnumMember(Value = "TELEPHONE10")]
             TELEPHONE10 = 23,
             [EnumMember(Value = "Email")]
-            Email = 24,
+            Email = EMAIL,
             [EnumMember(Value = "Phone")]
-            Phone = 25,
+            Phone = PHONENUMBER,
             [EnumMember(Value = "Phone_home")]
-            Phone_home = 26,
+            Phone_home = PRIVATEPHONENUMBER,
             [EnumMember(Value = "Phone_mobile")]
-            Phone_mobile = 27,
+            Phone_mobile = MOBILEPHONENUMBER,
             [EnumMember(Value = "Phone_work")]
-            Phone_work = 28,
+            Phone_work = OFFICEPHONENUMBER,
             [EnumMember(Value = "PhoneNumberMobile")]
-            PhoneNumberMobile = 29,
+            PhoneNumberMobile = MOBILEPHONENUMBER,
             [EnumMember(Value = "PhoneNumberPrivate")]
-            PhoneNumberPrivate = 30,
+            PhoneNumberPrivate = PRIVATEPHONENUMBER,
             [EnumMember(Value = "PhoneNumberWork")]
-            PhoneNumberWork = 31,
+            PhoneNumberWork = OFFICEPHONENUMBER,
             [EnumMember(Value = "Title_first")]
-            Title_first = 32,
+            Title_first = NAME,
             [EnumMember(Value = "Title_last")]
-            Title_last = 33,
+            Title_last = SURNAME,
             [EnumMember(Value = "FreeCustomDisplayKey1")]
             FreeCustomDisplayKey1 = 34,
             [EnumMember(Value = "ADDRESSBOOK_FAX")]
-            ADDRESSBOOK_FAX = 35,
+            ADDRESSBOOK_FAX = FAXNUMBER,
             [EnumMember(Value = "ADDRESSBOOK_MOBILE")]
-            ADDRESSBOOK_MOBILE = 36,
+            ADDRESSBOOK_MOBILE = MOBILEPHONENUMBER,
             [EnumMember(Value = "ADDRESSBOOK_OTHER_PHONE")]
-            ADDRESSBOOK_OTHER_PHONE = 37,
+            ADDRESSBOOK_OTHER_PHONE = PHONENUMBER,
             [EnumMember(Value = "ADDRESSBOOK_PRIVATE")]
-            ADDRESSBOOK_PRIVATE = 38,
+            ADDRESSBOOK_PRIVATE = PRIVATEPHONENUMBER,
             [EnumMember(Value = "ADDRESSBOOK_WORK")]
-            ADDRESSBOOK_WORK = 39
+            ADDRESSBOOK_WORK = OFFICEPHONENUMBER
         }
 
         /// <summary>

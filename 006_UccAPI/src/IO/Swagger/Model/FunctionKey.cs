@@ -63,7 +63,8 @@ namespace IO.Swagger.Model {
         }
 
         /// <summary>
-        /// Defines FunctionKeyType
+        /// Defines FunctionKeyType. The client names one key type in several ways (the editor's list, the
+        /// properties form's tabs and its save): those names share the type's value.
         /// </summary>
         [JsonConverter(typeof(StringEnumConverter))]
         public enum FunctionKeyTypeEnum
@@ -101,61 +102,61 @@ namespace IO.Swagger.Model {
             [EnumMember(Value = "Seperator")]
             Seperator = 16,
             [EnumMember(Value = "BLF")]
-            BLF = 17,
+            BLF = BusyLampField,
             [EnumMember(Value = "DI")]
-            DI = 18,
+            DI = QuickDial,
             [EnumMember(Value = "FORWARDNUMBER")]
-            FORWARDNUMBER = 19,
+            FORWARDNUMBER = ForwardSingleNumber,
             [EnumMember(Value = "FORWARD")]
-            FORWARD = 20,
+            FORWARD = ForwardAllNumbers,
             [EnumMember(Value = "FORWARDTOTARGET")]
-            FORWARDTOTARGET = 21,
+            FORWARDTOTARGET = ForwardToTarget,
             [EnumMember(Value = "GROUP")]
-            GROUP = 22,
+            GROUP = GroupLogin,
             [EnumMember(Value = "DND")]
-            DND = 23,
+            DND = DoNotDisturb,
             [EnumMember(Value = "CCBS")]
-            CCBS = 24,
+            CCBS = CompletionOfCallsToBusySubscriber,
             [EnumMember(Value = "PO")]
-            PO = 25,
+            PO = ParkAndOrbit,
             [EnumMember(Value = "USEREVENT")]
-            USEREVENT = 26,
+            USEREVENT = SignalNumber,
             [EnumMember(Value = "MODECTRL")]
-            MODECTRL = 27,
+            MODECTRL = ModuleActivation,
             [EnumMember(Value = "PHONEBOOK")]
-            PHONEBOOK = 28,
+            PHONEBOOK = PhoneAddressBook,
             [EnumMember(Value = "PHONELIST")]
-            PHONELIST = 29,
+            PHONELIST = PhoneCallList,
             [EnumMember(Value = "PHONEDTMF")]
-            PHONEDTMF = 30,
+            PHONEDTMF = PhoneDTMF,
             [EnumMember(Value = "PHONEURL")]
-            PHONEURL = 31,
+            PHONEURL = PhoneGenericURL,
             [EnumMember(Value = "SEPARATOR")]
-            SEPARATOR = 32,
+            SEPARATOR = Seperator,
             [EnumMember(Value = "Blf")]
-            Blf = 33,
+            Blf = BusyLampField,
             [EnumMember(Value = "Quickdial")]
-            Quickdial = 34,
+            Quickdial = QuickDial,
             [EnumMember(Value = "ConditionBusyNoanswerOrAllOldvPbx")]
-            ConditionBusyNoanswerOrAllOldvPbx = 35,
+            ConditionBusyNoanswerOrAllOldvPbx = ForwardSingleNumber,
             [EnumMember(Value = "ControlFwdVoipOld")]
-            ControlFwdVoipOld = 36,
+            ControlFwdVoipOld = ForwardAllNumbers,
             [EnumMember(Value = "Ccbs")]
-            Ccbs = 37,
+            Ccbs = CompletionOfCallsToBusySubscriber,
             [EnumMember(Value = "Dnd")]
-            Dnd = 38,
+            Dnd = DoNotDisturb,
             [EnumMember(Value = "Pos")]
-            Pos = 39,
+            Pos = ParkAndOrbit,
             [EnumMember(Value = "Number")]
-            Number = 40,
+            Number = SignalNumber,
             [EnumMember(Value = "Separator")]
-            Separator = 41,
+            Separator = Seperator,
             [EnumMember(Value = "BlfCompletePresence")]
             BlfCompletePresence = 42,
             [EnumMember(Value = "BlfGroup")]
             BlfGroup = 43,
             [EnumMember(Value = "CallList")]
-            CallList = 44,
+            CallList = PhoneCallList,
             [EnumMember(Value = "CallPark")]
             CallPark = 45,
             [EnumMember(Value = "Callback")]
@@ -167,19 +168,19 @@ namespace IO.Swagger.Model {
             [EnumMember(Value = "InternalCallForwardingUnconditional")]
             InternalCallForwardingUnconditional = 49,
             [EnumMember(Value = "GroupLogon")]
-            GroupLogon = 50,
+            GroupLogon = GroupLogin,
             [EnumMember(Value = "HuntGroupLogin")]
             HuntGroupLogin = 51,
             [EnumMember(Value = "ManualDnd")]
-            ManualDnd = 52,
+            ManualDnd = DoNotDisturb,
             [EnumMember(Value = "PhoneContact")]
-            PhoneContact = 53,
+            PhoneContact = PhoneAddressBook,
             [EnumMember(Value = "PhoneContacts")]
-            PhoneContacts = 54,
+            PhoneContacts = PhoneAddressBook,
             [EnumMember(Value = "PhoneSendDtmf")]
-            PhoneSendDtmf = 55,
+            PhoneSendDtmf = PhoneDTMF,
             [EnumMember(Value = "PhoneStartUrl")]
-            PhoneStartUrl = 56,
+            PhoneStartUrl = PhoneGenericURL,
             [EnumMember(Value = "RingOut")]
             RingOut = 57,
             [EnumMember(Value = "WebModule")]
