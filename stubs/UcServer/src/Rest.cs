@@ -311,7 +311,9 @@ namespace UcServer
                 var number = (string)key["directCallTargetnumber"];
                 if (key["blfAccountId"]?.Type == JTokenType.Integer)
                     number = t.Directory.Queues.FirstOrDefault(q => q.Id == (int)key["blfAccountId"])?.Number ?? UserById((string)key["blfAccountId"]).Number;
-                keys.Add(new Entry { ["id"] = (string)key["id"] ?? "fk-" + user.Login + "-" + Interlocked.Increment(ref counter), ["position"] = (int?)key["position"] ?? keys.Count,
+                // The client marks a new key with the id "-1".
+                var id = (string)key["id"];
+                keys.Add(new Entry { ["id"] = string.IsNullOrEmpty(id) || id == "-1" ? "fk-" + user.Login + "-" + Interlocked.Increment(ref counter) : id, ["position"] = (int?)key["position"] ?? keys.Count,
                     ["type"] = FunctionKeyType.valueOf(type[0]), ["name"] = (string)key["name"], ["phoneNumber"] = number });
             }
             user.FunctionKeys.Clear();
@@ -325,7 +327,9 @@ namespace UcServer
         {
             var blf = key == null ? null : t.Directory.FindByNumber(key.Get<string>("phoneNumber") ?? "");
             return new JObject { ["editFunctionKeyBusyLampField"] = new JObject { ["availableAccounts"] = new JArray(Accounts()), ["name"] = key?.Get<string>("name"),
-                ["number"] = key?.Get<string>("phoneNumber"), ["blfAccountId"] = blf == null ? null : (int?)UserId(blf), ["blfDisplayInformation"] = blf?.Name } };
+                ["number"] = key?.Get<string>("phoneNumber"), ["blfAccountId"] = blf == null ? null : (int?)UserId(blf), ["blfDisplayInformation"] = blf?.Name },
+                ["editFunctionKeyQuickDial"] = new JObject { ["name"] = key?.Get<string>("name"), ["number"] = key?.Get<string>("phoneNumber") },
+                ["editFunctionKeyDnd"] = new JObject { ["name"] = key?.Get<string>("name") }, ["editFunctionKeyCcbs"] = new JObject { ["name"] = key?.Get<string>("name") } };
         }
 
         private Entry Conference(User user, string id) => user.ManagedConferences.FirstOrDefault(c => c.Id == id) ?? throw new RestException(404, "No conference " + id);
