@@ -1,0 +1,159 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
+using System.Threading;
+using System.Windows.Forms;
+using de.cyteren.integration.uci.java.v30.messages.requests;
+using de.cyteren.integration.uci.v30.client;
+using de.cyteren.integration.uci.v30.client.transport.xmpp;
+using DevExpress.XtraEditors;
+using ikvm.@internal;
+using IO.Swagger.Model;
+using UccAPI;
+using UcClient;
+using Xunit;
+
+namespace Tests.UcServer
+{
+    // The client's function key panel, function key editor and contact search: FormMain built as Program.Main
+    // builds it (as in UcClientTests, not shown), its UccServerConnection logged in as test at the stand-in.
+    [Collection("UCI server account")]
+    public class FunctionKeyAndSearchTests : IClassFixture<UcServerTests.Server>
+    {
+        public FunctionKeyAndSearchTests(UcServerTests.Server server) { }
+
+        private static FormMain LoggedInClient()
+        {
+            UccUtils.LoadResources();
+            typeof(Program).GetMethod("InitializeDevExpressUiAndSkins", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, null);
+            var form = new FormMain();
+            // The wiring FormMain_Load does before it loads the panel layout, then View > Function keys.
+            var dock = Field<ControlDockPanelArea>(form, "dockPanelArea");
+            dock.WindowsWidget = Field<WidgetQuickAccessBar>(form, "widgetQuickAccessBar").WindowsWidget;
+            dock.ServerConnection = form.ServerConnection;
+            dock.MainForm = form;
+            form.AddPanel(WidgetTypes.WidgetFunctionKeys);
+            form.ServerConnection.Login(new UccConnectionSettings { NetworkHost = "127.0.0.1", UciPort = 5222, LoginId = "test",
+                SecurePassword = PasswordEncryption.StringToSecureString("test"), UseSoftPhone = false, UseChatClient = false }, UccXmppPresenceState.Available, 0, string.Empty);
+            Assert.True(Pump(() => Blf(form, "202") != null), "the function key panel shows no key for 202");
+            return form;
+        }
+
+        // Runs the client's message loop until the condition holds (at most the given seconds).
+        private static bool Pump(Func<bool> condition, int seconds = 20)
+        {
+            for (var end = DateTime.Now.AddSeconds(seconds); DateTime.Now < end; Thread.Sleep(50))
+            {
+                Application.DoEvents();
+                if (condition())
+                    return true;
+            }
+            return false;
+        }
+
+        private static IEnumerable<Control> All(Control parent) => parent.Controls.Cast<Control>().SelectMany(c => new[] { c }.Concat(All(c)));
+
+        private static T Field<T>(object owner, string name) => (T)owner.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(owner);
+
+        private static WidgetBusyLampField Blf(FormMain form, string number) =>
+            All(Field<ControlDockPanelArea>(form, "dockPanelArea").FunctionKeysWidget).OfType<WidgetBusyLampField>().FirstOrDefault(w => w.FunctionKey?.InternalPhone == number);
+
+        private static UciProxy Login(string loginId)
+        {
+            var proxy = UciProxyFactory.createWithTransportFactory(new XmppUcpTransportFactory("UccTest", "127.0.0.1", 5222, true)).createUciProxy(loginId, "test");
+            proxy.connect();
+            return proxy;
+        }
+
+        // test2's busy lamp key in test's panel shows test2 on a call, and free again after it.
+        [Fact]
+        public void BusyLampKeyFollowsTheWatchedUsersCall()
+        {
+            var test2 = Login("test2");
+            using (var form = LoggedInClient())
+            using (form.ServerConnection)
+                try
+                {
+                    var calls = (UciCallRequests)test2.getRequests(ClassLiteral<UciCallRequests>.Value);
+                    var callId = calls.placeCallWithPhone("203", null, null);
+                    Assert.True(Pump(() => Blf(form, "202").FunctionKey.State == UccFunctionKeyState.FunctionKeyStateActive), "test2's key does not show the call");
+                    calls.hangupCall(callId);
+                    Assert.True(Pump(() => Blf(form, "202").FunctionKey.State == UccFunctionKeyState.FunctionKeyStateInactive), "test2's key stays busy");
+                }
+                finally
+                {
+                    test2.disconnect();
+                }
+        }
+
+        // The editor's Add key opens the key's properties: an empty quick dial number is refused, 203 is
+        // taken; the editor's Save stores the set at the server and the panel shows the new key.
+        [Fact]
+        public void EditorAddsAQuickDialKeyAndSaves()
+        {
+            using (var form = LoggedInClient())
+            using (form.ServerConnection)
+            using (var editor = new FormFunctionKeysEditor(form.ServerConnection, form, Field<DevExpress.XtraBars.BarManager>(form, "barManager")))
+            {
+                editor.Show();
+                Assert.True(Pump(() => Field<System.Collections.IList>(editor, "m_functionKeys").Count > 0), "the editor shows no keys");
+                var refused = false;
+                var timer = new System.Windows.Forms.Timer { Interval = 200 };
+                timer.Tick += (s, e) =>
+                {
+                    var dialog = Application.OpenForms.OfType<FormFunctionKeyProperties>().FirstOrDefault(f => f.Visible);
+                    if (dialog == null)
+                        return;
+                    timer.Stop();
+                    var type = Field<ComboBoxEdit>(dialog, "comboBoxEditFunctionKeyType");
+                    type.SelectedItem = type.Properties.Items.Cast<RestFunctionKeyParams>().First(p => p.RestFunctionKeyType == FunctionKey.FunctionKeyTypeEnum.QuickDial);
+                    Field<TextEdit>(dialog, "textEditKeyName").Text = "Third";
+                    dialog.AcceptButton.PerformClick();
+                    refused = dialog.DialogResult == DialogResult.None;
+                    Field<ButtonEdit>(dialog, "buttonEditQuickDialNumber").Text = "203";
+                    dialog.AcceptButton.PerformClick();
+                };
+                timer.Start();
+                Field<SimpleButton>(editor, "simpleButtonAddKey").PerformClick();
+                Assert.True(refused, "an empty quick dial number was taken");
+                Field<SimpleButton>(editor, "simpleButtonSave").PerformClick();
+                Assert.True(Pump(() => All(Field<ControlDockPanelArea>(form, "dockPanelArea").FunctionKeysWidget).OfType<WidgetFunctionKey>()
+                    .Any(w => w.FunctionKey?.KeyType == UccFunctionKeyType.TypeQuickDial && w.FunctionKey.Name == "Third")), "the panel does not show the saved key");
+                Assert.NotNull(Blf(form, "202"));
+            }
+        }
+
+        // A name typed in the quick access dial box finds the user in the address book; confirming the hit
+        // calls the user's number. A number is dialled as it is, not looked up.
+        [Fact]
+        public void DialBoxSearchFindsANameAndDialsIt()
+        {
+            var test2 = Login("test2");
+            var test2Calls = (UciCallRequests)test2.getRequests(ClassLiteral<UciCallRequests>.Value);
+            using (var form = LoggedInClient())
+            using (form.ServerConnection)
+                try
+                {
+                    // The quick access bar builds its dial box on its Load (the form is not shown here).
+                    var dialWidget = new WidgetQabDial(form.ServerConnection, Field<DevExpress.XtraBars.BarManager>(form, "barManager"), form);
+                    form.Controls.Add(dialWidget);
+                    var dialBox = Field<TextEdit>(dialWidget, "textEditDial");
+                    Func<WidgetBusyLampField> hit = () => Application.OpenForms.OfType<VisualDropDownList>().SelectMany(All).OfType<WidgetBusyLampField>().FirstOrDefault();
+                    dialBox.Text = "202";
+                    Assert.False(Pump(() => hit() != null, 5), "a number was looked up");
+                    dialBox.Text = "Second";
+                    Assert.True(Pump(() => hit()?.FunctionKey.Name == "Tester, Second"), "no hit for Second");
+                    hit().OnEnterPressed();
+                    Assert.True(Pump(() => test2Calls.getCallIds().size() == 1), "test2's phone did not ring");
+                    var callId = (string)test2Calls.getCallIds().get(0);
+                    Assert.Equal("201", test2Calls.getCallState(callId).getCallerNumber());
+                    test2Calls.hangupCall(callId);
+                }
+                finally
+                {
+                    test2.disconnect();
+                }
+        }
+    }
+}
