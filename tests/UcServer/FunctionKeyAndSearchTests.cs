@@ -28,9 +28,12 @@ namespace Tests.UcServer
             UccUtils.LoadResources();
             typeof(Program).GetMethod("InitializeDevExpressUiAndSkins", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, null);
             var form = new FormMain();
-            // The wiring FormMain_Load does before it loads the panel layout, then View > Function keys.
+            // The quick access bar's Load and the wiring FormMain_Load does (the form is not shown here),
+            // then View > Function keys.
+            var bar = Field<WidgetQuickAccessBar>(form, "widgetQuickAccessBar");
+            typeof(UserControl).GetMethod("OnLoad", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(bar, new object[] { EventArgs.Empty });
             var dock = Field<ControlDockPanelArea>(form, "dockPanelArea");
-            dock.WindowsWidget = Field<WidgetQuickAccessBar>(form, "widgetQuickAccessBar").WindowsWidget;
+            dock.WindowsWidget = bar.WindowsWidget;
             dock.ServerConnection = form.ServerConnection;
             dock.MainForm = form;
             form.AddPanel(WidgetTypes.WidgetFunctionKeys);
@@ -135,10 +138,7 @@ namespace Tests.UcServer
             using (form.ServerConnection)
                 try
                 {
-                    // The quick access bar builds its dial box on its Load (the form is not shown here).
-                    var dialWidget = new WidgetQabDial(form.ServerConnection, Field<DevExpress.XtraBars.BarManager>(form, "barManager"), form);
-                    form.Controls.Add(dialWidget);
-                    var dialBox = Field<TextEdit>(dialWidget, "textEditDial");
+                    var dialBox = Field<TextEdit>(Field<WidgetQuickAccessBar>(form, "widgetQuickAccessBar").DialWidget, "textEditDial");
                     Func<WidgetBusyLampField> hit = () => Application.OpenForms.OfType<VisualDropDownList>().SelectMany(All).OfType<WidgetBusyLampField>().FirstOrDefault();
                     dialBox.Text = "202";
                     Assert.False(Pump(() => hit() != null, 5), "a number was looked up");
