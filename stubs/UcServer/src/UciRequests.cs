@@ -673,20 +673,24 @@ namespace UcServer
                 }
             }
             public JList getRedirectSettingsForKey(string keyId) { lock (T.Lock) return Beans.List((Watched(keyId)?.Redirects ?? new List<Entry>()).Select(r => Beans.Make<RedirectSetting>(r))); }
-            private FunctionKeySearchResult Search(string term, string searchId, Func<User, bool> match)
+            // The users as busy lamp keys and, for a search by name, the user's own quick dial keys (the hits the client's contact search lists).
+            private FunctionKeySearchResult Search(string term, string searchId, Func<User, bool> match, Func<Entry, bool> ownQuickDial = null)
             {
                 lock (T.Lock)
                 {
                     var results = new java.util.HashMap();
                     foreach (var user in T.Directory.Users.Where(u => u != Me && match(u)))
                         results.put(user.Login, T.KeyOf(new Entry { ["id"] = "search-" + user.Login, ["type"] = FunctionKeyType.BUSY_LAMP_FIELD, ["name"] = user.Name, ["phoneNumber"] = user.Number }));
+                    foreach (var key in Me.FunctionKeys.Where(k => ownQuickDial != null && k.Get<FunctionKeyType>("type") == FunctionKeyType.QUICK_DIAL && ownQuickDial(k)))
+                        results.put(key.Id, T.KeyOf(key));
                     var result = Beans.Make<FunctionKeySearchResult>("searchId", searchId, "searchTerm", term, "resultList", results);
                     Server.Send<UciFunctionKeyEvents>(Me, e => e.functionKeySearchTerminates(searchId));
                     return result;
                 }
             }
             public FunctionKeySearchResult searchFunctionKeys(string term, string searchId) =>
-                Search(term, searchId, u => u.Name.IndexOf(term ?? "", StringComparison.OrdinalIgnoreCase) >= 0 || u.Number.Contains(term ?? ""));
+                Search(term, searchId, u => u.Name.IndexOf(term ?? "", StringComparison.OrdinalIgnoreCase) >= 0 || u.Number.Contains(term ?? ""),
+                    k => (k.Get<string>("name") ?? "").IndexOf(term ?? "", StringComparison.OrdinalIgnoreCase) >= 0 || (k.Get<string>("phoneNumber") ?? "").Contains(term ?? ""));
             public FunctionKeySearchResult searchFunctionKeysByEmail(string email, string searchId) => Search(email, searchId, u => string.Equals(u.Email, email, StringComparison.OrdinalIgnoreCase));
             public FunctionKeySearchResult searchFunctionKeysByJabberId(string jabberId, string searchId) => Search(jabberId, searchId, u => string.Equals(u.ChatJid(Server.Host), jabberId?.Split('/')[0], StringComparison.OrdinalIgnoreCase));
             public FunctionKeySearchResult searchFunctionKeysByAccountId(java.lang.Integer accountId, string searchId) => Search(accountId?.ToString(), searchId, u => accountId != null && T.Directory.Users.IndexOf(u) + 1 == accountId.intValue());
