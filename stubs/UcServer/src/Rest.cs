@@ -298,7 +298,8 @@ namespace UcServer
             var blf = t.Directory.FindByNumber(key.Get<string>("phoneNumber") ?? "");
             return new JObject { ["id"] = key.Id, ["position"] = key.Get<int>("position"), ["name"] = key.Get<string>("name"),
                 ["functionKeyType"] = KeyTypes.FirstOrDefault(k => k[0] == key.Get<FunctionKeyType>("type").name())?[1] ?? "SEPARATOR",
-                ["directCallTargetnumber"] = key.Get<string>("phoneNumber"), ["blfAccountId"] = blf == null ? t.Directory.FindQueue(key.Get<string>("phoneNumber"))?.Id : UserId(blf) };
+                ["directCallTargetnumber"] = key.Get<string>("phoneNumber"), ["blfAccountId"] = blf == null ? t.Directory.FindQueue(key.Get<string>("phoneNumber"))?.Id : UserId(blf),
+                ["groupIds"] = key.Get<List<int>>("groupIds") == null ? null : new JArray(key.Get<List<int>>("groupIds")) };
         }
 
         private object PutKeys(Request r)
@@ -314,7 +315,8 @@ namespace UcServer
                 // The client marks a new key with the id "-1".
                 var id = (string)key["id"];
                 keys.Add(new Entry { ["id"] = string.IsNullOrEmpty(id) || id == "-1" ? "fk-" + user.Login + "-" + Interlocked.Increment(ref counter) : id, ["position"] = (int?)key["position"] ?? keys.Count,
-                    ["type"] = FunctionKeyType.valueOf(type[0]), ["name"] = (string)key["name"], ["phoneNumber"] = number });
+                    ["type"] = FunctionKeyType.valueOf(type[0]), ["name"] = (string)key["name"], ["phoneNumber"] = number,
+                    ["groupIds"] = key["groupIds"]?.Select(g => (int)g).ToList() });
             }
             user.FunctionKeys.Clear();
             user.FunctionKeys.AddRange(keys);
