@@ -830,11 +830,22 @@ namespace UccAPI
             return files;
         }
 
-        /// <summary>An empty or bare default file name becomes the default ringtone beside the program.</summary>
+        /// <summary>The settings' default ringtone name ("Ringing"): the default file without its extension.</summary>
+        public const string DefaultRingtoneName = "Ringing";
+
+        /// <summary>
+        /// An empty value or the default name becomes the default ringtone beside the program; a
+        /// name as the settings list it (GetRingtones' file name without .wav) becomes that file.
+        /// </summary>
         public static void EditInternalRingtonePathIfDefault(ref string ringtone)
         {
-            if (string.IsNullOrEmpty(ringtone) || ringtone == DefaultRingtoneFileName)
+            if (string.IsNullOrEmpty(ringtone) || ringtone == DefaultRingtoneFileName || ringtone == DefaultRingtoneName)
                 ringtone = ApplicationPath() + DefaultRingtoneFileName;
+            else if (!ringtone.EndsWith(".wav", StringComparison.OrdinalIgnoreCase))
+            {
+                string name = ringtone;
+                ringtone = GetRingtones().FirstOrDefault(file => Path.GetFileNameWithoutExtension(file) == name) ?? ringtone;
+            }
         }
 
         public static void EditExternalRingtonePathIfDefault(ref string ringtone)
