@@ -1,7 +1,8 @@
 // Stand-in for the native SIP stack (a pjsua endpoint) that 006's UccSipPhone layer drives. It
 // has no network transport and no sound or video devices: accounts are kept but their
 // registration fails with 503, calls end at once with 503, and calls to unknown ids are
-// ignored. Wave files are "played" on a clock only.
+// ignored. Wave files are "played" on a clock only. Its only sound device is the null device
+// that a SIP stack without sound hardware has: it plays and records silence on its own clock.
 using System;
 using System.Collections.Generic;
 
@@ -97,6 +98,46 @@ namespace SipStack
                 }
             }
             return playerId;
+        }
+
+        /// <summary>A sound device of the stack.</summary>
+        public class SoundDevice
+        {
+            public int Id;
+            public string Name;
+            public string Driver;
+            public int InputCount;
+            public int OutputCount;
+        }
+
+        public const int NullSoundDeviceId = 0;
+        public const int FrameMilliseconds = 20;
+
+        /// <summary>The sound devices: only the null device, with one input and one output.</summary>
+        public List<SoundDevice> GetSoundDevices()
+        {
+            return new List<SoundDevice> { new SoundDevice { Id = NullSoundDeviceId, Name = "Null Audio", Driver = "null", InputCount = 1, OutputCount = 1 } };
+        }
+
+        /// <summary>
+        /// Opens the play and record devices for the given time: on the device clock, every
+        /// 20 ms the play direction asks for a frame and the record direction delivers one
+        /// (onFrame(false) and onFrame(true)). False when a device id is unknown.
+        /// </summary>
+        public bool RunSoundDevices(int playDevice, int recordDevice, TimeSpan duration, Action<bool> onFrame)
+        {
+            if (playDevice != NullSoundDeviceId || recordDevice != NullSoundDeviceId)
+                return false;
+            var clock = System.Diagnostics.Stopwatch.StartNew();
+            for (long frame = 1; frame * FrameMilliseconds <= duration.TotalMilliseconds; frame++)
+            {
+                long wait = frame * FrameMilliseconds - clock.ElapsedMilliseconds;
+                if (wait > 0)
+                    System.Threading.Thread.Sleep((int)wait);
+                onFrame(false);
+                onFrame(true);
+            }
+            return true;
         }
 
         public void DestroyPlayer(int playerId)

@@ -161,7 +161,14 @@ namespace UccSipPhone
         /// <summary>The sound devices of the SIP stack.</summary>
         public void GetAvailableVoiceDevices(ref List<UccSipAudioDevice> devices)
         {
-            devices = new List<UccSipAudioDevice>();
+            devices = m_endpoint.GetSoundDevices().Select(d => new UccSipAudioDevice($"[{d.Driver}] {d.Name}")
+            {
+                FriendlyName = d.Name,
+                PjSuaDeviceId = d.Id,
+                HasMicrophone = d.InputCount > 0,
+                HasSpeaker = d.OutputCount > 0,
+                IsPluggedIn = true
+            }).ToList();
         }
 
         public void SetVoiceDevices(int microphoneId, int speakersId)
@@ -272,6 +279,49 @@ namespace UccSipPhone
         public void ClosePreviewWindow(int captureDeviceId) { }
         public void ClosePreviewWindow() { }
         public void SystestPlayTone(int audioDevice) { }
-        public bool SystestAudioDeviceTest(int playDevice, int recordDevice, ref UccSipAudioTestResult testResult) => false;
+
+        /// <summary>
+        /// Runs the play and record devices for a few seconds and measures the frame intervals of
+        /// each direction and the record clock's drift against the play clock (samples per second).
+        /// False when the stack cannot open the devices.
+        /// </summary>
+        public bool SystestAudioDeviceTest(int playDevice, int recordDevice, ref UccSipAudioTestResult testResult)
+        {
+            const int seconds = 3, samplesPerFrame = 160;
+            var play = new List<double>();
+            var rec = new List<double>();
+            var clock = System.Diagnostics.Stopwatch.StartNew();
+            if (!m_endpoint.RunSoundDevices(playDevice, recordDevice, TimeSpan.FromSeconds(seconds),
+                    record => (record ? rec : play).Add(clock.Elapsed.TotalMilliseconds)))
+                return false;
+            testResult = new UccSipAudioTestResult
+            {
+                Play = FrameStatistics(play),
+                Rec = FrameStatistics(rec),
+                RecDriftPerSec = (rec.Count - play.Count) * samplesPerFrame / seconds
+            };
+            return true;
+        }
+
+        /// <summary>Interval statistics (ms) of frame times; a burst is a run of frames less than 1 ms apart.</summary>
+        private static UccSipAudioTestStat FrameStatistics(List<double> times)
+        {
+            var stat = new UccSipAudioTestStat { FrameCount = times.Count };
+            var intervals = times.Zip(times.Skip(1), (a, b) => b - a).ToList();
+            if (intervals.Count == 0)
+                return stat;
+            double average = intervals.Average();
+            stat.MinInterval = (int)Math.Round(intervals.Min());
+            stat.MaxInterval = (int)Math.Round(intervals.Max());
+            stat.AvgInterval = (int)Math.Round(average);
+            stat.DevIntervals = (int)Math.Round(Math.Sqrt(intervals.Average(i => (i - average) * (i - average))));
+            int burst = 1;
+            foreach (double interval in intervals)
+            {
+                burst = interval < 1 ? burst + 1 : 1;
+                stat.MaxBurst = Math.Max(stat.MaxBurst, burst);
+            }
+            return stat;
+        }
     }
 }
