@@ -139,7 +139,8 @@ namespace UpdateServer
             generator.AddExtension(X509Extensions.BasicConstraints, true, new BasicConstraints(true));
             generator.AddExtension(X509Extensions.SubjectAlternativeName, false, new GeneralNames(new[]
             {
-                new GeneralName(GeneralName.DnsName, HostName), new GeneralName(GeneralName.IPAddress, "127.0.0.1")
+                new GeneralName(GeneralName.DnsName, HostName), new GeneralName(GeneralName.IPAddress, "127.0.0.1"),
+                new GeneralName(GeneralName.DnsName, "127.0.0.1")  // Mono's TLS matches an address host against DNS names only
             }));
             var certificate = generator.Generate(new Asn1SignatureFactory("SHA256WithRSA", pair.Private));
             pem = "-----BEGIN CERTIFICATE-----\n" + Convert.ToBase64String(certificate.GetEncoded(), Base64FormattingOptions.InsertLineBreaks) + "\n-----END CERTIFICATE-----\n";
