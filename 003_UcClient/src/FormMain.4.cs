@@ -760,6 +760,8 @@ namespace UcClient
                 {
                     waitForm.StopProgress();
                     waitForm.Close();
+                    // Mono ignores Close on a form that the open results dialog keeps disabled.
+                    waitForm.Dispose();
                 }));
             }
         }
