@@ -4,6 +4,7 @@
 // ends (call list, voicemail and recording entries). Every change goes out as the matching UCI event.
 using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
 using de.cyteren.integration.uci.java.v30.exceptions;
 using de.cyteren.integration.uci.java.v30.messages.events;
@@ -23,6 +24,8 @@ namespace UcServer
         public DateTime? Connected;
         public User VoicemailFor;
         public QueueCall Queued;
+        public string GroupId;
+        public List<string> Channels = new List<string>();
     }
 
     public class QueueCall
@@ -51,6 +54,25 @@ namespace UcServer
         }
 
         public string NextId(string prefix) => prefix + "-" + (++counter);
+
+        // The files the server keeps (voicemail recordings, faxes), in a folder of its own.
+        public static readonly string FileStore = System.IO.Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "ucserver-files")).FullName;
+
+        /// <summary>The recording of a message left in a mailbox: a 440 Hz tone as long as the message (1 to 10 s), 8 kHz 16-bit mono PCM wave.</summary>
+        public static string WriteRecording(string id, int seconds)
+        {
+            var samples = 8000 * Math.Max(1, Math.Min(10, seconds));
+            var path = Path.Combine(FileStore, id + ".wav");
+            using (var w = new BinaryWriter(File.Create(path)))
+            {
+                w.Write(System.Text.Encoding.ASCII.GetBytes("RIFF")); w.Write(36 + samples * 2); w.Write(System.Text.Encoding.ASCII.GetBytes("WAVEfmt "));
+                w.Write(16); w.Write((short)1); w.Write((short)1); w.Write(8000); w.Write(16000); w.Write((short)2); w.Write((short)16);
+                w.Write(System.Text.Encoding.ASCII.GetBytes("data")); w.Write(samples * 2);
+                for (int i = 0; i < samples; i++)
+                    w.Write((short)(8000 * Math.Sin(2 * Math.PI * 440 * i / 8000)));
+            }
+            return path;
+        }
 
         // XML-RPC has no null: an absent text argument arrives empty.
         public static string N(string text) => string.IsNullOrEmpty(text) ? null : text;
@@ -109,15 +131,7 @@ namespace UcServer
                 || busy && r.Get<RedirectSettingType>("type") == RedirectSettingType.BUSY));
             if (redirect != null && hops < 5)
             {
-                if (redirect.Get<RedirectSettingDestinationType>("destinationType") == RedirectSettingDestinationType.VOICEMAIL)
-                {
-                    from.State = CallState.VOICEMAIL_LINKED;
-                    from.VoicemailFor = target;
-                    from.Connected = DateTime.UtcNow;
-                    Publish(from);
-                }
-                else
-                    Route(from, redirect.Get<string>("destination"), hops + 1);
+                Redirect(from, redirect, target, hops);
                 return;
             }
             if (busy)
@@ -130,8 +144,40 @@ namespace UcServer
             from.Peer = peer;
             from.State = CallState.RINGBACK;
             Legs[peer.Id] = peer;
+            peer.Channels.Add("SIP/" + peer.PhoneId);
             Publish(from);
             Publish(peer);
+            // The user's active FMC phones ring along, each after its delay.
+            foreach (var fmc in target.FmcPhones.Where(f => f.Get<bool>("active")))
+                After(fmc.Get<int>("delay"), () => { if (peer.State == CallState.RINGING) { peer.Channels.Add("FMC/" + fmc.Get<string>("number")); Publish(peer); } });
+            var timeout = target.Redirects.FirstOrDefault(r => r.Get<bool>("enabled") && r.Get<RedirectSettingType>("type") == RedirectSettingType.TIMEOUT);
+            if (timeout != null && hops < 5)
+                After(timeout.Get<int>("timeout"), () =>
+                {
+                    if (peer.State != CallState.RINGING || from.Peer != peer)
+                        return;
+                    from.Peer = null;
+                    End(peer);
+                    Redirect(from, timeout, target, hops);
+                });
+        }
+
+        /// <summary>Runs an action under the lock after the given seconds.</summary>
+        public void After(int seconds, Action action) =>
+            System.Threading.Tasks.Task.Delay(TimeSpan.FromSeconds(Math.Max(0, seconds))).ContinueWith(_ => { lock (Lock) action(); });
+
+        /// <summary>A redirection of the target applied to the caller leg: to the target's voicemail or on to its destination.</summary>
+        private void Redirect(Leg from, Entry redirect, User target, int hops)
+        {
+            if (redirect.Get<RedirectSettingDestinationType>("destinationType") == RedirectSettingDestinationType.VOICEMAIL)
+            {
+                from.State = CallState.VOICEMAIL_LINKED;
+                from.VoicemailFor = target;
+                from.Connected = DateTime.UtcNow;
+                Publish(from);
+            }
+            else
+                Route(from, redirect.Get<string>("destination"), hops + 1);
         }
 
         public void Answer(Leg leg, string phoneId)
@@ -179,12 +225,14 @@ namespace UcServer
             if (keepRecord)
             {
                 var own = leg.Owner.Number;
-                AddCallListEntry(leg.Owner, leg.Caller ? own : leg.PeerNumber, leg.Caller ? leg.PeerNumber : own, leg.Connected.HasValue, leg.Start, seconds, leg.Caller ? leg.Owner : leg.Peer?.Owner, leg.Caller);
+                AddCallListEntry(leg.Owner, leg.Caller ? own : leg.PeerNumber, leg.Caller ? leg.PeerNumber : own, leg.Connected.HasValue, leg.Start, seconds, leg.Caller ? leg.Owner : leg.Peer?.Owner, leg.Caller, leg.GroupId);
                 if (leg.VoicemailFor != null)
                 {
                     var entry = new Entry { ["id"] = NextId("vm"), ["mailboxId"] = leg.VoicemailFor.MailboxId, ["mailboxName"] = leg.VoicemailFor.Name, ["startTime"] = leg.Connected ?? leg.Start,
                         ["duration"] = seconds, ["callerNumber"] = leg.Owner.Number, ["calledNumber"] = leg.VoicemailFor.Number, ["callDescription"] = leg.Owner.Name, ["folder"] = VoicemailListEntryFolder.INBOX, ["groupCall"] = false };
+                    entry["file"] = WriteRecording(entry.Id, seconds);
                     leg.VoicemailFor.Voicemails.Add(entry);
+                    AddCallListEntry(leg.VoicemailFor, leg.Owner.Number, leg.VoicemailFor.Number, false, leg.Start, 0, leg.Owner, voicemailId: entry.Id);
                     Server.Send<UciVoicemailListEvents>(leg.VoicemailFor, e => e.newVoicemailListEntry(Beans.Make<VoicemailListEntry>(entry)));
                     SendMessageWaiting(leg.VoicemailFor);
                 }
@@ -201,12 +249,12 @@ namespace UcServer
                 PublishConference(leg);
         }
 
-        private void AddCallListEntry(User user, string callerNumber, string calledNumber, bool answered, DateTime start, int seconds, User callerUser, bool outbound = false)
+        private void AddCallListEntry(User user, string callerNumber, string calledNumber, bool answered, DateTime start, int seconds, User callerUser, bool outbound = false, string groupId = null, string voicemailId = null)
         {
             var entry = new Entry { ["id"] = NextId("cdr"), ["startTime"] = start, ["duration"] = seconds, ["callerNumber"] = callerNumber, ["calledNumber"] = calledNumber,
                 ["callDescription"] = (outbound ? Directory.FindByNumber(calledNumber)?.Name : callerUser?.Name) ?? (outbound ? calledNumber : callerNumber),
                 ["direction"] = outbound ? CallListEntryDirection.OUTBOUND : CallListEntryDirection.INBOUND,
-                ["result"] = answered ? CallListEntryResult.ANSWERED : CallListEntryResult.MISSED, ["groupCall"] = false, ["calledBack"] = false,
+                ["result"] = answered ? CallListEntryResult.ANSWERED : CallListEntryResult.MISSED, ["groupCall"] = groupId != null, ["groupId"] = groupId, ["voicemailId"] = voicemailId, ["calledBack"] = false,
                 ["callerJabberId"] = callerUser?.ChatJid(Server.Host) };
             user.CallList.Add(entry);
             Server.Send<UciCallListEvents>(user, e => e.newCallListEntry(Beans.Make<CallListEntry>(entry)));
@@ -219,7 +267,7 @@ namespace UcServer
                 "callerNumber", leg.Caller ? own.Number : leg.PeerNumber, "callerName", leg.Caller ? own.Name : leg.PeerName,
                 "calledNumber", leg.Caller ? leg.PeerNumber : own.Number, "calledName", leg.Caller ? leg.PeerName : own.Name,
                 "peerNames", new[] { leg.PeerName }, "caller", leg.Caller, "recorder", leg.Recorder, "internalCall", leg.Peer != null,
-                "consultationCall", leg.Consultation, "referenceOfConsultation", leg.ReferenceOfConsultation, "conferenceRoomId", leg.RoomId,
+                "consultationCall", leg.Consultation, "channelNames", leg.Channels, "referenceOfConsultation", leg.ReferenceOfConsultation, "conferenceRoomId", leg.RoomId,
                 "duration", leg.Connected.HasValue ? (long)(DateTime.UtcNow - leg.Connected.Value).TotalSeconds : 0L,
                 "jabberId", leg.Peer?.Owner.ChatJid(Server.Host), "avatarHash", leg.Peer?.Owner.AvatarHash);
         }
@@ -299,6 +347,30 @@ namespace UcServer
                 Server.Send<UciQueueEvents>(agent, e => e.queueCallEvent(bean));
                 Server.Send<UciQueueEvents>(agent, e => e.queueStatisticsEvent(statistics));
             }
+        }
+
+        public QueueAgentState AgentStateOf(User agent, Queue queue) => Beans.Make<QueueAgentState>("accountId", Directory.Users.IndexOf(agent) + 1, "queueAccountId", queue.Id,
+            "loggedIn", !agent.LoggedOffQueues.Contains(queue.Id), "name", agent.Name, "telephonyState", TelephonyStateOf(agent), "chatPresence", agent.Presence, "doNotDisturbSetting", agent.DoNotDisturb);
+
+        public java.util.List GroupSettingsOf(User user) => Beans.List(Directory.Queues.Where(q => q.Agents.Contains(user)).Select(q => Beans.Make<GroupSetting>("id", q.Id.ToString(), "name", q.Name,
+            "logonId", q.Number, "loggedOn", !user.LoggedOffQueues.Contains(q.Id), "phoneNumbers", new[] { q.Number })));
+
+        /// <summary>Logs an agent on to or off from a queue: the agent's state and the statistics to the queue's agents, the groups to the agent.</summary>
+        public void SetLoggedOn(User agent, Queue queue, bool on)
+        {
+            if (on)
+                agent.LoggedOffQueues.Remove(queue.Id);
+            else
+                agent.LoggedOffQueues.Add(queue.Id);
+            var state = AgentStateOf(agent, queue);
+            var statistics = StatisticsOf(queue);
+            foreach (var member in queue.Agents)
+            {
+                Server.Send<UciQueueEvents>(member, e => e.queueAgentStateChanged(state));
+                Server.Send<UciQueueEvents>(member, e => e.queueStatisticsEvent(statistics));
+            }
+            var groups = GroupSettingsOf(agent);
+            Server.Send<UciGroupEvents>(agent, e => e.groupSettingsChanged(groups));
         }
 
         public QueueStatistics StatisticsOf(Queue queue)
