@@ -661,6 +661,7 @@ namespace UcServer
             public FunctionKeys(Telephony t) : base(t) { }
             public JList getFunctionKeys() { lock (T.Lock) return Beans.List(Me.FunctionKeys.OrderBy(k => k.Get<int>("position")).Select(T.KeyOf)); }
             public void pressKey(string keyId) => pressKey(keyId, null);
+            // The client passes its primary phone as the parameter: the call starts at that phone.
             public void pressKey(string keyId, string parameter)
             {
                 lock (T.Lock)
@@ -674,7 +675,7 @@ namespace UcServer
                     else if (type == FunctionKeyType.DO_NOT_DISTURB)
                         new UserStates(T).setDoNotDisturbSetting(!Me.DoNotDisturb);
                     else if (key.Get<string>("phoneNumber") != null)
-                        T.Place(Me, Telephony.N(parameter) ?? key.Get<string>("phoneNumber"), null, null);
+                        T.Place(Me, key.Get<string>("phoneNumber"), parameter, null);
                     else
                         throw new UciIllegalArgumentException("The key " + keyId + " has no action.");
                 }
@@ -699,23 +700,28 @@ namespace UcServer
                 }
             }
             public JList getRedirectSettingsForKey(string keyId) { lock (T.Lock) return Beans.List((Watched(keyId)?.Redirects ?? new List<Entry>()).Select(r => Beans.Make<RedirectSetting>(r))); }
-            // Searches find the other users; a search by account id also finds the caller (the queue panel looks up its own agent).
-            private FunctionKeySearchResult Search(string term, string searchId, Func<User, bool> match, bool withMe = false)
+            // Searches find the other users; a search by account id also finds the caller (the queue panel looks up its own agent),
+            // and so does one by jabber id (the Office integration builds its self contact from it). A search by name also finds
+            // the user's own quick dial keys (the hits the client's contact search lists).
+            private FunctionKeySearchResult Search(string term, string searchId, Func<User, bool> match, bool withMe = false, Func<Entry, bool> ownQuickDial = null)
             {
                 lock (T.Lock)
                 {
                     var results = new java.util.HashMap();
                     foreach (var user in T.Directory.Users.Where(u => (withMe || u != Me) && match(u)))
                         results.put(user.Login, T.KeyOf(new Entry { ["id"] = "search-" + user.Login, ["type"] = FunctionKeyType.BUSY_LAMP_FIELD, ["name"] = user.Name, ["phoneNumber"] = user.Number }));
+                    foreach (var key in Me.FunctionKeys.Where(k => ownQuickDial != null && k.Get<FunctionKeyType>("type") == FunctionKeyType.QUICK_DIAL && ownQuickDial(k)))
+                        results.put(key.Id, T.KeyOf(key));
                     var result = Beans.Make<FunctionKeySearchResult>("searchId", searchId, "searchTerm", term, "resultList", results);
                     Server.Send<UciFunctionKeyEvents>(Me, e => e.functionKeySearchTerminates(searchId));
                     return result;
                 }
             }
             public FunctionKeySearchResult searchFunctionKeys(string term, string searchId) =>
-                Search(term, searchId, u => u.Name.IndexOf(term ?? "", StringComparison.OrdinalIgnoreCase) >= 0 || u.Number.Contains(term ?? ""));
+                Search(term, searchId, u => u.Name.IndexOf(term ?? "", StringComparison.OrdinalIgnoreCase) >= 0 || u.Number.Contains(term ?? ""),
+                    ownQuickDial: k => (k.Get<string>("name") ?? "").IndexOf(term ?? "", StringComparison.OrdinalIgnoreCase) >= 0 || (k.Get<string>("phoneNumber") ?? "").Contains(term ?? ""));
             public FunctionKeySearchResult searchFunctionKeysByEmail(string email, string searchId) => Search(email, searchId, u => string.Equals(u.Email, email, StringComparison.OrdinalIgnoreCase));
-            public FunctionKeySearchResult searchFunctionKeysByJabberId(string jabberId, string searchId) => Search(jabberId, searchId, u => string.Equals(u.ChatJid(Server.Host), jabberId?.Split('/')[0], StringComparison.OrdinalIgnoreCase));
+            public FunctionKeySearchResult searchFunctionKeysByJabberId(string jabberId, string searchId) => Search(jabberId, searchId, u => string.Equals(u.ChatJid(Server.Host), jabberId?.Split('/')[0], StringComparison.OrdinalIgnoreCase), true);
             public FunctionKeySearchResult searchFunctionKeysByAccountId(java.lang.Integer accountId, string searchId) => Search(accountId?.ToString(), searchId, u => accountId != null && T.Directory.Users.IndexOf(u) + 1 == accountId.intValue(), true);
             // Searches answer at once, so there is nothing left to end.
             public void terminateSearchRequest(string searchId) { }

@@ -12,7 +12,10 @@ using de.cyteren.com.rpc.server;
 using de.cyteren.com.rpc.xmlrpc.smack;
 using de.cyteren.integration.uci.java.v30;
 using de.cyteren.integration.uci.java.v30.ucp.messages.requests;
+using de.cyteren.integration.uci.java.v30.values;
 using ikvm.@internal;
+using org.jivesoftware.smack;
+using org.jivesoftware.smack.packet;
 
 namespace UcServer
 {
@@ -34,8 +37,8 @@ namespace UcServer
         private XmppXmlRpcClient eventClient;
         // full JID of a client -> its user and the event services it subscribed
         private readonly ConcurrentDictionary<string, Tuple<User, HashSet<string>>> subscribers = new ConcurrentDictionary<string, Tuple<User, HashSet<string>>>(StringComparer.OrdinalIgnoreCase);
-        private readonly BlockingCollection<Action> outgoing = new BlockingCollection<Action>();
-        private Thread sender;
+        // one queue and sender thread per client, so that a client that is gone delays only its own events
+        private readonly ConcurrentDictionary<string, BlockingCollection<Action>> outgoing = new ConcurrentDictionary<string, BlockingCollection<Action>>(StringComparer.OrdinalIgnoreCase);
 
         public UciServer(Directory directory, string host, int port, string password)
         {
@@ -73,12 +76,12 @@ namespace UcServer
             foreach (var requests in UciRequests.Create(telephony))
                 Register(requests.Item1, requests.Item2);
             rpcServer.setRegistry(registry);
+            // The users are in the server account's roster (the group "Users"), so it sees their chat presence.
+            rpcServer.getConnection().getRoster().addRosterListener(new PresenceFollower(telephony, rpcServer.getConnection().getRoster()));
             rpcServer.enableAuthentication(new CallerConverter(directory));
             rpcServer.startup();
             eventClient = XmppXmlRpcClient.createWithNewConnection(Account, "EVENTS", password, host, port, false, true, false);
             eventClient.open();
-            sender = new Thread(() => { foreach (var send in outgoing.GetConsumingEnumerable()) send(); }) { IsBackground = true, Name = "UCI events" };
-            sender.Start();
         }
 
         /// <summary>Sends an event to every client of the user that subscribed the events interface T.</summary>
@@ -91,7 +94,12 @@ namespace UcServer
                     if (!subscriber.Value.Item2.Contains(service))
                         continue;
                 var jid = subscriber.Key;
-                outgoing.Add(() =>
+                outgoing.GetOrAdd(jid, _ =>
+                {
+                    var queue = new BlockingCollection<Action>();
+                    new Thread(() => { foreach (var next in queue.GetConsumingEnumerable()) next(); }) { IsBackground = true, Name = "UCI events to " + jid }.Start();
+                    return queue;
+                }).Add(() =>
                 {
                     try { send((T)eventClient.createRpcProxy(ClassLiteral<T>.Value, new JID(jid))); }
                     catch (Exception e)
@@ -111,7 +119,8 @@ namespace UcServer
 
         public void Dispose()
         {
-            outgoing.CompleteAdding();
+            foreach (var queue in outgoing.Values)
+                queue.CompleteAdding();
             eventClient?.close();
             rpcServer?.shutdown();
         }
@@ -177,6 +186,40 @@ namespace UcServer
             public bool providesRequests(string serviceName) => Services.Contains(serviceName) || serviceName == "ucp.v30.requests.service";
             public java.util.List getProvidedEvents() => Beans.List(EventServices);
             public java.util.List getProvidedRequests() => Beans.List(Services);
+        }
+
+        /// <summary>A user's UCI chat presence and message follow his presence on the XMPP server.</summary>
+        private sealed class PresenceFollower : java.lang.Object, RosterListener
+        {
+            private readonly Telephony telephony;
+            private readonly Roster roster;
+            internal PresenceFollower(Telephony telephony, Roster roster) { this.telephony = telephony; this.roster = roster; }
+            public void entriesAdded(java.util.Collection entries) { }
+            public void entriesUpdated(java.util.Collection entries) { }
+            public void entriesDeleted(java.util.Collection entries) { }
+
+            public void presenceChanged(Presence changed)
+            {
+                var jid = changed.getFrom().Split('/')[0];
+                lock (telephony.Lock)
+                {
+                    var user = telephony.Directory.Users.FirstOrDefault(u => string.Equals(u.ChatJid(telephony.Server.Host), jid, StringComparison.OrdinalIgnoreCase));
+                    if (user == null)
+                        return;
+                    // Of several logins the one with the highest priority counts.
+                    var presence = roster.getPresence(jid);
+                    if (presence.getType() != Presence.Type.available)
+                        user.Presence = ChatPresence.UNAVAILABLE;
+                    else
+                    {
+                        var mode = presence.getMode()?.toString();
+                        user.Presence = mode == "chat" ? ChatPresence.CHAT : mode == "away" ? ChatPresence.AWAY : mode == "xa" ? ChatPresence.EXTENDED_AWAY
+                            : mode == "dnd" ? ChatPresence.DO_NOT_DISTURB : ChatPresence.AVAILABLE;
+                        user.PresenceMessage = presence.getStatus();
+                    }
+                    telephony.PublishUserState(user);
+                }
+            }
         }
 
         /// <summary>Turns the sender JID of a request (uci-&lt;loginId&gt;@host/resource) into the caller; unknown senders get none.</summary>
