@@ -37,6 +37,9 @@ namespace Tests.UcServer
             dock.ServerConnection = form.ServerConnection;
             dock.MainForm = form;
             form.AddPanel(WidgetTypes.WidgetFunctionKeys);
+            // The session ends with the form, as FormMain_FormClosed ends it (UccServerConnection's own Dispose:
+            // a using of it as IDisposable only stops its base's action queue and leaves the session logged in).
+            form.Disposed += (s, e) => form.ServerConnection.Dispose();
             form.ServerConnection.Login(new UccConnectionSettings { NetworkHost = "127.0.0.1", UciPort = 5222, LoginId = "test",
                 SecurePassword = PasswordEncryption.StringToSecureString("test"), UseSoftPhone = false, UseChatClient = false }, UccXmppPresenceState.Available, 0, string.Empty);
             Assert.True(Pump(() => Blf(form, "202") != null), "the function key panel shows no key for 202");
@@ -75,7 +78,6 @@ namespace Tests.UcServer
         {
             var test2 = Login("test2");
             using (var form = LoggedInClient())
-            using (form.ServerConnection)
                 try
                 {
                     var calls = (UciCallRequests)test2.getRequests(ClassLiteral<UciCallRequests>.Value);
@@ -96,7 +98,6 @@ namespace Tests.UcServer
         public void EditorAddsAQuickDialKeyAndSaves()
         {
             using (var form = LoggedInClient())
-            using (form.ServerConnection)
             using (var editor = new FormFunctionKeysEditor(form.ServerConnection, form, Field<DevExpress.XtraBars.BarManager>(form, "barManager")))
             {
                 editor.Show();
@@ -135,7 +136,6 @@ namespace Tests.UcServer
             var test2 = Login("test2");
             var test2Calls = (UciCallRequests)test2.getRequests(ClassLiteral<UciCallRequests>.Value);
             using (var form = LoggedInClient())
-            using (form.ServerConnection)
                 try
                 {
                     var dialBox = Field<TextEdit>(Field<WidgetQuickAccessBar>(form, "widgetQuickAccessBar").DialWidget, "textEditDial");

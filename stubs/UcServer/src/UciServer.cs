@@ -1,6 +1,6 @@
 // Stand-in for the UC server's UCI endpoint: logs into prosody as the server's account with 005's
 // XmppXmlRpcServer, tells callers apart by their XMPP address (an RpcAuthTokenConverter over the sender
-// JID) and sends UCI events with an XmppXmlRpcClient to the clients that subscribed them.
+// JID) and sends UCI events with an XmppXmlRpcClient of its own per client to the clients that subscribed them.
 using System;
 using System.Collections.Concurrent;
 using System.Collections.Generic;
@@ -31,7 +31,10 @@ namespace UcServer
         private readonly string host, password;
         private readonly int port;
         private XmppXmlRpcServer rpcServer;
-        private XmppXmlRpcClient eventClient;
+        // full JID of a client -> the RPC client its events go out with (005's RPC client sends one asynchronous
+        // call at a time, each waiting up to 30 s for its answer: a client that is gone must not hold up the others)
+        private int eventResources;
+        private readonly ConcurrentDictionary<string, XmppXmlRpcClient> eventClients = new ConcurrentDictionary<string, XmppXmlRpcClient>(StringComparer.OrdinalIgnoreCase);
         // full JID of a client -> its user and the event services it subscribed
         private readonly ConcurrentDictionary<string, Tuple<User, HashSet<string>>> subscribers = new ConcurrentDictionary<string, Tuple<User, HashSet<string>>>(StringComparer.OrdinalIgnoreCase);
         // one queue and sender thread per client, so that a client that is gone delays only its own events
@@ -75,8 +78,6 @@ namespace UcServer
             rpcServer.setRegistry(registry);
             rpcServer.enableAuthentication(new CallerConverter(directory));
             rpcServer.startup();
-            eventClient = XmppXmlRpcClient.createWithNewConnection(Account, "EVENTS", password, host, port, false, true, false);
-            eventClient.open();
         }
 
         /// <summary>Sends an event to every client of the user that subscribed the events interface T.</summary>
@@ -96,7 +97,7 @@ namespace UcServer
                     return queue;
                 }).Add(() =>
                 {
-                    try { send((T)eventClient.createRpcProxy(ClassLiteral<T>.Value, new JID(jid))); }
+                    try { send((T)EventClient(jid).createRpcProxy(ClassLiteral<T>.Value, new JID(jid))); }
                     catch (Exception e)
                     {
                         Console.Error.WriteLine("event " + service + " to " + jid + " failed, dropping the client: " + e.Message);
@@ -105,6 +106,13 @@ namespace UcServer
                 });
             }
         }
+
+        private XmppXmlRpcClient EventClient(string jid) => eventClients.GetOrAdd(jid, _ =>
+        {
+            var client = XmppXmlRpcClient.createWithNewConnection(Account, "EVENTS-" + Interlocked.Increment(ref eventResources), password, host, port, false, true, false);
+            client.open();
+            return client;
+        });
 
         public void SendToAll<T>(Action<T> send)
         {
@@ -116,7 +124,8 @@ namespace UcServer
         {
             foreach (var queue in outgoing.Values)
                 queue.CompleteAdding();
-            eventClient?.close();
+            foreach (var client in eventClients.Values)
+                client.close();
             rpcServer?.shutdown();
         }
 
@@ -165,8 +174,11 @@ namespace UcServer
                     return false;
                 var caller = Caller.Current;
                 var entry = server.subscribers.GetOrAdd(caller.Jid, _ => Tuple.Create(caller.User, new HashSet<string>()));
+                // A subscription the address holds already comes from a new session under it: an event call
+                // stuck with the one before (it left unanswered) must not hold up the new one's events.
                 lock (entry.Item2)
-                    entry.Item2.Add(serviceName);
+                    if (!entry.Item2.Add(serviceName) && server.eventClients.TryRemove(caller.Jid, out var stale))
+                        stale.close();
                 return true;
             }
 
