@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Drawing;
+using System.Globalization;
 using System.Linq;
 using System.Windows.Forms;
 using DevExpress.XtraBars;
@@ -26,7 +27,7 @@ namespace UcClient
         private readonly List<UccManagedConferenceParticipantEntry> m_participants = new List<UccManagedConferenceParticipantEntry>();
 
         private readonly TextEdit textEditName = new TextEdit();
-        private readonly DateTimePicker dateTimePickerStart = new DateTimePicker { Format = DateTimePickerFormat.Custom, CustomFormat = "g" };
+        private readonly DateTimePicker dateTimePickerStart = new DateTimePicker { Format = DateTimePickerFormat.Custom, CustomFormat = DateTimeFormatInfo.CurrentInfo.ShortDatePattern + " " + DateTimeFormatInfo.CurrentInfo.ShortTimePattern };
         private readonly ListBoxControl listBoxControlParticipants = new ListBoxControl();
         private readonly SimpleButton simpleButtonAddParticipant = new SimpleButton();
         private readonly SimpleButton simpleButtonRemoveParticipant = new SimpleButton();
