@@ -121,7 +121,7 @@ namespace UcClient
                 // Set before starting the process so a second launch request is rejected
                 // meanwhile.
                 SetNeonStatus(NeonStatus.NeonLaunching);
-                var process = Process.Start(@"""" + neonLauncher + @"""", neonAppParams); 
+                var process = Process.Start(neonLauncher, neonAppParams);
                 if (process == null)
                 {
                     CloseNeonIpcLink();
@@ -224,7 +224,7 @@ namespace UcClient
                 m_neonIpcSession);
             m_logger.Info(MaskToken(neonAppParams, neonToken));
             SetNeonStatus(NeonStatus.NeonLaunching);
-            var process = Process.Start(@"""" + neonLauncher + @"""", neonAppParams); 
+            var process = Process.Start(neonLauncher, neonAppParams);
             if (process == null)
             {
                 CloseNeonIpcLink();

@@ -41,6 +41,7 @@ namespace UcServer
         private readonly HttpListener listener = new HttpListener();
         private readonly Dictionary<string, User> tokens = new Dictionary<string, User>();
         private readonly HashSet<string> nonces = new HashSet<string>();
+        private readonly Dictionary<User, string> neonTokens = new Dictionary<User, string>();
         private readonly List<Tuple<string, Regex, bool, Func<Request, object>>> routes = new List<Tuple<string, Regex, bool, Func<Request, object>>>();
         private int counter;
 
@@ -81,7 +82,7 @@ namespace UcServer
             Route("PUT", "/users/(\\d+)/managedConferences/(\\d+)", true, r => SaveConference(Own(r), r[2], (JObject)r.Body));
             Route("DELETE", "/users/(\\d+)/managedConferences/(\\d+)", true, r => { Own(r).ManagedConferences.Remove(Conference(r.User, r[2])); return null; });
             Route("POST", "/users/(\\d+)/managedConferences/(\\d+)/start", true, r => { Conference(Own(r), r[2]); t.StartConference(r.User, r[2], null); return null; });
-            Route("GET", "/neonauthentication", true, r => throw new RestException(403, "Video meetings are not licensed on this server."));
+            Route("GET", "/neonauthentication", true, r => new JObject { ["id"] = Environment.MachineName, ["token"] = NeonToken(r.User) });
             Route("GET", "/phonenumbers/(\\d+)", true, r => PhoneNumber(int.Parse(r[1])));
             Route("GET", "/users/(\\d+)/phonenumberconfig", true, r => new JObject { ["primaryExternalNumberId"] = 0, ["userId"] = UserId(UserById(r[1])) });
             Route("GET", "/users/(\\d+)/phonenumberconfig/phonenumbers", true, r => new JArray(new JObject { ["phoneNumberId"] = UserId(UserById(r[1])), ["serviceId"] = 1 }));
@@ -182,6 +183,9 @@ namespace UcServer
             using (var sha = SHA256.Create())
                 return string.Concat(sha.ComputeHash(Encoding.UTF8.GetBytes(nonce + ":" + user.Login + ":" + user.Password)).Select(b => b.ToString("x2")));
         }
+
+        // The video meeting token: one per user, issued at the first request and kept while the server runs.
+        private string NeonToken(User user) => neonTokens.TryGetValue(user, out var token) ? token : neonTokens[user] = Guid.NewGuid().ToString("N");
 
         private int UserId(User user) => t.Directory.Users.IndexOf(user) + 1;
 
