@@ -1,6 +1,7 @@
 // Stand-in for CefSharp, the embedded Chromium browser (no Chromium engine can be had here).
-// Cef.Initialize keeps the settings; ChromiumWebBrowser is a plain control that shows the address
-// it was told to load; RequestHandler gives the overridable callbacks with the default answers.
+// Cef.Initialize keeps the settings; ChromiumWebBrowser is a plain control that fetches the address
+// it was told to load over HTTP and shows the address with the page's text (no markup, no scripts);
+// RequestHandler gives the overridable callbacks with the default answers.
 using System;
 using System.Collections.Generic;
 using System.Drawing;
@@ -103,19 +104,45 @@ namespace CefSharp.WinForms
     {
         public ChromiumWebBrowser(string address, object requestContext = null)
         {
-            Address = address;
             BackColor = Color.White;
+            Load(address);
         }
 
         public string Address { get; private set; }
         public IRequestHandler RequestHandler { get; set; }
         public event EventHandler<FrameLoadEndEventArgs> FrameLoadEnd;
 
+        /// <summary>The page's text (markup dropped) once fetched, or the fetch error.</summary>
+        public string PageText { get; private set; } = string.Empty;
+
+        // Fetches the page over HTTP on a worker thread; the text shows below the address.
         public void Load(string url)
         {
             Address = url;
+            PageText = string.Empty;
             Invalidate();
-            FrameLoadEnd?.Invoke(this, new FrameLoadEndEventArgs(null, null, 200));
+            System.Threading.ThreadPool.QueueUserWorkItem(_ =>
+            {
+                int status = 200;
+                string text;
+                try
+                {
+                    using (var client = new System.Net.WebClient { Encoding = System.Text.Encoding.UTF8 })
+                        text = client.DownloadString(url);
+                    text = System.Text.RegularExpressions.Regex.Replace(System.Text.RegularExpressions.Regex.Replace(text, "<(script|style)[^>]*>.*?</\\1>", "", System.Text.RegularExpressions.RegexOptions.Singleline | System.Text.RegularExpressions.RegexOptions.IgnoreCase), "<[^>]+>", " ");
+                }
+                catch (Exception e)
+                {
+                    status = (int?)((e as System.Net.WebException)?.Response as System.Net.HttpWebResponse)?.StatusCode ?? 0;
+                    text = e.Message;
+                }
+                if (url != Address)
+                    return;
+                PageText = System.Net.WebUtility.HtmlDecode(text).Trim();
+                if (IsHandleCreated)
+                    BeginInvoke((Action)Invalidate);
+                FrameLoadEnd?.Invoke(this, new FrameLoadEndEventArgs(null, null, status));
+            });
         }
 
         public void Stop()
@@ -125,7 +152,8 @@ namespace CefSharp.WinForms
         protected override void OnPaint(PaintEventArgs e)
         {
             base.OnPaint(e);
-            TextRenderer.DrawText(e.Graphics, Address ?? string.Empty, Font, ClientRectangle, Color.DimGray, TextFormatFlags.HorizontalCenter | TextFormatFlags.VerticalCenter | TextFormatFlags.WordBreak);
+            TextRenderer.DrawText(e.Graphics, Address ?? string.Empty, Font, new Rectangle(4, 4, Width - 8, Font.Height), Color.DimGray, TextFormatFlags.EndEllipsis);
+            TextRenderer.DrawText(e.Graphics, PageText, Font, new Rectangle(4, 8 + Font.Height, Width - 8, Height - 12 - Font.Height), Color.Black, TextFormatFlags.WordBreak);
         }
     }
 }
