@@ -2,10 +2,12 @@ using System;
 using System.Collections.Generic;
 using System.Globalization;
 using System.IO;
+using System.Linq;
 using System.Reflection;
 using System.Resources;
 using System.Windows.Forms;
 using DevExpress.XtraBars;
+using DevExpress.XtraEditors;
 using UccAPI;
 using UcClient;
 using Xunit;
@@ -119,10 +121,56 @@ namespace Tests.UcClientTests
         }
 
         /// <summary>
+        /// Favourites made in FormUrlEdit as Settings > Browser makes them (an empty URL or name is
+        /// refused) and handed to the main window as Settings' OK hands them: View > Favorites
+        /// lists them, and choosing one opens its Chromium browser or door line panel.
+        /// </summary>
+        [Fact]
+        public void FavoritesMenuOpensBrowserAndDoorlinePanels()
+        {
+            UccUtils.LoadResources();
+            typeof(Program).GetMethod("InitializeDevExpressUiAndSkins", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, null);
+            Assert.Null(EditFavorite("http://127.0.0.1:8080/", "", false));
+            Assert.Null(EditFavorite("", "Front door", true));
+            var links = new UccWebLinks { Links = new List<UccWebLink> { EditFavorite("http://127.0.0.1:8080/rest/login", "UC server", false), EditFavorite("http://127.0.0.1:8090/door.png", "Front door", true) } };
+            using (var form = new FormMain())
+            {
+                ControlDockPanelArea area = JoinDockPanelArea(form);
+                typeof(FormMain).GetField("m_webLinks", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(form, links);
+                typeof(FormMain).GetMethod("ShowWebLinksInMainMenu", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form, null);
+                var menu = (BarSubItem)typeof(FormMain).GetField("barSubItemFavorites", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
+                Assert.Equal(new[] { "UC server", "Front door" }, menu.ItemLinks.Cast<BarItemLink>().Select(l => l.Item.Caption));
+
+                menu.ItemLinks[0].Item.PerformClick();
+                menu.ItemLinks[1].Item.PerformClick();
+                WidgetWebBrowser browser = Assert.Single(area.WebBrowserWidgets);
+                Assert.Equal("http://127.0.0.1:8080/rest/login", browser.Url);
+                Assert.True(browser.UseChromium);
+                Assert.Equal("http://127.0.0.1:8090/door.png", Assert.Single(area.DoorlineWidgets).DoorlineUrl);
+            }
+        }
+
+        /// <summary>FormUrlEdit filled in and confirmed; null when its check keeps it open.</summary>
+        private static UccWebLink EditFavorite(string url, string name, bool doorline)
+        {
+            using (var edit = new FormUrlEdit())
+            {
+                edit.Show();
+                T Field<T>(string field) => (T)typeof(FormUrlEdit).GetField(field, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(edit);
+                Field<TextEdit>("textEditUrl").Text = url;
+                Field<TextEdit>("textEditFavoriteName").Text = name;
+                Field<CheckEdit>("checkEditIsDoorlineUrl").Checked = doorline;
+                Field<CheckEdit>("checkEditUseChromium").Checked = !doorline;
+                Field<SimpleButton>("buttonOk").PerformClick();
+                return edit.DialogResult == DialogResult.OK ? edit.WebLink : null;
+            }
+        }
+
+        /// <summary>
         /// The dock area as FormMain_Load joins it to the main window, after the quick access bar
         /// has loaded (it builds its widgets when shown; the form is not shown here).
         /// </summary>
-        private static ControlDockPanelArea JoinDockPanelArea(FormMain form)
+        internal static ControlDockPanelArea JoinDockPanelArea(FormMain form)
         {
             var bar = (WidgetQuickAccessBar)typeof(FormMain).GetField("widgetQuickAccessBar", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
             typeof(UserControl).GetMethod("OnLoad", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(bar, new object[] { EventArgs.Empty });

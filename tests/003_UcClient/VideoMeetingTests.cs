@@ -1,0 +1,65 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Reflection;
+using System.Threading;
+using System.Windows.Forms;
+using UccAPI;
+using UcClient;
+using Xunit;
+
+namespace Tests.UcClientTests
+{
+    // The Video meeting command (FormMain.OnShowVideoConferencePanelClicked) against the UC server stand-in:
+    // NeonController asks the server for the user's token and starts neonapp/CYTEREN-NEON.exe beside the
+    // program (here the stand-in stubs/NeonApp, which records its arguments and reports meetingStarted).
+    [Collection("UCI server account")]
+    public class VideoMeetingTests : IClassFixture<Tests.UcServer.UcServerTests.Server>
+    {
+        private readonly Tests.UcServer.UcServerTests.Server server;
+
+        public VideoMeetingTests(Tests.UcServer.UcServerTests.Server server) { this.server = server; }
+
+        [Fact]
+        public void VideoMeetingStartsTheMeetingProgramWithTheUsersToken()
+        {
+            string folder = Path.Combine(UccUtils.ApplicationPath(), "neonapp"), record = Path.Combine(folder, "CYTEREN-NEON.started.txt");
+            Directory.CreateDirectory(folder);
+            File.Copy(Path.Combine(UccUtils.ApplicationPath(), "CYTEREN-NEON.exe"), Path.Combine(folder, "CYTEREN-NEON.exe"), true);
+            File.Delete(record);
+            try
+            {
+                UccUtils.LoadResources();
+                typeof(Program).GetMethod("InitializeDevExpressUiAndSkins", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, null);
+                using (var form = new FormMain())
+                {
+                    form.ServerConnection.RestApiWrapper.Connect(server.RestBase, "test", PasswordEncryption.StringToSecureString("test"));
+                    var neon = (NeonController)typeof(FormMain).GetField("m_neonController", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
+                    var statuses = new List<NeonStatus>();
+                    neon.StatusChanged += (before, now) => { lock (statuses) statuses.Add(now); };
+                    UcClientTests.JoinDockPanelArea(form);
+                    _ = form.Handle;   // the REST answer reaches the launch through BeginInvoke
+
+                    form.OnShowVideoConferencePanelClicked();
+                    for (var end = DateTime.Now.AddSeconds(30); DateTime.Now < end && !(statuses.Contains(NeonStatus.NeonMeetingRunning) && neon.Status == NeonStatus.NeonIdle);)
+                    {
+                        Application.DoEvents();
+                        Thread.Sleep(50);
+                    }
+
+                    Assert.Contains(NeonStatus.NeonMeetingRunning, statuses);
+                    Assert.Equal(NeonStatus.NeonIdle, neon.Status);
+                    string token = System.Threading.Tasks.Task.Run(() => form.ServerConnection.RestApiWrapper.GetNeonAuthenticationAsync()).Result.NeonToken;
+                    string[] arguments = File.ReadAllLines(record);
+                    Assert.Equal("--url=https://start.video-meetings.example/?token=" + token + "&pbxId=" + Environment.MachineName, arguments[0]);
+                    Assert.StartsWith("--neonIpcPort=", arguments[1]);
+                    Assert.Contains("\"responseCode\":\"200\"", arguments[3]);
+                }
+            }
+            finally
+            {
+                Directory.Delete(folder, true);
+            }
+        }
+    }
+}
