@@ -34,7 +34,9 @@ namespace UccAPI
         /// <summary>Chat messages longer than this many characters count as big.</summary>
         public const int BigChatMessageLength = 2000;
 
-        public static readonly Regex DigitsBracketsPlusDotWhitespace = new Regex(@"^[\d\(\)\+\.\s/-]*$", RegexOptions.Compiled);
+        // Matches input with a character besides digits, brackets, plus, dot, whitespace, slash and dash, that is
+        // a name: the contact search (ContactSearchController) looks names up, a number is dialled as it is.
+        public static readonly Regex DigitsBracketsPlusDotWhitespace = new Regex(@"[^\d\(\)\+\.\s/-]", RegexOptions.Compiled);
         public static readonly Regex DigitsAndWildcards = new Regex(@"^[\d\*\?\+]*$", RegexOptions.Compiled);
 
         #region Resources and localization
@@ -830,11 +832,22 @@ namespace UccAPI
             return files;
         }
 
-        /// <summary>An empty or bare default file name becomes the default ringtone beside the program.</summary>
+        /// <summary>The settings' default ringtone name ("Ringing"): the default file without its extension.</summary>
+        public const string DefaultRingtoneName = "Ringing";
+
+        /// <summary>
+        /// An empty value or the default name becomes the default ringtone beside the program; a
+        /// name as the settings list it (GetRingtones' file name without .wav) becomes that file.
+        /// </summary>
         public static void EditInternalRingtonePathIfDefault(ref string ringtone)
         {
-            if (string.IsNullOrEmpty(ringtone) || ringtone == DefaultRingtoneFileName)
+            if (string.IsNullOrEmpty(ringtone) || ringtone == DefaultRingtoneFileName || ringtone == DefaultRingtoneName)
                 ringtone = ApplicationPath() + DefaultRingtoneFileName;
+            else if (!ringtone.EndsWith(".wav", StringComparison.OrdinalIgnoreCase))
+            {
+                string name = ringtone;
+                ringtone = GetRingtones().FirstOrDefault(file => Path.GetFileNameWithoutExtension(file) == name) ?? ringtone;
+            }
         }
 
         public static void EditExternalRingtonePathIfDefault(ref string ringtone)
