@@ -1,5 +1,4 @@
 using System;
-using System.Collections.Generic;
 using System.IO;
 using System.Reflection;
 using System.Threading;
@@ -12,7 +11,7 @@ namespace Tests.UcClientTests
 {
     // The Video meeting command (FormMain.OnShowVideoConferencePanelClicked) against the UC server stand-in:
     // NeonController asks the server for the user's token and starts neonapp/CYTEREN-NEON.exe beside the
-    // program (here the stand-in stubs/NeonApp, which records its arguments and reports meetingStarted).
+    // program (here the stand-in stubs/NeonApp, which records its arguments and process id and reports meetingStarted).
     [Collection("UCI server account")]
     public class VideoMeetingTests : IClassFixture<Tests.UcServer.UcServerTests.Server>
     {
@@ -35,30 +34,36 @@ namespace Tests.UcClientTests
                 {
                     form.ServerConnection.RestApiWrapper.Connect(server.RestBase, "test", PasswordEncryption.StringToSecureString("test"));
                     var neon = (NeonController)typeof(FormMain).GetField("m_neonController", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
-                    var statuses = new List<NeonStatus>();
-                    neon.StatusChanged += (before, now) => { lock (statuses) statuses.Add(now); };
                     UcClientTests.JoinDockPanelArea(form);
                     _ = form.Handle;   // the REST answer reaches the launch through BeginInvoke
 
                     form.OnShowVideoConferencePanelClicked();
-                    for (var end = DateTime.Now.AddSeconds(30); DateTime.Now < end && !(statuses.Contains(NeonStatus.NeonMeetingRunning) && neon.Status == NeonStatus.NeonIdle);)
-                    {
-                        Application.DoEvents();
-                        Thread.Sleep(50);
-                    }
-
-                    Assert.Contains(NeonStatus.NeonMeetingRunning, statuses);
-                    Assert.Equal(NeonStatus.NeonIdle, neon.Status);
+                    Pump(() => neon.Status == NeonStatus.NeonMeetingRunning && File.Exists(record) && File.ReadAllText(record).Contains("pid: "));
                     string token = System.Threading.Tasks.Task.Run(() => form.ServerConnection.RestApiWrapper.GetNeonAuthenticationAsync()).Result.NeonToken;
                     string[] arguments = File.ReadAllLines(record);
                     Assert.Equal("--url=https://start.video-meetings.example/?token=" + token + "&pbxId=" + Environment.MachineName, arguments[0]);
                     Assert.StartsWith("--neonIpcPort=", arguments[1]);
                     Assert.Contains("\"responseCode\":\"200\"", arguments[3]);
+                    Assert.Equal(NeonStatus.NeonMeetingRunning, neon.Status);
+
+                    // The meeting program ends (its window is closed): the client takes the meeting as over.
+                    System.Diagnostics.Process.GetProcessById(int.Parse(arguments[4].Substring("pid: ".Length))).Kill();
+                    Pump(() => neon.Status == NeonStatus.NeonIdle);
+                    Assert.Equal(NeonStatus.NeonIdle, neon.Status);
                 }
             }
             finally
             {
                 Directory.Delete(folder, true);
+            }
+        }
+
+        private static void Pump(Func<bool> done)
+        {
+            for (var end = DateTime.Now.AddSeconds(30); DateTime.Now < end && !done();)
+            {
+                Application.DoEvents();
+                Thread.Sleep(50);
             }
         }
     }
