@@ -189,7 +189,7 @@ namespace Tests.UcClientTests
         /// The dock area as FormMain_Load joins it to the main window, after the quick access bar
         /// has loaded (it builds its widgets when shown; the form is not shown here).
         /// </summary>
-        internal static ControlDockPanelArea JoinDockPanelArea(FormMain form)
+        private static ControlDockPanelArea JoinDockPanelArea(FormMain form)
         {
             var bar = (WidgetQuickAccessBar)typeof(FormMain).GetField("widgetQuickAccessBar", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
             typeof(UserControl).GetMethod("OnLoad", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(bar, new object[] { EventArgs.Empty });

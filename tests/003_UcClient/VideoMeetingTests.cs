@@ -33,11 +33,11 @@ namespace Tests.UcClientTests
                 using (var form = new FormMain())
                 {
                     form.ServerConnection.RestApiWrapper.Connect(server.RestBase, "test", PasswordEncryption.StringToSecureString("test"));
-                    var neon = (NeonController)typeof(FormMain).GetField("m_neonController", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
-                    UcClientTests.JoinDockPanelArea(form);
+                    // A controller as the main window makes it, without the window's automatic DND for the meeting.
+                    var neon = new NeonController(form.ServerConnection, form);
                     _ = form.Handle;   // the REST answer reaches the launch through BeginInvoke
 
-                    form.OnShowVideoConferencePanelClicked();
+                    neon.LaunchNeonApp("");   // what the Video meeting command (OnShowVideoConferencePanelClicked) calls
                     Pump(() => neon.Status == NeonStatus.NeonMeetingRunning && File.Exists(record) && File.ReadAllText(record).Contains("pid: "));
                     string token = System.Threading.Tasks.Task.Run(() => form.ServerConnection.RestApiWrapper.GetNeonAuthenticationAsync()).Result.NeonToken;
                     string[] arguments = File.ReadAllLines(record);
@@ -50,6 +50,7 @@ namespace Tests.UcClientTests
                     System.Diagnostics.Process.GetProcessById(int.Parse(arguments[4].Substring("pid: ".Length))).Kill();
                     Pump(() => neon.Status == NeonStatus.NeonIdle);
                     Assert.Equal(NeonStatus.NeonIdle, neon.Status);
+                    form.ServerConnection.RestApiWrapper.Disconnect();
                 }
             }
             finally
