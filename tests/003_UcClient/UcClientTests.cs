@@ -165,7 +165,10 @@ namespace Tests.UcClientTests
                 WidgetWebBrowser browser = Assert.Single(area.WebBrowserWidgets);
                 Assert.Equal("http://127.0.0.1:8080/rest/login", browser.Url);
                 Assert.True(browser.UseChromium);
-                Assert.Equal("http://127.0.0.1:8090/door.png", Assert.Single(area.DoorlineWidgets).DoorlineUrl);
+                WidgetDoorline doorline = Assert.Single(area.DoorlineWidgets);
+                Assert.Equal("http://127.0.0.1:8090/door.png", doorline.DoorlineUrl);
+                area.ClosePanelWithWidget(browser);
+                area.ClosePanelWithWidget(doorline);
             }
         }
 
