@@ -2,8 +2,12 @@
 // telephony service. The lines come from the environment variable TAPI_LINES
 // ("Name=Address;Name=Address"); a call from one line to the address of another rings there,
 // can be answered and dropped, and every change is reported to the lines' open users.
+// As the service's lines belong to the machine, its calls are kept in a folder shared by every
+// process (TAPI_CALLS, default <temp>/tapi-calls), one file per call end; while a line of a
+// process is open, the process watches the folder and reports the changes other processes make.
 using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
 using System.Threading;
 
@@ -22,6 +26,15 @@ namespace Tapi
             .Select(parts => new TapiLine(parts[0], parts.Length > 1 ? parts[1] : parts[0]))
             .ToArray();
 
+        private static readonly string CallFolder = Directory.CreateDirectory(Environment.GetEnvironmentVariable("TAPI_CALLS")
+            ?? Path.Combine(Path.GetTempPath(), "tapi-calls")).FullName;
+
+        /// <summary>The calls this process knows, by id; locked while a call's state is read or written.</summary>
+        private static readonly Dictionary<int, TapiCall> KnownCalls = new Dictionary<int, TapiCall>();
+        private static int lastId;
+        private static int openLines;
+        private static bool watching;
+
         public TapiManager(string applicationName)
         {
             ApplicationName = applicationName;
@@ -36,6 +49,130 @@ namespace Tapi
         }
 
         internal static TapiLine FindLine(string address) => AllLines.FirstOrDefault(line => line.Address == address);
+
+        /// <summary>Takes the next call id that no process has used (the first to create its file owns it).</summary>
+        internal static int NewCallId()
+        {
+            while (true)
+            {
+                int id = Interlocked.Increment(ref lastId);
+                try
+                {
+                    new FileStream(Path.Combine(CallFolder, id.ToString()), FileMode.CreateNew).Dispose();
+                    return id;
+                }
+                catch (IOException)
+                {
+                }
+            }
+        }
+
+        internal static TapiCall FindCall(int id)
+        {
+            lock (KnownCalls)
+            {
+                return KnownCalls.TryGetValue(id, out TapiCall call) ? call : null;
+            }
+        }
+
+        /// <summary>Sets the call's state here and in its file.</summary>
+        internal static void Store(TapiCall call, TapiCallState state)
+        {
+            lock (KnownCalls)
+            {
+                KnownCalls[call.Id] = call;
+                call.State = state;
+                File.WriteAllText(Path.Combine(CallFolder, call.Id.ToString()),
+                    String.Join("\t", call.Line.Address, call.Number, call.Incoming, call.PeerId, state) + "\n");
+            }
+        }
+
+        internal static void LineOpened()
+        {
+            lock (KnownCalls)
+            {
+                openLines++;
+                if (watching) return;
+                watching = true;
+            }
+            new Thread(Watch) { IsBackground = true, Name = "TAPI call folder" }.Start();
+        }
+
+        internal static void LineClosed()
+        {
+            lock (KnownCalls)
+            {
+                openLines--;
+            }
+        }
+
+        private static void Watch()
+        {
+            while (true)
+            {
+                lock (KnownCalls)
+                {
+                    if (openLines <= 0)
+                    {
+                        watching = false;
+                        return;
+                    }
+                }
+                foreach (TapiCall call in ReadChanges())
+                {
+                    call.Line.Report(call);
+                }
+                Thread.Sleep(200);
+            }
+        }
+
+        /// <summary>Reads the call files; returns the calls on this machine's lines that are new (and not ended) or changed.</summary>
+        private static List<TapiCall> ReadChanges()
+        {
+            var changed = new List<TapiCall>();
+            lock (KnownCalls)
+            {
+                foreach (string file in Directory.GetFiles(CallFolder))
+                {
+                    // An ended call's file no longer changes.
+                    if (!int.TryParse(Path.GetFileName(file), out int id)
+                        || (KnownCalls.TryGetValue(id, out TapiCall call) && call.State == TapiCallState.Disconnected))
+                    {
+                        continue;
+                    }
+                    string text;
+                    try
+                    {
+                        text = File.ReadAllText(file);
+                    }
+                    catch (IOException)
+                    {
+                        continue;
+                    }
+                    // A file still being written lacks its closing line break.
+                    string[] fields = text.TrimEnd('\n').Split('\t');
+                    if (!text.EndsWith("\n") || fields.Length != 5 || !Enum.TryParse(fields[4], out TapiCallState state))
+                    {
+                        continue;
+                    }
+                    if (call != null)
+                    {
+                        if (call.State == state) continue;
+                        call.State = state;
+                        changed.Add(call);
+                    }
+                    else
+                    {
+                        TapiLine line = FindLine(fields[0]);
+                        if (line == null) continue;
+                        call = new TapiCall(id, line, fields[1], bool.Parse(fields[2])) { PeerId = int.Parse(fields[3]), State = state };
+                        KnownCalls[id] = call;
+                        if (state != TapiCallState.Disconnected) changed.Add(call);
+                    }
+                }
+            }
+            return changed;
+        }
     }
 
     public class TapiLine
@@ -55,21 +192,27 @@ namespace Tapi
 
         public event TapiCallStateHandler CallStateChanged;
 
-        public void Open() => Interlocked.Increment(ref openCount);
+        public void Open()
+        {
+            Interlocked.Increment(ref openCount);
+            TapiManager.LineOpened();
+        }
 
-        public void Close() => Interlocked.Decrement(ref openCount);
+        public void Close()
+        {
+            Interlocked.Decrement(ref openCount);
+            TapiManager.LineClosed();
+        }
 
         /// <summary>Dials the number; a line of this service with that address is offered the call.</summary>
         public TapiCall MakeCall(string number)
         {
-            var call = new TapiCall(this, number, false);
-            call.ChangeState(TapiCallState.Dialing);
+            var call = new TapiCall(TapiManager.NewCallId(), this, number, false);
             TapiLine callee = TapiManager.FindLine(number);
-            if (callee != null)
-            {
-                call.Peer = new TapiCall(callee, Address, true) { Peer = call };
-                call.Peer.ChangeState(TapiCallState.Offering);
-            }
+            TapiCall peer = callee == null ? null : new TapiCall(TapiManager.NewCallId(), callee, Address, true) { PeerId = call.Id };
+            call.PeerId = peer?.Id ?? 0;
+            call.ChangeState(TapiCallState.Dialing);
+            peer?.ChangeState(TapiCallState.Offering);
             return call;
         }
 
@@ -86,11 +229,9 @@ namespace Tapi
 
     public class TapiCall
     {
-        private static int lastId;
-
-        internal TapiCall(TapiLine line, string number, bool incoming)
+        internal TapiCall(int id, TapiLine line, string number, bool incoming)
         {
-            Id = Interlocked.Increment(ref lastId);
+            Id = id;
             Line = line;
             Number = number;
             Incoming = incoming;
@@ -101,8 +242,10 @@ namespace Tapi
         /// <summary>The other party's number (caller id or the number dialled).</summary>
         public string Number { get; }
         public bool Incoming { get; }
-        public TapiCallState State { get; private set; }
-        internal TapiCall Peer { get; set; }
+        public TapiCallState State { get; internal set; }
+        /// <summary>The id of the call's other end on this machine, 0 if it has none.</summary>
+        internal int PeerId { get; set; }
+        internal TapiCall Peer => PeerId == 0 ? null : TapiManager.FindCall(PeerId);
 
         public void Answer()
         {
@@ -120,7 +263,7 @@ namespace Tapi
 
         internal void ChangeState(TapiCallState state)
         {
-            State = state;
+            TapiManager.Store(this, state);
             Line.Report(this);
         }
     }
