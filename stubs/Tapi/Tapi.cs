@@ -4,8 +4,8 @@
 // can be answered and dropped, and every change is reported to the lines' open users.
 // As the service's lines belong to the machine, its calls are kept in a folder shared by every
 // process (TAPI_CALLS, default <temp>/tapi-calls), one file per call end, kept after the call
-// ended so that no id is taken twice; while a line of a
-// process is open, the process watches the folder and reports the changes other processes make.
+// ended so that no id is taken twice; while a line of a process is open, the process watches
+// the folder and reports the changes other processes make.
 using System;
 using System.Collections.Generic;
 using System.IO;
