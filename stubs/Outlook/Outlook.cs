@@ -85,7 +85,7 @@ namespace Microsoft.Office.Interop.Outlook
         }
 
         public string Name { get; set; }
-        public string EntryID { get; } = Guid.NewGuid().ToString("N");
+        public string EntryID { get; internal set; }
         public string StoreID { get; internal set; }
         public OlItemType DefaultItemType { get; }
         public Folders Folders { get; }
@@ -118,6 +118,8 @@ namespace Microsoft.Office.Interop.Outlook
         public Folder Add(string name, OlItemType type = OlItemType.olMailItem)
         {
             var folder = new Folder(name, type);
+            // A folder's id follows from its place in the store, so it stays the same from run to run.
+            folder.EntryID = new Guid(System.Security.Cryptography.MD5.Create().ComputeHash(System.Text.Encoding.UTF8.GetBytes(m_parent?.EntryID + "/" + name))).ToString("N");
             folder.StoreID = m_parent?.StoreID ?? folder.EntryID;
             m_folders.Add(folder);
             return folder;

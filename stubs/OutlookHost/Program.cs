@@ -1,10 +1,12 @@
 // Stand-in for Outlook as the host of the 009 add-in, doing the host's part and no more: it
 // registers the add-in (as the installer's COM registration would), builds an Outlook session
 // with a contact, a mail and a calendar, loads the registered add-in and connects it, clicks the
-// add-in's ribbon button, selects the contact, and clicks the contact's first number in the
-// add-in's panel. The dial goes over WCF to the running client (003), found through the registry.
+// add-in's ribbon button, selects the contact, searches the add-in's panel for the contact's
+// name, and clicks the contact's first number in the panel. The dial goes over WCF to the
+// running client (003), found through the registry.
 using System;
 using System.Linq;
+using System.Reactive.Linq;
 using System.Reflection;
 using System.Runtime.InteropServices;
 using System.Threading;
@@ -95,6 +97,15 @@ namespace OutlookHost
             var panel = ((OutlookConnector.AddinModule)module).MainControlViewModel;
             var number = panel.SelectedContact.Numbers.First();
             Console.WriteLine("Panel shows {0}: {1} {2}", panel.SelectedContact.FullName, number.NumberNameTranslated, number.Number);
+
+            // The user types a name into the panel's search box (its search runs on the contacts the add-in has read).
+            var found = panel.Search("Muster").ToList().Wait();
+            for (var i = 0; i < 20 && found.Count == 0; i++)
+            {
+                Thread.Sleep(500);
+                found = panel.Search("Muster").ToList().Wait();
+            }
+            Console.WriteLine("Search for Muster finds " + (found.Count == 0 ? "nothing" : string.Join(", ", found.Select(f => f.FullName + " " + f.Number))));
 
             // The add-in connects to the client when it runs; then the user clicks the number.
             for (var i = 0; i < 60 && !panel.IsCyterenClientConnected; i++)
