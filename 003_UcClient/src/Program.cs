@@ -234,7 +234,11 @@ namespace UcClient
 
                 // Blocks until the main form closes. Any exception thrown out of the message loop
                 // is handled by the catch blocks below instead of crashing the process.
-                Application.Run(new FormMain());
+                var formMain = new FormMain();
+                Application.Run(formMain);
+                // Mono's Application.Exit closes the main form without FormClosed, so its connection's
+                // Dispose (WCF host closed, UpAndRunning=0) runs here; after FormClosed it returns at once.
+                formMain.ServerConnection.Dispose();
 
                 // switch compatibility settings back to previous value, see comment in the function for more details.
                 FormMain.RemoveAppCompatibilitySettings();
