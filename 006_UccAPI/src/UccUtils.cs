@@ -37,7 +37,9 @@ namespace UccAPI
         // Matches input with a character besides digits, brackets, plus, dot, whitespace, slash and dash, that is
         // a name: the contact search (ContactSearchController) looks names up, a number is dialled as it is.
         public static readonly Regex DigitsBracketsPlusDotWhitespace = new Regex(@"[^\d\(\)\+\.\s/-]", RegexOptions.Compiled);
-        public static readonly Regex DigitsAndWildcards = new Regex(@"^[\d\*\?\+]*$", RegexOptions.Compiled);
+        // Matches a caller id filter with a character besides digits, plus and the wildcards * and ?, which the call
+        // action editor (FormCallResponseUrlEdit) refuses.
+        public static readonly Regex DigitsAndWildcards = new Regex(@"[^\d\*\?\+]", RegexOptions.Compiled);
 
         #region Resources and localization
 

@@ -36,6 +36,7 @@ namespace Tests.UcClientTests
             {
                 UccServerConnection server = form.ServerConnection;
                 var barManager = (BarManager)typeof(FormMain).GetField("barManager", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
+                var hotkeys = (UccHotkeySettings)typeof(FormMain).GetField("m_hotkeySettings", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
 
                 foreach (WidgetTypes panel in new[]
                 {
@@ -50,7 +51,7 @@ namespace Tests.UcClientTests
 
                 var dialogs = new Dictionary<string, Func<Form>>
                 {
-                    { "FormSettings", () => new FormSettings(server, form, barManager, null) },
+                    { "FormSettings", () => new FormSettings(server, form, barManager, null) { HotKeySettings = hotkeys } },
                     { "FormSendLogFiles", () => new FormSendLogFiles(server) },
                     { "FormChatRoomList", () => new FormChatRoomList(barManager, server) },
                     { "FormEnterPassword", () => new FormEnterPassword() },
@@ -183,6 +184,34 @@ namespace Tests.UcClientTests
                 Field<TextEdit>("textEditFavoriteName").Text = name;
                 Field<CheckEdit>("checkEditIsDoorlineUrl").Checked = doorline;
                 Field<CheckEdit>("checkEditUseChromium").Checked = !doorline;
+                Field<SimpleButton>("buttonOk").PerformClick();
+                return edit.DialogResult == DialogResult.OK ? edit.WebLink : null;
+            }
+        }
+
+        /// <summary>
+        /// A call action's caller id filter in FormCallResponseUrlEdit as Settings > Browser opens it:
+        /// digits, plus and the wildcards are saved, a filter with other characters is refused.
+        /// </summary>
+        [Fact]
+        public void CallActionEditorTakesOnlyDigitsAndWildcardsAsFilter()
+        {
+            UccUtils.LoadResources();
+            Assert.Equal("202", EditCallAction("202")?.CallerIdFilter);
+            Assert.Equal("+4930*?", EditCallAction("+4930*?")?.CallerIdFilter);
+            Assert.Null(EditCallAction("abc"));
+        }
+
+        /// <summary>FormCallResponseUrlEdit filled in and confirmed; null when its check keeps it open.</summary>
+        private static UccWebLink EditCallAction(string callerIdFilter)
+        {
+            using (var edit = new FormCallResponseUrlEdit { WebLink = new UccWebLink { IsCallResponseUrl = true } })
+            {
+                edit.Show();
+                T Field<T>(string field) => (T)typeof(FormCallResponseUrlEdit).GetField(field, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(edit);
+                Field<TextEdit>("textEditUrl").Text = "http://127.0.0.1:8080/?caller=$(callerid)";
+                Field<TextEdit>("textEditFavoriteName").Text = "Caller";
+                Field<TextEdit>("textEditCallerIdFilter").Text = callerIdFilter;
                 Field<SimpleButton>("buttonOk").PerformClick();
                 return edit.DialogResult == DialogResult.OK ? edit.WebLink : null;
             }

@@ -110,14 +110,17 @@ namespace DevExpress.XtraEditors
         public override Size GetPreferredSize(Size proposedSize)
         {
             int extra = (HasBorder ? 2 : 0);
-            int width = autoSizeMode == LabelAutoSizeMode.Vertical ? Math.Max(1, Width - Padding.Horizontal - extra) : int.MaxValue;
+            int width = WrapsAtWidth ? Math.Max(1, Width - Padding.Horizontal - extra) : int.MaxValue;
             Size text = TextRenderer.MeasureText(string.IsNullOrEmpty(Text) ? " " : Text, Font, new Size(width, int.MaxValue), GetTextFlags() & ~TextFormatFlags.EndEllipsis & ~TextFormatFlags.WordEllipsis & ~TextFormatFlags.PathEllipsis);
             Image image = Appearance.GetImage() ?? Image;
             if (image != null) text = new Size(text.Width + image.Width + 2, Math.Max(text.Height, image.Height));
             return new Size(text.Width + Padding.Horizontal + extra, text.Height + Padding.Vertical + extra);
         }
 
-        /// <summary>Fits the size to the text as the auto-size mode says (Default and Horizontal: both sides, Vertical: the height).</summary>
+        /// <summary>Whether the text wraps at the label's width (Vertical mode, or word wrap on).</summary>
+        bool WrapsAtWidth { get { return (GetTextFlags() & TextFormatFlags.WordBreak) != 0; } }
+
+        /// <summary>Fits the size to the text as the auto-size mode says (Default and Horizontal: both sides, Vertical or word wrap: the height).</summary>
         protected void AdjustSize()
         {
             if (adjusting || autoSizeMode == LabelAutoSizeMode.None || Dock == DockStyle.Fill || base.AutoSize) return;
@@ -125,7 +128,7 @@ namespace DevExpress.XtraEditors
             try
             {
                 Size preferred = GetPreferredSize(Size.Empty);
-                bool fixedWidth = autoSizeMode == LabelAutoSizeMode.Vertical || Dock == DockStyle.Top || Dock == DockStyle.Bottom
+                bool fixedWidth = WrapsAtWidth || Dock == DockStyle.Top || Dock == DockStyle.Bottom
                     || (Anchor & (AnchorStyles.Left | AnchorStyles.Right)) == (AnchorStyles.Left | AnchorStyles.Right);
                 bool fixedHeight = Dock == DockStyle.Left || Dock == DockStyle.Right;
                 Size = new Size(fixedWidth ? Width : preferred.Width, fixedHeight ? Height : preferred.Height);
@@ -136,7 +139,7 @@ namespace DevExpress.XtraEditors
         protected override void OnTextChanged(EventArgs e) { base.OnTextChanged(e); AdjustSize(); Invalidate(); }
         protected override void OnFontChanged(EventArgs e) { base.OnFontChanged(e); AdjustSize(); }
         protected override void OnPaddingChanged(EventArgs e) { base.OnPaddingChanged(e); AdjustSize(); }
-        protected override void OnSizeChanged(EventArgs e) { base.OnSizeChanged(e); if (autoSizeMode == LabelAutoSizeMode.Vertical) AdjustSize(); }
+        protected override void OnSizeChanged(EventArgs e) { base.OnSizeChanged(e); if (WrapsAtWidth) AdjustSize(); }
         protected override void OnDockChanged(EventArgs e) { base.OnDockChanged(e); AdjustSize(); }
     }
 
