@@ -392,11 +392,11 @@ namespace UcClient
             UccFaxListEntry entry = this.gridControlFaxList.MainView.GetRow(rowHandle) as UccFaxListEntry;
             if (entry != null)
             {
-                // Opening a fax from the Inbox moves it to the FailedFax folder, the one the Old
+                // Opening a fax from the Inbox moves it to the old folder, the one the Old
                 // tab shows. The move's change event then removes it from this tab.
                 if (this.xtraTabControl.SelectedTabPageIndex == (int)FaxListPages.Inbox)
                 {
-                    this.m_serverConnection.MoveFaxListEntry(entry.Id, UccFaxFolder.FaxOutbox);
+                    this.m_serverConnection.MoveFaxListEntry(entry.Id, UccFaxFolder.FaxOld);
                 }
                 this.m_serverConnection.ShowFax(entry.Id);
                 return;
@@ -638,7 +638,7 @@ namespace UcClient
                     tabFolder = UccFaxFolder.FaxPrivate;
                     break;
                 case (int)FaxListPages.Old:
-                    tabFolder = UccFaxFolder.FaxOutbox;
+                    tabFolder = UccFaxFolder.FaxOld;
                     break;
                 case (int)FaxListPages.Sent:
                     tabFolder = UccFaxFolder.FaxSent;
@@ -805,7 +805,7 @@ namespace UcClient
                         folder = UccFaxFolder.FaxPrivate;
                         break;
                     case (int)FaxListPages.Old:
-                        folder = UccFaxFolder.FaxOutbox;
+                        folder = UccFaxFolder.FaxOld;
                         break;
                     case (int)FaxListPages.Sent:
                         folder = UccFaxFolder.FaxSent;
@@ -1046,7 +1046,7 @@ namespace UcClient
 
                 if (this.xtraTabControl.SelectedTabPageIndex != (int)FaxListPages.Old)
                 {
-                    BarButtonItem menuItemOld = new BarButtonItem(this.m_barManager, UccUtils.GetString("MenuFaxMoveToOld")) { Tag = new FaxEntryContextMenuTag(UccFaxFolder.FaxOutbox) };
+                    BarButtonItem menuItemOld = new BarButtonItem(this.m_barManager, UccUtils.GetString("MenuFaxMoveToOld")) { Tag = new FaxEntryContextMenuTag(UccFaxFolder.FaxOld) };
                     menuItemOld.ItemClick += item_ItemClickMoveFaxes;
                     popupMenu.AddItem(menuItemOld);
                 }
@@ -1158,10 +1158,10 @@ namespace UcClient
                 return;
             }
 
-            // Like double-click, opening from the Inbox moves the fax to the FailedFax folder.
+            // Like double-click, opening from the Inbox moves the fax to the old folder.
             if (this.xtraTabControl.SelectedTabPageIndex == (int)FaxListPages.Inbox)
             {
-                this.m_serverConnection.MoveFaxListEntry(entryId, UccFaxFolder.FaxOutbox);
+                this.m_serverConnection.MoveFaxListEntry(entryId, UccFaxFolder.FaxOld);
             }
 
             this.m_serverConnection.ShowFax(entryId);

@@ -487,6 +487,8 @@ namespace DevExpress.XtraGrid
 
         protected override void OnMouseDown(MouseEventArgs e)
         {
+            // A click gives the grid the keyboard focus, also when another window (a floating panel) held it.
+            if (!ContainsFocus) Focus();
             var args = new DXMouseEventArgs(e);
             mainView?.RaiseMouseDown(args);
             mouseDownHandled = args.Handled;

@@ -1,8 +1,9 @@
 // Stand-in for DevExpress (DevExpress.XtraTab.ViewInfo, .Drawing, .Registrator): layout and painting of the tab
-// headers and page frame; a paint style (registrator) supplies the header view info and the painter.
+// headers (scrolled with prev/next buttons when they don't fit) and page frame; a paint style (registrator) supplies the header view info and the painter.
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
+using System.Linq;
 using System.Drawing;
 using System.Windows.Forms;
 using DevExpress.Utils;
@@ -62,9 +63,27 @@ namespace DevExpress.XtraTab.ViewInfo
             return true;
         }
 
+        // Headers that don't fit scroll: the first one shown, and the selected page the last layout brought into view.
+        int firstPage;
+        XtraTabPage shownSelected;
+        public Rectangle PrevButtonBounds { get; private set; }
+        public Rectangle NextButtonBounds { get; private set; }
+        public bool CanScrollPrev { get { return firstPage > 0; } }
+        public bool CanScrollNext { get; private set; }
+
+        /// <summary>Scrolls the headers when p is on the prev or next button; true when it is on one.</summary>
+        internal bool ScrollAt(Point p)
+        {
+            if (PrevButtonBounds.Contains(p)) { if (CanScrollPrev) firstPage--; return true; }
+            if (NextButtonBounds.Contains(p)) { if (CanScrollNext) firstPage++; return true; }
+            return false;
+        }
+
         internal void Calc(Rectangle bounds, XtraTabControl tab)
         {
             Rows.Clear();
+            PrevButtonBounds = NextButtonBounds = Rectangle.Empty;
+            CanScrollNext = false;
             if (!tab.HeaderShown) { Bounds = new Rectangle(bounds.X, bounds.Y, bounds.Width, 0); return; }
             Font font = tab.AppearancePage.Header.GetFont();
             int height = font.Height + 8;
@@ -73,12 +92,34 @@ namespace DevExpress.XtraTab.ViewInfo
             List<XtraTabPage> visible = new List<XtraTabPage>();
             foreach (XtraTabPage page in tab.TabPages) if (page.PageVisible) visible.Add(page);
             bool fill = tab.HeaderAutoFill == DefaultBoolean.True && visible.Count > 0;
+            List<int> widths = new List<int>();
             for (int i = 0; i < visible.Count; i++)
+                widths.Add(fill ? (bounds.Width * (i + 1) / visible.Count) - (bounds.Width * i / visible.Count)
+                    : TextRenderer.MeasureText(visible[i].Text ?? string.Empty, font).Width + 16 + (visible[i].Image != null ? visible[i].Image.Width + 4 : 0));
+            bool scroll = !fill && tab.HeaderButtonsShowMode != TabButtonShowMode.Never && (tab.HeaderButtons & (TabButtons.Prev | TabButtons.Next | TabButtons.Default)) != 0
+                && (widths.Sum() > bounds.Width || tab.HeaderButtonsShowMode == TabButtonShowMode.Always);
+            int right = scroll ? bounds.Right - 2 * height : bounds.Right;
+            int selected = visible.IndexOf(tab.SelectedTabPage);
+            if (!scroll) firstPage = 0;
+            else
+            {
+                if (selected >= 0 && tab.SelectedTabPage != shownSelected)
+                {
+                    firstPage = Math.Min(firstPage, selected);
+                    while (firstPage < selected && widths.Skip(firstPage).Take(selected - firstPage + 1).Sum() > right - bounds.X) firstPage++;
+                }
+                while (firstPage > 0 && widths.Skip(firstPage - 1).Sum() <= right - bounds.X) firstPage--;
+                firstPage = Math.Max(0, Math.Min(firstPage, visible.Count - 1));
+                PrevButtonBounds = new Rectangle(right, bounds.Y + 2, height, height);
+                NextButtonBounds = new Rectangle(right + height, bounds.Y + 2, height, height);
+            }
+            shownSelected = tab.SelectedTabPage;
+            for (int i = scroll ? firstPage : 0; i < visible.Count; i++)
             {
                 XtraTabPage page = visible[i];
-                int width = fill ? (bounds.Width * (i + 1) / visible.Count) - (bounds.Width * i / visible.Count)
-                    : TextRenderer.MeasureText(page.Text ?? string.Empty, font).Width + 16 + (page.Image != null ? page.Image.Width + 4 : 0);
-                bool active = page == tab.SelectedTabPage;
+                int width = widths[i];
+                if (scroll && i > firstPage && x + width > right) { CanScrollNext = true; break; }
+                bool active = i == selected;
                 BaseTabPageViewInfo info = new BaseTabPageViewInfo(page)
                 {
                     IsActiveState = active,
@@ -156,6 +197,20 @@ namespace DevExpress.XtraTab.Drawing
             foreach (BaseTabRowViewInfo row in args.ViewInfo.HeaderInfo.Rows)
                 foreach (BaseTabPageViewInfo page in row.Pages)
                     DrawHeader(args, page);
+            BaseTabHeaderViewInfo header = args.ViewInfo.HeaderInfo;
+            DrawHeaderButton(args, header.PrevButtonBounds, header.CanScrollPrev, -1);
+            DrawHeaderButton(args, header.NextButtonBounds, header.CanScrollNext, 1);
+        }
+
+        /// <summary>Draws a header scroll button: an arrow pointing left (-1) or right (1), grey when it can't scroll.</summary>
+        protected virtual void DrawHeaderButton(TabDrawArgs args, Rectangle r, bool enabled, int direction)
+        {
+            if (r.IsEmpty) return;
+            args.Graphics.FillRectangle(SystemBrushes.Control, r);
+            using (Pen p = new Pen(SystemColors.ControlDark)) args.Graphics.DrawRectangle(p, r.X, r.Y, r.Width - 1, r.Height - 1);
+            int cx = r.X + r.Width / 2, cy = r.Y + r.Height / 2, d = Math.Max(2, r.Height / 5);
+            Point[] arrow = { new Point(cx - direction * d, cy - 2 * d), new Point(cx - direction * d, cy + 2 * d), new Point(cx + direction * d, cy) };
+            args.Graphics.FillPolygon(enabled ? SystemBrushes.ControlText : SystemBrushes.GrayText, arrow);
         }
 
         protected virtual void DrawHeader(TabDrawArgs args, BaseTabPageViewInfo info)

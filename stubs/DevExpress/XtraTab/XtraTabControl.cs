@@ -224,6 +224,7 @@ namespace DevExpress.XtraTab
         {
             base.OnMouseDown(e);
             if (e.Button != MouseButtons.Left) return;
+            if (headerInfo.ScrollAt(e.Location)) { LayoutChanged(); return; }
             BaseTabPageViewInfo hit = viewInfo.PageAt(e.Location);
             if (hit != null) SelectedTabPage = hit.Page;
         }

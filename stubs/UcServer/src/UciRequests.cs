@@ -494,7 +494,18 @@ namespace UcServer
                     return Beans.Make<VoicemailList>("entries", Page(entries, "startTime", startDate, endDate, orderBy, orderDirection, startOffset, requestCount).Select(e => Beans.Make<VoicemailListEntry>(e)).ToList());
                 }
             }
-            public java.io.File getVoicemailFile(string id) { lock (T.Lock) { var file = Find(Me.Voicemails, id).Get<string>("file"); return file == null ? null : new java.io.File(file); } }
+            // The client plays a message and moves it at once, so a moved message's recording is still served under its former id.
+            private readonly Dictionary<string, string> movedTo = new Dictionary<string, string>();
+            public java.io.File getVoicemailFile(string id)
+            {
+                lock (T.Lock)
+                {
+                    while (movedTo.TryGetValue(id, out var newId))
+                        id = newId;
+                    var file = Find(Me.Voicemails, id).Get<string>("file");
+                    return file == null ? null : new java.io.File(file);
+                }
+            }
             // The recording goes to the client by file transfer (getVoicemailFile); the stand-in serves no URL for it.
             public string getVoicemailFileUrl(string id) { lock (T.Lock) Find(Me.Voicemails, id); return null; }
             public void deleteVoicemailListEntry(string id) => deleteVoicemailListEntries(Beans.List(new[] { id }));
@@ -522,6 +533,7 @@ namespace UcServer
                         copy["folder"] = folder;
                         Me.Voicemails[Me.Voicemails.IndexOf(entry)] = copy;
                         newIds.Add(copy.Id);
+                        movedTo[id] = copy.Id;
                         moved.Add(Beans.Make<VoicemailListEntryMovedData>("oldVoicemailId", id, "voicemailListEntry", Beans.Make<VoicemailListEntry>(copy)));
                     }
                     Server.Send<UciVoicemailListEvents>(Me, e => e.movedVoicemailListEntries(Beans.List(moved)));
