@@ -133,7 +133,6 @@ namespace DevExpress.XtraEditors
         {
             RepositoryItemCheckEdit p = Properties;
             box.Text = p.Caption;
-            box.Enabled = Enabled;
             ContentAlignment glyph = p.GlyphAlignment == HorzAlignment.Far ? ContentAlignment.MiddleRight
                 : p.GlyphAlignment == HorzAlignment.Center ? ContentAlignment.MiddleCenter : ContentAlignment.MiddleLeft;
             if (box is CheckBox c) c.CheckAlign = glyph; else ((RadioButton)box).CheckAlign = glyph;
