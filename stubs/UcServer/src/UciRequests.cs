@@ -573,7 +573,18 @@ namespace UcServer
                     return Beans.Make<FaxList>("entries", Page(entries, "receptionTime", startDate, endDate, orderBy, orderDirection, startOffset, requestCount).Select(e => Beans.Make<FaxListEntry>(PublicFax(e))).ToList());
                 }
             }
-            public java.io.File getFaxFile(string id) { lock (T.Lock) { var file = Find(Me.Faxes, id).Get<string>("file"); return file == null ? null : new java.io.File(file); } }
+            // Opening a fax from the inbox moves it at once, so a moved fax's document is still served under its former id.
+            private readonly Dictionary<string, string> movedTo = new Dictionary<string, string>();
+            public java.io.File getFaxFile(string id)
+            {
+                lock (T.Lock)
+                {
+                    while (movedTo.TryGetValue(id, out var newId))
+                        id = newId;
+                    var file = Find(Me.Faxes, id).Get<string>("file");
+                    return file == null ? null : new java.io.File(file);
+                }
+            }
             public string getFaxFileUrl(string id) { lock (T.Lock) return Find(Me.Faxes, id).Get<string>("file") == null ? null : "http://" + Server.Host + ":" + Program.HttpPort + "/files/fax/" + id; }
             public void deleteFaxListEntry(string id) => deleteFaxListEntries(Beans.List(new[] { id }));
             public void deleteFaxListEntries(JList ids)
@@ -598,6 +609,7 @@ namespace UcServer
                         copy["folder"] = folder;
                         Me.Faxes[Me.Faxes.IndexOf(entry)] = copy;
                         newIds.Add(copy.Id);
+                        movedTo[id] = copy.Id;
                         moved.Add(Beans.Make<FaxListEntryMovedData>("oldFaxId", id, "faxListEntry", Beans.Make<FaxListEntry>(PublicFax(copy))));
                     }
                     Server.Send<UciFaxListEvents>(Me, e => e.movedFaxListEntries(Beans.List(moved)));
