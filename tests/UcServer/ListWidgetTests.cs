@@ -72,9 +72,10 @@ namespace Tests.UcServer
             using (var form = LoggedInClient())
                 try
                 {
+                    // The fax is there when View > Fax list opens the panel.
+                    form.ServerConnection.SendFax("201", Guid.NewGuid().ToString(), "", pdf);
                     form.AddPanel(WidgetTypes.WidgetFaxList);
                     var widget = Field<ControlDockPanelArea>(form, "dockPanelArea").FaxListWidget;
-                    form.ServerConnection.SendFax("201", Guid.NewGuid().ToString(), "", pdf);
                     Assert.True(Pump(() => FirstRow(widget, "gridControlFaxList") is UccFaxListEntry), "the inbox shows no fax");
                     Call(widget, "ShowFaxForRowEntry", 0);
                     Assert.True(Pump(() => FirstRow(widget, "gridControlFaxList") == null), "the fax stays in the inbox");
@@ -92,8 +93,6 @@ namespace Tests.UcServer
             using (var form = LoggedInClient())
                 try
                 {
-                    form.AddPanel(WidgetTypes.WidgetVoicemailList);
-                    var widget = Field<ControlDockPanelArea>(form, "dockPanelArea").VoicemailListWidget;
                     var calls = (UciCallRequests)test2.getRequests(ClassLiteral<UciCallRequests>.Value);
                     var callId = calls.placeCallWithPhone("201", null, null);
                     var own = (UciCallRequests)desk.getRequests(ClassLiteral<UciCallRequests>.Value);
@@ -101,6 +100,8 @@ namespace Tests.UcServer
                     own.transferToVoicemailBox((string)own.getCallIds().get(0), mailbox.getId());
                     Pump(() => false, 2);
                     calls.hangupCall(callId);
+                    form.AddPanel(WidgetTypes.WidgetVoicemailList);
+                    var widget = Field<ControlDockPanelArea>(form, "dockPanelArea").VoicemailListWidget;
                     Assert.True(Pump(() => FirstRow(widget, "gridControlVoicemailList") is UccVoicemailListEntry), "the inbox shows no message");
                     Call(widget, "PlayVoicemailForRowEntry", 0);
                     var player = Field<VisualWavePlayer>(widget, "visualWavePlayer1");
