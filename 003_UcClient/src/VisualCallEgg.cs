@@ -3717,8 +3717,8 @@ namespace UcClient
 
 
 
-                // This is much faster (http://msdn2.microsoft.com/en-us/library/aa984299(VS.80).aspx) than the default copy paste
-                paintEventArgs.Graphics.CompositingMode = CompositingMode.SourceCopy;
+                // No CompositingMode.SourceCopy: under Mono's libgdiplus the first paint of a new card drawn
+                // that way stayed black; the cached bitmap is opaque, so the default mode gives the same pixels.
                 // Not required as there are no alpha transition, really
                 paintEventArgs.Graphics.CompositingQuality = CompositingQuality.HighSpeed;
                 // We need a flat buffer, rather than anti aliased and dither
