@@ -116,6 +116,41 @@ namespace Tests.UcServer
             }
         }
 
+        // Callback on busy: 202 talks to 203, so the call to 202 offers the callback; the call manager's callback
+        // button (behind the soft-phone licence) calls 006's CCBS, which parks the call until 202 hangs up; then
+        // the callback rings 201, and picked up there it calls 202.
+        [Fact]
+        public void CallToBusyUserOffersCallbackThatRingsWhenTheUserIsFree()
+        {
+            using (var test2 = new Answerer("test2"))
+            using (var test3 = new Answerer("test3"))
+            {
+                test2.Calls.placeCallWithPhone("203", null, null);
+                WaitFor(() => test3.Answered.Count == 1);
+                var connection = Login();
+                try
+                {
+                    connection.PlaceCallEx("202", UccPhoneNumberSource.IsUciCallerId, true);
+                    var busy = Next<UccCallStateChangedEvent>(e => e.CallEventParams.IsBusyAndCcbsPossible).CallEventParams;
+                    Assert.True(connection.CCBS(busy.UciCallId));
+                    Assert.Equal(busy.UciCallId, NextCall(UccCallState.CallStateParked).UciCallId);
+                    using (new Answerer("test"))
+                    {
+                        test3.Calls.hangupCall(test3.Answered.Single().getId());
+                        var callback = NextCall(UccCallState.CallStateRinging);
+                        Assert.Equal(busy.UciCallId, callback.UciCallId);
+                        Assert.Equal("202", callback.PeerNumber);
+                        Assert.Equal(busy.UciCallId, NextCall(UccCallState.CallStateConnected).UciCallId);
+                        test2.Calls.hangupCall(test2.Answered.Single().getId());
+                    }
+                }
+                finally
+                {
+                    connection.Dispose();
+                }
+            }
+        }
+
         // WidgetConferences: a conference with test2 and test3 is created and started; they join; the own
         // phone leaves the room and joins again (VisualCallButtonBar's leave and join buttons); it ends.
         [Fact]

@@ -156,6 +156,10 @@ namespace UcServer
             if (busy)
             {
                 AddCallListEntry(target, from.Owner.Number, target.Number, false, from.Start, 0, from.Owner);
+                // The caller hears busy with a callback on offer (completion of calls to a busy subscriber); the call ends.
+                from.State = CallState.RINGBACK;
+                Publish(from);
+                SendCcbs(from.Owner, from.Id, target, CcbsCallState.AVAILABLE);
                 End(from);
                 return;
             }
@@ -204,7 +208,42 @@ namespace UcServer
             if (leg.State != CallState.RINGING)
                 throw new UciIllegalArgumentException("The call " + leg.Id + " is not ringing.");
             leg.PhoneId = N(phoneId) ?? leg.PhoneId;
-            Connect(leg, leg.Peer);
+            // a callback ringing at its caller: picked up, it calls the user who was busy
+            if (leg.Peer == null && leg.Caller)
+                Route(leg, leg.PeerNumber, 0);
+            else
+                Connect(leg, leg.Peer);
+        }
+
+        /// <summary>A callback's new state to the user who has it; an inactive one is forgotten.</summary>
+        public void SendCcbs(User user, string callId, User target, CcbsCallState state)
+        {
+            var entry = new Entry { ["id"] = callId, ["ccbsCallState"] = state, ["duration"] = 0L };
+            if (state == CcbsCallState.INACTIVE)
+            {
+                user.Ccbs.Remove(callId);
+                user.CcbsTargets.Remove(callId);
+            }
+            else
+            {
+                user.Ccbs[callId] = entry;
+                user.CcbsTargets[callId] = target;
+            }
+            var bean = Beans.Make<CcbsCall>(entry);
+            Server.Send<UciCcbsCallEvents>(user, e => e.receiveCcbsCallState(bean));
+        }
+
+        /// <summary>The callbacks waiting (parked) for a user who is free now ring their callers' phones.</summary>
+        public void RingCallbacks(User target)
+        {
+            foreach (var waiting in Directory.Users)
+                foreach (var id in waiting.CcbsTargets.Where(c => c.Value == target).Select(c => c.Key).ToList())
+                    if (Legs.TryGetValue(id, out var leg) && leg.State == CallState.PARKED)
+                    {
+                        leg.State = CallState.RINGING;
+                        SendCcbs(waiting, id, target, CcbsCallState.INACTIVE);
+                        Publish(leg);
+                    }
         }
 
         public void Connect(Leg a, Leg b)
@@ -326,16 +365,8 @@ namespace UcServer
         {
             var state = UserStateOf(user);
             Server.Send<UciUserStateEvents>(user, e => e.userStateChanged(state));
-            // A user who is free again becomes available for the callbacks waiting on him.
             if (TelephonyStateOf(user) == TelephonyState.AVAILABLE)
-                foreach (var waiting in Directory.Users)
-                    foreach (var ccbs in waiting.CcbsTargets.Where(c => c.Value == user && waiting.Ccbs[c.Key].Get<CcbsCallState>("ccbsCallState") == CcbsCallState.ACTIVE).ToList())
-                    {
-                        var entry = waiting.Ccbs[ccbs.Key];
-                        entry["ccbsCallState"] = CcbsCallState.AVAILABLE;
-                        var bean = Beans.Make<CcbsCall>(entry);
-                        Server.Send<UciCcbsCallEvents>(waiting, e => e.receiveCcbsCallState(bean));
-                    }
+                RingCallbacks(user);
             foreach (var watcher in Directory.Users)
                 foreach (var key in watcher.FunctionKeys.Where(k => k.Get<string>("phoneNumber") == user.Number))
                 {

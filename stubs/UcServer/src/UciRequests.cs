@@ -337,19 +337,28 @@ namespace UcServer
         public sealed class Ccbs : Requests, UciCcbsCallRequests
         {
             public Ccbs(Telephony t) : base(t) { }
-            // Completion of calls to a busy subscriber: the server watches the user called.
+            // Completion of calls to a busy subscriber: a call that met a busy user and offers the callback waits,
+            // parked, until that user is free; then it rings the caller's phone. Asked again while it waits, it is given up.
             public bool ccbs(string callId)
             {
                 lock (T.Lock)
                 {
-                    var leg = T.Legs.TryGetValue(callId ?? "", out var l) || T.Ended.TryGetValue(callId ?? "", out l) ? l : null;
-                    var target = leg?.Owner == Me ? T.Directory.FindByNumber(leg.PeerNumber ?? "") : null;
-                    if (target == null || target == Me)
+                    if (!Me.Ccbs.TryGetValue(callId ?? "", out var entry))
                         return false;
-                    var entry = new Entry { ["id"] = callId, ["ccbsCallState"] = T.TelephonyStateOf(target) == TelephonyState.AVAILABLE ? CcbsCallState.AVAILABLE : CcbsCallState.ACTIVE, ["duration"] = 0L };
-                    Me.Ccbs[callId] = entry;
-                    Me.CcbsTargets[callId] = target;
-                    Server.Send<UciCcbsCallEvents>(Me, e => e.receiveCcbsCallState(Beans.Make<CcbsCall>(entry)));
+                    var target = Me.CcbsTargets[callId];
+                    if (entry.Get<CcbsCallState>("ccbsCallState") == CcbsCallState.ACTIVE)
+                    {
+                        if (T.Legs.TryGetValue(callId, out var waiting))
+                            T.End(waiting, false);
+                        T.SendCcbs(Me, callId, target, CcbsCallState.INACTIVE);
+                        return true;
+                    }
+                    var leg = new Leg { Id = callId, Owner = Me, Caller = true, PhoneId = T.Ended.TryGetValue(callId, out var ended) ? ended.PhoneId : Me.PhoneIds[0], PeerNumber = target.Number, PeerName = target.Name, State = CallState.PARKED };
+                    T.Legs[callId] = leg;
+                    T.SendCcbs(Me, callId, target, CcbsCallState.ACTIVE);
+                    T.Publish(leg);
+                    if (T.TelephonyStateOf(target) == TelephonyState.AVAILABLE)
+                        T.RingCallbacks(target);
                     return true;
                 }
             }
