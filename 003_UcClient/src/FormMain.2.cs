@@ -768,7 +768,14 @@ namespace UcClient
             if (!isLocked)
             {
                 isLocked = true;
-                LockWindowUpdate(this.Handle);
+                try
+                {
+                    LockWindowUpdate(this.Handle);
+                }
+                catch (Exception ex) when (ex is DllNotFoundException || ex is EntryPointNotFoundException)
+                {
+                    // No user32 (Mono): nothing is locked.
+                }
             }
         }
 
@@ -784,7 +791,14 @@ namespace UcClient
             if (isLocked)
             {
                 isLocked = false;
-                LockWindowUpdate(IntPtr.Zero);
+                try
+                {
+                    LockWindowUpdate(IntPtr.Zero);
+                }
+                catch (Exception ex) when (ex is DllNotFoundException || ex is EntryPointNotFoundException)
+                {
+                    // No user32 (Mono): nothing was locked; the refresh and ResizeEnd's layout still run.
+                }
             }
             // The refresh runs even when nothing was locked, so the window is always repainted at
             // the end of a resize.
