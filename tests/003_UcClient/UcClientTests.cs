@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Drawing;
 using System.Globalization;
 using System.IO;
 using System.Linq;
@@ -169,6 +170,30 @@ namespace Tests.UcClientTests
                 Assert.Equal("http://127.0.0.1:8090/door.png", doorline.DoorlineUrl);
                 area.ClosePanelWithWidget(browser);
                 area.ClosePanelWithWidget(doorline);
+            }
+        }
+
+        /// <summary>
+        /// A resize of the main window (ResizeBegin, new size, ResizeEnd) lays the quick access bar
+        /// out again at the window's width, and every widget of the bar lies within that width.
+        /// </summary>
+        [Fact]
+        public void QuickAccessBarFollowsAResizeAndKeepsEveryWidgetWithinItsWidth()
+        {
+            UccUtils.LoadResources();
+            typeof(Program).GetMethod("InitializeDevExpressUiAndSkins", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, null);
+            using (var form = new FormMain())
+            {
+                JoinDockPanelArea(form);
+                var bar = (WidgetQuickAccessBar)typeof(FormMain).GetField("widgetQuickAccessBar", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
+                foreach (var width in new[] { 1172, 700 })
+                {
+                    typeof(Form).GetMethod("OnResizeBegin", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form, new object[] { EventArgs.Empty });
+                    form.ClientSize = new Size(width, 900);
+                    typeof(Form).GetMethod("OnResizeEnd", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form, new object[] { EventArgs.Empty });
+                    Assert.Equal(width, bar.Width);
+                    Assert.All(bar.Controls.Cast<Control>().Where(c => c.Visible), c => Assert.True(c.Right <= width, c.GetType().Name + " ends at " + c.Right));
+                }
             }
         }
 
