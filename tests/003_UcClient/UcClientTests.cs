@@ -197,6 +197,31 @@ namespace Tests.UcClientTests
             }
         }
 
+        /// <summary>
+        /// A chat session's input box keeps its file and send buttons inside its right edge when the
+        /// chat panel is wider than the designed width.
+        /// </summary>
+        [Fact]
+        public void ChatInputBoxShowsFileAndSendButtons()
+        {
+            UccUtils.LoadResources();
+            typeof(Program).GetMethod("InitializeDevExpressUiAndSkins", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, null);
+            using (var form = new FormMain())
+            using (var host = new Form { ClientSize = new Size(450, 500) })
+            {
+                var barManager = (BarManager)typeof(FormMain).GetField("barManager", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
+                var session = new WidgetChatSession(form.ServerConnection, barManager, form, new DevExpress.XtraTab.XtraTabPage(), "session", false, null) { Dock = DockStyle.Fill };
+                host.Controls.Add(session);
+                host.Show();
+                Application.DoEvents();
+                T Field<T>(string field) => (T)typeof(WidgetChatSession).GetField(field, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(session);
+                var box = Field<Control>("panelChatEditBackground");
+                Assert.Equal(450, box.Width);
+                foreach (var button in new[] { "pictureBoxSendFiles", "pictureBoxSendMessage" })
+                    Assert.True(box.ClientRectangle.Contains(Field<Control>(button).Bounds), button + " " + Field<Control>(button).Bounds);
+            }
+        }
+
         /// <summary>FormUrlEdit filled in and confirmed; null when its check keeps it open.</summary>
         private static UccWebLink EditFavorite(string url, string name, bool doorline)
         {

@@ -243,6 +243,10 @@ namespace DevExpress.XtraEditors
 
         protected override void OnLayout(LayoutEventArgs e) { base.OnLayout(e); ApplySizes(); }
 
+        // The panels take their sizes along with the control's own, also while the client's layout is suspended
+        // (the designer sizes the control there): docked contents otherwise start at an empty panel's size.
+        protected override void OnSizeChanged(EventArgs e) { base.OnSizeChanged(e); split.Size = ClientSize; ApplySizes(); }
+
         public SplitFixedPanel FixedPanel
         {
             get { return split.FixedPanel == System.Windows.Forms.FixedPanel.Panel1 ? SplitFixedPanel.Panel1 : split.FixedPanel == System.Windows.Forms.FixedPanel.Panel2 ? SplitFixedPanel.Panel2 : SplitFixedPanel.None; }
