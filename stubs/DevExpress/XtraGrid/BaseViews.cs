@@ -226,6 +226,7 @@ namespace DevExpress.XtraGrid.Views.Base
         private readonly List<object> rowObjects = new List<object>();
         private readonly List<int> sourceIndexes = new List<int>();
         private readonly Dictionary<GridColumn, string> columnErrors = new Dictionary<GridColumn, string>();
+        private readonly Dictionary<GridColumn, RepositoryItem> defaultEditors = new Dictionary<GridColumn, RepositoryItem>();
         private int sortCounter;
         private int focusedRowHandle = GridControl.InvalidRowHandle;
 
@@ -501,10 +502,20 @@ namespace DevExpress.XtraGrid.Views.Base
         /// <summary>The editor for a cell: the column's, as changed by the CustomRowCellEdit handlers.</summary>
         internal RepositoryItem GetCellEditor(int rowHandle, GridColumn column, bool forEditing)
         {
-            var args = new CustomRowCellEditEventArgs(rowHandle, column, column.ColumnEdit);
+            var args = new CustomRowCellEditEventArgs(rowHandle, column, column.RealColumnEdit);
             CustomRowCellEdit?.Invoke(this, args);
             if (forEditing) CustomRowCellEditForEditing?.Invoke(this, args);
             return args.RepositoryItem;
+        }
+
+        /// <summary>The editor of a column with no ColumnEdit: a check editor for a bool field, else none (a text editor).</summary>
+        internal RepositoryItem DefaultColumnEdit(GridColumn column)
+        {
+            var property = list == null ? null : ListBindingHelper.GetListItemProperties(list).Find(column.FieldName, false);
+            if (property == null || (Nullable.GetUnderlyingType(property.PropertyType) ?? property.PropertyType) != typeof(bool)) return null;
+            RepositoryItem editor;
+            if (!defaultEditors.TryGetValue(column, out editor)) defaultEditors[column] = editor = new RepositoryItemCheckEdit();
+            return editor;
         }
 
         protected override void Dispose(bool disposing)

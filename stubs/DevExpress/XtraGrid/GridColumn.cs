@@ -125,9 +125,9 @@ namespace DevExpress.XtraGrid.Columns
             set { columnEdit = value; Changed(false); }
         }
 
-        /// <summary>The editor the column's cells use (ColumnEdit; null means a text editor).</summary>
+        /// <summary>The editor the column's cells use (ColumnEdit, else a check editor for a bool field; null means a text editor).</summary>
         [Browsable(false)]
-        public RepositoryItem RealColumnEdit => columnEdit;
+        public RepositoryItem RealColumnEdit => columnEdit ?? View?.DefaultColumnEdit(this);
 
         public ShowButtonModeEnum ShowButtonMode { get; set; } = ShowButtonModeEnum.Default;
 

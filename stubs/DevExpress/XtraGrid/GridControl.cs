@@ -618,6 +618,14 @@ namespace DevExpress.XtraGrid
             editor.Focus();
         }
 
+        /// <summary>Enter and Escape in the open editor close it (Enter posting its value), before the grid would move on.</summary>
+        protected override bool ProcessDialogKey(Keys keyData)
+        {
+            if (activeEditor == null || keyData != Keys.Enter && keyData != Keys.Escape) return base.ProcessDialogKey(keyData);
+            CloseEditor(keyData == Keys.Enter);
+            return true;
+        }
+
         /// <summary>Closes the open editor; with post, a valid value is written to the cell first.</summary>
         public void CloseEditor(bool post)
         {

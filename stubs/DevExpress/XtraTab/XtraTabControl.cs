@@ -207,10 +207,16 @@ namespace DevExpress.XtraTab
             viewInfo.Calc(ClientRectangle);
             Rectangle page = viewInfo.PageClientBounds;
             foreach (XtraTabPage p in TabPages) p.Bounds = page;
+            // Other controls put in the tab control dock and anchor in the page area (DisplayRectangle).
+            if (page != laidOutPageBounds) { laidOutPageBounds = page; PerformLayout(); }
             Invalidate();
         }
+        Rectangle laidOutPageBounds;
 
-        protected override void OnLayout(LayoutEventArgs e) { base.OnLayout(e); LayoutChanged(); }
+        /// <summary>The page area: where the controls put in the tab control besides its pages are laid out.</summary>
+        public override Rectangle DisplayRectangle { get { return viewInfo == null ? base.DisplayRectangle : viewInfo.PageClientBounds; } }
+
+        protected override void OnLayout(LayoutEventArgs e) { LayoutChanged(); base.OnLayout(e); }
         protected override void OnFontChanged(EventArgs e) { base.OnFontChanged(e); LayoutChanged(); }
 
         protected override void OnPaint(PaintEventArgs e)
