@@ -1,6 +1,12 @@
 using System;
 using System.Collections.Concurrent;
+using System.Drawing;
 using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using DevExpress.XtraEditors;
+using DevExpress.XtraGrid;
+using DevExpress.XtraGrid.Views.Grid;
 using de.cyteren.integration.uci.java.v30.messages.events;
 using de.cyteren.integration.uci.java.v30.messages.requests;
 using de.cyteren.integration.uci.java.v30.types;
@@ -146,6 +152,55 @@ namespace Tests.UcServer
                 caller.disconnect();
                 phone.disconnect();
             }
+        }
+
+        // A phone's row as the FMC list makes it: delay 3 chosen from its list, Saturday and Sunday unticked with a click
+        // in their cells, the time to set to 17:00, all saved with the row's pending changes.
+        [Fact]
+        public void FmcPhoneRowSavesTheDelayAndScheduleEditedInIt()
+        {
+            UccUtils.LoadResources();
+            typeof(Program).GetMethod("InitializeDevExpressUiAndSkins", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, null);
+            Assert.True(connection.FmcPhones.SaveFmcPhone(new UccFmcPhone { Number = "01701112222", Active = true }, out var error), error);
+            var fmc = Next<UccFmcPhonesChangedEvent>(events, e => e.FmcPhones.Count == 1).FmcPhones[0];
+            try
+            {
+                using (var form = new Form { Size = new Size(600, 500) })
+                {
+                    form.Controls.Add(new WidgetFmcPhoneList(connection, null, null) { Dock = DockStyle.Fill });
+                    form.Show();
+                    Application.DoEvents();
+                    var row = Find<WidgetFmcPhone>(form);
+                    T Part<T>(string name) => (T)typeof(WidgetFmcPhone).GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(row);
+                    Part<ComboBoxEdit>("comboBoxEditFmcPhoneDelay").SelectedIndex = 3;
+                    var grid = Part<GridControl>("gridControlFmcPhoneSchedules");
+                    var view = (GridView)grid.MainView;
+                    var mouseDown = typeof(Control).GetMethod("OnMouseDown", BindingFlags.Instance | BindingFlags.NonPublic);
+                    foreach (int day in new[] { 5, 6 })
+                    {
+                        var cell = grid.GetCellDisplayRectangle(day, 0, false);
+                        mouseDown.Invoke(grid, new object[] { new MouseEventArgs(MouseButtons.Left, 1, cell.X + cell.Width / 2, cell.Y + cell.Height / 2, 0) });
+                    }
+                    view.SetRowCellValue(0, view.Columns["TimeEnd"], "17:00");
+                    row.ForceSavingOfDelayedFmcPhoneChanges();
+                }
+                var saved = Next<UccFmcPhonesChangedEvent>(events, e => e.FmcPhones.Count == 1 && e.FmcPhones[0].Delay == 3).FmcPhones[0].Schedules.Single();
+                Assert.Equal(new object[] { true, true, true, true, true, false, false, "00:00", "17:00" },
+                    new object[] { saved.Monday, saved.Tuesday, saved.Wednesday, saved.Thursday, saved.Friday, saved.Saturday, saved.Sunday, saved.TimeBegin, saved.TimeEnd });
+            }
+            finally
+            {
+                connection.FmcPhones.DeleteFmcPhone(fmc, out error);
+                Next<UccFmcPhonesChangedEvent>(events, e => e.FmcPhones.Count == 0);
+            }
+        }
+
+        private static T Find<T>(Control parent) where T : Control
+        {
+            foreach (Control child in parent.Controls)
+                if ((child as T ?? Find<T>(child)) is T found)
+                    return found;
+            return null;
         }
 
         // What the queue panel asks for (GetQueues, GetQueueAgents, GetQueueCalls) while test3 waits in queue 300,
