@@ -1,6 +1,7 @@
 // Stand-in for DevExpress (DevExpress.XtraTab): a tab control drawing its own page headers (through the paint
 // style registered under PaintStyleName) and showing the selected XtraTabPage.
 using System;
+using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.ComponentModel;
 using System.Drawing;
@@ -217,6 +218,20 @@ namespace DevExpress.XtraTab
         public override Rectangle DisplayRectangle { get { return viewInfo == null ? base.DisplayRectangle : viewInfo.PageClientBounds; } }
 
         protected override void OnLayout(LayoutEventArgs e) { LayoutChanged(); base.OnLayout(e); }
+
+        /// <summary>The controls put in besides the pages lie above the pages. Mono stacks windows made anew (with
+        /// their form's, e.g. a float form's when it is torn off) in the order they are made, the pages last, so
+        /// once the windows are made they are stacked again (moving each to the back and to the front in turn).</summary>
+        protected override void OnHandleCreated(EventArgs e)
+        {
+            base.OnHandleCreated(e);
+            BeginInvoke((Action)(() =>
+            {
+                List<Control> others = new List<Control>();
+                foreach (Control control in Controls) if (!(control is XtraTabPage)) others.Add(control);
+                for (int i = others.Count - 1; i >= 0; i--) { others[i].SendToBack(); others[i].BringToFront(); }
+            }));
+        }
         protected override void OnFontChanged(EventArgs e) { base.OnFontChanged(e); LayoutChanged(); }
 
         protected override void OnPaint(PaintEventArgs e)
