@@ -18,7 +18,7 @@ fi
 {
   echo "[Users]"
   echo "cyteren.xmpp.uci@127.0.0.1=UC server"
-  grep -vE '^(#|queue:|permissions:|$)' "$here/users.txt" | awk -F: '{ print $1 "@127.0.0.1=" $4 }'
+  grep -vE '^(#|queue:|permissions:|trunk:|$)' "$here/users.txt" | awk -F: '{ print $1 "@127.0.0.1=" $4 }'
   grep '^queue:' "$here/users.txt" | while IFS=: read -r _ number name members; do
     echo "[$name]"
     for login in ${members//,/ }; do echo "$login@127.0.0.1=$(grep "^$login:" "$here/users.txt" | cut -d: -f4)"; done
@@ -39,7 +39,7 @@ if [ $# -eq 0 ]; then
   # and as <loginId> for chat.
   set -- cyteren.xmpp.uci:uciserver
   while IFS=: read -r login password rest; do
-    case "$login" in ''|'#'*|queue|permissions) continue ;; esac
+    case "$login" in ''|'#'*|queue|permissions|trunk) continue ;; esac
     set -- "$@" "UCI-$login:$password" "$login:$password"
   done <"$here/users.txt"
 fi

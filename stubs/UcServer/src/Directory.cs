@@ -39,10 +39,12 @@ namespace UcServer
         public readonly List<User> Users = new List<User>();
         public readonly List<Queue> Queues = new List<Queue>();
         public readonly HashSet<string> Permissions = new HashSet<string>();
+        // The PBX's line to the outside: a user's number from outside is "+country area number".
+        public string CountryCode = "", AreaCode = "";
 
         /// <summary>
-        /// Lines "loginId:password:number:name:email", "queue:number:name:member,member" and
-        /// "permissions:name,name"; '#' starts a comment.
+        /// Lines "loginId:password:number:name:email", "queue:number:name:member,member",
+        /// "trunk:country code:area code" and "permissions:name,name"; '#' starts a comment.
         /// </summary>
         public static Directory Load(string path)
         {
@@ -55,6 +57,11 @@ namespace UcServer
                 var parts = line.Split(':');
                 if (parts[0] == "permissions")
                     directory.Permissions.UnionWith(parts[1].Split(',').Select(p => p.Trim()));
+                else if (parts[0] == "trunk")
+                {
+                    directory.CountryCode = parts[1];
+                    directory.AreaCode = parts[2];
+                }
                 else if (parts[0] == "queue")
                     directory.Queues.Add(new Queue { Id = 9000 + directory.Queues.Count, Number = parts[1], Name = parts[2],
                         Agents = parts[3].Split(',').Select(login => directory.Find(login.Trim())).Where(u => u != null).ToList() });

@@ -73,8 +73,8 @@ namespace UcServer
             Route("PUT", "/functionkeysets/([^/]+)/", true, PutKeys);
             Route("GET", "/functionkeysets/([^/]+)/phones", true, r => new JArray(KeySet(r).PhoneIds));
             Route("PUT", "/functionkeysets/([^/]+)/phones/([^/]+)", true, r => { if (!KeySet(r).PhoneIds.Contains(r[2])) throw new RestException(404, "No phone " + r[2]); return null; });
-            Route("GET", "/functionkeysets/([^/]+)/([^/]+)/edit", true, r => EditKey(KeySet(r).FunctionKeys.FirstOrDefault(k => k.Id == r[2]) ?? throw new RestException(404, "No key " + r[2])));
-            Route("GET", "/functionkeydefaults", true, r => EditKey(null));
+            Route("GET", "/functionkeysets/([^/]+)/([^/]+)/edit", true, r => EditKey(r.User, KeySet(r).FunctionKeys.FirstOrDefault(k => k.Id == r[2]) ?? throw new RestException(404, "No key " + r[2])));
+            Route("GET", "/functionkeydefaults", true, r => EditKey(r.User, null));
             Route("GET", "/conferenceconfiguration", true, r => new JObject { ["userId"] = UserId(r.User), ["managedConferences"] = r.User.ManagedConferences.Count });
             Route("GET", "/users/(\\d+)/managedConferences", true, ConferenceList);
             Route("POST", "/users/(\\d+)/managedConferences", true, r => SaveConference(Own(r), null, (JObject)r.Body));
@@ -300,10 +300,14 @@ namespace UcServer
         private JObject RestKey(Entry key)
         {
             var blf = t.Directory.FindByNumber(key.Get<string>("phoneNumber") ?? "");
-            return new JObject { ["id"] = key.Id, ["position"] = key.Get<int>("position"), ["name"] = key.Get<string>("name"),
+            var rest = new JObject { ["id"] = key.Id, ["position"] = key.Get<int>("position"), ["name"] = key.Get<string>("name"),
                 ["functionKeyType"] = KeyTypes.FirstOrDefault(k => k[0] == key.Get<FunctionKeyType>("type").name())?[1] ?? "SEPARATOR",
                 ["directCallTargetnumber"] = key.Get<string>("phoneNumber"), ["blfAccountId"] = blf == null ? t.Directory.FindQueue(key.Get<string>("phoneNumber"))?.Id : UserId(blf),
                 ["groupIds"] = key.Get<List<int>>("groupIds") == null ? null : new JArray(key.Get<List<int>>("groupIds")) };
+            // the other fields of a saved key (park orbit, signal number, forward numbers, ...) as the client sent them
+            foreach (var field in key.Get<JObject>("json")?.Properties().Where(p => rest.Property(p.Name) == null) ?? Enumerable.Empty<JProperty>())
+                rest[field.Name] = field.Value;
+            return rest;
         }
 
         private object PutKeys(Request r)
@@ -316,11 +320,15 @@ namespace UcServer
                 var number = (string)key["directCallTargetnumber"];
                 if (key["blfAccountId"]?.Type == JTokenType.Integer)
                     number = t.Directory.Queues.FirstOrDefault(q => q.Id == (int)key["blfAccountId"])?.Number ?? UserById((string)key["blfAccountId"]).Number;
-                // The client marks a new key with the id "-1".
+                // The client marks a new key with the id "-1": it gets an id that no other key of the set has.
                 var id = (string)key["id"];
-                keys.Add(new Entry { ["id"] = string.IsNullOrEmpty(id) || id == "-1" ? "fk-" + user.Login + "-" + Interlocked.Increment(ref counter) : id, ["position"] = (int?)key["position"] ?? keys.Count,
+                if (string.IsNullOrEmpty(id) || id == "-1")
+                    do id = "fk-" + user.Login + "-" + Interlocked.Increment(ref counter);
+                    while (user.FunctionKeys.Concat(keys).Any(k => k.Id == id) || ((JArray)r.Body).Any(k => (string)k["id"] == id));
+                keys.Add(new Entry { ["id"] = id, ["position"] = (int?)key["position"] ?? keys.Count,
                     ["type"] = FunctionKeyType.valueOf(type[0]), ["name"] = (string)key["name"], ["phoneNumber"] = number,
-                    ["groupIds"] = key["groupIds"]?.Select(g => (int)g).ToList() });
+                    ["groupIds"] = key["groupIds"]?.Select(g => (int)g).ToList(), ["poNumber"] = (string)key["poNumber"], ["json"] = key,
+                    ["active"] = user.FunctionKeys.FirstOrDefault(k => k.Id == id)?.Get<bool>("active") ?? false });
             }
             user.FunctionKeys.Clear();
             user.FunctionKeys.AddRange(keys);
@@ -329,14 +337,50 @@ namespace UcServer
             return null;
         }
 
-        private JObject EditKey(Entry key)
+        // The properties of a key, one part a key type (a new key gets them empty): the client reads the part of the type it shows.
+        private JObject EditKey(User user, Entry key)
         {
+            var saved = key?.Get<JObject>("json") ?? new JObject();
+            var name = key?.Get<string>("name");
             var blf = key == null ? null : t.Directory.FindByNumber(key.Get<string>("phoneNumber") ?? "");
-            return new JObject { ["editFunctionKeyBusyLampField"] = new JObject { ["availableAccounts"] = new JArray(Accounts()), ["name"] = key?.Get<string>("name"),
+            var redirected = saved["redirectNumberIds"]?.Select(n => (int?)n).ToList() ?? new List<int?>();
+            var forwardTypes = new[] { "ALWAYS", "BUSY", "TIMEOUT" };
+            var signal = SignalNumbers(user).FirstOrDefault(n => (int)n["id"] == ((int?)saved["displayNumberId"] ?? -1));
+            var groups = t.Directory.Queues.Where(q => q.Agents.Contains(user)).ToList();
+            return new JObject { ["editFunctionKeyBusyLampField"] = new JObject { ["availableAccounts"] = new JArray(Accounts()), ["name"] = name,
                 ["number"] = key?.Get<string>("phoneNumber"), ["blfAccountId"] = blf == null ? null : (int?)UserId(blf), ["blfDisplayInformation"] = blf?.Name },
-                ["editFunctionKeyQuickDial"] = new JObject { ["name"] = key?.Get<string>("name"), ["number"] = key?.Get<string>("phoneNumber") },
-                ["editFunctionKeyDnd"] = new JObject { ["name"] = key?.Get<string>("name") }, ["editFunctionKeyCcbs"] = new JObject { ["name"] = key?.Get<string>("name") } };
+                ["editFunctionKeyQuickDial"] = new JObject { ["name"] = name, ["number"] = key?.Get<string>("phoneNumber") },
+                ["editFunctionKeyDnd"] = new JObject { ["name"] = name }, ["editFunctionKeyCcbs"] = new JObject { ["name"] = name }, ["editFunctionKeySeperator"] = new JObject { ["name"] = name },
+                // a forward key redirects the user's own number and, as group numbers, his queues' numbers
+                ["editFunctionKeyForwardNumberUnconditional"] = new JObject { ["name"] = name, ["editCalledNumbers"] = new JArray(new[] { UserId(user) }.Concat(groups.Select(q => q.Id))
+                    .Select(id => new JObject { ["numberId"] = id, ["number"] = PhoneNumber(id)["number"], ["group"] = id != UserId(user), ["activated"] = redirected.Contains(id) })) },
+                ["editFunctionKeyForwardCall"] = new JObject { ["name"] = name, ["forwardTypes"] = new JArray(forwardTypes),
+                    ["forwardType"] = forwardTypes[Math.Max(0, Array.IndexOf(new[] { "ForwardTypeEnumAll", "ForwardTypeEnumAsap", "ForwardTypeEnumNumber" }, (string)saved["forwardType"]))] },
+                ["editFunctionKeyForwardToTarget"] = new JObject { ["name"] = name, ["forwardTarget"] = saved["forwardTarget"], ["forwardTargetType"] = (string)saved["forwardTargetType"] == "Mailid" ? "MAILBOX" : "ADDRESS",
+                    ["redirectNumberIds"] = new JArray(redirected.Select(n => n.ToString())) },
+                ["editFunctionKeyGroupLogin"] = new JObject { ["name"] = name, ["editFunctionKeyGlGroupSettings"] = new JArray(groups.Select(q => new JObject { ["groupId"] = q.Id, ["groupname"] = q.Name,
+                    ["activated"] = key?.Get<List<int>>("groupIds")?.Contains(q.Id) == true })) },
+                ["editFunctionKeyParkAndOrbit"] = new JObject { ["name"] = name, ["parkAndOrbitNumber"] = key?.Get<string>("poNumber"), ["parkAndOrbitNumbers"] = new JArray(Enumerable.Range(0, 100).Select(n => n.ToString("00"))) },
+                ["editFunctionKeySignalNumber"] = new JObject { ["name"] = name, ["phoneNumberId"] = signal?["id"], ["phoneNumber"] = signal?["number"], ["possibleSignalnumbers"] = new JArray(SignalNumbers(user)) },
+                ["editFunctionKeyModuleActivation"] = new JObject { ["name"] = name, ["editFunctionKeyMaModuleSettings"] = new JArray() },
+                // a phone contact key opens the phone's address book (the list or the search) in a folder: the user's tags
+                ["editFunctionKeyPhoneContact"] = new JObject { ["name"] = name, ["addressbookRequest"] = (string)saved["addressbookRequest"] == "Number2" ? "Contactsearch" : "Contactlist",
+                    ["addressbookRequests"] = new JArray("Contactlist", "Contactsearch"), ["folders"] = new JArray(user.Tags.Select(tag => ((JObject)tag["json"])["name"])), ["selectedFolder"] = saved["addressBookFolderName"] },
+                ["editFunctionKeyCallList"] = new JObject { ["name"] = name, ["callListRequest"] = (string)saved["callListRequest"] ?? "INCOMING", ["callListRequests"] = new JArray("INCOMING", "MISSED", "OUTGOING") },
+                ["editFunctionKeyDtmf"] = new JObject { ["name"] = name, ["dtmf"] = saved["dtmf"] },
+                ["editFunctionKeyGenericUrl"] = new JObject { ["name"] = name, ["genericURL"] = saved["genericURL"] } };
         }
+
+        // The numbers a user can show to those he calls: his own and his queues' numbers as the trunk's extensions.
+        private IEnumerable<JObject> SignalNumbers(User user) =>
+            new[] { UserId(user) }.Concat(t.Directory.Queues.Where(q => q.Agents.Contains(user)).Select(q => q.Id)).Select(id =>
+            {
+                var number = PhoneNumber(id);
+                number["type"] = "EXTERNAL";
+                number["nationalPrefix"] = t.Directory.CountryCode;
+                number["localPrefix"] = t.Directory.AreaCode;
+                return number;
+            });
 
         private Entry Conference(User user, string id) => user.ManagedConferences.FirstOrDefault(c => c.Id == id) ?? throw new RestException(404, "No conference " + id);
 

@@ -360,8 +360,10 @@ namespace UcServer
                 fields["internalPhoneNumber"] = watched.Number;
                 fields["imageHash"] = watched.AvatarHash;
             }
+            // a park key flashes while a call is parked in its orbit; a signal number key is on while its number is shown
             else
-                fields["state"] = FunctionKeyState.INACTIVE;
+                fields["state"] = key.Get<FunctionKeyType>("type") == FunctionKeyType.PARK_AND_ORBIT && Legs.Values.Any(l => l.State == CallState.PARKED && l.ReferenceOfConsultation == key.Get<string>("poNumber"))
+                    ? FunctionKeyState.FLASHY : key.Get<bool>("active") ? FunctionKeyState.ACTIVE : FunctionKeyState.INACTIVE;
             return Beans.Make<FunctionKey>(fields);
         }
 

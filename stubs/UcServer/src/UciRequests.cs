@@ -674,6 +674,29 @@ namespace UcServer
                             T.SetLoggedOn(Me, queue, Me.LoggedOffQueues.Contains(queue.Id));
                     else if (type == FunctionKeyType.DO_NOT_DISTURB)
                         new UserStates(T).setDoNotDisturbSetting(!Me.DoNotDisturb);
+                    // A park key parks the user's connected call in its orbit, or takes the call parked there back.
+                    else if (type == FunctionKeyType.PARK_AND_ORBIT)
+                    {
+                        var orbit = key.Get<string>("poNumber");
+                        var parked = T.Legs.Values.FirstOrDefault(l => l.Owner == Me && l.State == CallState.PARKED && l.ReferenceOfConsultation == orbit);
+                        var connected = T.Legs.Values.FirstOrDefault(l => l.Owner == Me && l.State == CallState.CONNECTED);
+                        if (parked != null)
+                            new Calls(T).resume(parked.Id, parameter);
+                        else if (connected != null)
+                            new Calls(T).parkAndOrbit(connected.Id, orbit, parameter);
+                        else
+                            throw new UciIllegalArgumentException("No call to park in or take from orbit " + orbit + ".");
+                        var bean = T.KeyOf(key);
+                        Server.Send<UciFunctionKeyEvents>(Me, e => e.receiveFunctionKeyState(bean));
+                    }
+                    // A signal number key shows its number to those the user calls (the other signal keys go off); pressed again, it goes off.
+                    else if (type == FunctionKeyType.SIGNAL_NUMBER)
+                        foreach (var signal in Me.FunctionKeys.Where(k => k == key || k.Get<FunctionKeyType>("type") == FunctionKeyType.SIGNAL_NUMBER && k.Get<bool>("active")).ToList())
+                        {
+                            signal["active"] = signal == key && !signal.Get<bool>("active");
+                            var bean = T.KeyOf(signal);
+                            Server.Send<UciFunctionKeyEvents>(Me, e => e.receiveFunctionKeyState(bean));
+                        }
                     else if (key.Get<string>("phoneNumber") != null)
                         T.Place(Me, key.Get<string>("phoneNumber"), parameter, null);
                     else
