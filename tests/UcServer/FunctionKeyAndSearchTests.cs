@@ -128,6 +128,49 @@ namespace Tests.UcServer
             }
         }
 
+        // Every key type offered in the properties that the editor's Add key opens shows its page (the part of the
+        // server's key defaults it reads), park and orbit, signal number and forward single number among them.
+        [Fact]
+        public void EditorShowsEveryKeyTypeItOffers()
+        {
+            using (var form = LoggedInClient())
+            using (var editor = new FormFunctionKeysEditor(form.ServerConnection, form, Field<DevExpress.XtraBars.BarManager>(form, "barManager")))
+            using (var timer = new System.Windows.Forms.Timer { Interval = 200 })
+            {
+                editor.Show();
+                Assert.True(Pump(() => Field<System.Collections.IList>(editor, "m_functionKeys").Count > 0), "the editor shows no keys");
+                var shown = new List<Tuple<FunctionKey.FunctionKeyTypeEnum, string>>();
+                Exception failure = null;
+                timer.Tick += (s, e) =>
+                {
+                    var dialog = Application.OpenForms.OfType<FormFunctionKeyProperties>().FirstOrDefault(f => f.Visible);
+                    if (dialog == null)
+                        return;
+                    timer.Stop();
+                    try
+                    {
+                        var type = Field<ComboBoxEdit>(dialog, "comboBoxEditFunctionKeyType");
+                        foreach (var item in type.Properties.Items.Cast<RestFunctionKeyParams>().ToList())
+                        {
+                            type.SelectedItem = item;
+                            shown.Add(Tuple.Create(item.RestFunctionKeyType, Field<DevExpress.XtraTab.XtraTabControl>(dialog, "xtraTabControlKeyDetails").SelectedTabPage.Name));
+                        }
+                    }
+                    catch (Exception exception)
+                    {
+                        failure = exception;
+                    }
+                    dialog.Close();
+                };
+                timer.Start();
+                Field<SimpleButton>(editor, "simpleButtonAddKey").PerformClick();
+                Assert.Null(failure);
+                Assert.Contains(Tuple.Create(FunctionKey.FunctionKeyTypeEnum.ParkAndOrbit, "xtraTabPagePoEmpty"), shown);
+                Assert.Contains(Tuple.Create(FunctionKey.FunctionKeyTypeEnum.SignalNumber, "xtraTabPageSignalNumberEmpty"), shown);
+                Assert.Contains(Tuple.Create(FunctionKey.FunctionKeyTypeEnum.ForwardSingleNumber, "xtraTabPageForwardNumber"), shown);
+            }
+        }
+
         // A name typed in the quick access dial box finds the user in the address book; confirming the hit
         // calls the user's number. A number is dialled as it is, not looked up.
         [Fact]
