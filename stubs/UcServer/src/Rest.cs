@@ -328,6 +328,10 @@ namespace UcServer
                 keys.Add(new Entry { ["id"] = id, ["position"] = (int?)key["position"] ?? keys.Count,
                     ["type"] = FunctionKeyType.valueOf(type[0]), ["name"] = (string)key["name"], ["phoneNumber"] = number,
                     ["groupIds"] = key["groupIds"]?.Select(g => (int)g).ToList(), ["poNumber"] = (string)key["poNumber"], ["json"] = key,
+                    // a forward key switches a redirection of the user: forward all numbers the one of its forward type, the others "always"
+                    ["redirectType"] = !type[0].StartsWith("FORWARD") ? null : type[0] != "FORWARD_CALL_UNCONDITIONAL" ? RedirectSettingType.ALWAYS
+                        : new[] { RedirectSettingType.ALWAYS, RedirectSettingType.BUSY, RedirectSettingType.TIMEOUT }[Math.Max(0, Array.IndexOf(ForwardTypes, (string)key["forwardType"]))],
+                    ["destination"] = type[0] == "FORWARD_TO_TARGET" ? (string)key["forwardTarget"] : null, ["toMailbox"] = (string)key["forwardTargetType"] == "Mailid",
                     ["active"] = user.FunctionKeys.FirstOrDefault(k => k.Id == id)?.Get<bool>("active") ?? false });
             }
             user.FunctionKeys.Clear();
@@ -336,6 +340,9 @@ namespace UcServer
             t.Server.Send<UciFunctionKeyEvents>(user, e => e.functionKeysChanged(beans));
             return null;
         }
+
+        // A forward all numbers key's forward types (always, busy, timeout), as the client names them.
+        private static readonly string[] ForwardTypes = { "ForwardTypeEnumAll", "ForwardTypeEnumAsap", "ForwardTypeEnumNumber" };
 
         // The properties of a key, one part a key type (a new key gets them empty): the client reads the part of the type it shows.
         private JObject EditKey(User user, Entry key)
@@ -355,7 +362,7 @@ namespace UcServer
                 ["editFunctionKeyForwardNumberUnconditional"] = new JObject { ["name"] = name, ["editCalledNumbers"] = new JArray(new[] { UserId(user) }.Concat(groups.Select(q => q.Id))
                     .Select(id => new JObject { ["numberId"] = id, ["number"] = PhoneNumber(id)["number"], ["group"] = id != UserId(user), ["activated"] = redirected.Contains(id) })) },
                 ["editFunctionKeyForwardCall"] = new JObject { ["name"] = name, ["forwardTypes"] = new JArray(forwardTypes),
-                    ["forwardType"] = forwardTypes[Math.Max(0, Array.IndexOf(new[] { "ForwardTypeEnumAll", "ForwardTypeEnumAsap", "ForwardTypeEnumNumber" }, (string)saved["forwardType"]))] },
+                    ["forwardType"] = forwardTypes[Math.Max(0, Array.IndexOf(ForwardTypes, (string)saved["forwardType"]))] },
                 ["editFunctionKeyForwardToTarget"] = new JObject { ["name"] = name, ["forwardTarget"] = saved["forwardTarget"], ["forwardTargetType"] = (string)saved["forwardTargetType"] == "Mailid" ? "MAILBOX" : "ADDRESS",
                     ["redirectNumberIds"] = new JArray(redirected.Select(n => n.ToString())) },
                 ["editFunctionKeyGroupLogin"] = new JObject { ["name"] = name, ["editFunctionKeyGlGroupSettings"] = new JArray(groups.Select(q => new JObject { ["groupId"] = q.Id, ["groupname"] = q.Name,

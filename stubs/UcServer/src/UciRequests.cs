@@ -689,6 +689,26 @@ namespace UcServer
                         var bean = T.KeyOf(key);
                         Server.Send<UciFunctionKeyEvents>(Me, e => e.receiveFunctionKeyState(bean));
                     }
+                    // A forward key switches the user's redirection on, to its last destination (a forward to target key: to its target), or off.
+                    else if (key.Get<RedirectSettingType>("redirectType") != null)
+                    {
+                        var redirect = Me.Redirects.First(r => r.Get<RedirectSettingType>("type") == key.Get<RedirectSettingType>("redirectType"));
+                        var setting = new Entry();
+                        foreach (var field in redirect)
+                            setting[field.Key] = field.Value;
+                        setting["enabled"] = !redirect.Get<bool>("enabled");
+                        if (key.Get<string>("destination") != null)
+                        {
+                            setting["destination"] = key.Get<string>("destination");
+                            setting["destinationType"] = key.Get<bool>("toMailbox") ? RedirectSettingDestinationType.VOICEMAIL : RedirectSettingDestinationType.PHONENUMBER;
+                        }
+                        else if (string.IsNullOrEmpty(redirect.Get<string>("destination")))
+                            setting["destination"] = redirect.Get<string>("lastDestinationNumber");
+                        new Redirects(T).setRedirectSetting(Beans.Make<RedirectSetting>(setting));
+                        key["active"] = redirect.Get<bool>("enabled");
+                        var bean = T.KeyOf(key);
+                        Server.Send<UciFunctionKeyEvents>(Me, e => e.receiveFunctionKeyState(bean));
+                    }
                     // A signal number key shows its number to those the user calls (the other signal keys go off); pressed again, it goes off.
                     else if (type == FunctionKeyType.SIGNAL_NUMBER)
                         foreach (var signal in Me.FunctionKeys.Where(k => k == key || k.Get<FunctionKeyType>("type") == FunctionKeyType.SIGNAL_NUMBER && k.Get<bool>("active")).ToList())
