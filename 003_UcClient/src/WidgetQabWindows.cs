@@ -17,8 +17,8 @@ namespace UcClient
     /// </summary>
     public class WidgetQabWindows : XtraUserControl, InterfaceWidget
     {
-        private const int ButtonSize = 34;
-        private const int ButtonSpacing = 6;
+        private const int ButtonSize = 24;
+        private const int ButtonSpacing = 4;
 
         private readonly List<LabelControl> m_separatorLines = new List<LabelControl>();
         private readonly List<QabPanelButtonInfo> m_buttons = new List<QabPanelButtonInfo>();
@@ -146,24 +146,27 @@ namespace UcClient
             int buttonSize = UccSkinManager.UpScale(ButtonSize);
             int spacing = UccSkinManager.UpScale(ButtonSpacing);
             int left = UccSkinManager.UpScale(10);
-            int top = UccSkinManager.UpScale(8);
+            int top = UccSkinManager.UpScale(3);
             bool showLabels = Properties.Settings.Default.QabShowPanelLabels;
             int step = buttonSize + spacing;
+            // The buttons lie in two rows, each half the widget's height (a button and its caption).
+            int perRow = (m_buttons.Count + 1) / 2;
+            int rowHeight = (WidgetQuickAccessBar.QabWidgetHeight - top) / 2;
 
-            MinimumSize = new Size(left * 2 + m_buttons.Count * step, WidgetQuickAccessBar.QabWidgetHeight);
-            MaximumSize = new Size(MinimumSize.Width + m_buttons.Count * spacing, WidgetQuickAccessBar.QabWidgetHeight);
+            MinimumSize = new Size(left * 2 + perRow * step, WidgetQuickAccessBar.QabWidgetHeight);
+            MaximumSize = new Size(MinimumSize.Width + perRow * spacing, WidgetQuickAccessBar.QabWidgetHeight);
             // Extra width beyond the minimum spreads the buttons.
-            step += Math.Max(0, Width - MinimumSize.Width) / Math.Max(1, m_buttons.Count);
+            step += Math.Max(0, Width - MinimumSize.Width) / Math.Max(1, perRow);
 
             for (int i = 0; i < m_buttons.Count; i++)
             {
                 QabPanelButtonInfo info = m_buttons[i];
-                info.Location = new Point(left + i * step, top);
+                info.Location = new Point(left + i % perRow * step, top + i / perRow * rowHeight);
                 info.PictBoxButtonControl.Bounds = new Rectangle(info.Location, new Size(buttonSize, buttonSize));
                 info.LabelControl.Visible = showLabels;
-                info.LabelControl.Bounds = new Rectangle(info.Location.X - spacing / 2, top + buttonSize + UccSkinManager.UpScale(2), step, UccSkinManager.UpScale(14));
+                info.LabelControl.Bounds = new Rectangle(info.Location.X - spacing / 2, info.Location.Y + buttonSize, step, UccSkinManager.UpScale(13));
                 if (info.PictBoxInfoMark != null)
-                    info.PictBoxInfoMark.Bounds = new Rectangle(info.Location.X + buttonSize - UccSkinManager.UpScale(12), top - UccSkinManager.UpScale(4), UccSkinManager.UpScale(16), UccSkinManager.UpScale(16));
+                    info.PictBoxInfoMark.Bounds = new Rectangle(info.Location.X + buttonSize - UccSkinManager.UpScale(12), info.Location.Y - UccSkinManager.UpScale(3), UccSkinManager.UpScale(16), UccSkinManager.UpScale(16));
             }
             WidgetQuickAccessBar.CalculateLayoutSeparator(m_separatorLines);
         }

@@ -273,13 +273,15 @@ namespace UcClient
         public void CalculateLayout()
         {
             // Height only changes when the label setting changes the widget height or the bar's
-            // Height is out of step with its rows (set after the placement below), so an unchanged layout does not resize the bar again.
+            // Height is out of step with it, so an unchanged layout does not resize the bar again.
             int oldQabHeight = QabWidgetHeight;
             int borderHeight = UccAPI.UccSkinManager.UpScale(1);
             // The label setting picks the unscaled height, 82 with labels or 69 without, before
             // DPI scaling. This value is static, so every bar and every separator helper reads the
             // same value.
             QabWidgetHeight = UccAPI.UccSkinManager.UpScale(UcClient.Properties.Settings.Default.QabShowPanelLabels ? WidgetHeightWithLabels : WidgetHeightDefault);
+            if(oldQabHeight != QabWidgetHeight || (QabWidgetHeight + borderHeight) != Height)
+                Height = QabWidgetHeight + borderHeight;
 
             foreach (DevExpress.XtraEditors.XtraUserControl widgetControl in m_widgets)
             {
@@ -304,7 +306,7 @@ namespace UcClient
                     remainingWidth -= widget.MinimumSize.Width;
             }
             // When the minimums already exceed Width, remainingWidth is zero or negative and every
-            // widget stays at its minimum; the widgets that do not fit wrap into a further row.
+            // widget stays at its minimum, so the row can be wider than the bar.
             if (m_widgetWindows.Visible)
             {
                 if (remainingWidth > 0)
@@ -362,25 +364,16 @@ namespace UcClient
             // Widgets are placed left to right in Controls order, which is the order of the
             // Controls.Add calls in Load: presence, dial, redirections, windows, logo. Reordering
             // those calls reorders the bar. The top border is skipped because it spans the full
-            // width at y 0. A widget that would run past the bar's right edge starts a new row
-            // below, and the bar grows by a row.
+            // width at y 0.
             int x = 0;
-            int y = borderHeight;
             foreach (Control widget in Controls)
             {
                 if (widget != m_topBorder && widget.Visible)
                 {
-                    if (x > 0 && x + widget.Width > Width)
-                    {
-                        x = 0;
-                        y += QabWidgetHeight;
-                    }
-                    widget.Location = new System.Drawing.Point(x, y);
+                    widget.Location = new System.Drawing.Point(x, widget.Location.Y);
                     x += widget.Width;
                 }
             }
-            if (oldQabHeight != QabWidgetHeight || y + QabWidgetHeight != Height)
-                Height = y + QabWidgetHeight;
             m_topBorder.Width = Width;
         }
 
