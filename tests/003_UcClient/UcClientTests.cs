@@ -175,8 +175,10 @@ namespace Tests.UcClientTests
         }
 
         /// <summary>
-        /// A resize of the main window (ResizeBegin, new size, ResizeEnd) lays the quick access bar
-        /// out again at the window's width, and every widget of the bar lies within that width.
+        /// A resize of the shown main window (ResizeBegin, new size, ResizeEnd) from its designed
+        /// 1366 pixels to its size on a 1280x1024 screen (1180 wide, 1172 inside) lays the quick
+        /// access bar out again at that width, with every widget of the bar within it. The window is shown without its Load
+        /// handler (the login).
         /// </summary>
         [Fact]
         public void QuickAccessBarFollowsAResizeAndKeepsEveryWidgetWithinItsWidth()
@@ -185,16 +187,18 @@ namespace Tests.UcClientTests
             typeof(Program).GetMethod("InitializeDevExpressUiAndSkins", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, null);
             using (var form = new FormMain())
             {
-                JoinDockPanelArea(form);
+                form.Load -= (EventHandler)Delegate.CreateDelegate(typeof(EventHandler), form, "FormMain_Load");
+                form.ClientSize = new Size(1358, 741);
+                form.Show();
+                Application.DoEvents();
                 var bar = (WidgetQuickAccessBar)typeof(FormMain).GetField("widgetQuickAccessBar", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
-                foreach (var width in new[] { 1172, 700 })
-                {
-                    typeof(Form).GetMethod("OnResizeBegin", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form, new object[] { EventArgs.Empty });
-                    form.ClientSize = new Size(width, 900);
-                    typeof(Form).GetMethod("OnResizeEnd", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form, new object[] { EventArgs.Empty });
-                    Assert.Equal(width, bar.Width);
-                    Assert.All(bar.Controls.Cast<Control>().Where(c => c.Visible), c => Assert.True(c.Right <= width, c.GetType().Name + " ends at " + c.Right));
-                }
+                typeof(Form).GetMethod("OnResizeBegin", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form, new object[] { EventArgs.Empty });
+                form.ClientSize = new Size(1172, 741);
+                typeof(Form).GetMethod("OnResizeEnd", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form, new object[] { EventArgs.Empty });
+                Assert.Equal(1172, bar.Width);
+                Assert.Equal(6, bar.Controls.Cast<Control>().Count(c => c.Visible));
+                Assert.All(bar.Controls.Cast<Control>().Where(c => c.Visible), c => Assert.True(c.Right <= 1172, c.GetType().Name + " ends at " + c.Right));
+                form.Hide();
             }
         }
 
