@@ -39,8 +39,8 @@ namespace UcServer
         public readonly List<User> Users = new List<User>();
         public readonly List<Queue> Queues = new List<Queue>();
         public readonly HashSet<string> Permissions = new HashSet<string>();
-        // The PBX's line to the outside: a user's number from outside is "+country area number".
-        public string CountryCode = "", AreaCode = "";
+        // The PBX's line to the outside (users.txt's trunk line): a user's number from outside is "+country area number".
+        public string CountryCode = "49", AreaCode = "30";
 
         /// <summary>
         /// Lines "loginId:password:number:name:email", "queue:number:name:member,member",

@@ -52,6 +52,13 @@ namespace UcServer
         public static bool InGroup(Entry entry, string groupId) => Telephony.N(groupId) == null || (groupId == "NON_GROUP" ? !entry.Get<bool>("groupCall") && !entry.Get<bool>("groupFax") : entry.Get<string>("groupId") == groupId);
 
         public static Entry Find(List<Entry> entries, string id) => entries.FirstOrDefault(e => e.Id == id) ?? throw Telephony.Unknown("entry", id);
+        // A moved list entry gets a new id; it is still found under its former ids (movedTo: former id -> new id).
+        public static Entry Find(List<Entry> entries, string id, Dictionary<string, string> movedTo)
+        {
+            while (movedTo.TryGetValue(id, out var newId))
+                id = newId;
+            return Find(entries, id);
+        }
 
         public static Entry Copy(Entry entry, string id)
         {
@@ -81,7 +88,7 @@ namespace UcServer
             public GlobalLineConfiguration getGlobalLineConfiguration()
             {
                 var numbers = T.Directory.Users.Select(u => u.Number).Concat(T.Directory.Queues.Select(q => q.Number)).OrderBy(n => n).ToList();
-                return Beans.Make<GlobalLineConfiguration>("country", "DE", "countryCode", "49", "areaCode", "30", "externalPrefix", "0", "serviceNumbers", new string[0],
+                return Beans.Make<GlobalLineConfiguration>("country", "DE", "countryCode", T.Directory.CountryCode, "areaCode", T.Directory.AreaCode, "externalPrefix", "0", "serviceNumbers", new string[0],
                     "localInternalNumberBlocks", new[] { Beans.Make<InternalNumberBlock>("prefix", "", "internalNumberRangeStart", numbers.First(), "internalNumberRangeEnd", numbers.Last()) });
             }
             public WebServerConfiguration getWebServerConfiguration() => Beans.Make<WebServerConfiguration>("httpPort", Program.HttpPort, "httpsPort", 0, "httpActive", true, "httpsActive", false, "redirectHttpToHttpsActive", false);
@@ -509,9 +516,7 @@ namespace UcServer
             {
                 lock (T.Lock)
                 {
-                    while (movedTo.TryGetValue(id, out var newId))
-                        id = newId;
-                    var file = Find(Me.Voicemails, id).Get<string>("file");
+                    var file = Find(Me.Voicemails, id, movedTo).Get<string>("file");
                     return file == null ? null : new java.io.File(file);
                 }
             }
@@ -588,9 +593,7 @@ namespace UcServer
             {
                 lock (T.Lock)
                 {
-                    while (movedTo.TryGetValue(id, out var newId))
-                        id = newId;
-                    var file = Find(Me.Faxes, id).Get<string>("file");
+                    var file = Find(Me.Faxes, id, movedTo).Get<string>("file");
                     return file == null ? null : new java.io.File(file);
                 }
             }
