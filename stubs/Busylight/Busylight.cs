@@ -3,7 +3,6 @@
 // as a line in device-standins.log in the temp folder.
 using System;
 using System.Collections.Generic;
-using System.IO;
 
 namespace Busylight
 {
@@ -93,8 +92,7 @@ namespace Busylight
 
         private static string Describe(BusylightColor c) => c.RedRgbValue + "," + c.GreenRgbValue + "," + c.BlueRgbValue;
 
-        internal static void Record(string line) =>
-            File.AppendAllText(Path.Combine(Path.GetTempPath(), "device-standins.log"), DateTime.Now.ToString("HH:mm:ss.fff") + " Busylight " + line + Environment.NewLine);
+        internal static void Record(string line) => DeviceStandIns.DeviceLog.Record("Busylight " + line);
 
         public void Terminate()
         {

@@ -5,7 +5,6 @@
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
-using System.IO;
 
 namespace JabraSDK
 {
@@ -241,8 +240,7 @@ namespace JabraSDK
             public bool Lock() => IsLocked = true;
             public bool Unlock() { IsLocked = false; return true; }
 
-            private void Record(string line) =>
-                File.AppendAllText(Path.Combine(Path.GetTempPath(), "device-standins.log"), DateTime.Now.ToString("HH:mm:ss.fff") + " Jabra " + Name + " " + line + Environment.NewLine);
+            private void Record(string line) => DeviceStandIns.DeviceLog.Record("Jabra " + Name + " " + line);
         }
 
         private class IntegrationService : IIntegrationService

@@ -4,7 +4,6 @@
 // sent, as a line in device-standins.log in the temp folder.
 // The enum-typed values are passed as their numbers (the enums live in 006).
 using System;
-using System.IO;
 
 namespace Interop.Plantronics
 {
@@ -62,7 +61,7 @@ namespace Interop.Plantronics
         public void SendCommand(HeadsetCommand command)
         {
             LastCommand = command;
-            File.AppendAllText(Path.Combine(Path.GetTempPath(), "device-standins.log"), DateTime.Now.ToString("HH:mm:ss.fff") + " Plantronics headset " + command + Environment.NewLine);
+            DeviceStandIns.DeviceLog.Record("Plantronics headset " + command);
         }
 
         public void Dispose()

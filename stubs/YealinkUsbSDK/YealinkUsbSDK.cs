@@ -4,7 +4,6 @@
 // keeps the softphone state the program sets.
 using System;
 using System.Collections.Generic;
-using System.IO;
 
 namespace YealinkUsbSDK
 {
@@ -201,8 +200,7 @@ namespace YealinkUsbSDK
             public void SetCurrentTalkContact(ContactInfo contact) => Record("talk contact " + contact?.Name + " " + contact?.Number);
             public void SetBusylightStatus(UsbBusylight status) => Record("busylight " + status);
 
-            private void Record(string line) =>
-                File.AppendAllText(Path.Combine(Path.GetTempPath(), "device-standins.log"), DateTime.Now.ToString("HH:mm:ss.fff") + " Yealink " + Name + " " + line + Environment.NewLine);
+            private void Record(string line) => DeviceStandIns.DeviceLog.Record("Yealink " + Name + " " + line);
         }
 
         private class IntegrationService : IIntegrationService

@@ -227,6 +227,40 @@ namespace Tests.UcClientTests
             }
         }
 
+        /// <summary>
+        /// Settings > Telephony > Ringing: the ringtone field's play button (its third) is a button
+        /// of its own; a click plays the ringtone on the sound device and shows the stop image
+        /// until the ringtone ends, then the play image again.
+        /// </summary>
+        [Fact]
+        public void RingtonePlayButtonPlaysTheRingtoneUntilItEnds()
+        {
+            UccUtils.LoadResources();
+            typeof(Program).GetMethod("InitializeDevExpressUiAndSkins", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, null);
+            using (var form = new FormMain())
+            {
+                var barManager = (BarManager)typeof(FormMain).GetField("barManager", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
+                var hotkeys = (UccHotkeySettings)typeof(FormMain).GetField("m_hotkeySettings", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
+                using (var settings = new FormSettings(form.ServerConnection, form, barManager, null) { HotKeySettings = hotkeys })
+                {
+                    settings.Show();
+                    Application.DoEvents();
+                    var ringtone = (ComboBoxEdit)typeof(FormSettings).GetField("comboBoxEditRingtoneInternal", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(settings);
+                    DevExpress.XtraEditors.Controls.EditorButton playButton = ringtone.Properties.Buttons[2];
+                    Image playImage = playButton.Image;
+                    Control play = ringtone.Controls.Cast<Control>().Single(c => c.GetType().GetProperty("Button")?.GetValue(c) == playButton);
+                    typeof(Control).GetMethod("OnClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(play, new object[] { EventArgs.Empty });
+
+                    Assert.True(form.ServerConnection.PhoneClient.IsNotificationSoundPlaying());
+                    Assert.NotSame(playImage, playButton.Image);
+                    for (var end = DateTime.Now.AddSeconds(10); playButton.Image != playImage && DateTime.Now < end; System.Threading.Thread.Sleep(50))
+                        Application.DoEvents();
+                    Assert.False(form.ServerConnection.PhoneClient.IsNotificationSoundPlaying());
+                    Assert.Same(playImage, playButton.Image);
+                }
+            }
+        }
+
         /// <summary>FormUrlEdit filled in and confirmed; null when its check keeps it open.</summary>
         private static UccWebLink EditFavorite(string url, string name, bool doorline)
         {

@@ -58,6 +58,10 @@ namespace Tests.UcServer
             return false;
         }
 
+        // The fax sent message shows a balloon at the tray icon. Mono finalizes a disposed tray icon that is still
+        // visible, and its balloon then fails once the test's X display is gone, so the icon is hidden first (as Quit does).
+        private static void HideTrayIcon(FormMain form) => Field<NotifyIcon>(form, "notifyIconMain").Visible = false;
+
         private static T Field<T>(object owner, string name) => (T)owner.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(owner);
 
         private static void Call(object owner, string method, params object[] args) => owner.GetType().GetMethod(method, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(owner, args);
@@ -82,7 +86,24 @@ namespace Tests.UcServer
                     Field<XtraTabControl>(widget, "xtraTabControl").SelectedTabPageIndex = 2;
                     Assert.True(Pump(() => FirstRow(widget, "gridControlFaxList") is UccFaxListEntry), "the Old tab shows no fax");
                 }
-                finally { File.Delete(pdf); }
+                finally { HideTrayIcon(form); File.Delete(pdf); }
+        }
+
+        // A fax sent through the client's fax queue (the destination form takes the given number at once) leaves the
+        // queue when the server reports it sent, so Quit asks no question about unsent faxes.
+        [Fact]
+        public void FaxSentThroughTheQueueLeavesItOnceTheServerReportsItSent()
+        {
+            var pdf = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".pdf");
+            File.WriteAllText(pdf, "%PDF-1.4\n%%EOF\n");
+            using (var form = LoggedInClient())
+                try
+                {
+                    form.FaxQueue.ShowSendFaxDialog("202", "", "", new System.Collections.Generic.List<string> { pdf }, false);
+                    Assert.True(form.FaxQueue.AreFaxesWaitingInQueue(), "the fax is not in the queue");
+                    Assert.True(Pump(() => !form.FaxQueue.AreFaxesWaitingInQueue()), "the sent fax stays in the queue");
+                }
+                finally { HideTrayIcon(form); File.Delete(pdf); }
         }
 
         [Fact]

@@ -117,7 +117,7 @@ namespace DevExpress.Utils
             control.MouseMove += OnControlMouseMove;
             control.MouseLeave += OnControlMouseLeave;
             control.MouseDown += OnControlMouseLeave;
-            control.Disposed += (s, e) => { registered.Remove(control); texts.Remove(control); };
+            control.Disposed += (s, e) => { registered.Remove(control); texts.Remove(control); if (control == hintControl) HideHint(); };
         }
 
         void OnControlMouseLeave(object sender, EventArgs e)
@@ -196,9 +196,10 @@ namespace DevExpress.Utils
             return merged;
         }
 
+        /// <summary>Hides the hint, also when its control is disposed already.</summary>
         public void HideHint()
         {
-            if (hintControl != null && !hintControl.IsDisposed)
+            if (hintControl != null)
                 toolTip.Hide(hintControl);
             hintControl = null;
         }

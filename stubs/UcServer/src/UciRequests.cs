@@ -636,6 +636,7 @@ namespace UcServer
             public JList getFaxIds() { lock (T.Lock) return Beans.List(Me.SentFaxes.Select(f => f.Id)); }
             public Fax getFaxState(string faxId) { lock (T.Lock) return Beans.Make<Fax>(Find(Me.SentFaxes, faxId)); }
             // A fax to a user lands in that user's fax list; one to an outside number has no line to go out on.
+            // Its states come as a fax server's do: sending at once, then sent (or no answer) a second later.
             public string sendFax(string number, string faxId, java.io.File text, java.io.File pdf)
             {
                 lock (T.Lock)
@@ -644,7 +645,7 @@ namespace UcServer
                         throw new UciIllegalArgumentException("No document to send.");
                     var target = T.Directory.FindByNumber(number ?? "");
                     var fax = new Entry { ["id"] = string.IsNullOrEmpty(faxId) ? T.NextId("fax") : faxId, ["calledNumber"] = number, ["timestamp"] = DateTime.UtcNow,
-                        ["state"] = target == null ? FaxState.NOANSWER : FaxState.SENT, ["sentPages"] = target == null ? 0 : 1, ["totalPages"] = 1 };
+                        ["state"] = FaxState.SENDING, ["sentPages"] = 0, ["totalPages"] = 1 };
                     Me.SentFaxes.Add(fax);
                     if (target != null)
                     {
@@ -664,6 +665,14 @@ namespace UcServer
                     }
                     var bean = Beans.Make<Fax>(fax);
                     Server.Send<UciFaxEvents>(Me, e => e.receiveFaxState(bean));
+                    var sender = Me;
+                    T.After(1, () =>
+                    {
+                        fax["state"] = target == null ? FaxState.NOANSWER : FaxState.SENT;
+                        fax["sentPages"] = target == null ? 0 : 1;
+                        var done = Beans.Make<Fax>(fax);
+                        Server.Send<UciFaxEvents>(sender, e => e.receiveFaxState(done));
+                    });
                     return fax.Id;
                 }
             }
