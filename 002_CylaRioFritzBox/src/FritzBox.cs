@@ -117,11 +117,12 @@ namespace CylaRio.FritzBox
 					client = new TcpClient();
 					// Waits at most one second. A timeout or a connect error surfaces as
 					// FritzBoxException.
-					if (!client.BeginConnect(host, port, null, null).
-						AsyncWaitHandle.WaitOne(TimeSpan.FromSeconds(1)))
+					var result = client.BeginConnect(host, port, null, null);
+					if (!result.AsyncWaitHandle.WaitOne(TimeSpan.FromSeconds(1)))
 					{
 						throw new Exception();
 					}
+					client.EndConnect(result);
 				}
 				catch
 				{
@@ -155,6 +156,11 @@ namespace CylaRio.FritzBox
 
 						var data = new Byte[2048];
 						var bytes = stream.Read(data, 0, data.Length);
+						if (bytes == 0)
+						{
+							running = false;
+							break;
+						}
 						response = Encoding.ASCII.GetString(data, 0, bytes);
 						var stringArr = new char[] { ';' };
 						var fields = response.Split(stringArr);
