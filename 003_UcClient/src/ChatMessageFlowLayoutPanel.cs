@@ -183,13 +183,14 @@ namespace UcClient
                         VisualChatMessageToRemove.MouseClick -= flowLayoutPanelDialog_MouseClick;
                         VisualChatMessageToRemove.MouseDoubleClick -= flowLayoutPanelDialog_MouseDoubleClick;
                         VisualChatMessageToRemove.PreviewKeyDown -= flowLayoutPanelDialog_PreviewKeyDown;
+                        VisualChatMessageToRemove.Dispose();
                     }
                     catch(Exception)
                     {
                     }
                     // RemoveAt stays outside the try so the loop always shrinks the list even if
                     // detaching throws; otherwise the while could spin forever on a bad entry.
-                    // Evicted visuals are removed from Controls but not disposed here.
+                    // Evicted visuals are removed from Controls and disposed inside the try.
                     m_chatMessageVisuals.RemoveAt(0);
                 }
             }
