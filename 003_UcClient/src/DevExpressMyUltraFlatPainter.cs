@@ -86,8 +86,8 @@ namespace UcClient
                 // Shrinks the rectangle by one pixel per side so the next fill lands inside the
                 // border.
                 r.Inflate(-1, -1);
-                // Fills only a 1-pixel column at the inner left edge, not the whole interior.
-                e.Cache.Paint.FillRectangle(e.Graphics, m_backgroundBrush, new Rectangle(r.X, r.Y, 1, r.Height));
+                // Fills the whole interior inside the border.
+                e.Cache.Paint.FillRectangle(e.Graphics, m_backgroundBrush, r);
             }
             catch(Exception)
             { }
@@ -101,7 +101,7 @@ namespace UcClient
                 // strips.
                 DrawFlatBounds(e, r, m_borderBrush);
                 r.Inflate(-1, -1);
-                e.Cache.Paint.FillRectangle(e.Graphics, m_backgroundBrush, new Rectangle(r.X, r.Y, 1, r.Height));
+                e.Cache.Paint.FillRectangle(e.Graphics, m_backgroundBrush, r);
             }
             catch (Exception)
             { }
