@@ -134,10 +134,9 @@ namespace UcClient
 
             if (!string.IsNullOrEmpty(textEditCallerIdFilter.Text))
             {
-                dxErrorProvider.SetError(textEditCallerIdFilter, UccAPI.UccUtils.GetString("MessageOnlyDigitsAndWildardsAllowed"), DevExpress.XtraEditors.DXErrorProvider.ErrorType.Critical);
-
                 if (UccAPI.UccUtils.DigitsAndWildcards.IsMatch(textEditCallerIdFilter.Text))
                 {
+                    dxErrorProvider.SetError(textEditCallerIdFilter, UccAPI.UccUtils.GetString("MessageOnlyDigitsAndWildardsAllowed"), DevExpress.XtraEditors.DXErrorProvider.ErrorType.Critical);
                     hasError = true;
                 }
             }
