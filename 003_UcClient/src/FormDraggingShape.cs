@@ -60,6 +60,8 @@ namespace UcClient
             var shapeRgnTranslated = InteropUtils.CreateRectRgn(-m_offset.X, -m_offset.Y, -m_offset.X + 1, -m_offset.Y + 1);
             InteropUtils.CombineRgn(shapeRgn, rgn, shapeRgnTranslated, RGN_DIFF);
             InteropUtils.SetWindowRgn(m_hWndDraggingShape, shapeRgn, true);
+            InteropUtils.DeleteObject(rgn);
+            InteropUtils.DeleteObject(shapeRgnTranslated);
             m_hWndCurrentPos = new IntPtr(0);
             // Process id of this window, compared in BelongsToOwnProcess to tell our own drop
             // targets from foreign windows.
