@@ -168,7 +168,8 @@ namespace UcClient
                 foreach (var fk in functionKeysFromDirectory)
                 {
                     // A key with several numbers yields one suggestion per number, each labelled
-                    // with the key name; otherwise only the key's first number is offered.
+                    // with the key name; a key with one number offers it, and a key with none
+                    // offers nothing.
                     if (fk.PhoneNumbers.Count > 1)
                     {
                         foreach (var phone in fk.PhoneNumbers)
@@ -180,7 +181,7 @@ namespace UcClient
                             });
                         }
                     }
-                    else
+                    else if (fk.PhoneNumbers.Count == 1)
                     {
                         allContacts.Add(new UccResolvedContact()
                         {
