@@ -51,18 +51,23 @@ namespace UcClient
 			{
 				return;
 			}
+			string initialDisplayName = null;
 			foreach (var account in m_availableAccounts)
 			{
 				// The list sorts its entries ascending, so they do not keep the order of
 				// availableAccounts. Selections are mapped back through their text, not their
 				// position.
 				var displayName = account.DisplayInformation;
-				var index = listBoxControlUser.Items.Add(displayName);
+				listBoxControlUser.Items.Add(displayName);
 				m_nameToAccountDictionary[displayName] = account;
 				if (account.Equals(m_initialSelectedAccount))
 				{
-					listBoxControlUser.SelectedIndex = index;
+					initialDisplayName = displayName;
 				}
+			}
+			if (initialDisplayName != null)
+			{
+				listBoxControlUser.SelectedItem = initialDisplayName;
 			}
 		}
 
