@@ -1251,7 +1251,7 @@ namespace UcClient {
                 }
             }
 
-            foreach (Account account in m_availableAccountsForBlfs) {
+            foreach (Account account in m_availableAccountsForBlfs ?? new List<Account>()) {
                 // Accounts without an Id cannot be matched and are never offered.
                 if (!(account.AccountId != null)) {
                     continue;
