@@ -682,7 +682,7 @@ namespace UcClient
             BeginInvoke(new System.Action(() => { waitForm.Show(); }));
             try
             {
-                EnableSipAndTraceLogging();
+                Invoke(new System.Action(() => { EnableSipAndTraceLogging(); }));
                 m_logger.Trace("Fake WM_DEVICECHANGED -> trace sound devices");
                 UccSipAudioTestResult testResult = null;
                 List<UccSipAudioDevice> micorphoneDevices = new List<UccSipAudioDevice>();
