@@ -39,7 +39,7 @@ namespace UcClient
             m_taskRunning = true;
 
             // The package is built off the UI thread so the dialog stays responsive. Progress and
-            // the final close come back through BeginInvoke, and any exception is swallowed.
+            // the final close come back through BeginInvoke; an error is shown before the close.
             Task.Factory.StartNew(() =>
             {
                 try
@@ -55,12 +55,14 @@ namespace UcClient
         private void CreateSupportPackage(string caseId, string comment)
         {
             string path = String.Empty;
+            string error = null;
             try
             {
                 m_serverConnection.CreateSupportPackage(caseId, comment, out path, OnCopyFile);
             }
-            catch (Exception)
+            catch (Exception ex)
             {
+                error = ex.Message;
             }
             // Explorer opens only when the call produced an existing folder. A failed call leaves
             // nothing to open.
@@ -80,7 +82,12 @@ namespace UcClient
             m_taskRunning = false;
 
             try {
-                BeginInvoke((Action)(() => { DialogResult = DialogResult.OK; }));
+                BeginInvoke((Action)(() =>
+                {
+                    if (error != null)
+                        MessageBox.Show(this, error, Text, MessageBoxButtons.OK, MessageBoxIcon.Error);
+                    DialogResult = DialogResult.OK;
+                }));
             }
             catch (Exception)
             {
