@@ -535,10 +535,9 @@ namespace UcClient
                 }
 
                 BitmapData maskData = mask.LockBits(maskRect, ImageLockMode.ReadOnly, PixelFormat.Format32bppArgb);
-                // The whole result is locked but only the block is written. WriteOnly leaves the
-                // data outside the written block undefined after unlock in GDI+, so every other
-                // pixel may be lost.
-                BitmapData resultData = result.LockBits(resultRect, ImageLockMode.WriteOnly, PixelFormat.Format32bppArgb);
+                // The whole result is locked but only the block is written. ReadWrite keeps the
+                // existing pixels, both inside and outside the block.
+                BitmapData resultData = result.LockBits(resultRect, ImageLockMode.ReadWrite, PixelFormat.Format32bppArgb);
 
                 unsafe
                 {
@@ -549,8 +548,8 @@ namespace UcClient
 
                         for (int col = 0; col < size.Width; ++col)
                         {
-                            // Only the alpha byte is written. Colour channels come from whatever
-                            // the lock buffer held.
+                            // Only the alpha byte is written. Colour channels keep the copied
+                            // input's colours.
                             dstBits[4 * (col + destOffset.X) + 3] = maskBits[4 * (col + maskOffset.X) + 3];
                         }
                     }
@@ -1029,8 +1028,12 @@ namespace UcClient
                         if (stream != null)
                         {
                             // GDI+ expects the stream an Image was loaded from to stay open for
-                            // the image's lifetime. Here the stream is closed right away.
-                            img = Image.FromStream(stream);
+                            // the image's lifetime, so the pixels are copied into a new bitmap
+                            // before the stream is closed.
+                            using (var loaded = Image.FromStream(stream))
+                            {
+                                img = new Bitmap(loaded);
+                            }
                             stream.Close();
                         }
                     }
@@ -1060,10 +1063,9 @@ namespace UcClient
                 iconInfo = new InteropUtils.ICONINFO();
                 var bounds = new Rectangle(0, 0, bitmap.Width, bitmap.Height);
 
-                // The premultiplied format is used, but the colours copied in are not
-                // premultiplied. Unless alphaLevel is 255, pixels can come out brighter than
-                // intended.
-                using (var dstBitmap = new Bitmap(bitmap.Width, bitmap.Height, PixelFormat.Format32bppPArgb))
+                // The straight-alpha format matches the colours copied in, which are not
+                // premultiplied.
+                using (var dstBitmap = new Bitmap(bitmap.Width, bitmap.Height, PixelFormat.Format32bppArgb))
                 {
                     try
                     {
