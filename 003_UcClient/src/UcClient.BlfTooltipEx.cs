@@ -377,7 +377,7 @@ namespace UcClient
             // never shrinks below the current form width, and it gets a 2-pixel margin for the
             // frame.
             int height = panelControlTitle.Height;
-            int width = Width;
+            int width = Width - UccSkinManager.UpScale(2);
             foreach (var ip in m_infoPanels)
             {
                 height += ip.Height + UccSkinManager.UpScale(1);
