@@ -50,7 +50,7 @@ namespace UcClient
 
         /// <summary>
         /// Keys are lookup strings currently being resolved; a second Lookup for the same string
-        /// returns early without calling its callback or completing its operation.
+        /// returns early, passing null to its callback and completing its operation.
         /// </summary>
         ConcurrentDictionary<string, int> m_runningLookUps = new ConcurrentDictionary<string, int>();
 
@@ -246,12 +246,13 @@ namespace UcClient
 
             lock (m_contactCacheLock)
             {
-                // Event handling for each contact happens outside the lock; the returned set is
-                // the live collection held in the map.
+                // Event handling for each contact happens outside the lock, on a copy of the
+                // set held in the map.
                 if (false == m_functionKeyIdToContactDictionary.TryGetValue(functionKeyStateEvent.FunctionKey.Id, out affectedContacts))
                 {
                     return;
                 }
+                affectedContacts = new HashSet<UcOfficeContact>(affectedContacts);
             }
 
             foreach( var contact in affectedContacts)
@@ -437,14 +438,18 @@ namespace UcClient
             Task.Factory.StartNew(
                 () =>
                 {
+                    bool lookupRegistered = false;
                     try
                     {
                         // The value stored is unused; the dictionary only acts as a concurrent set
                         // of active lookup strings.
                         if (!m_runningLookUps.TryAdd(_lookupString, 0))
                         {
+                            callbackFunc?.OnLookup(this, null, asyncOp);
+                            asyncOp?.SetCompleted();
                             return;
                         }
+                        lookupRegistered = true;
 
                         UcOfficeContact cachedContact = null;
                         var lookUpString = _lookupString;
@@ -556,13 +561,16 @@ namespace UcClient
                             }
                         }
 
-                        // A contact that came from the cache is added to the list again here; the
+                        // Only a contact newly created from the server is added to the list; the
                         // indexes overwrite their entries.
                         if (null != cachedContact)
                         {
                             lock (m_contactCacheLock)
                             {
-                                m_cachedContacts.Add(cachedContact);
+                                if (searchServer)
+                                {
+                                    m_cachedContacts.Add(cachedContact);
+                                }
                                 if (!string.IsNullOrEmpty(cachedContact.Uri))
                                 {
                                     m_contactsDictionaryBySipUri[cachedContact.Uri] = cachedContact;
@@ -600,9 +608,12 @@ namespace UcClient
                     }
                     finally
                     {
-                        // Runs on every exit path, including the early returns, so a failed lookup
-                        // can be retried.
-                        m_runningLookUps.TryRemove(_lookupString, out int dummy);
+                        // Runs on every exit path of a lookup that registered its string, so a
+                        // failed lookup can be retried.
+                        if (lookupRegistered)
+                        {
+                            m_runningLookUps.TryRemove(_lookupString, out int dummy);
+                        }
                     }
                     
 
