@@ -36,14 +36,14 @@ namespace UcClient
         }
 
         /// <summary>
-        /// AddContact already adds a subscription, so each contact here is counted twice; a contact
+        /// Each contact here is added and its subscription counted once; a contact
         /// that is not a UcOfficeContact ends the loop early.
         /// </summary>
         public void AddContacts(Contact[] _contacts)
         {
             foreach(var contact in _contacts)
             {
-                AddContact(contact);
+                m_contacts.Add(contact);
 
                 var ucOfficeContact = contact as UcOfficeContact;
                 if (null == ucOfficeContact)
