@@ -717,8 +717,8 @@ namespace UcClient
                         {
                             // An empty server id counts as a failed submit. The job goes back to
                             // the waiting queue with its retry counter increased. Exceptions from
-                            // SendFax are only logged, and the job then stays in the in-progress
-                            // map under its GUID.
+                            // SendFax are logged, and the job is likewise moved back to the
+                            // waiting queue.
                             if (string.IsNullOrEmpty(serverFaxId))
                             {
                                 MoveFaxToWaitingQueue(faxRetryInfo);
@@ -739,6 +739,7 @@ namespace UcClient
                     catch (Exception e)
                     {
                         m_logger.ErrorException("Sending fax", e);
+                        MoveFaxToWaitingQueue(faxRetryInfo);
                     }
                 });
             }
