@@ -740,7 +740,7 @@ namespace UcClient
             var adjustedChatMessage = onlyFileNameWithoutExtension;
             var adjustedWidth = TextRenderer.MeasureText(percentage + " - " + adjustedChatMessage + placeHolderForRemainingFileName + extension, _fileTransferProgressBar.Font).Width;
 
-            while (adjustedWidth > progressBarWidth)
+            while (adjustedWidth > progressBarWidth && adjustedChatMessage.Length > 0)
             {
                 adjustedChatMessage = adjustedChatMessage.Remove(adjustedChatMessage.Length - 1);
                 adjustedWidth = TextRenderer.MeasureText(percentage + " - " + adjustedChatMessage + placeHolderForRemainingFileName + extension, _fileTransferProgressBar.Font).Width;
