@@ -919,13 +919,13 @@ namespace UcClient
                     return;
                 }
 
-                // Height is measured with 5 scaled pixels less than the full width. When the
-                // height changes, the hit positions are marked stale and are rebuilt on the next
-                // paint or selection.
+                // Height is measured with 5 scaled pixels less than the full width. The hit
+                // positions are marked stale and are rebuilt on the next paint or selection.
                 MyMyStringInfo mystrInfo = MyStringPainter.Default.Calculate(graphics, Appearance, str, m_width - UccAPI.UccSkinManager.UpScale(5));
 
                 if (m_height == mystrInfo.Bounds.Height)
                 {
+                    m_needCalcTextPosition = true;
                     return;
                 }
 
