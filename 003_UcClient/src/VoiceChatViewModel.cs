@@ -384,7 +384,8 @@ namespace UcClient
                     BackgroundImage = image;
                     // The old image is disposed only after the new one is assigned, so the control
                     // never holds a disposed image.
-                    oldImage?.Dispose();
+                    if (!ReferenceEquals(oldImage, background))
+                        oldImage?.Dispose();
                     oldImage = null;
                 }
                 catch (Exception)
