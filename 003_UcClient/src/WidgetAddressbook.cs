@@ -286,7 +286,7 @@ namespace UcClient
             }
 
             int heightForRows = viewInfo.ViewRects.Client.Height;
-            int pageSize = heightForRows / viewInfo.ColumnRowHeight - 1;
+            int pageSize = heightForRows / gridViewAddressbook.RowHeight - 1;
             if (pageSize <= 0)
             {
                 return 20;
