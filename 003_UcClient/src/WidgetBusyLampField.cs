@@ -454,7 +454,7 @@ namespace UcClient {
             }
 
             // m_mainForm reports back telephony capabilities already incorporating blf capabilities
-            m_isCallGrabbingAllowed = !m_mainForm.IsCallGrabbingAllowedForBlf(m_functionKey);
+            m_isCallGrabbingAllowed = m_mainForm.IsCallGrabbingAllowedForBlf(m_functionKey);
         }
         /// <summary>
         /// This dispatches server events. State events replace the function key; async redirect and
@@ -1196,8 +1196,7 @@ namespace UcClient {
                         return;
                     }
 
-                    Bitmap combined = new Bitmap(baseImage);
-                    combined = ImageUtils.AddSpriteOverlay(baseImage, spriteImage, offset, m_currentIndexLeftBorderSprite++, spriteFrameWidth);
+                    Bitmap combined = ImageUtils.AddSpriteOverlay(baseImage, spriteImage, offset, m_currentIndexLeftBorderSprite++, spriteFrameWidth);
                     // The frame index wraps to zero after the last frame. With 8 frames the drawn
                     // indices run 0..7, then start again at 0.
                     if (m_currentIndexLeftBorderSprite >= spriteFrameCount) {
