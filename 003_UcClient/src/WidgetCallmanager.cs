@@ -340,8 +340,10 @@ namespace UcClient
             // the widget's primary call.
             if (!string.IsNullOrEmpty(newCallEventParams.ConferenceRoomId))
             {
-                if (m_activeConferencesDictionary.TryGetValue(newCallEventParams.ConferenceRoomId, out callWidget))
+                WidgetCall confWidget;
+                if (m_activeConferencesDictionary.TryGetValue(newCallEventParams.ConferenceRoomId, out confWidget))
                 {
+                    callWidget = confWidget;
                     m_logger.Trace("Insert call " + newCallEventParams.UciCallId + " into existing conference call with same room ID " + newCallEventParams.ConferenceRoomId);
                     callWidget.InsertCall(newCallEventParams, callWidget.PrimaryUciCallId, true, ref combinedCallStateChanged);
                 }
