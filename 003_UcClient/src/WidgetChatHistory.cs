@@ -366,7 +366,7 @@ namespace UcClient
         /// </summary>
         internal void OnFormMouseWheel(Point screenPos, int delta)
         {
-            var localPos = PointToClient(screenPos);
+            var localPos = xtraScrollableControlDialog.PointToClient(screenPos);
             
             if (!xtraScrollableControlDialog.ClientRectangle.Contains(localPos))
             {

@@ -107,7 +107,7 @@ namespace UcClient
 		internal void OnFormMouseWheel(Point screenPos, int delta)
 		{
 			// Will panel be scrolled? Has user positioned the mouse cursor over the panel with function keys?
-			Point panelPoint = PointToClient(screenPos);
+			Point panelPoint = this.xtraScrollableControl.PointToClient(screenPos);
 			if (!this.xtraScrollableControl.ClientRectangle.Contains(panelPoint))
 			{
 				return;
