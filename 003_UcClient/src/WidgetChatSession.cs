@@ -1279,9 +1279,12 @@ namespace UcClient
 
                 // Only peers already looked up are refreshed here. Keys for unrelated contacts are
                 // not added to the cache.
-                if (m_chatPeerFunctionKeys.ContainsKey(functionKeyContainingUserState.JabberId))
+                lock (m_chatPeerFunctionKeys)
                 {
-                    m_chatPeerFunctionKeys[functionKeyContainingUserState.JabberId] = functionKeyContainingUserState;
+                    if (m_chatPeerFunctionKeys.ContainsKey(functionKeyContainingUserState.JabberId))
+                    {
+                        m_chatPeerFunctionKeys[functionKeyContainingUserState.JabberId] = functionKeyContainingUserState;
+                    }
                 }
 
                 // The first key-state event to arrive is adopted as this session's peer key when
@@ -2541,8 +2544,14 @@ namespace UcClient
 
             try
             {
+                bool found;
+                lock (m_chatPeerFunctionKeys)
+                {
+                    found = m_chatPeerFunctionKeys.TryGetValue(jabberId, out functionKey);
+                }
+
                 // ReSharper disable once InvertIf
-                if (!m_chatPeerFunctionKeys.TryGetValue(jabberId, out functionKey))
+                if (!found)
                 {
                     // With searchOnServer false, only the cache is consulted. This keeps UI-thread
                     // callers from waiting on a server search.
@@ -2567,12 +2576,15 @@ namespace UcClient
                         return null;
                     }
 
-                    // The search id is kept so the server-side search can be terminated when these
-                    // results are cleared.
-                    m_functionKeySearchIds.Add(searchResult.SearchId);
-                    // When several keys match, the first one is used.
-                    functionKey = searchResult.FunctionKeys[0];
-                    m_chatPeerFunctionKeys[jabberId] = functionKey;
+                    lock (m_chatPeerFunctionKeys)
+                    {
+                        // The search id is kept so the server-side search can be terminated when these
+                        // results are cleared.
+                        m_functionKeySearchIds.Add(searchResult.SearchId);
+                        // When several keys match, the first one is used.
+                        functionKey = searchResult.FunctionKeys[0];
+                        m_chatPeerFunctionKeys[jabberId] = functionKey;
+                    }
                 }
             }
             catch (Exception exception)
@@ -2587,9 +2599,12 @@ namespace UcClient
         {
             // Server searches are terminated and widgets disposed before the maps are emptied. The
             // next lookup for any peer starts from scratch.
-            foreach (string searchId in m_functionKeySearchIds)
+            lock (m_chatPeerFunctionKeys)
             {
-                m_serverConnection.TerminateSearchRequest(searchId);
+                foreach (string searchId in m_functionKeySearchIds)
+                {
+                    m_serverConnection.TerminateSearchRequest(searchId);
+                }
             }
 
             foreach (WidgetBusyLampField widgetBusyLampField in m_chatPeerBusyLampFields)
@@ -2597,8 +2612,11 @@ namespace UcClient
                 widgetBusyLampField.Dispose();
             }
 
-            m_functionKeySearchIds.Clear();
-            m_chatPeerFunctionKeys.Clear();
+            lock (m_chatPeerFunctionKeys)
+            {
+                m_functionKeySearchIds.Clear();
+                m_chatPeerFunctionKeys.Clear();
+            }
             m_chatPeerBusyLampFields.Clear();
             m_jabberIdToBlfWidgetMap.Clear();
             m_functionKeyIdToBlfWidgetMap.Clear();
