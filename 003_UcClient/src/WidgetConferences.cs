@@ -436,7 +436,8 @@ namespace UcClient
                 DevExpress.XtraBars.BarButtonItem itemDelete = new DevExpress.XtraBars.BarButtonItem(m_barManager,
                     UccUtils.GetString("MenuConferenceListEntryDelete"))
                 {
-                    Glyph = m_bmpDeleteMenu
+                    Glyph = m_bmpDeleteMenu,
+                    Tag = conferenceListEntry
                 };
                 itemDelete.ItemClick += itemDelete_ItemClick;
                 popUpMenu.AddItem(itemDelete);
@@ -536,6 +537,12 @@ namespace UcClient
 
         private void itemDelete_ItemClick(object sender, ItemClickEventArgs e)
         {
+            if (e.Item?.Tag is UccConferenceListEntry conferenceListEntry)
+            {
+                DeleteExistingConference(conferenceListEntry);
+                return;
+            }
+
             DeleteSelectedConferences();
         }
 
