@@ -49,8 +49,8 @@ namespace UcClient
         }
 
         /// <summary>
-        /// Must run before the Disposed handler fires: that handler calls Dispose on the search
-        /// controller, which the parameterless constructor leaves null.
+        /// Creates the search controller, which the parameterless constructor leaves null; the
+        /// Disposed handler skips it when it was never created.
         /// </summary>
         public void Initialize(UccServerConnection serverConnection, FormMain mainWindow, BarManager barManager)
         {
@@ -74,7 +74,7 @@ namespace UcClient
             // Unhooked first so this cleanup runs only once for the control.
             Disposed -= WidgetDial_Disposed;
 
-            m_contactSearchController.Dispose();
+            m_contactSearchController?.Dispose();
 
             UnInitializeDragDrop(true);
             DestroyHandle();
