@@ -201,7 +201,10 @@ namespace UcClient
 
             try
             {
+                var oldImg = pictureBoxDoorcam.BackgroundImage;
                 pictureBoxDoorcam.BackgroundImage = img;
+                if (oldImg != null && !ReferenceEquals(oldImg, img))
+                    oldImg.Dispose();
 
                 // Resize container to fit image size
                 if (!(this.Parent is ControlContainer cc)) return;
