@@ -98,6 +98,11 @@ namespace UcClient
         /// </summary>
         private bool m_refreshListAfterPopUpMenuClose = false;
         /// <summary>
+        /// Entries the move items of the last context menu apply to.
+        /// </summary>
+        private List<string> m_moveMenuEntryIds = null;
+        private List<UccFaxListEntry> m_moveMenuEntries = null;
+        /// <summary>
         /// Token of the newest load request. Any background load whose token no longer matches
         /// stops, and never touches the grid.
         /// </summary>
@@ -765,6 +770,11 @@ namespace UcClient
                 // Queue order is kept as returned, so the sort inherited from the fax tabs is
                 // dropped.
                 this.gridViewFaxList.SortInfo.Clear();
+                lock (this.m_faxes)
+                {
+                    // Loads still in flight for a fax tab must not rebind the grid.
+                    this.m_currentListRefreshId = string.Empty;
+                }
                 return;
             }
             try
@@ -1029,6 +1039,8 @@ namespace UcClient
                     faxListEntryIdsSelected.Add(entry?.Id);
                     faxListEntriesSelected.Add(entry);
                 }
+                this.m_moveMenuEntryIds = faxListEntryIdsSelected;
+                this.m_moveMenuEntries = faxListEntriesSelected;
 
                 if (this.xtraTabControl.SelectedTabPageIndex != (int)FaxListPages.Inbox)
                 {
@@ -1175,18 +1187,8 @@ namespace UcClient
                 return;
             }
 
-            var faxListEntryIdsSelected = new List<string>();
-            var faxListEntriesSelected = new List<UccFaxListEntry>();
-            foreach (int rowHandle in this.gridViewFaxList.GetSelectedRows())
-            {
-                UccFaxListEntry listEntry = gridControlFaxList.MainView.GetRow(rowHandle) as UccFaxListEntry;
-                if (listEntry == null)
-                {
-                    continue;
-                }
-                faxListEntryIdsSelected.Add(listEntry.Id);
-                faxListEntriesSelected.Add(listEntry);
-            }
+            var faxListEntryIdsSelected = this.m_moveMenuEntryIds;
+            var faxListEntriesSelected = this.m_moveMenuEntries;
             // Removed locally at once. The move's change event is also handled by
             // AddNewFaxListEntry's id check and the view filters.
             lock (this.m_faxes)
