@@ -375,6 +375,11 @@ namespace UcClient
 				return;
 			}
 
+			if (!RegExValidCallNumber.IsMatch(textEditCallNumber.Text))
+			{
+				return;
+			}
+
 			if (m_fmcPhone.Number != textEditCallNumber.Text)
 			{
 				m_fmcPhone.Number = textEditCallNumber.Text;
@@ -496,7 +501,7 @@ namespace UcClient
 			}
 
 			// Any pending delayed save is cancelled here. If a schedule row fails the checks
-			// below, the method returns before the unsaved flag is set, so nothing is saved until
+			// below, the method clears the unsaved flag and returns, so nothing is saved until
 			// the rows are valid again.
 			timerDelaySave.Stop();
 
@@ -530,6 +535,7 @@ namespace UcClient
 
 				if (hasError)
 				{
+					m_hasUnsavedChanges = false;
 					return;
 				}
 			}
