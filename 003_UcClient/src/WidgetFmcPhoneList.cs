@@ -146,7 +146,7 @@ namespace UcClient
                 {
                     widgetFmcPhone.FmcPhone = fmcPhone;
                 }
-                else if (widgetFmcPhoneWithUnsetNumber != null)
+                else if (widgetFmcPhoneWithUnsetNumber != null && !fmcPhones.Exists(p => p.Number == widgetFmcPhoneWithUnsetNumber.FmcPhone.Number))
                 {
                     widgetFmcPhoneWithUnsetNumber.FmcPhone = fmcPhone;
                     // Cleared so the spare row is reused at most once.
