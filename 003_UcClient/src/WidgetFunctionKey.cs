@@ -89,6 +89,11 @@ namespace UcClient
             if (!Visible)
             {
                 StopSprite();
+                pictureBoxLeft.BackgroundImage = null;
+            }
+            else
+            {
+                ShowAvatarAndStates();
             }
         }
 
