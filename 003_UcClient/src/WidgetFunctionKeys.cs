@@ -841,6 +841,7 @@ namespace UcClient
 			else
 			{
 				AddFunctionKeysToPanel(searchResult.FunctionKeys, false);
+				m_lastSearchResult = searchResult;
 				// Show search result if no new searches are being done. This also suppresses any FKey changes (blf changes)
 				m_showingSearchResult = true;
 			}
