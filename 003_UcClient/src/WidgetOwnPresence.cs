@@ -853,6 +853,8 @@ namespace UcClient
     private void ShowWarningWhenSoftPhoneIsPrimaryPhoneButSipDeviceIsNotRegistered()
     {
       var uciConnected = m_formMain?.UciConnected ?? false;
+      if (m_serverConnection == null)
+        return;
       var sipConnectionState = m_serverConnection.SipConnectionState;
       var useSoftPhone = Properties.Settings.Default.UseSoftPhone;
       // The first warning applies only when the primary phone is the Windows softphone, it is not
