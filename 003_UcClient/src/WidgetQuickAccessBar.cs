@@ -220,7 +220,7 @@ namespace UcClient
             {
                 // Returns early when nothing changes so a redundant set does not run a full
                 // relayout.
-                if (m_widgetDial.Visible == value)
+                if (Visible && m_widgetDial.Visible == value)
                     return;
                 m_widgetDial.Visible = value;
                 CalculateLayout();
@@ -235,7 +235,7 @@ namespace UcClient
             }
             set
             {
-                if (m_widgetRedirections.Visible == value)
+                if (Visible && m_widgetRedirections.Visible == value)
                     return;
                 m_widgetRedirections.Visible = value;
                 CalculateLayout();
@@ -249,7 +249,7 @@ namespace UcClient
             }
             set
             {
-                if (m_widgetWindows.Visible == value)
+                if (Visible && m_widgetWindows.Visible == value)
                     return;
                 m_widgetWindows.Visible = value;
                 CalculateLayout();
@@ -263,7 +263,7 @@ namespace UcClient
             }
             set
             {
-                if (m_widgetLogo.Visible == value)
+                if (Visible && m_widgetLogo.Visible == value)
                     return;
                 m_widgetLogo.Visible = value;
                 CalculateLayout();
