@@ -123,7 +123,9 @@ namespace UcClient
             {
                 if (_redirectSetting.DestinationType == UccRedirectSettingDestinationType.Voicemail)
                 {
+                    checkEditEnableRedirection.CheckedChanged -= new System.EventHandler(this.checkEditEnableRedirection_CheckedChanged);
                     checkEditEnableRedirection.Checked = false;
+                    checkEditEnableRedirection.CheckedChanged += new System.EventHandler(this.checkEditEnableRedirection_CheckedChanged);
                 }
                 radioButtonVoicemail.Enabled = false;
             }
