@@ -58,9 +58,9 @@ namespace UcClient
                 if (string.IsNullOrEmpty(url)) {
                     url = "https://home.video.example";
                 }
-                // Values are appended without URL encoding, so a token or id containing '&' or '='
-                // changes the query string.
-                url = url + "?token=$" + NeonToken + "&pbxId=$" + PbxId;
+                // Values are URL encoded, so a token or id containing '&' or '=' keeps the query
+                // string intact.
+                url = url + "?token=" + Uri.EscapeDataString(NeonToken) + "&pbxId=" + Uri.EscapeDataString(PbxId);
 
             } else {
                 url = Properties.Settings.Default.NeonStagingJoinMeeting;
@@ -70,7 +70,7 @@ namespace UcClient
             }
             // Masks the token only when one is set; with no token the join-meeting address holds
             // none and is logged as is.
-            m_logger.Info(string.IsNullOrEmpty(NeonToken) ? url : url.Replace(NeonToken, "***"));
+            m_logger.Info(string.IsNullOrEmpty(NeonToken) ? url : url.Replace(Uri.EscapeDataString(NeonToken), "***"));
             AttachWebBrowser(new ChromiumWebBrowser(url, null));
         }
 
