@@ -462,7 +462,7 @@ namespace de.cyteren.com.rpc.client
 			if (global::java.lang.Object.instancehelper_equals((object)rpcMethod.getDeclaringClass
 				(), (object)ikvm.@internal.ClassLiteral<global::java.lang.Object>.Value))
 			{
-				return rpcMethod.invoke(proxy, prarameters
+				return rpcMethod.invoke(this, prarameters
 					);
 			}
 			// The request is created outside the try block. A failure here reaches the proxy
