@@ -125,9 +125,9 @@ namespace de.cyteren.com.rpc.server
 		public virtual RpcMethod createAndAddRpcMethod(Method method, System.String rpcMethodNameSuffix)
 		{
 			// Validate.isTrue throws IllegalArgumentException for any method whose declaring class
-			// is not the RPC interface itself, so methods from other classes cannot slip into this
-			// object.
-			Validate.isTrue(method.getDeclaringClass() == rpcInterface, new java.lang.StringBuilder().append("Cannot add methods that don't belong to this RPC object's RPC interface ").append(rpcInterface.getName()).toString());
+			// is not the RPC interface or one of its super-interfaces, so methods from other classes
+			// cannot slip into this object.
+			Validate.isTrue(method.getDeclaringClass().isAssignableFrom(rpcInterface), new java.lang.StringBuilder().append("Cannot add methods that don't belong to this RPC object's RPC interface ").append(rpcInterface.getName()).toString());
 			ObjectBoundRpcMethod newMethod = new ObjectBoundRpcMethod(this, method, rpcMethodNameSuffix);
 			rpcMethods.add(newMethod);
 			return newMethod;
