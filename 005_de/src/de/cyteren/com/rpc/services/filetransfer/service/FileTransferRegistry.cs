@@ -72,10 +72,16 @@ namespace de.cyteren.com.rpc.services.filetransfer.service {
     /// registration and cancelled when the map becomes empty.
     /// </summary>
     private void createOrDestroyTimeoutTimer() {
-      if (registeredFileTransfers.isEmpty()) {
-        destroyTimeoutTimer();
-      } else {
-        createTimeoutTimer();
+      object @lock;
+      Monitor.Enter(@lock = syncTimeoutTimer);
+      try {
+        if (registeredFileTransfers.isEmpty()) {
+          destroyTimeoutTimer();
+        } else {
+          createTimeoutTimer();
+        }
+      } finally {
+        Monitor.Exit(@lock);
       }
     }
     
@@ -95,10 +101,10 @@ namespace de.cyteren.com.rpc.services.filetransfer.service {
     }
 
     /// <summary>
-    /// The timer and its lock are static, so every registry instance shares one timer. Any registry
-    /// that becomes empty cancels the timer for all of them.
+    /// Each registry instance has its own timer. Only the lock is static and shared by all
+    /// instances.
     /// </summary>
-    private static global::java.util.Timer timeoutTimer;
+    private global::java.util.Timer timeoutTimer;
     
     private static object syncTimeoutTimer;
     
@@ -120,8 +126,8 @@ namespace de.cyteren.com.rpc.services.filetransfer.service {
         object @lock;
         Monitor.Enter(@lock = FileTransferRegistry.syncTimeoutTimer);
         try {
-          if (FileTransferRegistry.timeoutTimer != null) {
-            FileTransferRegistry.timeoutTimer.purge();
+          if (registry.timeoutTimer != null) {
+            registry.timeoutTimer.purge();
           }
         } finally {
           Monitor.Exit(@lock);
@@ -159,7 +165,7 @@ namespace de.cyteren.com.rpc.services.filetransfer.service {
             long transferredBytes = fileTransfer.getTransferredBytes();
             if (transferredBytes == sendBytes) {
               fileTransfer.timeout();
-              // Cancels this task before unregistering. Unregistering may destroy the shared
+              // Cancels this task before unregistering. Unregistering may destroy the registry's
               // timer, and this task must not be scheduled again.
               cancel();
               registry.unregisterFileTransfer(fileTransfer);
