@@ -89,7 +89,7 @@ namespace de.cyteren.com.rpc.xmlrpc.smack
 				// these names. The defaults are 15, 5 and 150.
 				int maxPoolSize = global::java.lang.Integer.getInteger("XmppXmlRpcServer.maxPoolSize", 15).intValue();
 				int corePoolSize = global::java.lang.Integer.getInteger("XmppXmlRpcServer.corePoolSize", 5).intValue();
-				if (corePoolSize < maxPoolSize)
+				if (corePoolSize > maxPoolSize)
 				{
 					corePoolSize = maxPoolSize;
 					corePoolSize = global::java.lang.Math.max(1, corePoolSize);
