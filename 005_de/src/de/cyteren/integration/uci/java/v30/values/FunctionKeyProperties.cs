@@ -125,7 +125,7 @@ namespace de.cyteren.integration.uci.java.v30.values
 			// position is typed as Integer, so numeric values must be boxed Java integers and not
 			// strings.
 			global::de.cyteren.integration.uci.java.v30.values.FunctionKeyProperties.positionValue = new global::de.cyteren.integration.uci.java.v30.values.FunctionKeyProperties("position", 7, ikvm.@internal.ClassLiteral<global::java.lang.Integer>.Value);
-			global::de.cyteren.integration.uci.java.v30.values.FunctionKeyProperties.emailValue = new global::de.cyteren.integration.uci.java.v30.values.FunctionKeyProperties("email", 8, ikvm.@internal.ClassLiteral<global::java.lang.Integer>.Value);
+			global::de.cyteren.integration.uci.java.v30.values.FunctionKeyProperties.emailValue = new global::de.cyteren.integration.uci.java.v30.values.FunctionKeyProperties("email", 8, ikvm.@internal.ClassLiteral<string>.Value);
 			global::de.cyteren.integration.uci.java.v30.values.FunctionKeyProperties.phoneNumberValue = new global::de.cyteren.integration.uci.java.v30.values.FunctionKeyProperties("phoneNumber", 9, ikvm.@internal.ClassLiteral<string>.Value);
 			global::de.cyteren.integration.uci.java.v30.values.FunctionKeyProperties.phoneNumber2Value = new global::de.cyteren.integration.uci.java.v30.values.FunctionKeyProperties("phoneNumber2", 10, ikvm.@internal.ClassLiteral<string>.Value);
 			global::de.cyteren.integration.uci.java.v30.values.FunctionKeyProperties.mobilePhoneNumberValue = new global::de.cyteren.integration.uci.java.v30.values.FunctionKeyProperties("mobilePhoneNumber", 11, ikvm.@internal.ClassLiteral<string>.Value);
