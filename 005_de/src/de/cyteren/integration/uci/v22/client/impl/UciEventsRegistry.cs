@@ -102,9 +102,13 @@ namespace de.cyteren.integration.uci.v22.client.impl
 						string message = new StringBuilder().append("It is not allowed to register different Interfaces for the same UCI service name. Trying to register: ").append(serviceInterface.getName()).append(", already registered: ").append(eventsProvider.getEventsInterface().getName()).toString();
 						throw new IllegalArgumentException(message);
 					}
+					else
+					{
+						subscribed = true;
+					}
 
-					// For an already known service, subscribed is still false here, so the
-					// listener is only added on the path that created the provider.
+					// For an already known service with the same interface, subscribed is true
+					// here, so the listener is added to the existing provider.
 					if (subscribed)
 					{
 						eventsProvider.subscribeEvents(listener);
