@@ -145,12 +145,12 @@ namespace UccAPI
 
                 // The from attribute is written only when a sender is set.
                 if (!String.IsNullOrEmpty(m_from))
-                    strFrom = String.Format(" from='{0}'", m_from);
+                    strFrom = String.Format(" from='{0}'", System.Security.SecurityElement.Escape(m_from));
 
-                // The stamp, from and content are inserted without XML escaping, so they must
-                // already be XML-safe.
+                // The stamp, from and content are XML-escaped before they are inserted.
                 stringWriter.Write("<x xmlns='jabber:x:delay' stamp='{0}'{1}>{2}</x>",
-                       this.m_stamp, strFrom, m_content);
+                       System.Security.SecurityElement.Escape(this.m_stamp), strFrom,
+                       System.Security.SecurityElement.Escape(m_content));
                 result = stringWriter.ToString();
             }
             catch (Exception ex)
