@@ -115,13 +115,13 @@ namespace IO.Swagger.Model {
                 return false;
 
             // AvailableAccounts is compared item by item with SequenceEqual, so the order matters
-            // and every Account is compared with its own Equals. If the left list is non-null and
-            // the right is null, SequenceEqual throws ArgumentNullException rather than returning
-            // false.
+            // and every Account is compared with its own Equals. If only one of the lists is null,
+            // the instances are not equal.
             return 
                 (
                     this.AvailableAccounts == input.AvailableAccounts ||
                     this.AvailableAccounts != null &&
+                    input.AvailableAccounts != null &&
                     this.AvailableAccounts.SequenceEqual(input.AvailableAccounts)
                 ) && 
                 (
