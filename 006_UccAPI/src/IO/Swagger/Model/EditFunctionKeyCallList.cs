@@ -144,6 +144,7 @@ namespace IO.Swagger.Model {
                 (
                     this.CallListRequests == input.CallListRequests ||
                     this.CallListRequests != null &&
+                    input.CallListRequests != null &&
                     this.CallListRequests.SequenceEqual(input.CallListRequests)
                 ) && 
                 (
