@@ -37,10 +37,10 @@ namespace UccAPI
         String GetFaxFileUrl(String entryId);
 
         /// <summary>
-        /// The return type is a FileStream, so the file itself goes back as a stream rather than as
+        /// The return type is a Stream, so the file itself goes back as a stream rather than as
         /// a URL.
         /// </summary>
         [OperationContract]
-        FileStream GetFaxFile(String voicemailId);
+        Stream GetFaxFile(String voicemailId);
     }
 }

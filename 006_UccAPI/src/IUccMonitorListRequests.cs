@@ -28,9 +28,9 @@ namespace UccAPI
         String GetMonitorFileUrl(String entryId);
 
         /// <summary>
-        /// The file itself is returned as a FileStream rather than as a URL.
+        /// The file itself is returned as a Stream rather than as a URL.
         /// </summary>
         [OperationContract]
-        FileStream GetMonitorFile(String voicemailId);
+        Stream GetMonitorFile(String voicemailId);
     }
 }

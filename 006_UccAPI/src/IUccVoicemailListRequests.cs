@@ -36,7 +36,7 @@ namespace UccAPI
         String GetVoicemailFileUrl(String entryId);
 
         [OperationContract]
-        FileStream GetVoicemailFile(String voicemailId);
+        Stream GetVoicemailFile(String voicemailId);
 
         /// <summary>
         /// Each mailbox and voicemail playback has two forms: one rings an arbitrary originating

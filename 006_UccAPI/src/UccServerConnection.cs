@@ -3172,7 +3172,7 @@ namespace UccAPI
             return PhoneClient.GetVoicemailFileUrl(entryId);
         }
 
-        public FileStream GetVoicemailFile(string voicemailId)
+        public Stream GetVoicemailFile(string voicemailId)
         {
             // Only allow for authenticated users
             if (!IsUserAuthenticated())
@@ -3283,7 +3283,7 @@ namespace UccAPI
             return PhoneClient.GetMonitorFileUrl(entryId);
         }
 
-        public FileStream GetMonitorFile(string entryId)
+        public Stream GetMonitorFile(string entryId)
         {
             // Only allow for authenticated users
             if (!IsUserAuthenticated())
@@ -3418,7 +3418,7 @@ namespace UccAPI
             return PhoneClient.GetFaxFileUrl(entryId);
         }
 
-        public FileStream GetFaxFile(string faxId)
+        public Stream GetFaxFile(string faxId)
         {
             // Only allow for authenticated users
             if (!IsUserAuthenticated())
