@@ -18,7 +18,7 @@ namespace UccAPI
 
         /// <summary>
         /// Accepts a literal IP or a host name. A name is resolved and only the first returned
-        /// address is used. Every failure, including a failed lookup, yields an empty string rather
+        /// IPv4 address is used, or the first address if none is IPv4. Every failure, including a failed lookup, yields an empty string rather
         /// than an exception.
         /// </summary>
         internal static string GetBestOwnIp(string destinationAddressString)
@@ -37,9 +37,8 @@ namespace UccAPI
                     IPHostEntry hostInfo = Dns.GetHostEntry(destinationAddressString);
                     if (hostInfo.AddressList != null && hostInfo.AddressList.Length > 0)
                     {
-                        // AddressList[0] may be an IPv6 address if the resolver returns one first;
-                        // GetBestOwnIp then converts only its first four bytes.
-                        return GetBestOwnIp(hostInfo.AddressList[0]);
+                        // The resolver may return IPv6 addresses first, so the first IPv4 address is taken.
+                        return GetBestOwnIp(Array.Find(hostInfo.AddressList, a => a.AddressFamily == AddressFamily.InterNetwork) ?? hostInfo.AddressList[0]);
                     }
                     else
                     {
@@ -206,13 +205,13 @@ namespace UccAPI
         }
 
         /// <summary>
-        /// Widening an int to long keeps its sign, so a next hop whose top bit is set becomes
-        /// negative and the long overload returns IPAddress.None for it.
+        /// The int is reinterpreted as unsigned before widening, so a next hop whose top bit is
+        /// set stays within the range the long overload accepts.
         /// </summary>
         private static IPAddress IpAddressFromInt(int p)
         {
             // forward to function with long parameter to avoid recursive call with IPAddress.
-            return IpAddressFromInt((long)p);
+            return IpAddressFromInt((long)(uint)p);
         }
 
         /// <summary>
