@@ -19,13 +19,13 @@ namespace UccAPI
         /// Name of the caller
         /// </summary>
         [DataMember]
-        public string CallerName { get; }
+        public string CallerName { get; private set; }
 
         /// <summary>
         /// Number of the caller
         /// </summary>
         [DataMember]
-        public string CallNumber { get; }
+        public string CallNumber { get; private set; }
 
         /// <summary>
         /// Call connected <see cref="DateTime"/>
@@ -37,13 +37,13 @@ namespace UccAPI
         /// Call incoming <see cref="DateTime"/>
         /// </summary>
         [DataMember]
-        public DateTime IncomingTime { get; }
+        public DateTime IncomingTime { get; private set; }
 
         /// <summary>
         /// Short date string.
         /// </summary>
         [DataMember]
-        public string IncomingTimeShort { get; }
+        public string IncomingTimeShort { get; private set; }
 
         private string _waitTime;
 
