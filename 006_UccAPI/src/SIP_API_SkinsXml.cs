@@ -156,10 +156,20 @@ namespace UccAPI
 
                 foreach (UccSkinCategory category in uccSkin.Categories)
                 {
-                    // A format whose Name is null makes ToLower throw here. The exception is
-                    // swallowed, which stops the defaults for all remaining categories.
+                    // The default category's other formats inherit from the skin's default
+                    // format, which was completed above.
                     if (category.Name.ToLower() == "default")
                     {
+                        foreach (UccSkinFormat format in category.Formats)
+                        {
+                            if (format == defaultFormat)
+                            {
+                                continue;
+                            }
+
+                            UpdateFormatFromDefault(format, defaultFormat);
+                            CalculateColors(uccSkin, format);
+                        }
                         continue;
                     }
 
