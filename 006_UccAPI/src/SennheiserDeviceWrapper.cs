@@ -45,6 +45,9 @@ namespace UccAPI
 		//socket receive buffer
 		private readonly byte[] m_receiveBuffer = new byte[MaxReceiveBuffer];
 
+		//received text not yet handled as a complete message
+		private readonly StringBuilder m_receivedText = new StringBuilder();
+
 		#endregion
 
 		#region SDK
@@ -185,17 +188,18 @@ namespace UccAPI
 		{
 			try
 			{
-				// Set first so that timer callbacks, file events and receive callbacks already in
-				// flight return early.
-				m_isDisposed = true;
-				m_timerDelayFilesystemChanged?.Change(Timeout.Infinite, Timeout.Infinite);
-				m_timerSecommConnectionWatchDog?.Change(Timeout.Infinite, Timeout.Infinite);
-				ListenForConfigFileChanges(false);
-				// Log-out and terminate are sent before the socket is closed. Both need the soft
+				// Log-out and terminate are sent before the disposed flag is set, since sending
+				// stops once it is set, and before the socket is closed. Both need the soft
 				// phone to be registered, and terminate clears the registered flag, so the order
 				// matters.
 				SendReqSFLoggedOutRequest();
 				SendTerminateConnectionRequest();
+				// Set before the timers and file events are stopped so that timer callbacks, file
+				// events and receive callbacks already in flight return early.
+				m_isDisposed = true;
+				m_timerDelayFilesystemChanged?.Change(Timeout.Infinite, Timeout.Infinite);
+				m_timerSecommConnectionWatchDog?.Change(Timeout.Infinite, Timeout.Infinite);
+				ListenForConfigFileChanges(false);
 				CleanUpSocket(true);
 			}
 			catch (Exception e)
@@ -408,6 +412,7 @@ namespace UccAPI
 
 				//close connection (must not use ConnectAsync)
 				CleanUpSocket(true);
+				m_receivedText.Clear();
 				m_socketConnectionEstablished = false;
 				m_softPhoneRegistered = false;
 
@@ -423,7 +428,7 @@ namespace UccAPI
 
 				m_logger.Info($"Connected to TCP port {port}");
 				// Received bytes go into one 2048-byte buffer. A message longer than that arrives
-				// over several callbacks, and each piece is parsed on its own.
+				// over several callbacks, and the pieces are joined again before parsing.
 				m_tcpSocket.BeginReceive(m_receiveBuffer, 0, MaxReceiveBuffer, SocketFlags.None, OnReceivedData, m_tcpSocket);
 			}
 			catch (Exception e)
@@ -454,6 +459,13 @@ namespace UccAPI
 				if (length > 0)
 				{
 					message = Encoding.UTF8.GetString(m_receiveBuffer, 0, length);
+				}
+				else
+				{
+					//remote side closed the connection, reset so the watchdog reconnects
+					if (socket == m_tcpSocket)
+						CleanUpSocket(true);
+					return;
 				}
 
 				if (m_isDisposed)
@@ -500,9 +512,10 @@ namespace UccAPI
 			}
 
 			// Reached only when re-arming the receive failed or an exception was thrown. Flags are
-			// reset but the socket is not closed, since it is already closed or disposed at that
-			// point.
-			CleanUpSocket(false);
+			// reset, unless a reconnect has already replaced this socket, but the socket is not
+			// closed, since it is already closed or disposed at that point.
+			if (asyncResult.AsyncState == m_tcpSocket)
+				CleanUpSocket(false);
 		}
 
 		private void OnMessageReceivedAsync(string message)
@@ -511,7 +524,45 @@ namespace UccAPI
 				return;
 
 			m_logger.Trace("\n<<--Sennheiser--<<\n" + message);
-			EnqueueSequentialAction(() => { OnMessageReceived(message); }, "OnMessageReceived", true);
+			EnqueueSequentialAction(() => { HandleReceivedText(message); }, "OnMessageReceived", true);
+		}
+
+		private void HandleReceivedText(string text)
+		{
+			if (m_isDisposed)
+				return;
+
+			m_receivedText.Append(text);
+			string message;
+			while ((message = TakeReceivedMessage()) != null)
+				OnMessageReceived(message);
+		}
+
+		private string TakeReceivedMessage()
+		{
+			var text = m_receivedText.ToString();
+			var start = text.IndexOf("<?xml version", StringComparison.Ordinal);
+			if (start == -1)
+				return null;
+
+			var next = text.IndexOf("<?xml version", start + 1, StringComparison.Ordinal);
+			if (next != -1)
+			{
+				m_receivedText.Remove(0, next);
+				return text.Substring(start, next - start);
+			}
+
+			var last = text.Substring(start);
+			try
+			{
+				new XmlDocument().LoadXml(last);
+			}
+			catch (XmlException)
+			{
+				return null; //incomplete, wait for more data
+			}
+			m_receivedText.Clear();
+			return last;
 		}
 
 		private void OnMessageReceived(string message)
