@@ -964,6 +964,8 @@ namespace UccAPI
             {
                 // The setter copies the given list, so later changes to the source list do not
                 // show here; a null value throws.
+                if (m_scheduleEntries == null)
+                    m_scheduleEntries = new List<UccFmcPhoneScheduleEntry>();
                 lock (m_scheduleEntries)
                     m_scheduleEntries = new List<UccFmcPhoneScheduleEntry>(value);
             }
@@ -1004,14 +1006,23 @@ namespace UccAPI
             TimeEnd = scheduleEntry.getTimeEnd();
         }
 
+        [DataMember]
         public bool Monday { get; set; }
+        [DataMember]
         public bool Tuesday { get; set; }
+        [DataMember]
         public bool Wednesday { get; set; }
+        [DataMember]
         public bool Thursday { get; set; }
+        [DataMember]
         public bool Friday { get; set; }
+        [DataMember]
         public bool Saturday { get; set; }
+        [DataMember]
         public bool Sunday { get; set; }
+        [DataMember]
         public string TimeBegin { get; set; }
+        [DataMember]
         public string TimeEnd { get; set; }
         
     }
