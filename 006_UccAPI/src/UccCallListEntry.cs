@@ -54,10 +54,9 @@ namespace UccAPI
                     catch ( Exception ) { CallDirection = UccCdrCallDirection.CdrInbound; }
 
                 CallDescription = entry.getCallDescription();
-                // If the number is null, Trim throws and ends construction here through the outer
-                // catch.
-                CalledNumber = entry.getCalledNumber().Trim();  // Remove right justification
-                CallerNumber = entry.getCallerNumber().Trim();  // Remove right justification
+                // A null number is treated as an empty one.
+                CalledNumber = ( entry.getCalledNumber() ?? String.Empty ).Trim();  // Remove right justification
+                CallerNumber = ( entry.getCallerNumber() ?? String.Empty ).Trim();  // Remove right justification
                 CallerJabberId = entry.getCallerJabberId();
                 Name = CallDescription;
 
@@ -104,8 +103,9 @@ namespace UccAPI
                 Duration = TimeSpan.FromSeconds( durationSeconds );
                 FormattedDuration = UccUtils.TimespanToString( Duration );
 		    }
-            catch ( Exception )
+            catch ( Exception ex )
 		    {
+		        s_logger.Error( "Failed to build call list entry: {0}", ex );
 		    }
 		}
 
@@ -160,5 +160,6 @@ namespace UccAPI
         [DataMember]			public UccCdrCallResult		CallResult			{ get; set; }
 
         private static Bitmap                               m_emptyBitmap = new Bitmap( 1, 1 );
+        private static readonly Logger                      s_logger = LogManager.GetCurrentClassLogger();
     }
 }
