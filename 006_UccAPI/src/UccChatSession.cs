@@ -457,7 +457,8 @@ namespace UccAPI
             else if (string.IsNullOrEmpty(displayName))
               displayName = shortJabberId;
             m_logger.Trace("{0}", shortJabberId, displayName);
-            MultiUserChatPeerJoined(longJabberId, displayName, false);
+            if (!m_multiUserChatParticipants.Contains(longJabberId))
+              MultiUserChatPeerJoined(longJabberId, displayName, false);
             participants.Add(new UccMultiuserChatParticipant(longJabberId, displayName));
           }
           catch (System.Exception)
@@ -498,7 +499,7 @@ namespace UccAPI
         string loginId = UccUtils.GetUserIdFromJabberId(jabberleanId);
         m_multiUserChatParticipantsLoginIds.Remove(loginId);
       }
-      ServerConnection.EventQueue.Enqueue(new UccChatSessionEvent(SessionId, UccChatSessionInfo.PeerLeftMultiUserChat, false, false, IsMultiUserChat, JabberId, displayName, Subject, false));
+      ServerConnection.EventQueue.Enqueue(new UccChatSessionEvent(SessionId, UccChatSessionInfo.PeerLeftMultiUserChat, false, false, IsMultiUserChat, jabberId, displayName, Subject, false));
     }
 
     #region These functions are communicating with the multi user chat object.
