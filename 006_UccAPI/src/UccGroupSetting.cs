@@ -43,10 +43,10 @@ namespace UccAPI
             }
         }
 
-        public string GroupId { get; set; }
-        public string LogonId { get; set; }
-        public string Name { get; set; }
-        public bool IsLoggedOn { get; set; }
-        public List<string> PhoneNumbers { get; set; }
+        [DataMember] public string GroupId { get; set; }
+        [DataMember] public string LogonId { get; set; }
+        [DataMember] public string Name { get; set; }
+        [DataMember] public bool IsLoggedOn { get; set; }
+        [DataMember] public List<string> PhoneNumbers { get; set; }
     }
 }
