@@ -301,12 +301,14 @@ namespace UccAPI
                         // Get queue statistics by group id
                         var queue = GetQueue(groupId);
                         // Creates the queue when the agents are loaded before the queue itself.
-                        // This changes _queues while only the agent lock is held.
                         if(queue == null)
                         {
                             var queueStatistic = _iQueueRequests.getQueueStatistics(int.Parse(groupId));
                             queue = CreateQueue(groupId, queueStatistic);
-                            _queues.Add(queue);
+                            lock (_queues)
+                            {
+                                _queues.Add(queue);
+                            }
                         }
 
                         for (var j = 0; j < queueAgents.size(); j++)
@@ -364,9 +366,10 @@ namespace UccAPI
                         var uciQueueCall = (UciQueueCall)queueCalls.get(i);
                         var groupId = uciQueueCall.getQueueAccountId().ToString();
                         // A call that is already in the list is left as it is. A call whose queue
-                        // is not loaded gets no queue, and because lookups skip calls without a
-                        // queue, it can be added again on a later load.
-                        var queueCall = GetQueueCall(groupId, uciQueueCall.getCallId());
+                        // is not loaded gets no queue and, while that queue is not loaded, is
+                        // matched by its call id alone.
+                        var queueCall = GetQueueCall(groupId, uciQueueCall.getCallId())
+                            ?? _queueCalls.FirstOrDefault(call => call.Queue == null && GetQueue(groupId) == null && uciQueueCall.getCallId().Equals(call.Id));
 
                         if (queueCall != null)
                         {
@@ -456,9 +459,8 @@ namespace UccAPI
                 return;
             }
 
-            // Locks the incoming event object, not the shared lists. Ordering therefore depends on
-            // the sequential queue.
-            lock (statistics)
+            // Locks the shared queue list, which the initial load of the queues also locks.
+            lock (_queues)
             {
                 var statisticsAccountId = statistics.getAccountId().ToString();
                 var queue = GetQueue(statisticsAccountId);
@@ -555,6 +557,7 @@ namespace UccAPI
                 {
                     queueAgent = CreateQueueAgent(queueAgentState);
                     _queueAgents.Add(queueAgent);
+                    queueAgent.Queue?.QueueAgents.Add(queueAgent);
                 }
 
                 ServerConnection.EventQueue.Enqueue(new UccIQueueAgentStateChangedEvent(queueAgent));
@@ -593,18 +596,21 @@ namespace UccAPI
             {
                 // When logout is performed for agent, no callOrBuddyId is sent with this event. Therefore cannot check whether the logout is for me or for another agent. Remove whole queue
                 var myQueueAgent = GetQueueAgent(groupId.ToString());
-                // myQueueAgent is null when this user has no agent entry in the group, and this
-                // line then throws.
-                myQueueAgent.LoggedIn = false;
+                // myQueueAgent is null when this user has no agent entry in the group.
+                if (myQueueAgent != null)
+                {
+                    myQueueAgent.LoggedIn = false;
+                }
                 _queues.Remove(queue);
                 _queueAgents.RemoveAll(queueAgent => queueAgent.Queue != null && queueAgent.Queue.Id.Equals(queue.Id));
-                // Assumes every cached call in the group has a queue. A call without one makes
-                // this comparison throw.
-                _queueCalls.RemoveAll(queueCall => queueCall.Queue.Id.Equals(queue.Id));
+                _queueCalls.RemoveAll(queueCall => queueCall.Queue != null && queueCall.Queue.Id.Equals(queue.Id));
 
-                _logger.Debug($"The agent {myQueueAgent.Id} is no longer a member of the group {groupId}. The associated panel is cleaned.");
+                _logger.Debug($"The agent {myQueueAgent?.Id} is no longer a member of the group {groupId}. The associated panel is cleaned.");
 
-                ServerConnection.EventQueue.Enqueue(new UccIQueueAgentRemovedEvent(myQueueAgent));
+                if (myQueueAgent != null)
+                {
+                    ServerConnection.EventQueue.Enqueue(new UccIQueueAgentRemovedEvent(myQueueAgent));
+                }
                 return;
             }
 
@@ -703,9 +709,8 @@ namespace UccAPI
         {
             var isloggedIn = queueAgentState.isLoggedIn();
             var queueAgentTelephonyState = queueAgentState.getTelephonyState();
-            // Unlike CreateQueueAgent, there is no null check for the telephony state, so a null
-            // state throws here.
-            var state = queueAgentTelephonyState.ToString();
+            // As in CreateQueueAgent, a missing telephony state gives an empty state.
+            var state = queueAgentTelephonyState?.ToString() ?? string.Empty;
 
             queueAgent.State = state;
             queueAgent.LoggedIn = isloggedIn;
