@@ -82,10 +82,13 @@ namespace UccAPI {
             if ( m_connectionSettings != null &&
                  settings.PhoneName == m_connectionSettings.PhoneName &&
                  settings.PhonePassword == m_connectionSettings.PhonePassword &&
+                 settings.NetworkHost == m_connectionSettings.NetworkHost &&
+                 settings.SipPort == m_connectionSettings.SipPort &&
+                 settings.SipRealm == m_connectionSettings.SipRealm &&
                  m_sipUserAgent.IsLoggedIn() )
             {
-                // Skipping here keeps the existing registration alive; only a change of phone name
-                // or password, or a lost login, forces the account to be rebuilt.
+                // Skipping here keeps the existing registration alive; only a change of phone name,
+                // password, host, port or realm, or a lost login, forces the account to be rebuilt.
                 m_logger.Info( "SIP account still logged in, do not re-initialize SIP account" );
                 return true;
             }
