@@ -116,9 +116,9 @@ namespace UccNlog
 			var methodInfo = callersFrame.GetMethod().Name;
 			int lineNumber = callersFrame.GetFileLineNumber();
 
-			// The message is used as a format string even without args, so literal braces in it
-			// throw FormatException.
-			var formattedMessage = String.Format(message, args);
+			// The message is used as a format string only when args are given, so literal braces
+			// in a plain message are logged as they are.
+			var formattedMessage = (args == null || args.Length == 0) ? message : String.Format(message, args);
 
 			String logMessage = $"{typeInfo}{(showTypeName ? "." : string.Empty)}{methodInfo} at line {lineNumber}: {formattedMessage}";
 
