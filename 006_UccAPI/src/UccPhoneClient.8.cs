@@ -64,9 +64,10 @@ namespace UccAPI
                 // Store the temporary values into the class variables
                 lock (m_activeCallsLock)
                 {
-                    // The whole list is replaced at once. Dictionary entries are assigned by
-                    // RoomId, so a room already present is overwritten with the fresh object.
+                    // The whole list is replaced at once. The dictionary is cleared and rebuilt
+                    // by RoomId, so it holds the same rooms as the list.
                     m_conferenceRooms = conferenceRoomList;
+                    m_conferenceRoomDictionary.Clear();
                     foreach (UccConferenceRoomInternal conferenceRoom in conferenceRoomList)
                         m_conferenceRoomDictionary[conferenceRoom.RoomId] = conferenceRoom;
                 }
