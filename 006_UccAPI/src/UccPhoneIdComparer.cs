@@ -20,7 +20,9 @@ namespace UccAPI
         {
             // The primary id wins before any softphone check, so a primary that is also a
             // softphone still sorts first.
-            if (x == m_primaryPhoneId)
+            if (x == y)
+                return 0;
+            else if (x == m_primaryPhoneId)
                 return -1;
             else if (y == m_primaryPhoneId)
                 return 1;
