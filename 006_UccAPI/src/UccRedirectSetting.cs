@@ -266,9 +266,9 @@ namespace UccAPI
         public List<UccMailbox> Mailboxes
         {
             // The getter returns a new list on each call. Adding to or removing from the result
-            // does not change this object. The setter ignores any value it is given.
+            // does not change this object. The setter stores a copy of the value it is given.
             get { return new List<UccMailbox>(m_mailboxes); }
-            set { }
+            set { m_mailboxes = value != null ? new List<UccMailbox>(value) : new List<UccMailbox>(); }
         }
 
         /// <summary>
@@ -300,9 +300,9 @@ namespace UccAPI
         #region Private Felder
 
         /// <summary>
-        /// This list is assigned only in the constructors.
+        /// This list is assigned in the constructors and in the Mailboxes setter.
         /// </summary>
-        private readonly List<UccMailbox> m_mailboxes;
+        private List<UccMailbox> m_mailboxes;
         #endregion
     }
 }
