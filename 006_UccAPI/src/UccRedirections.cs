@@ -306,11 +306,9 @@ namespace UccAPI
                             // find in old list
                             for (int j = 0; j < m_redirections.Count; ++j)
                             {
-                                // Settings are matched by type and called number only; the group
-                                // is ignored, so settings with the same type and number in two
-                                // groups overwrite each other. The number check uses reference
-                                // equality on the Java strings returned.
+                                // Settings are matched by type, group and called number.
                                 if (m_redirections[j].getType() == temp.getType()
+                                    && Equals(m_redirections[j].getGroupId(), temp.getGroupId())
                                     && m_redirections[j].getCalledNumber() == temp.getCalledNumber())
                                 {
                                     // A matched entry is replaced by the new object; settings
