@@ -1147,6 +1147,7 @@ namespace UccAPI
                     {
                         userMe.Password = PasswordEncryption.StringFromSecureString(newPassword);
                         m_defaultApi?.PutUser(userMe.Id ?? 0, userMe);
+                        m_lastSecurePassword = newPassword;
                         m_userMe = userMe;
                         m_ownUserId = m_userMe.Id ?? 0;
                         try
