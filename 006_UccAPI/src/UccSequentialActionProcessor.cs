@@ -33,21 +33,23 @@ namespace UccAPI
 			// Signal End of Queue and wait for current processing to end
 			lock (m_actionQueue)
 			{
-				if (m_processActionsTask == null)
-					return;
-				EnqueueSequentialAction( new UccAction( true ) );
-				actionTask = m_processActionsTask;
-				m_processActionsTask = null;
+				if (m_processActionsTask != null)
+				{
+					EnqueueSequentialAction( new UccAction( true ) );
+					actionTask = m_processActionsTask;
+					m_processActionsTask = null;
+				}
 			}
 
 			lock (m_eventQueue)
 			{
-				// If no event worker is running, this returns before waiting on the action task.
-				if (m_processEventTask == null)
-					return;
-				EnqueueSequentialEvent( new UccAction( true ) );
-				eventTask = m_processEventTask;
-				m_processEventTask = null;
+				// If no event worker is running, no end marker is queued for it.
+				if (m_processEventTask != null)
+				{
+					EnqueueSequentialEvent( new UccAction( true ) );
+					eventTask = m_processEventTask;
+					m_processEventTask = null;
+				}
 			}
 
 			eventTask?.Wait();
@@ -219,9 +221,16 @@ namespace UccAPI
 							continue;
 					}
 
-					// Unlike ProcessTasks, a thrown exception here ends the event worker while
-					// m_processEventTask stays set.
-					uccAction.Run();
+					// As in ProcessTasks, a thrown exception is logged and the event worker
+					// carries on.
+					try
+					{
+						uccAction.Run();
+					}
+					catch (Exception ex)
+					{
+						m_logger.ErrorException( "Async event faulted.", ex );
+					}
 
 					if (!uccAction.LastOrder)
 						continue;
