@@ -689,10 +689,13 @@ namespace UccAPI
             if (connected)
             {
                 m_logger.Info("REST connected");
+                m_restConnected = true;
+                OnRestConnectionStateChanged(UccRestConnectionState.RestConnectionStateLoggedIn, string.Empty, 0);
                 ApplyGlobalLineConfig();
                 return;
             }
 
+            m_restConnected = false;
             OnRestConnectionStateChanged(UccRestConnectionState.RestConnectionStateFailed, string.Empty, 0);
 
             if (errorCode == 0)
@@ -3371,7 +3374,7 @@ namespace UccAPI
                 return;
             }
 
-            PhoneClient.DeleteCallListEntry(entryId);
+            PhoneClient.DeleteFaxListEntry(entryId);
         }
 
         public void DeleteFaxListEntries(List<string> entryIds)

@@ -18,13 +18,15 @@ namespace Tests.UcServer
         private static UccServerConnectionState[] Login(string loginId, string password, out string ownName)
         {
             var states = new BlockingCollection<UccServerConnectionState>();
+            UccServerConnectionState? last = null;
             var connection = new UccServerConnection(2, 0, false, 1, "en", "en", true, "UccApiTest", false, false, false, false, "");
             try
             {
+                // A REST or SIP state change comes with the connection state unchanged; only changes of it are kept.
                 connection.EventQueue.AddEventHandler(e =>
                 {
-                    if (e is UccServerConnectionStateEvent stateEvent)
-                        states.Add(stateEvent.ConnectionState);
+                    if (e is UccServerConnectionStateEvent stateEvent && stateEvent.ConnectionState != last)
+                        states.Add((last = stateEvent.ConnectionState).Value);
                 });
                 connection.Login(new UccConnectionSettings
                 {
