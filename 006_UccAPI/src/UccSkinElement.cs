@@ -380,7 +380,7 @@ namespace UccAPI {
                         Buffer.SetByte( xmlContents, endPos - startPos + 1, 0x00 );
                         Buffer.BlockCopy( contents, startPos, xmlContents, 0, endPos - startPos );
 
-                        var allMetaText = Encoding.UTF8.GetString( xmlContents );
+                        var allMetaText = Encoding.UTF8.GetString( xmlContents, 0, endPos - startPos );
                         var doc = new System.Xml.XmlDocument();
                         // A null resolver stops LoadXml from fetching any external DTD or entity
                         // the metadata may reference.
