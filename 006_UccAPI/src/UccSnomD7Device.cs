@@ -657,6 +657,10 @@ namespace UccAPI
                     m_serialPort.Disposed += m_serialPort_Disposed;
                     m_serialPort.Dispose();
                 }
+                else
+                {
+                    m_serialPort.Dispose();
+                }
             }
             catch (Exception ex)
             {
@@ -664,8 +668,8 @@ namespace UccAPI
             }
             finally
             {
-                // The port reference is always dropped, even when the device is faulted and the
-                // port was never closed.
+                // The port reference is always dropped, even when closing or disposing the port
+                // failed.
                 m_serialPort = null;
             }
 
