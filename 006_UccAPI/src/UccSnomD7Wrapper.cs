@@ -81,20 +81,23 @@ namespace UccAPI
                         return;
                     }
 
-                    // This map is read without taking the lock, while SetFunctionKeys and
+                    // This map is read under the lock, because SetFunctionKeys and
                     // CloseDevices may modify it on another thread.
-                    HashSet<UccSnomD7Device> snomDevices = null;
-
-                    if(!m_functionKeyId2DeviceMap.TryGetValue(functionKeyStateEvent.FunctionKey.Id, out snomDevices))
+                    lock (m_snomD7Devices)
                     {
-                        return;
-                    }
+                        HashSet<UccSnomD7Device> snomDevices = null;
 
-                    var ledColors = ColorFromState(functionKeyStateEvent.FunctionKey);
+                        if(!m_functionKeyId2DeviceMap.TryGetValue(functionKeyStateEvent.FunctionKey.Id, out snomDevices))
+                        {
+                            return;
+                        }
 
-                    foreach(var device in snomDevices)
-                    {
-                        device.SetLed(functionKeyStateEvent.FunctionKey.Id, ledColors);
+                        var ledColors = ColorFromState(functionKeyStateEvent.FunctionKey);
+
+                        foreach(var device in snomDevices)
+                        {
+                            device.SetLed(functionKeyStateEvent.FunctionKey.Id, ledColors);
+                        }
                     }
 
                     break;
