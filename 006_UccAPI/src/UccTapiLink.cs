@@ -1,5 +1,6 @@
 using NLog;
 using System;
+using System.Security;
 using System.Text;
 using System.Xml;
 using UccApiUtils;
@@ -211,8 +212,8 @@ namespace UccAPI
         }
 
         /// <summary>
-        /// Field values are concatenated without XML escaping; a name holding an apostrophe or
-        /// '&lt;' makes the event unparsable for the peer.
+        /// Number and name fields are XML-escaped before being concatenated; the other values are
+        /// inserted as is.
         /// </summary>
         internal void SendCallStateEvent(UccCall uccCall)
         {
@@ -222,12 +223,12 @@ namespace UccAPI
                     "<event><CallState uciCallId='" + uccCall.UciCallId +
                     $"' callState='{XmlCallState(uccCall.FilteredCallStateForTapi)}' isCaller='{uccCall.IsCaller}' windowsUser='{m_windowsUserName}' isBusyAndCCBSPossible='{uccCall.IsBusyAndCcbsPossible}' callReason='{uccCall.CallReason}' asteriskCause='{uccCall.AsteriskCause}' >" +
                     Environment.NewLine;
-                xmlString += "<Self number='" + uccCall.OwnNumberTapi + "' name='" + uccCall.OwnName + "' />" +
+                xmlString += "<Self number='" + SecurityElement.Escape(uccCall.OwnNumberTapi) + "' name='" + SecurityElement.Escape(uccCall.OwnName) + "' />" +
                              Environment.NewLine;
-                xmlString += "<Peer number='" + uccCall.PeerNumberTapi + "' name='" + uccCall.PeerName + "' />" +
+                xmlString += "<Peer number='" + SecurityElement.Escape(uccCall.PeerNumberTapi) + "' name='" + SecurityElement.Escape(uccCall.PeerName) + "' />" +
                              Environment.NewLine;
-                xmlString += "<Forwarder number='" + uccCall.ForwarderNumberTapi + "' name='" +
-                             uccCall.ForwarderName + "' forwardType='" + XmlForwardType(uccCall.ForwardType) + "' />" +
+                xmlString += "<Forwarder number='" + SecurityElement.Escape(uccCall.ForwarderNumberTapi) + "' name='" +
+                             SecurityElement.Escape(uccCall.ForwarderName) + "' forwardType='" + XmlForwardType(uccCall.ForwardType) + "' />" +
                              Environment.NewLine;
                 xmlString += "</CallState></event>";
                 SendStringToPeers(xmlString);
