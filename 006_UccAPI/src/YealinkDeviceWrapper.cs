@@ -143,6 +143,11 @@ namespace UccAPI
 					m_deviceService.SendHardwareRejectCallEvent(m_productId);
 					break;
 				case HidInputDef.Flash:
+					if (!eventArgs.Value)
+					{
+						break;
+					}
+
 					m_deviceService.SendHardwareFlashEvent(m_productId);
 					break;
 				case HidInputDef.Key0:
@@ -185,6 +190,11 @@ namespace UccAPI
 					OnDtmfPadClearInput();
 					break;
 				case HidInputDef.Redial:
+					if (!eventArgs.Value)
+					{
+						break;
+					}
+
 					m_deviceService.SendHardwareRedialEvent(m_productId);
 					break;
 			}
