@@ -48,5 +48,22 @@ namespace Tests.CylaRioFritzBox
             Assert.Equal("030222", ring.CalledNumber);
             Assert.Equal(new[] { true, false }, connected);
         }
+
+        [Fact]
+        public void CallMonitorThatRefusesTheConnectionIsNotReportedConnected()
+        {
+            var monitor = new TcpListener(IPAddress.Loopback, 0);
+            monitor.Start();
+            FritzBoxController.TcpClientAsync.port = ((IPEndPoint)monitor.LocalEndpoint).Port;
+            monitor.Stop();
+            var connected = new List<bool>();
+            var controller = new FritzBoxController();
+            controller.PrepareConnection("+49 30 222", "DE", "127.0.0.1", "");
+            IPbxController pbx = controller;
+            pbx.AddConnectionStateHandler((sender, e) => connected.Add(e.Connected));
+
+            Assert.Throws<FritzBoxException>(() => pbx.OpenConnection());
+            Assert.Empty(connected);
+        }
     }
 }

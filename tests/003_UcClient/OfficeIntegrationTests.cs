@@ -65,6 +65,19 @@ namespace Tests.UcClientTests
             callee.disconnect();
         }
 
+        // A contact that Office adds to a subscription and removes again is no longer subscribed,
+        // so the contact manager's clean-up can release it.
+        [Fact]
+        public void ContactAddedToASubscriptionAndRemovedIsReleased()
+        {
+            var contact = new UcOfficeContact(new UccFunctionKey { Name = "Second Tester" }, "search-1");
+            var subscription = new UcOfficeContactSubscription();
+            subscription.AddContacts(new Contact[] { contact });
+            Assert.True(contact.IsSubscribed);
+            subscription.RemoveContact(contact);
+            Assert.False(contact.IsSubscribed);
+        }
+
         private static bool WaitFor(Func<bool> condition)
         {
             for (int i = 0; i < 300; i++)

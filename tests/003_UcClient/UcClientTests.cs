@@ -290,6 +290,23 @@ namespace Tests.UcClientTests
             Assert.Null(EditCallAction("abc"));
         }
 
+        /// <summary>
+        /// The busy lamp user dialog opened to edit a row: the list shows the accounts sorted, and Select
+        /// returns the row's own account.
+        /// </summary>
+        [Fact]
+        public void SelectUserDialogReturnsTheAccountItWasOpenedWith()
+        {
+            var zoe = new IO.Swagger.Model.Account { AccountId = 1, DisplayInformation = "Zoe (201)" };
+            var adam = new IO.Swagger.Model.Account { AccountId = 2, DisplayInformation = "Adam (202)" };
+            using (var select = new FormFunctionKeySelectUser(new List<IO.Swagger.Model.Account> { zoe, adam }, adam))
+            {
+                select.Show();
+                ((SimpleButton)typeof(FormFunctionKeySelectUser).GetField("simpleButtonSelect", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(select)).PerformClick();
+                Assert.Equal(new[] { adam }, select.SelectedAccounts);
+            }
+        }
+
         /// <summary>FormCallResponseUrlEdit filled in and confirmed; null when its check keeps it open.</summary>
         private static UccWebLink EditCallAction(string callerIdFilter)
         {

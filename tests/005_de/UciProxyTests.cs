@@ -56,8 +56,12 @@ namespace Tests.De
                 var listener = new UserStateListener();
                 Assert.True(proxy.subscribeEvents(listener, ClassLiteral<UciUserStateEvents>.Value));
                 Assert.Contains("ucp.v30.events.userstate", server.Services.Subscribed);
+                // A second listener of the same service joins the existing subscription.
+                var second = new UserStateListener();
+                Assert.True(proxy.subscribeEvents(second, ClassLiteral<UciUserStateEvents>.Value));
                 server.SendUserState("uci-test@" + Host + "/UccTest", "In a meeting");
                 Assert.True(listener.Received.Wait(10000), "no event arrived");
+                Assert.True(second.Received.Wait(10000), "no event arrived at the second listener");
                 Assert.Equal("In a meeting", listener.State.getChatPresenceMessage());
             }
             finally { proxy.disconnect(); }

@@ -62,5 +62,32 @@ namespace Tests.UccAPI
                 connection.Dispose();
             }
         }
+
+        // An event whose handling throws is logged, and the call events after it still arrive.
+        [Fact]
+        public void ACallIsReportedAfterAnEventThatFaulted()
+        {
+            var events = new BlockingCollection<UccEventBase>();
+            var connection = new UccServerConnection(2, 0, false, 1, "en", "en", true, "UccApiCallTest", false, false, false, false, "");
+            try
+            {
+                connection.EventQueue.AddEventHandler(e =>
+                {
+                    if (e is UccNewCallEvent)
+                        events.Add(e);
+                });
+                connection.SetDialParameters("0", "721", "DE", 3, UccPhoneNumberFormat.PhoneNumberCanonical, false);
+
+                typeof(UccSequentialActionProcessor).GetMethod("EnqueueSequentialEvent", BindingFlags.Instance | BindingFlags.NonPublic, null, new[] { typeof(Action), typeof(string), typeof(bool) }, null)
+                    .Invoke(connection.PhoneClient, new object[] { (Action)(() => throw new InvalidOperationException()), "faulting event", false });
+                connection.PhoneClient.receiveCallState(IncomingCall(CallState.RINGING));
+                Assert.True(events.TryTake(out var ringing, TimeSpan.FromSeconds(10)));
+                Assert.Equal("call-1", Assert.IsType<UccNewCallEvent>(ringing).CallEventParams.UciCallId);
+            }
+            finally
+            {
+                connection.Dispose();
+            }
+        }
     }
 }

@@ -1,8 +1,11 @@
 using System;
 using System.Collections.Concurrent;
+using System.Collections.Generic;
 using System.Drawing;
+using System.IO;
 using System.Linq;
 using System.Reflection;
+using System.Runtime.Serialization;
 using System.Windows.Forms;
 using DevExpress.XtraEditors;
 using DevExpress.XtraGrid;
@@ -126,6 +129,23 @@ namespace Tests.UcServer
             }
         }
 
+        // A voicemail rule as the redirection panel shows it to a user without voicemail permission (a session not
+        // logged in has none): shown as off, but neither changed nor sent to be saved.
+        [Fact]
+        public void VoicemailRuleShownWithoutVoicemailPermissionIsNotSaved()
+        {
+            var rule = new UccRedirectSetting(connection.Redirections.GetCachedRedirectSettings().First()) { DestinationType = UccRedirectSettingDestinationType.Voicemail, IsEnabled = true, LastDestinationNumber = "" };
+            using (var withoutVoicemail = new UccServerConnection(2, 0, false, 1, "en", "en", true, "UccApiTest", false, false, false, false, ""))
+            using (var row = new WidgetRedirectionItem(withoutVoicemail, null, null, new DevExpress.XtraEditors.DXErrorProvider.DXErrorProvider()))
+            {
+                var sent = false;
+                row.RedirectionChanged += (s, e) => sent = true;
+                row.Redirection = rule;
+                Assert.False(sent);
+                Assert.True(row.Redirection.IsEnabled);
+            }
+        }
+
         // The FMC panel's save and delete: a mobile number added and edited rings along with 201, then it is removed.
         [Fact]
         public void FmcPhoneIsSavedEditedRingsAlongAndIsDeleted()
@@ -151,6 +171,28 @@ namespace Tests.UcServer
             {
                 caller.disconnect();
                 phone.disconnect();
+            }
+        }
+
+        // The FMC list's event written and read as the client's WCF callback carries it: the phone comes with its schedule.
+        [Fact]
+        public void FmcPhonesEventCrossesTheServiceBoundaryWithTheSchedule()
+        {
+            Assert.True(connection.FmcPhones.SaveFmcPhone(new UccFmcPhone { Number = "01701113333", Active = true }, out var error), error);
+            var changed = Next<UccFmcPhonesChangedEvent>(events, e => e.FmcPhones.Count == 1);
+            try
+            {
+                var serializer = new DataContractSerializer(typeof(UccEventBase));
+                var stream = new MemoryStream();
+                serializer.WriteObject(stream, changed);
+                stream.Position = 0;
+                var entry = ((UccFmcPhonesChangedEvent)serializer.ReadObject(stream)).FmcPhones.Single().Schedules.Single();
+                Assert.Equal(new object[] { true, "00:00", "23:59" }, new object[] { entry.Sunday, entry.TimeBegin, entry.TimeEnd });
+            }
+            finally
+            {
+                connection.FmcPhones.DeleteFmcPhone(changed.FmcPhones[0], out error);
+                Next<UccFmcPhonesChangedEvent>(events, e => e.FmcPhones.Count == 0);
             }
         }
 
@@ -192,6 +234,22 @@ namespace Tests.UcServer
             {
                 connection.FmcPhones.DeleteFmcPhone(fmc, out error);
                 Next<UccFmcPhonesChangedEvent>(events, e => e.FmcPhones.Count == 0);
+            }
+        }
+
+        // The FMC list with a row not saved yet (id 0) and its number, then the server's list: a second new phone,
+        // and that number saved. Each gets a row of its own.
+        [Fact]
+        public void FmcListShowsEachPhoneOfTheServerWhenARowIsUnsaved()
+        {
+            UccUtils.LoadResources();
+            typeof(Program).GetMethod("InitializeDevExpressUiAndSkins", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, null);
+            using (var list = new WidgetFmcPhoneList(connection, null, null))
+            {
+                list.ShowFmcPhones(new List<UccFmcPhone> { new UccFmcPhone { Number = "01701112222" } });
+                list.ShowFmcPhones(new List<UccFmcPhone> { new UccFmcPhone { FmcId = 2, Number = "01703334444" }, new UccFmcPhone { FmcId = 1, Number = "01701112222" } });
+                var rows = ((Control)typeof(WidgetFmcPhoneList).GetField("flowLayoutPanelFmcPhones", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(list)).Controls;
+                Assert.Equal(new[] { "01701112222", "01703334444" }, rows.Cast<WidgetFmcPhone>().Select(r => r.FmcPhone.Number).OrderBy(n => n));
             }
         }
 
