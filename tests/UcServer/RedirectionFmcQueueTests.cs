@@ -197,7 +197,8 @@ namespace Tests.UcServer
         }
 
         // A phone's row as the FMC list makes it: delay 3 chosen from its list, Saturday and Sunday unticked with a click
-        // in their cells, the time to set to 17:00, all saved with the row's pending changes.
+        // in their cells, the time to set to 17:00, all saved with the row's pending changes; a number with a space, which
+        // the row flags as invalid, is left out.
         [Fact]
         public void FmcPhoneRowSavesTheDelayAndScheduleEditedInIt()
         {
@@ -224,11 +225,15 @@ namespace Tests.UcServer
                         mouseDown.Invoke(grid, new object[] { new MouseEventArgs(MouseButtons.Left, 1, cell.X + cell.Width / 2, cell.Y + cell.Height / 2, 0) });
                     }
                     view.SetRowCellValue(0, view.Columns["TimeEnd"], "17:00");
+                    var number = Part<TextEdit>("textEditCallNumber");
+                    number.Text = "0170 1112222";
+                    typeof(Control).GetMethod("OnLeave", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(number, new object[] { EventArgs.Empty });
                     row.ForceSavingOfDelayedFmcPhoneChanges();
                 }
                 var saved = Next<UccFmcPhonesChangedEvent>(events, e => e.FmcPhones.Count == 1 && e.FmcPhones[0].Delay == 3).FmcPhones[0].Schedules.Single();
                 Assert.Equal(new object[] { true, true, true, true, true, false, false, "00:00", "17:00" },
                     new object[] { saved.Monday, saved.Tuesday, saved.Wednesday, saved.Thursday, saved.Friday, saved.Saturday, saved.Sunday, saved.TimeBegin, saved.TimeEnd });
+                Assert.Equal("01701112222", connection.FmcPhones.GetCachedFmcPhones().Single().Number);
             }
             finally
             {
