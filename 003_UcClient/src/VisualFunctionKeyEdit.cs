@@ -70,7 +70,8 @@ namespace UcClient
         private readonly UccSkinFormat m_formatKeyFaulted = UccSkinManager.GetFormat("FunctionKeysEditor", "FunctionKeyFaulted");
         private readonly UccSkinFormat m_formatTooltip = UccSkinManager.GetFormat("Common", "Tooltip");
         /// <summary>
-        /// Each instance renders its own copies of all the key bitmaps.
+        /// The key bitmaps come from UccSkinManager.RenderSvg, which caches them per skin element
+        /// and size, so all instances share the same bitmaps.
         /// </summary>
         private readonly Bitmap m_bmpTemplate = UccSkinManager.RenderSvg("FunctionKeyEditor", "KeyTemplate.svg", UccSkinManager.UpScaleSize(180, 24));
         private readonly Bitmap m_bmpTemplateDisabled = UccSkinManager.RenderSvg("FunctionKeyEditor", "KeyTemplate_disabled.svg", UccSkinManager.UpScaleSize(180, 24));
@@ -303,8 +304,8 @@ namespace UcClient
                     // finalize paintable bitmaps
                     if (HasError || HasWarning)
                     {
-                        // The warning icon is rendered again on every paint that has an error or
-                        // warning.
+                        // The red warning icon is rendered once and then taken from the skin
+                        // element's cache on later paints.
                         imageWarning = UccSkinManager.RenderSvg("Common", "Warning.svg", UccSkinManager.UpScaleSize(24, 24), UccColors.Red, false);
                     }
 
