@@ -299,7 +299,7 @@ namespace UcClient
                     var imageBlfDelete = isBlfKey ? m_isMouseDown ? m_bmpBlfDeleteClick : m_bmpBlfDeleteMouseOver : m_isMouseDown ? m_bmpOtherDeleteClick : m_bmpOtherDeleteMouseOver;
 
                     Image imageWarning = null;
-                    Image imageUser8 = null;
+                    Image imageTypeIcon = null;
 
                     // finalize paintable bitmaps
                     if (HasError || HasWarning)
@@ -315,25 +315,25 @@ namespace UcClient
                         case FunctionKey.FunctionKeyTypeEnum.InternalCallForwardingUnconditional:
                         case FunctionKey.FunctionKeyTypeEnum.ExternalCallForwardingUnconditional:
                         case FunctionKey.FunctionKeyTypeEnum.GroupCallForwardingUnconditional:
-                            imageUser8 = UccSkinManager.RenderSvg("FunctionKeys", "functionkey_icon_off_umleitung.svg", UccSkinManager.UpScaleSize(16, 16));
+                            imageTypeIcon = UccSkinManager.RenderSvg("FunctionKeys", "functionkey_icon_off_umleitung.svg", UccSkinManager.UpScaleSize(16, 16));
                             break;
                         case FunctionKey.FunctionKeyTypeEnum.DoNotDisturb:
-                            imageUser8 = UccSkinManager.RenderSvg("FunctionKeys", "functionkey_icon_off_ruhe.svg", UccSkinManager.UpScaleSize(16, 16));
+                            imageTypeIcon = UccSkinManager.RenderSvg("FunctionKeys", "functionkey_icon_off_ruhe.svg", UccSkinManager.UpScaleSize(16, 16));
                             break;
                         case FunctionKey.FunctionKeyTypeEnum.RingOut:
-                            imageUser8 = UccSkinManager.RenderSvg("FunctionKeys", "functionkey_icon_off_rufnummer.svg", UccSkinManager.UpScaleSize(16, 16));
+                            imageTypeIcon = UccSkinManager.RenderSvg("FunctionKeys", "functionkey_icon_off_rufnummer.svg", UccSkinManager.UpScaleSize(16, 16));
                             break;
                         case FunctionKey.FunctionKeyTypeEnum.Callback:
-                            imageUser8 = UccSkinManager.RenderSvg("FunctionKeys", "functionkey_icon_on_rueckruf.svg", UccSkinManager.UpScaleSize(16, 16));
+                            imageTypeIcon = UccSkinManager.RenderSvg("FunctionKeys", "functionkey_icon_on_rueckruf.svg", UccSkinManager.UpScaleSize(16, 16));
                             break;
                         case FunctionKey.FunctionKeyTypeEnum.CallPark:
-                            imageUser8 = UccSkinManager.RenderSvg("FunctionKeys", "functionkey_icon_off_park.svg", UccSkinManager.UpScaleSize(16, 16));
+                            imageTypeIcon = UccSkinManager.RenderSvg("FunctionKeys", "functionkey_icon_off_park.svg", UccSkinManager.UpScaleSize(16, 16));
                             break;
                         case FunctionKey.FunctionKeyTypeEnum.HuntGroupLogin:
-                            imageUser8 = UccSkinManager.RenderSvg("FunctionKeys", "functionkey_icon_off_gruppen.svg", UccSkinManager.UpScaleSize(16, 16));
+                            imageTypeIcon = UccSkinManager.RenderSvg("FunctionKeys", "functionkey_icon_off_gruppen.svg", UccSkinManager.UpScaleSize(16, 16));
                             break;
                         case FunctionKey.FunctionKeyTypeEnum.WebModule:
-                            imageUser8 = UccSkinManager.RenderSvg("FunctionKeys", "functionkey_icon_off_module.svg", UccSkinManager.UpScaleSize(16, 16));
+                            imageTypeIcon = UccSkinManager.RenderSvg("FunctionKeys", "functionkey_icon_off_module.svg", UccSkinManager.UpScaleSize(16, 16));
                             break;
                     }
 
@@ -354,9 +354,9 @@ namespace UcClient
                     }
 
                     // draw key type icon
-                    if (imageUser8 != null)
+                    if (imageTypeIcon != null)
                     {
-                        e.Graphics.DrawImage(imageUser8, UccSkinManager.UpScalePoint(14, 10));
+                        e.Graphics.DrawImage(imageTypeIcon, UccSkinManager.UpScalePoint(14, 10));
                     }
 
                     // draw key warning icon
