@@ -330,14 +330,14 @@ namespace UcClient
 			// largest shortfall, then recomputes widths; for example, a 150 px column with an item
 			// whose minimum is 170 px widens the form by 20 and loops once more. This stops only
 			// if widening the form also widens the columns.
-			int num;
+			int widthShortfall;
 			do
 			{
-				num = 0;
-				int num2 = 0;
-				int num3 = 0;
-				int num4 = 0;
-				int num5 = 0;
+				widthShortfall = 0;
+				int fixedItemsHeight = 0;
+				int listItemsHeight = 0;
+				int visibleItemsHeight = 0;
+				int itemIndex = 0;
 				foreach (Control control in panelFixedItems.Controls)
 				{
 					Padding margin = control.Margin;
@@ -345,81 +345,81 @@ namespace UcClient
 					int height = control.Height;
 					margin = control.Margin;
 					int bottom = margin.Bottom;
-					int num8 = top + height + bottom;
-					num2 += num8;
+					int outerHeight = top + height + bottom;
+					fixedItemsHeight += outerHeight;
 				}
-				panelFixedItems.Height = num2;
-				foreach (Control control2 in flowLayoutPanel.Controls)
+				panelFixedItems.Height = fixedItemsHeight;
+				foreach (Control control in flowLayoutPanel.Controls)
 				{
-					Padding margin = control2.Margin;
-					int top2 = margin.Top;
-					int height2 = control2.Height;
-					margin = control2.Margin;
-					int bottom2 = margin.Bottom;
-					int num9 = top2 + height2 + bottom2;
-					num3 += num9;
+					Padding margin = control.Margin;
+					int top = margin.Top;
+					int height = control.Height;
+					margin = control.Margin;
+					int bottom = margin.Bottom;
+					int outerHeight = top + height + bottom;
+					listItemsHeight += outerHeight;
 					// Only the first seven items count toward the visible height, so with ten
 					// items of 30 px each the scroll area is 210 px while the inner panel is 300
 					// px and the rest scrolls.
-					if (num5 < 7)
+					if (itemIndex < 7)
 					{
-						num4 += num9;
+						visibleItemsHeight += outerHeight;
 					}
-					num5++;
+					itemIndex++;
 				}
-				flowLayoutPanel.Height = num3;
-				((Control)xtraScrollableControl).Height = num4;
+				flowLayoutPanel.Height = listItemsHeight;
+				((Control)xtraScrollableControl).Height = visibleItemsHeight;
 				// The form's height outside the bordered panel and fixed panel (outer border and
 				// any other chrome) is captured before the panel is resized, so the new form
 				// height keeps that same margin.
-				int num10 = base.Size.Height - panelFixedItems.Height - panelBorderControl.Height;
+				int formChromeHeight = base.Size.Height - panelFixedItems.Height - panelBorderControl.Height;
 				// The thickness of the panel's non-client frame, added back so the panel's client
 				// area holds the scroll area plus a border on each side.
-				int num11 = panelBorderControl.Height - panelBorderControl.ClientSize.Height;
-				panelBorderControl.Height = num11 + borderSize + ((Control)xtraScrollableControl).Height + borderSize;
+				int panelFrameHeight = panelBorderControl.Height - panelBorderControl.ClientSize.Height;
+				panelBorderControl.Height = panelFrameHeight + borderSize + ((Control)xtraScrollableControl).Height + borderSize;
 				panelBorderControl.Width = base.ClientSize.Width - 2 * outerBorder;
 				panelFixedItems.Width = base.ClientSize.Width - 2 * borderSize;
 				((Control)xtraScrollableControl).Width = panelBorderControl.Width - 2 * borderSize;
 				// The inner panel follows the scroll area's client width, which shrinks when the
 				// vertical scroll bar shows, so items are not clipped under it.
 				flowLayoutPanel.Width = ((Control)xtraScrollableControl).ClientSize.Width;
-				base.Height = num10 + panelBorderControl.Height + panelFixedItems.Height;
-				foreach (Control control3 in panelFixedItems.Controls)
+				base.Height = formChromeHeight + panelBorderControl.Height + panelFixedItems.Height;
+				foreach (Control control in panelFixedItems.Controls)
 				{
-					Padding margin = control3.Margin;
+					Padding margin = control.Margin;
 					int left = margin.Left;
-					margin = control3.Margin;
+					margin = control.Margin;
 					int right = margin.Right;
-					int num12 = left + right;
-					int num13 = panelFixedItems.ClientSize.Width - num12;
-					if (num13 < control3.MinimumSize.Width)
+					int horizontalMargin = left + right;
+					int availableWidth = panelFixedItems.ClientSize.Width - horizontalMargin;
+					if (availableWidth < control.MinimumSize.Width)
 					{
-						int num14 = control3.MinimumSize.Width - num13;
-						num = Math.Max(num, num14);
+						int itemShortfall = control.MinimumSize.Width - availableWidth;
+						widthShortfall = Math.Max(widthShortfall, itemShortfall);
 					}
-					control3.Width = num13;
+					control.Width = availableWidth;
 				}
-				foreach (Control control4 in flowLayoutPanel.Controls)
+				foreach (Control control in flowLayoutPanel.Controls)
 				{
-					Padding margin = control4.Margin;
-					int left2 = margin.Left;
-					margin = control4.Margin;
-					int right2 = margin.Right;
-					int num15 = left2 + right2;
-					int num16 = flowLayoutPanel.ClientSize.Width - num15;
-					if (num16 < control4.MinimumSize.Width)
+					Padding margin = control.Margin;
+					int left = margin.Left;
+					margin = control.Margin;
+					int right = margin.Right;
+					int horizontalMargin = left + right;
+					int availableWidth = flowLayoutPanel.ClientSize.Width - horizontalMargin;
+					if (availableWidth < control.MinimumSize.Width)
 					{
-						int num17 = control4.MinimumSize.Width - num16;
-						num = Math.Max(num, num17);
+						int itemShortfall = control.MinimumSize.Width - availableWidth;
+						widthShortfall = Math.Max(widthShortfall, itemShortfall);
 					}
-					control4.Width = num16;
+					control.Width = availableWidth;
 				}
-				if (num != 0)
+				if (widthShortfall != 0)
 				{
-					base.Width += num;
+					base.Width += widthShortfall;
 				}
 			}
-			while (num != 0);
+			while (widthShortfall != 0);
 			ResumeLayout();
 		}
 
