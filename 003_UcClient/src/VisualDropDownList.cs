@@ -107,8 +107,8 @@ namespace UcClient
 			m_barManager = barManager;
 			InitializeComponent();
 			base.ClientSize = UccSkinManager.UpScaleSize(284, 262, true);
-			((Control)xtraScrollableControl).Location = UccSkinManager.UpScalePoint(30, 18);
-			((Control)xtraScrollableControl).Size = UccSkinManager.UpScaleSize(186, 128, true);
+			xtraScrollableControl.Location = UccSkinManager.UpScalePoint(30, 18);
+			xtraScrollableControl.Size = UccSkinManager.UpScaleSize(186, 128, true);
 			flowLayoutPanel.Location = UccSkinManager.UpScalePoint(15, 13);
 			flowLayoutPanel.Size = UccSkinManager.UpScaleSize(150, 100, true);
 			panelBorderControl.BorderSize = UccSkinManager.UpScale(1, true);
@@ -122,7 +122,7 @@ namespace UcClient
 			panelBorderControl.Anchor = (AnchorStyles.Left | AnchorStyles.Top);
 			panelBorderControl.Margin = new Padding(0);
 			panelFixedItems.Parent = this;
-			((Control)xtraScrollableControl).Parent = panelBorderControl;
+			xtraScrollableControl.Parent = panelBorderControl;
 			if (m_hasFixedItems && fixedListItems != null)
 			{
 				panelFixedItems.Visible = true;
@@ -144,11 +144,11 @@ namespace UcClient
 				// The bordered list sits directly below the fixed items.
 				panelBorderControl.Location = new Point(outerBorder, outerBorder + panelFixedItems.Height);
 				panelBorderControl.Height = base.ClientSize.Height - 2 * outerBorder - panelFixedItems.Height;
-				((Control)xtraScrollableControl).Width = panelBorderControl.ClientSize.Width - 2 * borderSize;
-				((Control)xtraScrollableControl).Height = panelBorderControl.ClientSize.Height - 2 * borderSize;
-				((Control)xtraScrollableControl).Anchor = (AnchorStyles.Left | AnchorStyles.Top);
-				((Control)xtraScrollableControl).Margin = new Padding(0);
-				((Control)xtraScrollableControl).Location = new Point(borderSize, borderSize);
+				xtraScrollableControl.Width = panelBorderControl.ClientSize.Width - 2 * borderSize;
+				xtraScrollableControl.Height = panelBorderControl.ClientSize.Height - 2 * borderSize;
+				xtraScrollableControl.Anchor = (AnchorStyles.Left | AnchorStyles.Top);
+				xtraScrollableControl.Margin = new Padding(0);
+				xtraScrollableControl.Location = new Point(borderSize, borderSize);
 			}
 			else
 			{
@@ -159,15 +159,15 @@ namespace UcClient
 				panelFixedItems.Location = new Point(0, 0);
 				panelBorderControl.Location = new Point(outerBorder, outerBorder);
 				panelBorderControl.Height = base.ClientSize.Height - 2 * outerBorder;
-				((Control)xtraScrollableControl).Width = panelBorderControl.ClientSize.Width - 2 * borderSize;
-				((Control)xtraScrollableControl).Height = panelBorderControl.ClientSize.Height - 2 * borderSize;
-				((Control)xtraScrollableControl).Anchor = (AnchorStyles.Left | AnchorStyles.Top);
-				((Control)xtraScrollableControl).Margin = new Padding(0);
-				((Control)xtraScrollableControl).Location = new Point(borderSize, borderSize);
+				xtraScrollableControl.Width = panelBorderControl.ClientSize.Width - 2 * borderSize;
+				xtraScrollableControl.Height = panelBorderControl.ClientSize.Height - 2 * borderSize;
+				xtraScrollableControl.Anchor = (AnchorStyles.Left | AnchorStyles.Top);
+				xtraScrollableControl.Margin = new Padding(0);
+				xtraScrollableControl.Location = new Point(borderSize, borderSize);
 			}
-			flowLayoutPanel.Parent = ((Control)xtraScrollableControl);
+			flowLayoutPanel.Parent = xtraScrollableControl;
 			flowLayoutPanel.Anchor = (AnchorStyles.Left | AnchorStyles.Top);
-			flowLayoutPanel.Width = ((Control)xtraScrollableControl).ClientSize.Width;
+			flowLayoutPanel.Width = xtraScrollableControl.ClientSize.Width;
 			flowLayoutPanel.Margin = new Padding(0);
 			flowLayoutPanel.Location = new Point(0, 0);
 			UccSkinFormat format = UccSkinManager.GetFormat("CallManager", "PopUpWindow");
@@ -368,7 +368,7 @@ namespace UcClient
 					itemIndex++;
 				}
 				flowLayoutPanel.Height = listItemsHeight;
-				((Control)xtraScrollableControl).Height = visibleItemsHeight;
+				xtraScrollableControl.Height = visibleItemsHeight;
 				// The form's height outside the bordered panel and fixed panel (outer border and
 				// any other chrome) is captured before the panel is resized, so the new form
 				// height keeps that same margin.
@@ -376,13 +376,13 @@ namespace UcClient
 				// The thickness of the panel's non-client frame, added back so the panel's client
 				// area holds the scroll area plus a border on each side.
 				int panelFrameHeight = panelBorderControl.Height - panelBorderControl.ClientSize.Height;
-				panelBorderControl.Height = panelFrameHeight + borderSize + ((Control)xtraScrollableControl).Height + borderSize;
+				panelBorderControl.Height = panelFrameHeight + borderSize + xtraScrollableControl.Height + borderSize;
 				panelBorderControl.Width = base.ClientSize.Width - 2 * outerBorder;
 				panelFixedItems.Width = base.ClientSize.Width - 2 * borderSize;
-				((Control)xtraScrollableControl).Width = panelBorderControl.Width - 2 * borderSize;
+				xtraScrollableControl.Width = panelBorderControl.Width - 2 * borderSize;
 				// The inner panel follows the scroll area's client width, which shrinks when the
 				// vertical scroll bar shows, so items are not clipped under it.
-				flowLayoutPanel.Width = ((Control)xtraScrollableControl).ClientSize.Width;
+				flowLayoutPanel.Width = xtraScrollableControl.ClientSize.Width;
 				base.Height = formChromeHeight + panelBorderControl.Height + panelFixedItems.Height;
 				foreach (Control control in panelFixedItems.Controls)
 				{
@@ -427,7 +427,7 @@ namespace UcClient
 		{
 			// Bounds are relative to the scroll area's parent panel, not to this form, so this
 			// screen rectangle may be offset by the panel's location.
-			Rectangle rectangle = RectangleToScreen(((Control)xtraScrollableControl).Bounds);
+			Rectangle rectangle = RectangleToScreen(xtraScrollableControl.Bounds);
 			if (!rectangle.Contains(screenPos))
 			{
 				return;
@@ -435,7 +435,7 @@ namespace UcClient
 			Point point = PointToClient(screenPos);
 			// The bounds test is repeated in client coordinates; wheel input is ignored when no
 			// vertical scroll bar is shown, since nothing can move.
-			if (!((Control)xtraScrollableControl).Bounds.Contains(point) || !((XtraScrollProperties)xtraScrollableControl.VerticalScroll).Visible)
+			if (!xtraScrollableControl.Bounds.Contains(point) || !((XtraScrollProperties)xtraScrollableControl.VerticalScroll).Visible)
 			{
 				return;
 			}
