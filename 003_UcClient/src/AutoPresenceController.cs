@@ -265,7 +265,7 @@ namespace UcClient
                 return;
             }
 
-            // The old presence state the user had. Allow user to change during a "away request" (prevent losing the changed presence, GE-1873")
+            // The old presence state the user had. Allow user to change during a "away request" (prevent losing the changed presence)
             string presenceMessageToUse = m_lastPresenceMessageBeforeAutoState;
             UccXmppPresenceState presenceStateToUse = m_lastPresenceStateBeforeAutoState;
             // If the user changed presence while auto-away was shown, the live state no longer

@@ -29,7 +29,7 @@ namespace UcClient {
 
         public FormPeerVideo() {
             InitializeComponent();
-            FormMain.ConfigureFormBorder(this); // UC-1020
+            FormMain.ConfigureFormBorder(this);
 
         }
 
