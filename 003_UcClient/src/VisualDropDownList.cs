@@ -130,17 +130,17 @@ namespace UcClient
 				panelFixedItems.Anchor = (AnchorStyles.Left | AnchorStyles.Top);
 				panelFixedItems.Margin = new Padding(0);
 				panelFixedItems.Width = base.ClientSize.Width - 2 * borderSize;
-				int num = 0;
+				int fixedItemsHeight = 0;
 				foreach (Control fixedListItem in fixedListItems)
 				{
 					fixedListItem.Margin = UccSkinManager.UpScalePadding(6, 3, 6, 3);
 					// Each fixed item contributes its height plus vertical margins, so the panel
 					// is exactly as tall as its items stacked.
-					int num2 = fixedListItem.Margin.Top + fixedListItem.Height + fixedListItem.Margin.Bottom;
-					num += num2;
+					int itemHeight = fixedListItem.Margin.Top + fixedListItem.Height + fixedListItem.Margin.Bottom;
+					fixedItemsHeight += itemHeight;
 					panelFixedItems.Controls.Add(fixedListItem);
 				}
-				panelFixedItems.Height = num;
+				panelFixedItems.Height = fixedItemsHeight;
 				// The bordered list sits directly below the fixed items.
 				panelBorderControl.Location = new Point(outerBorder, outerBorder + panelFixedItems.Height);
 				panelBorderControl.Height = base.ClientSize.Height - 2 * outerBorder - panelFixedItems.Height;
@@ -171,12 +171,12 @@ namespace UcClient
 			flowLayoutPanel.Margin = new Padding(0);
 			flowLayoutPanel.Location = new Point(0, 0);
 			UccSkinFormat format = UccSkinManager.GetFormat("CallManager", "PopUpWindow");
-			UccSkinFormat format2 = UccSkinManager.GetFormat("FunctionKeys", "FunctionKeyBackground");
+			UccSkinFormat keyBackgroundFormat = UccSkinManager.GetFormat("FunctionKeys", "FunctionKeyBackground");
 			base.Appearance.BackColor = format.BackColor;
 			panelBorderControl.BorderColor = format.BorderColor;
 			panelBorderControl.BorderSize = borderSize;
 			panelFixedItems.BackColor = format.BackColor;
-			xtraScrollableControl.Appearance.BackColor = format2.BackColor;
+			xtraScrollableControl.Appearance.BackColor = keyBackgroundFormat.BackColor;
 			DropDownListOwner = null;
 			MouseWheel += Form_MouseWheel;
 			base.Disposed += VisualDropDownList_Disposed;
@@ -236,22 +236,22 @@ namespace UcClient
 			{
 				return;
 			}
-			int num = 0;
+			int insertIndex = 0;
 			foreach (Control listItem in listItems)
 			{
 				flowLayoutPanel.Controls.Add(listItem);
 				if (insertAtFirstPosition)
 				{
-					flowLayoutPanel.Controls.SetChildIndex(listItem, num++);
+					flowLayoutPanel.Controls.SetChildIndex(listItem, insertIndex++);
 				}
 			}
-			bool flag = true;
+			bool isFirst = true;
 			foreach (Control control in flowLayoutPanel.Controls)
 			{
-				if (flag)
+				if (isFirst)
 				{
 					control.Margin = UccSkinManager.UpScalePadding(6, 6, 6, 6);
-					flag = false;
+					isFirst = false;
 					continue;
 				}
 				control.Margin = UccSkinManager.UpScalePadding(6, 0, 6, 6);
@@ -443,16 +443,16 @@ namespace UcClient
 			int maximum = ((XtraScrollProperties)xtraScrollableControl.VerticalScroll).Maximum;
 			// Wheel delta is positive when rolling away from the user, so it is subtracted to
 			// scroll up. The result is clamped to the scroll bar's own range, never beyond.
-			int num = ((XtraScrollProperties)xtraScrollableControl.VerticalScroll).Value - delta;
-			if (num > maximum)
+			int newValue = ((XtraScrollProperties)xtraScrollableControl.VerticalScroll).Value - delta;
+			if (newValue > maximum)
 			{
-				num = maximum;
+				newValue = maximum;
 			}
-			if (num < minimum)
+			if (newValue < minimum)
 			{
-				num = minimum;
+				newValue = minimum;
 			}
-			((XtraScrollProperties)xtraScrollableControl.VerticalScroll).Value = num;
+			((XtraScrollProperties)xtraScrollableControl.VerticalScroll).Value = newValue;
 		}
 
 		/// <summary>
@@ -464,49 +464,49 @@ namespace UcClient
 		/// </summary>
 		internal void SelectNextScrollingListItem(bool directionDown)
 		{
-			List<WidgetBusyLampField> list = new List<WidgetBusyLampField>();
-			WidgetBusyLampField widgetBusyLampField = null;
-			WidgetBusyLampField widgetBusyLampField2 = null;
-			int num = -1;
+			List<WidgetBusyLampField> items = new List<WidgetBusyLampField>();
+			WidgetBusyLampField highlightedItem = null;
+			WidgetBusyLampField nextItem = null;
+			int highlightedIndex = -1;
 			foreach (object current in flowLayoutPanel.Controls)
 			{
-				WidgetBusyLampField widgetBusyLampField3 = current as WidgetBusyLampField;
-				if (widgetBusyLampField3 != null)
+				WidgetBusyLampField item = current as WidgetBusyLampField;
+				if (item != null)
 				{
-					list.Add(widgetBusyLampField3);
-					if (widgetBusyLampField3.ShowMouseOver)
+					items.Add(item);
+					if (item.ShowMouseOver)
 					{
-						if (widgetBusyLampField == null)
+						if (highlightedItem == null)
 						{
-							widgetBusyLampField = widgetBusyLampField3;
-							num = list.Count - 1;
+							highlightedItem = item;
+							highlightedIndex = items.Count - 1;
 						}
-						widgetBusyLampField3.OnKeyboardSelected(false);
+						item.OnKeyboardSelected(false);
 					}
 				}
 			}
 			if (directionDown)
 			{
-				if (widgetBusyLampField != null && num + 1 < list.Count)
+				if (highlightedItem != null && highlightedIndex + 1 < items.Count)
 				{
-					widgetBusyLampField2 = list[num + 1];
+					nextItem = items[highlightedIndex + 1];
 				}
-				else if (list.Count > 0)
+				else if (items.Count > 0)
 				{
-					widgetBusyLampField2 = list[0];
+					nextItem = items[0];
 				}
 			}
-			else if (widgetBusyLampField != null && num > 0)
+			else if (highlightedItem != null && highlightedIndex > 0)
 			{
-				widgetBusyLampField2 = list[num - 1];
+				nextItem = items[highlightedIndex - 1];
 			}
-			else if (list.Count > 0)
+			else if (items.Count > 0)
 			{
-				widgetBusyLampField2 = list[list.Count - 1];
+				nextItem = items[items.Count - 1];
 			}
-			if (widgetBusyLampField2 != null)
+			if (nextItem != null)
 			{
-				widgetBusyLampField2.OnKeyboardSelected(true);
+				nextItem.OnKeyboardSelected(true);
 			}
 		}
 
