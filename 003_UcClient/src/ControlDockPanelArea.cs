@@ -482,40 +482,34 @@ namespace UcClient {
             try {
                 DockPanel panel = null;
 
-                var virtualScreen1 = SystemInformation.VirtualScreen;
-                if (virtualScreen1.Contains(MainForm.Location)) {
+                if (SystemInformation.VirtualScreen.Contains(MainForm.Location)) {
                     var loc = MainForm.Location;
                     loc.Offset(UccSkinManager.UpScale(-20, true), UccSkinManager.UpScale(-20, true));
 
-                    var virtualScreen2 = SystemInformation.VirtualScreen;
-                    if (virtualScreen2.Contains(loc)) {
+                    if (SystemInformation.VirtualScreen.Contains(loc)) {
                         panel = dockManager.AddPanel(loc);
                     } else {
                         loc = MainForm.Location;
                         loc.Offset(UccSkinManager.UpScale(50, true), UccSkinManager.UpScale(50, true));
 
-                        var virtualScreen3 = SystemInformation.VirtualScreen;
-                        if (virtualScreen3.Contains(loc)) {
+                        if (SystemInformation.VirtualScreen.Contains(loc)) {
                             panel = dockManager.AddPanel(loc);
                         }
                     }
                 }
 
                 if (panel == null) {
-                    var virtualScreen4 = SystemInformation.VirtualScreen;
-                    if (virtualScreen4.Contains(MainForm.RestoreBounds.Location)) {
+                    if (SystemInformation.VirtualScreen.Contains(MainForm.RestoreBounds.Location)) {
                         var loc = MainForm.RestoreBounds.Location;
                         loc.Offset(UccSkinManager.UpScale(-20, true), UccSkinManager.UpScale(-20, true));
 
-                        var virtualScreen5 = SystemInformation.VirtualScreen;
-                        if (virtualScreen5.Contains(loc)) {
+                        if (SystemInformation.VirtualScreen.Contains(loc)) {
                             panel = dockManager.AddPanel(loc);
                         } else {
                             loc = MainForm.RestoreBounds.Location;
                             loc.Offset(UccSkinManager.UpScale(50, true), UccSkinManager.UpScale(50, true));
 
-                            var virtualScreen6 = SystemInformation.VirtualScreen;
-                            if (virtualScreen6.Contains(loc)) {
+                            if (SystemInformation.VirtualScreen.Contains(loc)) {
                                 panel = dockManager.AddPanel(loc);
                             }
                         }
