@@ -196,9 +196,9 @@ namespace UcClient
 				list.Add(control);
 			}
 			flowLayoutPanel.Controls.Clear();
-			foreach (Control control2 in panelFixedItems.Controls)
+			foreach (Control control in panelFixedItems.Controls)
 			{
-				list.Add(control2);
+				list.Add(control);
 			}
 			panelFixedItems.Controls.Clear();
 			foreach (Control item in list)
