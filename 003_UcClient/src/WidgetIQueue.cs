@@ -866,7 +866,7 @@ namespace UcClient
             // The panel's first child is the two-row statistics table. In that table, index 0 is
             // the key label, index 1 the value label and index 2 the separator, so this depends on
             // the order of the Controls.Add calls in GenerateStatisticsPanels.
-            return statisticsPanel.Controls[0].Controls[1];
+            return statisticsPanel.Controls[IndexStatisticsTable].Controls[IndexStatisticsContent];
         }
 
         private void HandleAgentFunctionKey(UccFunctionKey newFunctionKey)
