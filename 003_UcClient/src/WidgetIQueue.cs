@@ -977,7 +977,7 @@ namespace UcClient
             for (var i = 0; i < _queueAgents.Count; i++)
             {
                 var queueAgent = _queueAgents[i];
-                tableLayoutPanelAgents.Controls.Add((WidgetBusyLampField)queueAgent.BusyLampField, 0, i);
+                tableLayoutPanelAgents.Controls.Add((WidgetBusyLampField)queueAgent.BusyLampField, AgentsColumn, i);
 
                 if (queueAgent.QueueCall != null)
                 {
@@ -986,7 +986,7 @@ namespace UcClient
                 else
                 {
                     var callPanel = GenerateCallPanel(true);
-                    tableLayoutPanelAgents.Controls.Add(callPanel, 1, i);
+                    tableLayoutPanelAgents.Controls.Add(callPanel, CallsColumn, i);
                 }
             }
 
@@ -1020,7 +1020,7 @@ namespace UcClient
                 }
 
                 var i = _queueAgents.IndexOf(queueAgent);
-                var control = tableLayoutPanelAgents.GetControlFromPosition(1, i);
+                var control = tableLayoutPanelAgents.GetControlFromPosition(CallsColumn, i);
 
                 if (control != null)
                 {
@@ -1044,7 +1044,7 @@ namespace UcClient
                 queueAgent.QueueCall = queueCall;
 
                 _logger.Debug($"Associate QueueAgent: {queueAgent.Id}, pos: {i} with Call: {queueCall.Id} Call-State: {queueCall.State}");
-                tableLayoutPanelAgents.Controls.Add(callPanel, 1, i);
+                tableLayoutPanelAgents.Controls.Add(callPanel, CallsColumn, i);
             }
         }
         private void DissociateCalls(QueueCall queueCall)
@@ -1114,7 +1114,7 @@ namespace UcClient
 
             var i = _queueAgents.IndexOf(queueAgent);
             // Column 1 of the agent's row holds its call panel or placeholder.
-            var control = tableLayoutPanelAgents.GetControlFromPosition(1, i);
+            var control = tableLayoutPanelAgents.GetControlFromPosition(CallsColumn, i);
             if (control != null)
             {
                 tableLayoutPanelAgents.Controls.Remove(control);
@@ -1124,7 +1124,7 @@ namespace UcClient
             // Every agent row always ends up with something in column 1, either a call panel or
             // this placeholder.
             var newPlaceholder = GenerateCallPanel(true);
-            tableLayoutPanelAgents.Controls.Add(newPlaceholder, 1, i);
+            tableLayoutPanelAgents.Controls.Add(newPlaceholder, CallsColumn, i);
         }
 
         private bool CheckIfAgentIsActive(string agentId)
