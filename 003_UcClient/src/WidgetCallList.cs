@@ -298,9 +298,7 @@ namespace UcClient
             GridHitInfo info = view.CalcHitInfo(e.Location);
             if (info.HitTest == GridHitTest.RowCell)
             {
-                // These literals are m_columnIndexDirection, m_columnIndexMakeCall and
-                // _columnIndexComment.
-                if (info.Column.AbsoluteIndex == 0 || info.Column.AbsoluteIndex == 9 || info.Column.AbsoluteIndex == 7)
+                if (info.Column.AbsoluteIndex == m_columnIndexDirection || info.Column.AbsoluteIndex == m_columnIndexMakeCall || info.Column.AbsoluteIndex == _columnIndexComment)
                 {
                     m_currColumn = info.Column;
                     m_currRowHandle = info.RowHandle;
