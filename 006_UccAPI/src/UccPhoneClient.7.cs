@@ -529,12 +529,12 @@ namespace UccAPI
                     if (uccCall != null)
                     {
                         // existing call -> update
-                        uccCall.Update(uciCall, out var samePeerNumber);
+                        uccCall.Update(uciCall, out var peerChanged);
                         this.ValidateLocalSipPhoneCall(uccCall);
 
                         // The redial entry gets the server-provided name only for outgoing calls
-                        // whose number did not change in this update.
-                        if (uccCall.IsCaller && samePeerNumber && !string.IsNullOrEmpty(uccCall.PeerName))
+                        // whose peer (number or name) changed in this update.
+                        if (uccCall.IsCaller && peerChanged && !string.IsNullOrEmpty(uccCall.PeerName))
                         {
                             UpdateRedialListEntry(UccPhoneNumberSource.IsUciCallerId, uccCall.PeerNumber, uccCall.PeerName);
                         }
@@ -578,7 +578,7 @@ namespace UccAPI
                             this.ServerConnection.EventQueue.Enqueue(new UccCallStateChangedEvent(eventParams));
                             this.m_serverConnection.m_uccTapiLink?.SendCallStateEvent(eventParams);
 
-                            if (samePeerNumber && !uccCall.HasPeerName && !string.IsNullOrEmpty(uccCall.PeerNumberCanonical))
+                            if (peerChanged && !uccCall.HasPeerName && !string.IsNullOrEmpty(uccCall.PeerNumberCanonical))
                             {
                                 // peer name has changed -> try to resolve peer name
                                 ResolvePeerNameAsync(uciCallId, string.Empty, uccCall.PeerNumberCanonical);
