@@ -134,7 +134,7 @@ namespace UcClient
 
             if (!string.IsNullOrEmpty(textEditCallerIdFilter.Text))
             {
-                if (UccAPI.UccUtils.DigitsAndWildcards.IsMatch(textEditCallerIdFilter.Text))
+                if (UccAPI.UccUtils.NotDigitPlusOrWildcard.IsMatch(textEditCallerIdFilter.Text))
                 {
                     dxErrorProvider.SetError(textEditCallerIdFilter, UccAPI.UccUtils.GetString("MessageOnlyDigitsAndWildardsAllowed"), DevExpress.XtraEditors.DXErrorProvider.ErrorType.Critical);
                     hasError = true;

@@ -39,7 +39,7 @@ namespace UccAPI
         public static readonly Regex DigitsBracketsPlusDotWhitespace = new Regex(@"[^\d\(\)\+\.\s/-]", RegexOptions.Compiled);
         // Matches a caller id filter with a character besides digits, plus and the wildcards * and ?, which the call
         // action editor (FormCallResponseUrlEdit) refuses.
-        public static readonly Regex DigitsAndWildcards = new Regex(@"[^\d\*\?\+]", RegexOptions.Compiled);
+        public static readonly Regex NotDigitPlusOrWildcard = new Regex(@"[^\d\*\?\+]", RegexOptions.Compiled);
 
         #region Resources and localization
 
