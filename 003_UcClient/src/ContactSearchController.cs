@@ -266,7 +266,7 @@ namespace UcClient
                 return;
             }
 
-            if (!UccUtils.DigitsBracketsPlusDotWhitespace.IsMatch(input))
+            if (!UccUtils.NotDigitBracketPlusDotOrWhitespace.IsMatch(input))
             {
                 CancelSearch(false);
                 return;
@@ -329,7 +329,7 @@ namespace UcClient
                 return;
             }
 
-            if (!UccUtils.DigitsBracketsPlusDotWhitespace.IsMatch(input))
+            if (!UccUtils.NotDigitBracketPlusDotOrWhitespace.IsMatch(input))
             {
                 ClearErrors();
                 return;

@@ -171,7 +171,7 @@ namespace UcClient
             {
                 dxErrorProvider.ClearErrors();
             }
-            else if (!UccUtils.DigitsBracketsPlusDotWhitespace.IsMatch(currentInput))
+            else if (!UccUtils.NotDigitBracketPlusDotOrWhitespace.IsMatch(currentInput))
             {
                 dxErrorProvider.ClearErrors();
             }
@@ -245,7 +245,7 @@ namespace UcClient
             {
                 dxErrorProvider.ClearErrors();
             }
-            else if (!UccUtils.DigitsBracketsPlusDotWhitespace.IsMatch(currentInput))
+            else if (!UccUtils.NotDigitBracketPlusDotOrWhitespace.IsMatch(currentInput))
             {
                 dxErrorProvider.ClearErrors();
             }

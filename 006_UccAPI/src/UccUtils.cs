@@ -36,7 +36,7 @@ namespace UccAPI
 
         // Matches input with a character besides digits, brackets, plus, dot, whitespace, slash and dash, that is
         // a name: the contact search (ContactSearchController) looks names up, a number is dialled as it is.
-        public static readonly Regex DigitsBracketsPlusDotWhitespace = new Regex(@"[^\d\(\)\+\.\s/-]", RegexOptions.Compiled);
+        public static readonly Regex NotDigitBracketPlusDotOrWhitespace = new Regex(@"[^\d\(\)\+\.\s/-]", RegexOptions.Compiled);
         // Matches a caller id filter with a character besides digits, plus and the wildcards * and ?, which the call
         // action editor (FormCallResponseUrlEdit) refuses.
         public static readonly Regex NotDigitPlusOrWildcard = new Regex(@"[^\d\*\?\+]", RegexOptions.Compiled);
