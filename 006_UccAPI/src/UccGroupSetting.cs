@@ -17,9 +17,9 @@ namespace UccAPI
         {
             try
             {
-                this.GroupId = (string)groupSetting.getId();
-                this.LogonId = (string)groupSetting.getLogonId();
-                this.Name = (string)groupSetting.getName();
+                this.GroupId = groupSetting.getId();
+                this.LogonId = groupSetting.getLogonId();
+                this.Name = groupSetting.getName();
                 this.IsLoggedOn = groupSetting.isLoggedOn();
 
                 List<string> numbers = new List<string>();

@@ -62,8 +62,8 @@ namespace UccAPI
         {
             try
             {
-                this.Id = (string)entry.getId();
-                this.CdrId = (string)entry.getCdrId();
+                this.Id = entry.getId();
+                this.CdrId = entry.getCdrId();
 
                 CallerNumber = phoneNumberConverter.StripOwnCountryCodeIfConfigured(entry.getCallercallerid(), UccPhoneNumberSource.IsUciCallList);
                 CalledNumber = phoneNumberConverter.StripOwnCountryCodeIfConfigured(entry.getCalledcallerid(), UccPhoneNumberSource.IsUciCallList);
@@ -93,7 +93,7 @@ namespace UccAPI
                 this.Timestamp = this.StartTime;
 
                 // The duration is cut to whole seconds. For example, 12345 ms becomes 12000 ms.
-                this.Duration = TimeSpan.FromMilliseconds((double)((entry.getDuration() / 1000L) * 1000L));
+                this.Duration = TimeSpan.FromMilliseconds((entry.getDuration() / 1000L) * 1000L);
                 this.FormattedDuration = UccUtils.TimespanToString(this.Duration);
             }
             catch (Exception)

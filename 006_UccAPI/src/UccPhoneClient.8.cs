@@ -279,7 +279,7 @@ namespace UccAPI
                 // Video is removed from each call before it is merged into the conference.
                 RemoveVideoIfRequired(uciCallId);
 
-                ((AbstractCollection)linkedList).add((object)uciCallId);
+                linkedList.add(uciCallId);
                 // Builds the log text only. For example, ids "a", "b", "c" become "a, b, c".
                 if (string.IsNullOrEmpty(uciCallId2))
                     uciCallId2 = uciCallId;
@@ -290,7 +290,7 @@ namespace UccAPI
             try
             {
                 m_logger.Info("conference(" + uciCallId2 + ", " + phoneId + ")");
-                callRequests.conference((List)linkedList, phoneId);
+                callRequests.conference(linkedList, phoneId);
             }
             catch (Exception ex)
             {

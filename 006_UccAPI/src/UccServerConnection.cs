@@ -906,7 +906,7 @@ namespace UccAPI
                         {
                             if (m_proxy.providesEvents(typeof(UciSystemEvents)))
                             {
-                                m_proxy.subscribeEventsAsync((object)this, typeof(UciSystemEvents));
+                                m_proxy.subscribeEventsAsync(this, typeof(UciSystemEvents));
                             }
                         }
                         catch (System.Exception ex)
