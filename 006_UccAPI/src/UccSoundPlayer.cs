@@ -234,14 +234,14 @@ namespace UccAPI
                 m_playerGuid = Guid.NewGuid().ToString();
                 
                 // Position, samples, bytes, rate, channels and bits ignored.
-                uint these = 0;
-                uint ignoredFields = 0;
-                uint args = 0;
-                int these1 = 0;
-                int otherIgnoredSigh = 0;
+                uint ignoredSizeSamples = 0;
+                uint ignoredSizeBytes = 0;
+                uint ignoredClockRate = 0;
+                int ignoredChannels = 0;
+                int ignoredBitsPerSample = 0;
                 // Restarts from the saved position with the file, device and loop setting kept
                 // from Start.
-                m_sipClient.SipUserAgent.PlayWaveFile(m_playerGuid, m_fileName, m_deviceId, m_looping, m_pausePosition, ref these, ref ignoredFields, ref args, ref these1, ref otherIgnoredSigh);
+                m_sipClient.SipUserAgent.PlayWaveFile(m_playerGuid, m_fileName, m_deviceId, m_looping, m_pausePosition, ref ignoredSizeSamples, ref ignoredSizeBytes, ref ignoredClockRate, ref ignoredChannels, ref ignoredBitsPerSample);
             }
         }
         public void Stop()
