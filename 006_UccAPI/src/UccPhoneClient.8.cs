@@ -273,7 +273,7 @@ namespace UccAPI
             // The UCI request takes a java.util.List, so the ids are copied into a Java LinkedList
             // in the given order.
             LinkedList linkedList = new LinkedList();
-            string uciCallId2 = string.Empty;
+            string uciCallIdsText = string.Empty;
             foreach (string uciCallId in uciCallIds)
             {
                 // Video is removed from each call before it is merged into the conference.
@@ -281,15 +281,15 @@ namespace UccAPI
 
                 linkedList.add(uciCallId);
                 // Builds the log text only. For example, ids "a", "b", "c" become "a, b, c".
-                if (string.IsNullOrEmpty(uciCallId2))
-                    uciCallId2 = uciCallId;
+                if (string.IsNullOrEmpty(uciCallIdsText))
+                    uciCallIdsText = uciCallId;
                 else
-                    uciCallId2 = uciCallId2 + ", " + uciCallId;
+                    uciCallIdsText = uciCallIdsText + ", " + uciCallId;
             }
 
             try
             {
-                m_logger.Info("conference(" + uciCallId2 + ", " + phoneId + ")");
+                m_logger.Info("conference(" + uciCallIdsText + ", " + phoneId + ")");
                 callRequests.conference(linkedList, phoneId);
             }
             catch (Exception ex)
