@@ -73,16 +73,16 @@ namespace UccApiRegistryService
 
             // Each client adds one self-closing element. With no clients the reply is an empty
             // UccClientInformations element that still carries the requestId.
-            var sb = "";
+            var clientsXml = "";
 
             foreach (UccClientInformation uccClientInformation in uccClientInformationList)
             {
-                sb += uccClientInformation.ToTapiXml();
+                clientsXml += uccClientInformation.ToTapiXml();
             }
 
             var strXmlResult = "<event>" +
                                  "<UccClientInformations requestId='" + SecurityElement.Escape(requestId) + "'>" +
-                                      sb +
+                                      clientsXml +
                                 "</UccClientInformations>" +
                                 "</event>";
 
