@@ -167,19 +167,19 @@ namespace UccAPI
         private static string GetSubDirPart(string fullPath)
         {
             string result = fullPath;
-            string path2 = fullPath;
+            string folderPath = fullPath;
             if (System.IO.Path.HasExtension(fullPath))
             {
-                path2 = Path.GetDirectoryName(fullPath);
+                folderPath = Path.GetDirectoryName(fullPath);
             }
 
-            int pos = path2.LastIndexOfAny(@"/\".ToCharArray());
+            int pos = folderPath.LastIndexOfAny(@"/\".ToCharArray());
             if (pos == -1)
             {
                 return result;
             }
 
-            result = path2.Substring(pos + 1);
+            result = folderPath.Substring(pos + 1);
 
             return result;
         }

@@ -251,13 +251,13 @@ namespace UccSettingsUtils
 							{
 								// Types that ParseSerializedValue does not know give null and are
 								// skipped, so those settings keep their current values.
-								object x1 = ParseSerializedValue(uccpropval.PropertyValue, uccpropval.PropertyType);
+								object parsedValue = ParseSerializedValue(uccpropval.PropertyValue, uccpropval.PropertyType);
 
-								if (x1 != null)
+								if (parsedValue != null)
 								{
 									try
 									{
-										settings[uccpropval.PropertyName] = x1;
+										settings[uccpropval.PropertyName] = parsedValue;
 									}
 									catch (SettingsPropertyNotFoundException)
 									{
