@@ -686,8 +686,8 @@ namespace UccAPI
                 for (int i = 0; i < DbFilterRangesCount; i++)
                 {
                     // Logs each 3 dB bin, e.g. i = 2 covers -6 .. -9 dB.
-                    int dbFrom = -(i * 3);
-                    int dbTo = -((i + 1) * 3);
+                    int dbFrom = -(i * DbFilterWidth);
+                    int dbTo = -((i + 1) * DbFilterWidth);
 
                     m_logger.Trace(string.Format("{0} .. {1}: {2}", dbFrom, dbTo, m_dBHistogram[i]));
                 }
@@ -719,7 +719,7 @@ namespace UccAPI
             }
 
             // 0..84 dB
-            int dbFilterIndex = (int)Math.Floor(-txLevelCurrentDb / 3);
+            int dbFilterIndex = (int)Math.Floor(-txLevelCurrentDb / DbFilterWidth);
 
             if (dbFilterIndex < DbFilterRangesCount)
             {
@@ -745,7 +745,7 @@ namespace UccAPI
                 {
                     if (currentCount >= previousCount)
                     {
-                        currentNoiseFloor = -i * 3;
+                        currentNoiseFloor = -i * DbFilterWidth;
                     }
                     else
                     {
@@ -759,7 +759,7 @@ namespace UccAPI
                         // Interference level ended.
                         break;
                     }
-                    currentNoiseFloor = -i * 3;
+                    currentNoiseFloor = -i * DbFilterWidth;
                 }
 
                 previousCount = currentCount;
