@@ -800,7 +800,7 @@ namespace UccAPI
                 // gain straight after it was lowered.
                 m_lastReceivedYellowOrHigherDb = now;
             }
-            else if (txLevelPeakDb > -3)
+            else if (txLevelPeakDb > LevelDbRed)
             {
                 if (m_logAutomaticGainControl)
                 {
@@ -812,7 +812,7 @@ namespace UccAPI
                 minimumTimeDiffSeconds = 6;
                 m_lastReceivedYellowOrHigherDb = now;
             }
-            else if (txLevelPeakDb > -6)
+            else if (txLevelPeakDb > LevelDbOrange)
             {
                 if (m_logAutomaticGainControl)
                 {
@@ -824,7 +824,7 @@ namespace UccAPI
                 minimumTimeDiffSeconds = 20;
                 m_lastReceivedYellowOrHigherDb = now;
             }
-            else if (txLevelPeakDb > -9)
+            else if (txLevelPeakDb > LevelDbYellow)
             {
                 if (m_logAutomaticGainControl)
                 {
