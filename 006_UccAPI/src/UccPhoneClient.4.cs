@@ -44,7 +44,7 @@ namespace UccAPI
 
             m_logger.Info("SIP Phone device has been kicked out by 2nd client instance");
             m_serverConnection.Logout(false);
-            m_serverConnection.OnConnectionStateChanged(UccServerConnectionState.ConnectionStateUciConnectionFailed, UccUtils.GetString("ConnectionErrorKickedOffByOtherClient"), 10002);
+            m_serverConnection.OnConnectionStateChanged(UccServerConnectionState.ConnectionStateUciConnectionFailed, UccUtils.GetString("ConnectionErrorKickedOffByOtherClient"), UccServerConnection.UccConnectionErrorSoftPhoneRegisteredElseWhere);
         }
 
         #endregion

@@ -389,7 +389,7 @@ namespace UccAPI
 
             m_logger.Trace("Triggering call, primary phone is iPhone");
             ServerConnection.EventQueue.Enqueue(new UccGenericErrorEvent(
-                10008, 
+                UccServerConnection.UccWarningClick2DialUsingIPhone, 
                 string.Empty, 
                 "MessageWarningClick2DialForIPhone"));
         }
