@@ -57,18 +57,6 @@ namespace java.lang.reflect
 
         public override string toString() => (string)h.invoke(this, ToStringMethod, new object[0]);
 
-        // equals/hashCode/toString of java.lang.Object invoked reflectively on a proxy (a handler forwarding them
-        // with Method.invoke(proxy, ...)) answer with Object's own identity behaviour instead of calling the handler again.
-        internal static object InvokeObjectMethod(Proxy proxy, string name, object[] args)
-        {
-            switch (name)
-            {
-                case "equals": return java.lang.Boolean.valueOf(ReferenceEquals(proxy, args[0]));
-                case "hashCode": return java.lang.Integer.valueOf(global::System.Runtime.CompilerServices.RuntimeHelpers.GetHashCode(proxy));
-                default: return proxy.getClass().getName() + "@" + java.lang.Integer.toHexString(global::System.Runtime.CompilerServices.RuntimeHelpers.GetHashCode(proxy));
-            }
-        }
-
         // Called by the emitted methods: hands the call with Java-boxed arguments to the handler and
         // converts the result to the method's return type.
         public static object __Dispatch(Proxy proxy, int methodIndex, object[] args)

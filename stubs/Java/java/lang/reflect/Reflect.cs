@@ -220,8 +220,6 @@ namespace java.lang.reflect
         {
             if (!method.IsStatic && obj == null)
                 throw new java.lang.NullPointerException();
-            if (obj is Proxy proxy && method.DeclaringType == typeof(java.lang.Object))
-                return Proxy.InvokeObjectMethod(proxy, method.Name, args);
             try
             {
                 return JavaBoxing.ToJava(method.Invoke(obj, JavaBoxing.ArgumentsFor(method.GetParameters(), args)));
