@@ -185,7 +185,7 @@ namespace de.cyteren.com.rpc.client
 				{
 					global::System.String msg = new global::java.lang.StringBuilder().append("RPC server returned null instead of a primitive of type: ").append
 						(expected.getName()).toString();
-					throw new global::de.cyteren.com.rpc.RpcException(-10, msg
+					throw new global::de.cyteren.com.rpc.RpcException(global::de.cyteren.com.rpc.RpcException.Codes.Client.RETURN_TYPE_MISMATCH, msg
 						);
 				}
 			}
@@ -199,7 +199,7 @@ namespace de.cyteren.com.rpc.client
 				{
 					global::System.String msg = new global::java.lang.StringBuilder().append("RPC server returned wrong result type: ").append(actual.getName())
 						.toString();
-					throw new global::de.cyteren.com.rpc.RpcException(-10, msg
+					throw new global::de.cyteren.com.rpc.RpcException(global::de.cyteren.com.rpc.RpcException.Codes.Client.RETURN_TYPE_MISMATCH, msg
 						);
 				}
 			}
@@ -227,8 +227,8 @@ namespace de.cyteren.com.rpc.client
 					)e;
 				// Only these three codes are unpacked, and only when a cause is present. Any other
 				// code, or a null cause, returns the RpcException itself.
-				if (re.getCode() == 1 || re.getCode() == 16
-					 || re.getCode() == -16
+				if (re.getCode() == global::de.cyteren.com.rpc.RpcException.Codes.Server.APPLICATION_EXCEPTION || re.getCode() == global::de.cyteren.com.rpc.RpcException.Codes.Server.PREPARED_CLIENT_THROWABLE
+					 || re.getCode() == global::de.cyteren.com.rpc.RpcException.Codes.Client.PREPARED_CLIENT_THROWABLE
 					)
 				{
 					global::System.Exception cause = global::java.lang.Throwable.instancehelper_getCause(re);
@@ -268,7 +268,7 @@ namespace de.cyteren.com.rpc.client
 					// with code -17 that wraps the exception given to the converter.
 					if (convertedException == null)
 					{
-						convertedException = new global::de.cyteren.com.rpc.RpcException(-17
+						convertedException = new global::de.cyteren.com.rpc.RpcException(global::de.cyteren.com.rpc.RpcException.Codes.Client.EXCEPTION_CONVERTER_ERROR
 							, "RpcExceptionConverter returned null instead of a valid Throwable."
 							, e);
 					}
@@ -279,7 +279,7 @@ namespace de.cyteren.com.rpc.client
 						// converter's result as the cause.
 						if (!canBeThrown(convertedException, request.getRpcMethod()))
 						{
-							convertedException = new global::de.cyteren.com.rpc.RpcException(-17
+							convertedException = new global::de.cyteren.com.rpc.RpcException(global::de.cyteren.com.rpc.RpcException.Codes.Client.EXCEPTION_CONVERTER_ERROR
 								, "Throwable returned by RpcExceptionConverter cannot be thrown from proxy method."
 								, convertedException);
 						}
@@ -295,7 +295,7 @@ namespace de.cyteren.com.rpc.client
 						>(ex, global::IKVM.Runtime.ByteCodeHelper.MapFlags.Unused);
 					if (mapped != null)
 					{
-						convertedException = new global::de.cyteren.com.rpc.RpcException(-17
+						convertedException = new global::de.cyteren.com.rpc.RpcException(global::de.cyteren.com.rpc.RpcException.Codes.Client.EXCEPTION_CONVERTER_ERROR
 							, "RpcExceptionConverter did throw an exception."
 							, e);
 					}

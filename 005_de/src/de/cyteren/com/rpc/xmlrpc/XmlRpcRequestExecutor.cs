@@ -11,7 +11,7 @@ public class XmlRpcRequestExecutor : de.cyteren.com.rpc.server.RequestExecutorIm
 		string exceptionClassName, message;
 		// For codes 1 and 16 the cause's own class and message are reported; these branches assume
 		// a cause is present.
-		if (rpcException.getCode() == 1 || rpcException.getCode() == 16) {
+		if (rpcException.getCode() == RpcException.Codes.Server.APPLICATION_EXCEPTION || rpcException.getCode() == RpcException.Codes.Server.PREPARED_CLIENT_THROWABLE) {
 			exceptionClassName = java.lang.Object.instancehelper_getClass((object)cause).getCanonicalName();
 			message = java.lang.Throwable.instancehelper_getMessage(cause);
 		} else {
