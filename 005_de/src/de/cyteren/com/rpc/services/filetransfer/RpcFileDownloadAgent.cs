@@ -90,7 +90,7 @@ namespace de.cyteren.com.rpc.services.filetransfer
                 {
                     // A rejected request fails at once and never reaches the loop, so there is
                     // nothing to cancel.
-                    incomingFileTransfer.failAndThrow(1, "The file transfer request was not accepted by the server.");
+                    incomingFileTransfer.failAndThrow(FileTransferFailedEvent.Codes.DENIED_BY_SERVER, "The file transfer request was not accepted by the server.");
                 }
                 // A RUNNING state is not applied here; only other states are recorded on the
                 // transfer.
@@ -123,7 +123,7 @@ namespace de.cyteren.com.rpc.services.filetransfer
                 {
                     // Only code 2 triggers a cancel request to the server; every other failure is
                     // rethrown as is.
-                    if (ex.getCode() == 2)
+                    if (ex.getCode() == FileTransferFailedEvent.Codes.ABORTED_BY_CLIENT)
                     {
                         this.cancelDownloadSilently(incomingFileTransfer);
                     }
@@ -134,14 +134,14 @@ namespace de.cyteren.com.rpc.services.filetransfer
                     // A remote call error midway first cancels the download on the server, then
                     // reports code 5 through the existing transfer.
                     this.cancelDownloadSilently(incomingFileTransfer);
-                    incomingFileTransfer.failAndThrow(5, "An exception occurred during an XML-RPC call.", ex2);
+                    incomingFileTransfer.failAndThrow(FileTransferFailedEvent.Codes.RPC_EXCEPTION, "An exception occurred during an XML-RPC call.", ex2);
                 }
             }
             catch (RpcRuntimeException ex3)
             {
                 // The failure happened before a transfer existed, so a transfer with no id or file
                 // is built only to notify listeners and throw.
-                new IncomingFileTransfer(null, null, hashMethod, (FileTransferEventListener)this.eventsSupport.getEventsDistributor(), false).failAndThrow(5, "An exception occurred during an XML-RPC call.", ex3);
+                new IncomingFileTransfer(null, null, hashMethod, (FileTransferEventListener)this.eventsSupport.getEventsDistributor(), false).failAndThrow(FileTransferFailedEvent.Codes.RPC_EXCEPTION, "An exception occurred during an XML-RPC call.", ex3);
             }
             // This is reached only if failAndThrow returns instead of throwing.
             return null;

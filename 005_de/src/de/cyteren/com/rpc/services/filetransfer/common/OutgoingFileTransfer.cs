@@ -52,7 +52,7 @@ namespace de.cyteren.com.rpc.services.filetransfer.common
             // rather than an empty block.
             if (this.getTransferredBytes() >= this.getRpcFile().getFileInfo().getFileSize())
             {
-                this.failAndThrow(4, "Cannot read more data from file, everything has been sent.");
+                this.failAndThrow(FileTransferFailedEvent.Codes.FILE_CORRUPT, "Cannot read more data from file, everything has been sent.");
             }
             int num = 0;
             try
@@ -61,14 +61,14 @@ namespace de.cyteren.com.rpc.services.filetransfer.common
             }
             catch (java.io.IOException ex)
             {
-                this.failAndThrow(6, new java.lang.StringBuilder().append("Could not read from outgoing file ").append(this.outgoingFile.getName()).toString(), ex);
+                this.failAndThrow(FileTransferFailedEvent.Codes.FILE_IO_FAILURE, new java.lang.StringBuilder().append("Could not read from outgoing file ").append(this.outgoingFile.getName()).toString(), ex);
             }
             // A short read is accepted only for the final block. For example, with a 4096-byte
             // buffer and a 10000-byte file, reads of 4096, 4096 and 1808 pass, but a 1808-byte
             // read while bytes are still missing fails. A zero-length read always fails.
             if (num == 0 || (num < this.dataBuffer.Length && this.getTransferredBytes() + (long)num < this.getRpcFile().getFileInfo().getFileSize()))
             {
-                this.failAndThrow(4, new java.lang.StringBuilder().append("Cannot read remaining data to send from file ").append(this.outgoingFile.getName()).toString());
+                this.failAndThrow(FileTransferFailedEvent.Codes.FILE_CORRUPT, new java.lang.StringBuilder().append("Cannot read remaining data to send from file ").append(this.outgoingFile.getName()).toString());
             }
             this.incrementTransferredBytes(num);
             // The digest covers the whole buffer, so on a short final read it also covers bytes
@@ -90,7 +90,7 @@ namespace de.cyteren.com.rpc.services.filetransfer.common
             // The end message is only valid after every byte has been counted as sent.
             if (this.getTransferredBytes() < this.getRpcFile().getFileInfo().getFileSize())
             {
-                this.failAndThrow(4, "Trying to end transfer before everything has been sent.");
+                this.failAndThrow(FileTransferFailedEvent.Codes.FILE_CORRUPT, "Trying to end transfer before everything has been sent.");
             }
             byte[] rangeData = null;
             try
@@ -101,7 +101,7 @@ namespace de.cyteren.com.rpc.services.filetransfer.common
             }
             catch (java.io.IOException ex)
             {
-                this.failAndThrow(6, new java.lang.StringBuilder().append("Could not close outgoing file ").append(this.outgoingFile.getName()).toString(), ex);
+                this.failAndThrow(FileTransferFailedEvent.Codes.FILE_IO_FAILURE, new java.lang.StringBuilder().append("Could not close outgoing file ").append(this.outgoingFile.getName()).toString(), ex);
             }
             return new FileEnd(rangeData);
         }
@@ -131,7 +131,7 @@ namespace de.cyteren.com.rpc.services.filetransfer.common
             }
             catch (java.security.NoSuchAlgorithmException ex)
             {
-                this.failAndThrow(6, "Could not create message digest for data transfer.", ex);
+                this.failAndThrow(FileTransferFailedEvent.Codes.FILE_IO_FAILURE, "Could not create message digest for data transfer.", ex);
             }
         }
         
@@ -156,7 +156,7 @@ namespace de.cyteren.com.rpc.services.filetransfer.common
                 {
                     throw;
                 }
-                this.failAndThrow(6, new java.lang.StringBuilder().append("Could not open file for reading ").append(file.getAbsolutePath()).toString(), ex);
+                this.failAndThrow(FileTransferFailedEvent.Codes.FILE_IO_FAILURE, new java.lang.StringBuilder().append("Could not open file for reading ").append(file.getAbsolutePath()).toString(), ex);
             }
             // The local file length must equal the size reported in the file info, otherwise the
             // block and end checks could never line up.
