@@ -127,7 +127,7 @@ namespace de.cyteren.integration.uci.v22.client.transport.direct
 			}
 			catch (RpcException e)
 			{
-				throw new UcpConnectionFailedException(1, "Could not create RPC server", e);
+				throw new UcpConnectionFailedException(UcpConnectionFailedException.Codes.TRANSPORT_FAILURE, "Could not create RPC server", e);
 			}
 		}
 
@@ -196,7 +196,7 @@ namespace de.cyteren.integration.uci.v22.client.transport.direct
 				// A failed proxy closes the whole transport, including any callback server, so the
 				// caller must open again.
 				close();
-				throw new UcpConnectionFailedException(1, "Could not create RPC proxy", e);
+				throw new UcpConnectionFailedException(UcpConnectionFailedException.Codes.TRANSPORT_FAILURE, "Could not create RPC proxy", e);
 			}
 		}
 	}

@@ -93,7 +93,7 @@ namespace de.cyteren.integration.uci.v22.client.transport.http
 				transportServer.addEventsListener(authToken, listener, eventsInterface);
 				return;
 			}
-			throw new UcpConnectionFailedException(1, "The HTTP transport has not been set up to allow reception of server events.");
+			throw new UcpConnectionFailedException(UcpConnectionFailedException.Codes.TRANSPORT_FAILURE, "The HTTP transport has not been set up to allow reception of server events.");
 		}
 
 		/// <summary>
@@ -118,7 +118,7 @@ namespace de.cyteren.integration.uci.v22.client.transport.http
 			}
 			catch (de.cyteren.com.rpc.RpcException e)
 			{
-				throw new UcpConnectionFailedException(1, "Could not create XML-RPC proxy for interface " + requestsInterface.getName(), e);
+				throw new UcpConnectionFailedException(UcpConnectionFailedException.Codes.TRANSPORT_FAILURE, "Could not create XML-RPC proxy for interface " + requestsInterface.getName(), e);
 			}
 		}
 	}

@@ -143,7 +143,7 @@ namespace de.cyteren.integration.uci.v22.client.transport.xmpp
 				catch (RpcException e)
 				{
 					close();
-					throw new UcpConnectionFailedException(1, "Could not create XML-RPC server", e);
+					throw new UcpConnectionFailedException(UcpConnectionFailedException.Codes.TRANSPORT_FAILURE, "Could not create XML-RPC server", e);
 				}
 			}
 		}
@@ -218,7 +218,7 @@ namespace de.cyteren.integration.uci.v22.client.transport.xmpp
 				string message = new StringBuilder().append("Could not create XML-RPC proxy for interface ")
 					.append(requestsInterface.getName())
 					.toString();
-				throw new UcpConnectionFailedException(1, message, e);
+				throw new UcpConnectionFailedException(UcpConnectionFailedException.Codes.TRANSPORT_FAILURE, message, e);
 			}
 		}
 

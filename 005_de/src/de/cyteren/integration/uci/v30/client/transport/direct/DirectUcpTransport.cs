@@ -101,8 +101,7 @@ namespace de.cyteren.integration.uci.v30.client.transport.direct {
 					this.directRpcServer.startup();
 				}
 			} catch (global::de.cyteren.com.rpc.RpcException e) {
-				// Code 1 is TRANSPORT_FAILURE.
-				throw new global::de.cyteren.integration.uci.v30.client.UcpConnectionFailedException(1, "Could not create RPC server", (global::System.Exception)(e));
+				throw new global::de.cyteren.integration.uci.v30.client.UcpConnectionFailedException(global::de.cyteren.integration.uci.v30.client.UcpConnectionFailedException.Codes.TRANSPORT_FAILURE, "Could not create RPC server", (global::System.Exception)(e));
 			}
 		}
 
@@ -200,7 +199,7 @@ namespace de.cyteren.integration.uci.v30.client.transport.direct {
 				// A failed proxy creation closes the whole transport, including any callback
 				// server, so registered listeners are lost.
 				this.close();
-				throw new global::de.cyteren.integration.uci.v30.client.UcpConnectionFailedException(1, "Could not create RPC proxy", (global::System.Exception)(e));
+				throw new global::de.cyteren.integration.uci.v30.client.UcpConnectionFailedException(global::de.cyteren.integration.uci.v30.client.UcpConnectionFailedException.Codes.TRANSPORT_FAILURE, "Could not create RPC proxy", (global::System.Exception)(e));
 			}
 		}
 	}
