@@ -375,12 +375,7 @@ namespace UccAPI {
 
 
                         // extract all metadata xml
-                        var xmlContents = new byte[endPos - startPos + 2];
-                        Buffer.SetByte( xmlContents, endPos - startPos, 0x00 );
-                        Buffer.SetByte( xmlContents, endPos - startPos + 1, 0x00 );
-                        Buffer.BlockCopy( contents, startPos, xmlContents, 0, endPos - startPos );
-
-                        var allMetaText = Encoding.UTF8.GetString( xmlContents, 0, endPos - startPos );
+                        var allMetaText = Encoding.UTF8.GetString( contents, startPos, endPos - startPos );
                         var doc = new System.Xml.XmlDocument();
                         // A null resolver stops LoadXml from fetching any external DTD or entity
                         // the metadata may reference.
