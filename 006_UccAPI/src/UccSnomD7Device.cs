@@ -655,12 +655,9 @@ namespace UccAPI
                     // The Disposed handler is added here, not removed. It runs on Dispose and sets
                     // m_serialPort to null, which the finally block also does.
                     m_serialPort.Disposed += m_serialPort_Disposed;
-                    m_serialPort.Dispose();
                 }
-                else
-                {
-                    m_serialPort.Dispose();
-                }
+
+                m_serialPort.Dispose();
             }
             catch (Exception ex)
             {
