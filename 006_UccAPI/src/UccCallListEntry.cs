@@ -105,7 +105,7 @@ namespace UccAPI
 		    }
             catch ( Exception ex )
 		    {
-		        s_logger.Error( "Failed to build call list entry: {0}", ex );
+		        m_logger.Error( "Failed to build call list entry: {0}", ex );
 		    }
 		}
 
@@ -160,6 +160,6 @@ namespace UccAPI
         [DataMember]			public UccCdrCallResult		CallResult			{ get; set; }
 
         private static Bitmap                               m_emptyBitmap = new Bitmap( 1, 1 );
-        private static readonly Logger                      s_logger = LogManager.GetCurrentClassLogger();
+        private static readonly Logger                      m_logger = LogManager.GetCurrentClassLogger();
     }
 }
