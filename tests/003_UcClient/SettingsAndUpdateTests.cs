@@ -1,7 +1,9 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Reflection;
 using System.Threading;
+using UccAPI;
 using UccSettingsUtils;
 using UcClient;
 using UpdateServer;
@@ -21,6 +23,10 @@ namespace Tests.UcClientTests
         public void SettingsEditedInTheDialogModelAreSavedAndReadBack()
         {
             const string project = "AppSettingsTest";
+            // The dialog model reads FormSettings' lists, whose type also renders the skin's player
+            // icons once: the program has loaded its strings and skins before, as here.
+            UccUtils.LoadResources();
+            typeof(UcClient.Program).GetMethod("InitializeDevExpressUiAndSkins", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, null);
             // Read first, as the program has read its settings before the dialog opens.
             var settings = new Settings();
             bool showCallManager = !settings.ShowCallManagerPanelOnNewCall;
