@@ -192,6 +192,10 @@ namespace UccAPI
         #region IDisposable/IUccClientPart implementation
         public void Dispose()
         {
+            if (m_xmppConnection != null)
+            {
+                Logout();
+            }
             ChatHistoryManager.Dispose();
             RosterManager.Dispose();
             base.Dispose();
