@@ -25,9 +25,13 @@ namespace Tests.CylaRioFritzBox
             pbx.AddCallEventHandler((sender, e) => { lock (events) events.Add(e); });
             pbx.AddConnectionStateHandler((sender, e) => connected.Add(e.Connected));
 
-            // The controller gives the connect one second; a first connect in the process warms up the socket code.
-            using (new TcpClient("127.0.0.1", FritzBoxController.TcpClientAsync.port))
+            // The controller gives its connect (BeginConnect to the host name) one second; a first such connect in the
+            // process warms up that code.
+            using (var warm = new TcpClient())
+            {
+                warm.EndConnect(warm.BeginConnect("127.0.0.1", FritzBoxController.TcpClientAsync.port, null, null));
                 monitor.AcceptTcpClient().Close();
+            }
             pbx.OpenConnection();
             using (TcpClient box = monitor.AcceptTcpClient())
             {
