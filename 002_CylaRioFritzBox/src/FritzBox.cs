@@ -71,7 +71,7 @@ namespace CylaRio.FritzBox
 
 				// The constructor connects synchronously, so the connected state is reported only
 				// after that succeeds.
-				client = new TcpClientAsync(CallEvent, mytel, url);
+				client = new TcpClientAsync(CallEvent, ConnectionState, mytel, url);
 				var th = new System.Threading.Thread(client.Listen);
 				th.Start();
 			}
@@ -97,15 +97,17 @@ namespace CylaRio.FritzBox
 			private static string response = string.Empty;
 			private bool running;
 			private PbxCallEventHandler CallEvent;
+			private PbxConnectionStateHandler ConnectionState;
 			private string mytel;
 			private string host;
 
 
-			public TcpClientAsync(PbxCallEventHandler callEvent, string _mytel, string url)
+			public TcpClientAsync(PbxCallEventHandler callEvent, PbxConnectionStateHandler connectionState, string _mytel, string url)
 			{
 				mytel = _mytel;
 				host = url;
 				CallEvent = callEvent;
+				ConnectionState = connectionState;
 				running = true;
 				StartClient();
 			}
@@ -158,6 +160,10 @@ namespace CylaRio.FritzBox
 						var bytes = stream.Read(data, 0, data.Length);
 						if (bytes == 0)
 						{
+							if (running)
+							{
+								ConnectionState?.Invoke(this, new ConnectionEventArgs(false));
+							}
 							running = false;
 							break;
 						}
@@ -178,6 +184,12 @@ namespace CylaRio.FritzBox
 								CallEvent.Invoke(this, new CallEvent(callDetails, CallEventState.Alerting.ToString(), DateTime.Now, calleeInbound, "", callerInbound, ""));
 							}
 						}
+					}
+					catch (Exception e) when (running && (e is System.IO.IOException || e is ObjectDisposedException || e is InvalidOperationException))
+					{
+						// A failed read (or a stream that cannot be had) ends the monitor like the end of the stream.
+						running = false;
+						ConnectionState?.Invoke(this, new ConnectionEventArgs(false));
 					}
 					catch { }
 				}

@@ -25,13 +25,7 @@ namespace Tests.CylaRioFritzBox
             pbx.AddCallEventHandler((sender, e) => { lock (events) events.Add(e); });
             pbx.AddConnectionStateHandler((sender, e) => connected.Add(e.Connected));
 
-            // The controller gives its connect (BeginConnect to the host name) one second; a first such connect in the
-            // process warms up that code.
-            using (var warm = new TcpClient())
-            {
-                warm.EndConnect(warm.BeginConnect("127.0.0.1", FritzBoxController.TcpClientAsync.port, null, null));
-                monitor.AcceptTcpClient().Close();
-            }
+            WarmUpConnect(monitor);
             pbx.OpenConnection();
             using (TcpClient box = monitor.AcceptTcpClient())
             {
@@ -51,6 +45,44 @@ namespace Tests.CylaRioFritzBox
             Assert.Equal("030111", ring.CallingNumber);
             Assert.Equal("030222", ring.CalledNumber);
             Assert.Equal(new[] { true, false }, connected);
+        }
+
+        [Fact]
+        public void CallMonitorWhoseConnectionBreaksIsReportedDisconnected()
+        {
+            var monitor = new TcpListener(IPAddress.Loopback, 0);
+            monitor.Start();
+            FritzBoxController.TcpClientAsync.port = ((IPEndPoint)monitor.LocalEndpoint).Port;
+            var connected = new List<bool>();
+            var controller = new FritzBoxController();
+            controller.PrepareConnection("+49 30 222", "DE", "127.0.0.1", "");
+            IPbxController pbx = controller;
+            pbx.AddConnectionStateHandler((sender, e) => { lock (connected) connected.Add(e.Connected); });
+
+            WarmUpConnect(monitor);
+            pbx.OpenConnection();
+            using (TcpClient box = monitor.AcceptTcpClient())
+            {
+                box.LingerState = new LingerOption(true, 0); // the box resets the connection: the monitor's read fails
+            }
+            monitor.Stop();
+            for (int i = 0; i < 50 && connected.Count < 2; i++)
+            {
+                Thread.Sleep(100);
+            }
+
+            lock (connected) Assert.Equal(new[] { true, false }, connected);
+        }
+
+        // The controller gives its connect (BeginConnect to the host name) one second; a first such connect in the
+        // process warms up that code.
+        private static void WarmUpConnect(TcpListener monitor)
+        {
+            using (var warm = new TcpClient())
+            {
+                warm.EndConnect(warm.BeginConnect("127.0.0.1", FritzBoxController.TcpClientAsync.port, null, null));
+                monitor.AcceptTcpClient().Close();
+            }
         }
 
         [Fact]
