@@ -86,6 +86,32 @@ namespace Tests.De
         }
 
         [Fact]
+        public void XmppServerStartedAgainAnswersASenderItAnsweredBefore()
+        {
+            // Over the prosody stand-in that .ci/run starts (127.0.0.1:5222, account cyteren.xmpp.uci:uciserver).
+            XmppXmlRpcServer server = XmppXmlRpcServer.createWithNewConnection("cyteren.xmpp.uci", "CALCULATOR", "uciserver", "127.0.0.1", 5222, false, false, true);
+            var registry = new RpcObjectRegistry();
+            registry.registerRpcObject(new Calculator(), ClassLiteral<ICalculator>.Value);
+            server.setRegistry(registry);
+            server.startup();
+            XmppXmlRpcClient client = XmppXmlRpcClient.createWithNewConnection("cyteren.xmpp.uci", "CALLER", "uciserver", "127.0.0.1", 5222, false, false, true);
+            client.open();
+            try
+            {
+                var calculator = (ICalculator)client.createRpcProxy(ClassLiteral<ICalculator>.Value, new JID("cyteren.xmpp.uci@127.0.0.1/CALCULATOR"));
+                Assert.Equal(5, calculator.add(2, 3));
+                server.shutdown();
+                server.startup();
+                Assert.Equal(7, calculator.add(3, 4));
+            }
+            finally
+            {
+                client.close();
+                server.shutdown();
+            }
+        }
+
+        [Fact]
         public void XmlRpcCallsAndFaultsKeepTheirContentInTheXmppQuery()
         {
             var call = (XmlRpcRequestPacket)ParseQuery(new XmlRpcRequestPacket("ucp.v30.requests.call.dial", new object[] { "0815 <x>", java.lang.Integer.valueOf(3) }).getChildElementXML());

@@ -34,6 +34,7 @@ namespace com.google.common.cache
     {
         object getUnchecked(object key);
         java.util.concurrent.ConcurrentMap asMap();
+        void invalidateAll();
     }
 
     public sealed class CacheBuilder : java.lang.Object
@@ -104,6 +105,23 @@ namespace com.google.common.cache
             }
 
             public java.util.concurrent.ConcurrentMap asMap() => entries;
+
+            // Removes every entry and tells the removal listener of each.
+            public void invalidateAll()
+            {
+                var removed = new List<RemovalNotification>();
+                lock (lastAccess)
+                {
+                    foreach (object key in lastAccess.Keys)
+                        removed.Add(new RemovalNotification(key, entries.remove(key)));
+                    lastAccess.Clear();
+                }
+                if (listener != null)
+                {
+                    foreach (var removal in removed)
+                        listener.onRemoval(removal);
+                }
+            }
         }
     }
 }

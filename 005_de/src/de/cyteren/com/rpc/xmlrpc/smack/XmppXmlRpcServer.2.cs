@@ -121,7 +121,7 @@ namespace de.cyteren.com.rpc.xmlrpc.smack
 		{
 			// Only request packets of this IQ type reach the listener. Other traffic on a shared
 			// connection is ignored.
-			_connection.addPacketListener(_packetListener, new global::org.jivesoftware.smack.filter.AndFilter(new global::org.jivesoftware.smack.filter.PacketFilter[] { new global::org.jivesoftware.smack.filter.PacketTypeFilter(global::ikvm.@internal.ClassLiteral<XmlRpcRequestPacket>.Value), new global::org.jivesoftware.smack.filter.IQTypeFilter(global::org.jivesoftware.smack.packet.IQ.Type.dsp) }));
+			_connection.addPacketListener(_packetListener, new global::org.jivesoftware.smack.filter.AndFilter(new global::org.jivesoftware.smack.filter.PacketFilter[] { new global::org.jivesoftware.smack.filter.PacketTypeFilter(global::ikvm.@internal.ClassLiteral<XmlRpcRequestPacket>.Value), new global::org.jivesoftware.smack.filter.IQTypeFilter(global::org.jivesoftware.smack.packet.IQ.Type.SET) }));
 		}
 
 		public virtual JID getServerAddress()

@@ -489,12 +489,12 @@ namespace de.cyteren.com.rpc.xmlrpc.smack
 		protected internal override void shutdownImpl()
 		{
 			// The listener is removed before the handlers are shut down, so no new call is queued
-			// to a handler that is being stopped. Handlers stay in the cache after shutdown; a
-			// later start reuses them while their executors are already terminated, so their
-			// packets are ignored until the entries expire.
+			// to a handler that is being stopped. The stopped handlers then leave the cache, so a
+			// later start creates fresh handlers for their senders.
 			this.running = false;
 			this.stopListening();
 			this.cache.asMap().values().forEach(new HandlerShutdownConsumer());
+			this.cache.invalidateAll();
 			if (this.myConnection)
 			{
 				this._connector.disconnect();
