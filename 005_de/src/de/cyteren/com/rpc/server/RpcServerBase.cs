@@ -219,6 +219,18 @@ namespace de.cyteren.com.rpc.server
 			public override void run()
 			{
 				this.latch.countDown();
+				try
+				{
+					// The process ends once the hooks return, so the hook stops the server itself;
+					// synchronized with the waiting thread's shutdown, it returns only after the
+					// server is stopped, and whichever of the two comes second only logs.
+					this.server.shutdown();
+				}
+				catch (RpcException ex)
+				{
+					RpcException value = ByteCodeHelper.MapException<RpcException>(ex, ByteCodeHelper.MapFlags.NoRemapping);
+					RpcServerBase.log.warn("runAndWait: Could not shutdown() this RpcServer.", value);
+				}
 			}
 
 			[MethodImpl(MethodImplOptions.NoInlining)]
