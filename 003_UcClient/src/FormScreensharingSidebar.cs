@@ -50,15 +50,20 @@ namespace UcClient
             UpdateSize();
         }
 
-        private void ChatClient_RemoteControlCommandEvent(string commandName)
+        private void ChatClient_RemoteControlCommandEvent(string fromJabberId, string commandName)
         {
             // The chat client may raise this event off the UI thread, so the command is posted to
             // the main form's message loop. BeginInvoke does not block the raising thread.
-            m_mainForm.BeginInvoke(new Action(() => HandleRemoteControlCommandEvent(commandName)));
+            m_mainForm.BeginInvoke(new Action(() => HandleRemoteControlCommandEvent(fromJabberId, commandName)));
         }
 
-        private void HandleRemoteControlCommandEvent(string commandName)
+        private void HandleRemoteControlCommandEvent(string fromJabberId, string commandName)
         {
+            // Commands come from the peer of the connected call, to whom control is granted.
+            if (UccUtils.RemoveResourceFromJabberId(fromJabberId) != UccUtils.RemoveResourceFromJabberId(GetConnectedSoftPhoneUciCall().PeerJabberId))
+            {
+                return;
+            }
             // Only these three command names do anything; any other name is ignored.
             if (commandName == "switchscreen")
             {

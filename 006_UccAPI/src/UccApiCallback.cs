@@ -12,7 +12,7 @@ namespace UccAPI
     /// The argument tells whether the chat history database could be opened.
     /// </summary>
     public delegate void ChatHistoryLoadedHandler(bool isDatabaseOpen);
-    public delegate void CommandEventFromRemoteHandler(string commandName);
+    public delegate void CommandEventFromRemoteHandler(string fromJabberId, string commandName);
     /// <summary>
     /// The search string is passed back so that results can be matched to the request that produced
     /// them.

@@ -2167,7 +2167,7 @@ namespace UccAPI
 
                 if (remoteControlExtension != null)
                 {
-                    OnCyterenRemotecontrolEventReceived(remoteControlExtension);
+                    OnCyterenRemotecontrolEventReceived(message.getFrom(), remoteControlExtension);
                 }
 
                 if (cyterenPubSubEventExtension != null)
@@ -2518,32 +2518,32 @@ namespace UccAPI
 
         #region remote control
 
-        private void OnCyterenRemotecontrolEventReceived(CyterenRemotecontrolExtension cyterenRemotecontrolExtension)
+        private void OnCyterenRemotecontrolEventReceived(string fromJabberId, CyterenRemotecontrolExtension cyterenRemotecontrolExtension)
         {
             try
             {
                 switch (cyterenRemotecontrolExtension.EventType)
                 {
                     case CyterenRemotecontrolEventType.MouseMovedEvent:
-                        RemoteControlMouseMovedEvent?.Invoke(cyterenRemotecontrolExtension.XPos, cyterenRemotecontrolExtension.YPos);
+                        RemoteControlMouseMovedEvent?.Invoke(fromJabberId, cyterenRemotecontrolExtension.XPos, cyterenRemotecontrolExtension.YPos);
                         break;
 
                     case CyterenRemotecontrolEventType.MouseButtonEvent:
-                        RemoteControlMouseButtonEvent?.Invoke(cyterenRemotecontrolExtension.XPos, cyterenRemotecontrolExtension.YPos, cyterenRemotecontrolExtension.ButtonIndex, cyterenRemotecontrolExtension.ButtonDown);
+                        RemoteControlMouseButtonEvent?.Invoke(fromJabberId, cyterenRemotecontrolExtension.XPos, cyterenRemotecontrolExtension.YPos, cyterenRemotecontrolExtension.ButtonIndex, cyterenRemotecontrolExtension.ButtonDown);
                         break;
 
                     case CyterenRemotecontrolEventType.MouseWheelEvent:
-                        RemoteControlMouseWheelEvent?.Invoke(cyterenRemotecontrolExtension.DeltaX, cyterenRemotecontrolExtension.DeltaY);
+                        RemoteControlMouseWheelEvent?.Invoke(fromJabberId, cyterenRemotecontrolExtension.DeltaX, cyterenRemotecontrolExtension.DeltaY);
                         break;
 
                     case CyterenRemotecontrolEventType.KeypressEvent:
                         m_logger.Trace(cyterenRemotecontrolExtension.toXML());
-                        RemoteControlKeypressEvent?.Invoke(cyterenRemotecontrolExtension.KeyPressed, cyterenRemotecontrolExtension.KeyPressWparam, cyterenRemotecontrolExtension.KeyPressLparam, cyterenRemotecontrolExtension.Character, cyterenRemotecontrolExtension.ModifierFlags);
+                        RemoteControlKeypressEvent?.Invoke(fromJabberId, cyterenRemotecontrolExtension.KeyPressed, cyterenRemotecontrolExtension.KeyPressWparam, cyterenRemotecontrolExtension.KeyPressLparam, cyterenRemotecontrolExtension.Character, cyterenRemotecontrolExtension.ModifierFlags);
                         break;
 
                     case CyterenRemotecontrolEventType.CommandEvent:
                         m_logger.Trace(cyterenRemotecontrolExtension.toXML());
-                        RemoteControlCommandEvent?.Invoke(cyterenRemotecontrolExtension.Name);
+                        RemoteControlCommandEvent?.Invoke(fromJabberId, cyterenRemotecontrolExtension.Name);
                         break;
                 }
             }
