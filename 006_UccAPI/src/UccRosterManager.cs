@@ -343,7 +343,7 @@ namespace UccAPI
 		{
 			lock (m_rosterEntries)
 			{
-				string displayName = rosterEntry.getName();
+				string displayName = rosterEntry.getName() ?? string.Empty;
 				string jabberId = rosterEntry.getUser();
 				// An id that is already known is treated as an update, so duplicates never produce
 				// a second entry.
@@ -368,7 +368,7 @@ namespace UccAPI
 			// now only test for changed display name, other changes aren't interesting
 			lock (m_rosterEntries)
 			{
-				string displayName = rosterEntry.getName();
+				string displayName = rosterEntry.getName() ?? string.Empty;
 				string jabberId = rosterEntry.getUser();
 				if (!m_jabberIdToRosterEntry.TryGetValue( jabberId, out UccRosterEntry uccRosterEntry ))
 				{
