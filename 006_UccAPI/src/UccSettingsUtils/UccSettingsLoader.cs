@@ -199,10 +199,9 @@ namespace UccSettingsUtils
 						catch (Exception ex)
 						{
 							m_logger.ErrorException("Could not writing settings to XML file: " + fullPath, ex);
+							return false;
 						}
 
-						// Returns true once the list has been built, even if the file write above
-						// failed and was only logged.
 						return true;
 					}
 				}
