@@ -17,7 +17,8 @@ namespace Tests.UcClientTests
         /// <summary>
         /// As the settings dialog does: values edited in ExpertModeConfigItems reach the settings
         /// only on WriteSettingsToProperties; saved to the settings file (as FormMain.SaveSettings)
-        /// they are read back into new settings, and a dialog model over those shows them again.
+        /// they are read back into new settings, and a dialog model over those shows them again; a
+        /// save that cannot write the file reports so.
         /// </summary>
         [Fact]
         public void SettingsEditedInTheDialogModelAreSavedAndReadBack()
@@ -52,6 +53,12 @@ namespace Tests.UcClientTests
                 reopened.AddProperties(readBack, new HashSet<string>());
                 Assert.Equal("pbx.example.test", reopened.NetworkHost);
                 Assert.Equal(showCallManager, reopened.ShowCallManagerPanelOnNewCall);
+
+                // A settings file that cannot be written (a folder in its place) is not saved.
+                string file = Path.Combine(UccSettingsLoader.GetSettingsDirectory(project), "user.config");
+                File.Delete(file);
+                Directory.CreateDirectory(file);
+                Assert.False(UccSettingsLoader.SaveSettings(settings, project, "user.config"));
             }
             finally
             {

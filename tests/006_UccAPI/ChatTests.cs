@@ -3,6 +3,10 @@ using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.Linq;
 using System.Threading;
+using NLog;
+using NLog.Config;
+using NLog.Targets;
+using org.jivesoftware.smack.packet;
 using Tests.UcServer;
 using UcClient;
 using UccAPI;
@@ -72,6 +76,54 @@ namespace Tests.UccAPI
                 Assert.NotEqual("", test2.SendMessage(test2.CreateChatSession(question.JabberIdPeer, false), "Hello test", false));
                 Assert.True(toTest.TryTake(out var answer, TimeSpan.FromSeconds(20)), "test got no answer");
                 Assert.Equal("Hello test", answer.MessageText);
+            }
+        }
+
+        // A contact whose roster item has no nickname is in the roster as any other.
+        [Fact]
+        public void ARosterContactWithoutANicknameIsKnown()
+        {
+            var received = new BlockingCollection<UccChatMessage>();
+            using (UccServerConnection test = Login("test", received))
+            {
+                test.ChatClient.OpenFireConnection.getRoster().createEntry("test4@127.0.0.1", null, null);
+                Until(() => test.ChatClient.RosterManager.IsKnownJabberId("test4@127.0.0.1"), "the contact without a nickname is not in the roster");
+            }
+        }
+
+        // Remote control input is taken from the peer that test allowed, not from another contact: of
+        // a mouse move from test3 and one from test2, only test2's reaches the input (which, without
+        // user32 here, logs that it is not available).
+        [Fact]
+        public void RemoteControlInputIsTakenOnlyFromTheAllowedPeer()
+        {
+            var received = new BlockingCollection<UccChatMessage>();
+            var input = new MemoryTarget { Layout = "${message}" };
+            var rule = new LoggingRule("UccAPI.UccRemoteControlAdapter", LogLevel.Warn, input);
+            using (UccServerConnection test = Login("test", received), test2 = Login("test2", received), test3 = Login("test3", received))
+            {
+                LogManager.Configuration.LoggingRules.Add(rule);
+                LogManager.ReconfigExistingLoggers();
+                try
+                {
+                    test.RemoteControlAdapter.AllowRemoteControlByPeer("test2@127.0.0.1", null);
+                    foreach (var sender in new[] { test3, test2 })
+                    {
+                        var mouseMove = new CyterenRemotecontrolExtension();
+                        mouseMove.SetMouseMovedEvent(10, 10);
+                        var message = new Message(test.ChatClient.OwnFullJabberId);
+                        message.addExtension(mouseMove);
+                        sender.ChatClient.OpenFireConnection.sendPacket(message);
+                    }
+                    Until(() => input.Logs.Count > 0, "the allowed peer's input did not arrive");
+                    Thread.Sleep(1000);
+                    Assert.Single(input.Logs);
+                }
+                finally
+                {
+                    LogManager.Configuration.LoggingRules.Remove(rule);
+                    LogManager.ReconfigExistingLoggers();
+                }
             }
         }
 
