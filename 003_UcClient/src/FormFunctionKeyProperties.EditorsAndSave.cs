@@ -319,13 +319,15 @@ namespace UcClient
 		private bool SaveSettingsForFunctionKeyType(IO.Swagger.Model.FunctionKey.FunctionKeyTypeEnum functionKeyType)
 		{
 			// The confirmed lists are rebuilt on every save attempt, so a failed earlier attempt
-			// leaves nothing behind. Index 0 always holds the key being edited, or a new key when
-			// there is none, and its edit copy.
+			// leaves nothing behind. Index 0 holds a copy of the key being edited, or a new key
+			// when there is none, and its edit copy. The copy is written back to the key being
+			// edited only when the save is accepted, so a refused or cancelled save leaves it as
+			// it was.
 			dxErrorProvider.ClearErrors();
 			m_confirmedFunctionKeys.Clear();
 			m_confirmedEditFunctionKeys.Clear();
 
-			m_confirmedFunctionKeys.Add(m_currentFunctionKey ?? new FunctionKey());
+			m_confirmedFunctionKeys.Add(CopyFunctionKey(m_currentFunctionKey, new FunctionKey()));
 			// A deep copy, so filling in the confirmed edit data leaves m_editFunctionKey
 			// unchanged if this save is rejected.
 			m_confirmedEditFunctionKeys.Add(FormFunctionKeysEditor.DeepCopy(m_editFunctionKey));
@@ -410,7 +412,27 @@ namespace UcClient
 				}
 			}
 
+			if (m_currentFunctionKey != null)
+			{
+				m_confirmedFunctionKeys[0] = CopyFunctionKey(m_confirmedFunctionKeys[0], m_currentFunctionKey);
+			}
 			return true;
+		}
+
+		/// <summary>
+		/// Copies every property of source onto target and returns target; a null source leaves
+		/// target as it is. Lists are shared, as the saves replace a key's lists, not change them.
+		/// </summary>
+		private static FunctionKey CopyFunctionKey(FunctionKey source, FunctionKey target)
+		{
+			foreach (var property in typeof(FunctionKey).GetProperties())
+			{
+				if (source != null)
+				{
+					property.SetValue(target, property.GetValue(source));
+				}
+			}
+			return target;
 		}
 
 		private bool SaveBlfSettings()

@@ -28,8 +28,8 @@ namespace UcClient
         private void ShowConfiguredOrDefaultSignalNumberSettings()
         {
             xtraTabControlKeyDetails.SelectedTabPage = xtraTabPageSignalNumberEmpty;
-            textEditKeyName.Text = m_editFunctionKey?.EditFunctionKeySignalNumber.Name;
-            textEditSignalNumber.Text = m_editFunctionKey?.EditFunctionKeySignalNumber.PhoneNumber;
+            textEditKeyName.Text = m_editFunctionKey?.EditFunctionKeySignalNumber?.Name;
+            textEditSignalNumber.Text = m_editFunctionKey?.EditFunctionKeySignalNumber?.PhoneNumber;
 
             // Cleared before the early return so a new key starts with no selected numbers.
             m_signalNumberMultiselectionDetails.Clear();
@@ -70,7 +70,7 @@ namespace UcClient
         private void ShowConfiguredOrDefaultModuleActivationSettings()
         {
             xtraTabControlKeyDetails.SelectedTabPage = xtraTabPageModuleActivation;
-            textEditKeyName.Text = m_editFunctionKey?.EditFunctionKeyModuleActivation.Name;
+            textEditKeyName.Text = m_editFunctionKey?.EditFunctionKeyModuleActivation?.Name;
 
             m_moduleActivationModuleSettings.Clear();
             // The null-conditional chain also covers a key that has module activation data but no
@@ -178,13 +178,13 @@ namespace UcClient
             textEditKeyName.Text = m_editFunctionKey.EditFunctionKeyCallList.Name;
             switch (m_editFunctionKey.EditFunctionKeyCallList.CallListRequest)
             {
-                case EditFunctionKeyCallList.CallListRequestEnum.Inc:
+                case EditFunctionKeyCallList.CallListRequestEnum.OUTGOING:
                     // The list items are added in the order incoming, missed, outgoing, so index 2
-                    // is the third entry; Inc maps to 2 and Miss to 1, and any other value,
-                    // including outgoing, falls back to index 0.
+                    // is the third entry; outgoing maps to 2 and missed to 1, and any other value,
+                    // including incoming, falls back to index 0.
                     comboBoxEditPhoneCallLists.SelectedIndex = 2;
                     break;
-                case EditFunctionKeyCallList.CallListRequestEnum.Miss:
+                case EditFunctionKeyCallList.CallListRequestEnum.MISSED:
                     comboBoxEditPhoneCallLists.SelectedIndex = 1;
                     break;
                 default:

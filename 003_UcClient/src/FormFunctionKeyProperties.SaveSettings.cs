@@ -416,21 +416,21 @@ namespace UcClient
             }
             m_confirmedEditFunctionKeys[0].EditFunctionKeyCallList.Name = textEditKeyName.Text;
             IO.Swagger.Model.EditFunctionKeyCallList.CallListRequestEnum callListRequest;
-            // Combo order must stay incoming, outgoing, missed. Any other index falls back to
+            // Combo order must stay incoming, missed, outgoing. Any other index falls back to
             // incoming calls.
             switch (comboBoxEditPhoneCallLists.SelectedIndex)
             {
                 case 0:
-                    callListRequest = IO.Swagger.Model.EditFunctionKeyCallList.CallListRequestEnum.Incomingcalls;
+                    callListRequest = IO.Swagger.Model.EditFunctionKeyCallList.CallListRequestEnum.INCOMING;
                     break;
                 case 1:
-                    callListRequest = IO.Swagger.Model.EditFunctionKeyCallList.CallListRequestEnum.Outgoingcalls;
+                    callListRequest = IO.Swagger.Model.EditFunctionKeyCallList.CallListRequestEnum.MISSED;
                     break;
                 case 2:
-                    callListRequest = IO.Swagger.Model.EditFunctionKeyCallList.CallListRequestEnum.Missedcalls;
+                    callListRequest = IO.Swagger.Model.EditFunctionKeyCallList.CallListRequestEnum.OUTGOING;
                     break;
                 default:
-                    callListRequest = IO.Swagger.Model.EditFunctionKeyCallList.CallListRequestEnum.Incomingcalls;
+                    callListRequest = IO.Swagger.Model.EditFunctionKeyCallList.CallListRequestEnum.INCOMING;
                     break;
             }
             // The key model's CallListRequestEnum is reached by casting, so its values must line

@@ -336,9 +336,9 @@ namespace UcClient
         private void ShowConfiguredOrDefaultBlfSettings()
         {
             xtraTabControlKeyDetails.SelectedTabPage = xtraTabPageBlfEmpty;
-            textEditKeyName.Text = m_editFunctionKey?.EditFunctionKeyBusyLampField.Name;
-            textEditBlfUser.Text = m_editFunctionKey?.EditFunctionKeyBusyLampField.BlfDisplayInformation;
-            labelControlBlfNumber.Text = m_editFunctionKey?.EditFunctionKeyBusyLampField.Number;
+            textEditKeyName.Text = m_editFunctionKey?.EditFunctionKeyBusyLampField?.Name;
+            textEditBlfUser.Text = m_editFunctionKey?.EditFunctionKeyBusyLampField?.BlfDisplayInformation;
+            labelControlBlfNumber.Text = m_editFunctionKey?.EditFunctionKeyBusyLampField?.Number;
 
             // The list is cleared before the null check, so a key without busy lamp data shows an
             // empty grid instead of the rows from an earlier type.
@@ -374,7 +374,7 @@ namespace UcClient
         private void ShowConfiguredOrDefaultForwardNumberUnconditionalSettings()
         {
             xtraTabControlKeyDetails.SelectedTabPage = xtraTabPageForwardNumber;
-            textEditKeyName.Text = m_editFunctionKey?.EditFunctionKeyForwardNumberUnconditional.Name;
+            textEditKeyName.Text = m_editFunctionKey?.EditFunctionKeyForwardNumberUnconditional?.Name;
 
             // Cleared before the null check, so a missing list gives an empty grid instead of
             // stale rows.
@@ -537,7 +537,7 @@ namespace UcClient
         private void ShowConfiguredOrDefaultGroupLogOnSettings()
         {
             xtraTabControlKeyDetails.SelectedTabPage = xtraTabPageGroupLogin;
-            textEditKeyName.Text = m_editFunctionKey?.EditFunctionKeyGroupLogin.Name;
+            textEditKeyName.Text = m_editFunctionKey?.EditFunctionKeyGroupLogin?.Name;
 
             // Cleared first for the same reason as the other grids. A null group name is shown as
             // an empty string.
@@ -570,8 +570,8 @@ namespace UcClient
         private void ShowConfiguredOrDefaultPoSettings()
         {
             xtraTabControlKeyDetails.SelectedTabPage = xtraTabPagePoEmpty;
-            textEditKeyName.Text = m_editFunctionKey?.EditFunctionKeyParkAndOrbit.Name;
-            textEditPoNumber.Text = m_editFunctionKey?.EditFunctionKeyParkAndOrbit.ParkAndOrbitNumber;
+            textEditKeyName.Text = m_editFunctionKey?.EditFunctionKeyParkAndOrbit?.Name;
+            textEditPoNumber.Text = m_editFunctionKey?.EditFunctionKeyParkAndOrbit?.ParkAndOrbitNumber;
 
             // A park slot row is listed only when its number is non-empty. With an empty number
             // the grid stays empty.

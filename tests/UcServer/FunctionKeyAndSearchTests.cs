@@ -171,6 +171,72 @@ namespace Tests.UcServer
             }
         }
 
+        // A phone call list key added for outgoing calls is saved so and shows outgoing when opened again. An edit
+        // of a busy lamp key into the same call list key is refused as a duplicate; cancelled then, it leaves the key,
+        // which a confirmed edit then renames.
+        [Fact]
+        public void EditorKeepsACallListKeysListAndACancelledEditChangesNoKey()
+        {
+            using (var form = LoggedInClient())
+            using (var editor = new FormFunctionKeysEditor(form.ServerConnection, form, Field<DevExpress.XtraBars.BarManager>(form, "barManager")))
+            using (var timer = new System.Windows.Forms.Timer { Interval = 200 })
+            using (var boxTimer = new System.Windows.Forms.Timer { Interval = 200 })
+            {
+                editor.Show();
+                var keys = Field<List<VisualFunctionKeyEdit>>(editor, "m_functionKeys");
+                Assert.True(Pump(() => keys.Count > 0), "the editor shows no keys");
+                Action<FormFunctionKeyProperties> onDialog = null;
+                timer.Tick += (s, e) =>
+                {
+                    var dialog = Application.OpenForms.OfType<FormFunctionKeyProperties>().FirstOrDefault(f => f.Visible);
+                    var step = onDialog;
+                    if (dialog == null || step == null)
+                        return;
+                    onDialog = null;
+                    step(dialog);
+                };
+                var refused = false;
+                boxTimer.Tick += (s, e) =>
+                {
+                    var box = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Visible && f != editor && !(f is FormFunctionKeyProperties) && f.Text == UccUtils.GetString("ApplicationName"));
+                    refused |= box != null;
+                    box?.Close();
+                };
+                timer.Start();
+                boxTimer.Start();
+                Action<FormFunctionKeyProperties, string> outgoingCallList = (dialog, name) =>
+                {
+                    var type = Field<ComboBoxEdit>(dialog, "comboBoxEditFunctionKeyType");
+                    type.SelectedItem = type.Properties.Items.Cast<RestFunctionKeyParams>().First(p => p.RestFunctionKeyType == FunctionKey.FunctionKeyTypeEnum.PhoneCallList);
+                    Field<ComboBoxEdit>(dialog, "comboBoxEditPhoneCallLists").SelectedItem = UccUtils.GetString("OUTGOING");
+                    Field<TextEdit>(dialog, "textEditKeyName").Text = name;
+                    dialog.AcceptButton.PerformClick();
+                };
+                onDialog = dialog => outgoingCallList(dialog, "Outgoing");
+                Field<SimpleButton>(editor, "simpleButtonAddKey").PerformClick();
+                var callListKey = keys.Single(k => k.FunctionKeyModel.FunctionKeyType == FunctionKey.FunctionKeyTypeEnum.PhoneCallList);
+                Assert.Equal(FunctionKey.CallListRequestEnum.OUTGOING, callListKey.FunctionKeyModel.CallListRequest);
+                var edit = typeof(FormFunctionKeysEditor).GetMethod("EditFunctionKey", BindingFlags.NonPublic | BindingFlags.Instance);
+                object shown = null;
+                onDialog = dialog => { shown = Field<ComboBoxEdit>(dialog, "comboBoxEditPhoneCallLists").SelectedItem; dialog.Close(); };
+                edit.Invoke(editor, new object[] { callListKey });
+                Assert.Equal(UccUtils.GetString("OUTGOING"), shown);
+
+                var blfKey = keys.First(k => k.FunctionKeyModel.FunctionKeyType == FunctionKey.FunctionKeyTypeEnum.BusyLampField);
+                var name = blfKey.FunctionKeyModel.Name;
+                var closed = false;
+                onDialog = dialog => { outgoingCallList(dialog, "Renamed"); dialog.Close(); closed = true; };
+                edit.Invoke(editor, new object[] { blfKey });
+                Assert.True(Pump(() => closed), "the busy lamp key's properties did not open");
+                Assert.True(refused, "the duplicate was taken");
+                Assert.Equal(FunctionKey.FunctionKeyTypeEnum.BusyLampField, blfKey.FunctionKeyModel.FunctionKeyType);
+                Assert.Equal(name, blfKey.FunctionKeyModel.Name);
+                onDialog = dialog => { Field<TextEdit>(dialog, "textEditKeyName").Text = "Renamed"; dialog.AcceptButton.PerformClick(); };
+                edit.Invoke(editor, new object[] { blfKey });
+                Assert.Equal("Renamed", blfKey.FunctionKeyModel.Name);
+            }
+        }
+
         // A name typed in the quick access dial box finds the user in the address book; confirming the hit
         // calls the user's number. A number is dialled as it is, not looked up.
         [Fact]
