@@ -37,18 +37,7 @@ namespace IO.Swagger.Model {
             /// Enum MISSED for "MISSED"
             /// </summary>
             [EnumMember(Value = "MISSED")]
-            MISSED = 3,
-            
-            [EnumMember(Value = "Inc")]
-            Inc = 4,
-            [EnumMember(Value = "Incomingcalls")]
-            Incomingcalls = 5,
-            [EnumMember(Value = "Miss")]
-            Miss = 6,
-            [EnumMember(Value = "Missedcalls")]
-            Missedcalls = 7,
-            [EnumMember(Value = "Outgoingcalls")]
-            Outgoingcalls = 8
+            MISSED = 3
         }
 
         /// <summary>
