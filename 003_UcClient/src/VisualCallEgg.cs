@@ -1835,6 +1835,7 @@ namespace UcClient
                 m_shortSeparatorLine = false;
                 return;
             }
+            m_hasHookButton = true;
 
             // The hook-on state is sampled before and after the switch, so the guard time below
             // starts only on a real switch into hang-up mode.
@@ -3850,12 +3851,19 @@ namespace UcClient
             {
                 // The snapshot is scaled to the current media rectangle. A later layout change
                 // keeps this size until the next snapshot arrives.
+                Bitmap previousImage = m_doorlineImage;
                 m_doorlineImage = ImageUtils.AdjustSizeAndCenter(img, m_rectDoorlineImage.Width, m_rectDoorlineImage.Height);
+                previousImage?.Dispose();
                 TriggerRePaint(CallEggCurrentTooltip.TooltipDoorlinePicture);
             }
             catch (Exception)
             {
                 // Suppress
+            }
+            finally
+            {
+                // Only the scaled copy is kept.
+                img.Dispose();
             }
         }
         #endregion

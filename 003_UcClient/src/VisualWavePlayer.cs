@@ -390,7 +390,8 @@ namespace UcClient
 
     /// <summary>
     /// Moves the entry to the backup folder, but only if archiving was requested and the message
-    /// was heard. A stop on something never played never archives.
+    /// was heard. A stop on something never played never archives. The request is carried out
+    /// once: the stopped event that follows a stop moves nothing again.
     /// </summary>
     private void DoArchiveAfterPlayback()
     {
@@ -404,6 +405,7 @@ namespace UcClient
         return;
       }
 
+      m_archiveAfterPlayback = false;
       this.m_serverConnection.MoveVoicemailListEntry(this.m_entryId, UccVoicemailFolder.VoicemailOld);
     }
 

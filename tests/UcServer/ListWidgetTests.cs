@@ -12,6 +12,8 @@ using DevExpress.XtraEditors;
 using DevExpress.XtraGrid;
 using DevExpress.XtraTab;
 using ikvm.@internal;
+using NLog;
+using NLog.Targets;
 using UccAPI;
 using UcClient;
 using Xunit;
@@ -109,18 +111,11 @@ namespace Tests.UcServer
         [Fact]
         public void MessagePlayedFromTheInboxPlaysAndMovesToOld()
         {
-            // test2 calls test, whose desk phone (a second session of test) hands the call to the mailbox.
             UciProxy test2 = Login("test2"), desk = Login("test");
             using (var form = LoggedInClient())
                 try
                 {
-                    var calls = (UciCallRequests)test2.getRequests(ClassLiteral<UciCallRequests>.Value);
-                    var callId = calls.placeCallWithPhone("201", null, null);
-                    var own = (UciCallRequests)desk.getRequests(ClassLiteral<UciCallRequests>.Value);
-                    var mailbox = (Mailbox)((UciVoicemailListRequests)desk.getRequests(ClassLiteral<UciVoicemailListRequests>.Value)).getMailboxes().get(0);
-                    own.transferToVoicemailBox((string)own.getCallIds().get(0), mailbox.getId());
-                    Pump(() => false, 2);
-                    calls.hangupCall(callId);
+                    LeaveMessage(test2, desk, 2);
                     form.AddPanel(WidgetTypes.WidgetVoicemailList);
                     var widget = Field<ControlDockPanelArea>(form, "dockPanelArea").VoicemailListWidget;
                     Assert.True(Pump(() => FirstRow(widget, "gridControlVoicemailList") is UccVoicemailListEntry), "the inbox shows no message");
@@ -131,6 +126,51 @@ namespace Tests.UcServer
                     Pump(() => false, 3);   // the panel's delayed reload (2 s after a change) runs while the form lives
                 }
                 finally { test2.disconnect(); desk.disconnect(); }
+        }
+
+        // The player's own buttons: a message of the inbox played and stopped moves to old once; the stopped event
+        // that follows the stop asks no second move of the entry that is gone (the server refuses it: an error).
+        [Fact]
+        public void MessageStoppedInThePlayerMovesToOldOnce()
+        {
+            UciProxy test2 = Login("test2"), desk = Login("test");
+            var errors = new MemoryTarget { Name = "errors", Layout = "${message}" };
+            using (var form = LoggedInClient())
+                try
+                {
+                    LogManager.Configuration.AddRule(LogLevel.Error, LogLevel.Fatal, errors);
+                    LogManager.ReconfigExistingLoggers();
+                    LeaveMessage(test2, desk, 4);
+                    form.AddPanel(WidgetTypes.WidgetVoicemailList);
+                    var widget = Field<ControlDockPanelArea>(form, "dockPanelArea").VoicemailListWidget;
+                    Assert.True(Pump(() => FirstRow(widget, "gridControlVoicemailList") is UccVoicemailListEntry), "the inbox shows no message");
+                    var player = Field<VisualWavePlayer>(widget, "visualWavePlayer1");
+                    Click(Field<PictBoxButton>(player, "pictureBoxPlay"));
+                    Assert.True(Pump(() => Field<PictBoxButton>(player, "pictBoxButtonStop").Enabled), "the message does not play");
+                    Click(Field<PictBoxButton>(player, "pictBoxButtonStop"));
+                    Assert.True(Pump(() => FirstRow(widget, "gridControlVoicemailList") == null), "the message stays in the inbox");
+                    Pump(() => false, 3);
+                    Assert.DoesNotContain("MoveVoicemail", errors.Logs);
+                }
+                finally { LogManager.Configuration.RemoveTarget("errors"); test2.disconnect(); desk.disconnect(); }
+        }
+
+        // test2 calls test, whose desk phone (a second session of test) hands the call to the mailbox.
+        private static void LeaveMessage(UciProxy test2, UciProxy desk, int seconds)
+        {
+            var calls = (UciCallRequests)test2.getRequests(ClassLiteral<UciCallRequests>.Value);
+            var callId = calls.placeCallWithPhone("201", null, null);
+            var own = (UciCallRequests)desk.getRequests(ClassLiteral<UciCallRequests>.Value);
+            var mailbox = (Mailbox)((UciVoicemailListRequests)desk.getRequests(ClassLiteral<UciVoicemailListRequests>.Value)).getMailboxes().get(0);
+            own.transferToVoicemailBox((string)own.getCallIds().get(0), mailbox.getId());
+            Pump(() => false, seconds);
+            calls.hangupCall(callId);
+        }
+
+        private static void Click(PictBoxButton button)
+        {
+            foreach (var name in new[] { "OnMouseDown", "OnMouseUp" })
+                Call(button, name, new MouseEventArgs(MouseButtons.Left, 1, 1, 1, 0));
         }
     }
 }
