@@ -433,7 +433,9 @@ namespace org.jivesoftware.smack
             {
                 if (stream == null) throw new IOException("The connection is closed.");
                 byte[] data = Encoding.UTF8.GetBytes(xml);
-                stream.Write(data, 0, data.Length);
+                // The async calls wait on the socket without a thread: Mono's SslStream runs a synchronous
+                // Read or Write on a thread pool thread, and each open connection's waiting read kept one.
+                stream.WriteAsync(data, 0, data.Length).GetAwaiter().GetResult();
                 stream.Flush();
             }
         }
@@ -474,7 +476,7 @@ namespace org.jivesoftware.smack
             {
                 while (pendingPos >= pending.Length)
                 {
-                    int n = stream.Read(bytes, 0, bytes.Length);
+                    int n = stream.ReadAsync(bytes, 0, bytes.Length).GetAwaiter().GetResult();
                     if (n <= 0) return false;
                     pending = new char[decoder.GetCharCount(bytes, 0, n)];
                     decoder.GetChars(bytes, 0, n, pending, 0);
