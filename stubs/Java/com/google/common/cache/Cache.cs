@@ -96,11 +96,7 @@ namespace com.google.common.cache
                     }
                     lastAccess[key] = now;
                 }
-                if (listener != null)
-                {
-                    foreach (var removal in expired)
-                        listener.onRemoval(removal);
-                }
+                Notify(expired);
                 return value;
             }
 
@@ -116,6 +112,12 @@ namespace com.google.common.cache
                         removed.Add(new RemovalNotification(key, entries.remove(key)));
                     lastAccess.Clear();
                 }
+                Notify(removed);
+            }
+
+            // Tells the removal listener of each removed entry, outside the lock.
+            private void Notify(List<RemovalNotification> removed)
+            {
                 if (listener != null)
                 {
                     foreach (var removal in removed)
