@@ -425,9 +425,9 @@ namespace UcClient
 		/// </summary>
 		private static FunctionKey CopyFunctionKey(FunctionKey source, FunctionKey target)
 		{
-			foreach (var property in typeof(FunctionKey).GetProperties())
+			if (source != null)
 			{
-				if (source != null)
+				foreach (var property in typeof(FunctionKey).GetProperties())
 				{
 					property.SetValue(target, property.GetValue(source));
 				}
